@@ -1,0 +1,79 @@
+using Devices;
+using Equin.ApplicationFramework;
+using JalsaLix.ApiContracts;
+using Krypton.Toolkit;
+using Microsoft.Data.SqlClient;
+using NHibernate;
+using NHibernate.Criterion;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardUtilities.Pages;
+using StandardPure;
+using StandardUtilities;
+using System;
+using System.Security.Policy;
+using System.ServiceModel;
+using System.ServiceModel.Activation;
+using System.ServiceModel.Web;
+using static StandardDataDb.DbHelper;
+using static Krypton.Toolkit.KryptonForm;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using static NHibernate.Criterion.MatchMode;
+using StandardDataDb.SchemaCheckers;
+using System.Text.Json;
+using StandardUtilities.Forms;
+using StandardDataDb.Api.V1;
+using DataDb.Api;
+using static Devices.IDeviceMessageBox;
+using ReportDb;
+using StandardDataDb.Shared;
+using System.Net.Sockets;
+using StandardDataDb.Entities.TransactionHandlers;
+using System.Runtime.ExceptionServices;
+using StandardDataDb.Entities.RptHandlers;
+using DataDb;
+using Microsoft.AspNet.SignalR.Client;
+using DataDb.BSON;
+using static StandardDataDb.Entities.Devices;
+using static ReportDb.ReportDataSets;
+using ePOS.Api;
+using Newtonsoft.Json.Linq;
+using Microsoft.ServiceBus.Notifications;
+using Microsoft.ServiceBus;
+
+namespace ePOS.Api
+{
+    internal partial class ApiPosServer
+    {
+        // ---------------------------------------------------------------------
+        // Gratuity mapping
+        // ---------------------------------------------------------------------
+
+        static Gratuity_Api MapGratuity(Gratuities g)
+        {
+            // spName is not used; the profile name comes from SecProfileName.
+            var spName = g.secprofile?.name;
+
+            return new Gratuity_Api
+            {
+                gratuity_id = g.GetId(),
+                gratuity_name = g.name,
+                gratuity_descr = g.descr,
+                gratuity_type = g.type,
+                gratuity_type_name = ((Gratuities.GratuityType)g.type).ToString().SpaceULcase(),
+                gratuity_value = g.value,
+                gratuity_is_active = g.isactive,
+                gratuity_display_weight = g.displayweight,
+                gratuity_secprofile_id = g.secprofile.IsInit() ? g.secprofile.GetId() : (Guid?)null,
+                gratuity_secprofile_name = g.SecProfileName,
+
+                gratuity_receiptname = g.receiptname,
+                gratuity_minvalue = g.minvalue,
+                gratuity_maxvalue = g.maxvalue,
+                gratuity_is_print_suggested = g.isprintsuggested,
+            };
+        }
+
+    }
+}

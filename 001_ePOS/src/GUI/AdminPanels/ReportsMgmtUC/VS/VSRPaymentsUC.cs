@@ -1,0 +1,19 @@
+using Utilities;
+using GUIs.Common;
+using GUIs.Raw;
+using StandardDataDb.Entities;
+
+using ePOS.GUI.Controls.Report;
+using StandardUtilities.Forms;
+using StandardDataDb;
+
+namespace ePOS.GUI.AdminPanels.ReportsMgmtUC.VS
+{
+    /// <summary>
+    /// Non-generic base between the screen and ReportsView&lt;RPayments&gt;, so the payments screen
+    /// has a plain named type to derive from.
+    /// </summary>
+    public abstract class VSRPaymentsUC : ReportsView<RPayments>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+using ePOS.GUI.Utils.DataBinding;
+using SD = StandardDataDb;
+using BL = StandardDataDb.Entities.BaseEntity;
+using SU = StandardUtilities;
+using SP = StandardPure;
+
+namespace ePOS.GUI.AdminPanels.SettingsMgmtUC.VS
+{
+    /// <summary>
+    /// Non-generic base for the DevConfs screen, so a designer can host a concrete type; all
+    /// behaviour comes from EntityUserControl.
+    /// </summary>
+    class VSDevConfsUC : EntityUserControl<SD.Entities.DevConfs>
+    {
+        public VSDevConfsUC() : base() { }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+using ePOS.GUI.Utils.DataBinding;
+using SD = StandardDataDb;
+using BL = StandardDataDb.Entities.BaseEntity;
+using SU = StandardUtilities;
+using SP = StandardPure;
+
+namespace ePOS.GUI.AdminPanels.SettingsMgmtUC.VS
+{
+    /// <summary>
+    /// Binds to AppSetts, shared with the permissions and store settings screens.
+    /// </summary>
+    class VSTerminalSettingsUC : EntityUserControl<SD.Entities.AppSetts>
+    {
+        public VSTerminalSettingsUC() : base() { }
+    }
+}

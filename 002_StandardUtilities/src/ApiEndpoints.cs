@@ -1,0 +1,233 @@
+namespace StandardUtilities
+{
+    public enum ApiEndpoints
+    {
+        #region Hello
+        Hello = ApiGroups.Hello + 1,
+        Welcome = ApiGroups.Hello + 2,
+        Login = ApiGroups.Hello + 3,
+        Up = ApiGroups.Hello + 5,
+        #endregion
+
+        #region Trace
+        SendTrace = ApiGroups.Trace + 35,
+        GetTrace = ApiGroups.Trace + 36,
+        #endregion
+
+        #region Redundancy
+        GetBackupLatest = ApiGroups.Redundancy + 25,
+        GetBackupLatestFile = ApiGroups.Redundancy + 26,
+        GetBackupLatestFileBuffer = ApiGroups.Redundancy + 27,
+        #endregion
+
+        #region AutoUpdate
+        GetUpdateLatest = ApiGroups.AutoUpdate + 15,
+        GetUpdateLatestFile = ApiGroups.AutoUpdate + 16,
+        InstallUpdateLatestFile = ApiGroups.AutoUpdate + 19,
+        #endregion
+
+        #region Support
+        PostSQL = ApiGroups.Support + 31,
+        PostBase64SQL = ApiGroups.Support + 32,
+        #endregion
+
+        #region Order
+        GetMenu = ApiGroups.OnlineOrder + 50,
+        PostOrder = ApiGroups.OnlineOrder + 51,
+        GetOrderByExternalId = ApiGroups.OnlineOrder + 61,
+        GetOrdersByX = ApiGroups.OnlineOrder + 62,
+        GetPendingOrders = ApiGroups.OnlineOrder + 63,
+        GetPendingOrder = ApiGroups.OnlineOrder + 64,
+        GetImageById = ApiGroups.OnlineOrder + 81,
+        #endregion
+
+        #region WebReport
+        GetCustomReport = ApiGroups.MobileReports + 10,
+        GetEodsSummary = ApiGroups.MobileReports + 50,
+        GetCashupsSummary = ApiGroups.MobileReports + 51,
+        GetUsersSummary = ApiGroups.MobileReports + 52,
+        GetVoidItemsSummary = ApiGroups.MobileReports + 53,
+        GetOrdersSummary = ApiGroups.MobileReports + 54,
+        GetGroupsSummary = ApiGroups.MobileReports + 55,
+        GetItemsSummary = ApiGroups.MobileReports + 56,
+        #endregion
+
+        #region POS
+        #region Admin Frame
+        GetUsers = 16010,
+        GetArticles = 16011,
+        GetEods = 16012,
+        CreateArticle = 16013,
+        UpdateArticle = 16014,
+        DeleteArticle = 16015,
+        GetGroups = 16016,
+        GetDepartments = 16017,
+        CreateGroup = 16018,
+        UpdateGroup = 16019,
+        DeleteGroup = 16020,
+        CreateDepartment = 16021,
+        UpdateDepartment = 16022,
+        DeleteDepartment = 16023,
+        GetSecProfiles = 16024,
+        CreateUser = 16025,
+        UpdateUser = 16026,
+        DeleteUser = 16027,
+        GetCustomers = 16028,
+        CreateCustomer = 16029,
+        UpdateCustomer = 16030,
+        DeleteCustomer = 16031,
+        GetReportSets = 16032,
+        GetPriceLevels = 16033,
+        GetTaxes = 16034,
+        GetArticle = 16035,
+        GetDeleteCodes = 16036,
+        GetDiscounts = 16037,
+        GetGratuities = 16038,
+        GetClockins = 16039,
+        GetReceipts = 16040,
+        GetEmployees = 16041,
+        GetOutOrders = 16042,
+        GetOutOrder = 16043,
+        GetOutPayments = 16044,
+        GetOutPayment = 16045,
+        GetAppSettings = 16046,
+        CreateAppSetting = 16047,
+        UpdateAppSetting = 16048,
+        DeleteAppSetting = 16049,
+        GetCashRegisters = 16050,
+        GetUserJobs = 16051,
+        GetDesks = 16052,
+        GetUser = 16053,
+        ImportEntities = 16054,
+        GetTraceLog = 16055,
+        DownloadTrace = 16056,
+        SendTraceToAzure = 16057,
+        #endregion
+
+        #region Setup Frame
+        GetRevenueCenters = 16058,
+        GetPayments = 16059,
+        GetCompanies = 16060,
+        GetCurrencies = 16061,
+        GetFunctions = 16062,
+        GetCashups = 16063,
+        CreatePayment = 16064,
+        UpdatePayment = 16065,
+        DeletePayment = 16066,
+        GetDisplayGroups = 16067,
+        GetPriceLevel = 16068,
+        CreatePriceLevel = 16069,
+        UpdatePriceLevel = 16070,
+        DeletePriceLevel = 16071,
+        GetCustomer = 16072,
+        GetPeriods = 16073,
+        CreatePeriod = 16074,
+        UpdatePeriod = 16075,
+        DeletePeriod = 16076,
+        ReorderPeriods = 16077,
+        GetDisplayGroup = 16078,
+        CreateDisplayGroup = 16079,
+        UpdateDisplayGroup = 16080,
+        DeleteDisplayGroup = 16081,
+        ReorderDisplayGroups = 16082,
+        GetModifierTemplates = 16083,
+        GetPrinterGroups = 16084,
+        GetRecipes = 16085,
+        #endregion
+
+        #region Navigation
+        GetAdminNavigation = 16086,
+        #endregion
+
+        CreateRevenueCenter = 16087,
+        UpdateRevenueCenter = 16088,
+        DeleteRevenueCenter = 16089,
+        CreateCompany = 16090,
+        UpdateCompany = 16091,
+        DeleteCompany = 16092,
+        CreateRecipe = 16093,
+        UpdateRecipe = 16094,
+        DeleteRecipe = 16095,
+        CreateCurrency = 16096,
+        UpdateCurrency = 16097,
+        DeleteCurrency = 16098,
+        CreateDeleteCode = 16099,
+        UpdateDeleteCode = 16100,
+        DeleteDeleteCode = 16101,
+        ReorderDeleteCodes = 16102,
+        CreateDesk = 16103,
+        UpdateDesk = 16104,
+        DeleteDesk = 16105,
+        GetBanknotes = 16106,
+        CreateBanknote = 16107,
+        UpdateBanknote = 16108,
+        DeleteBanknote = 16109,
+        CreateDiscount = 16110,
+        UpdateDiscount = 16111,
+        DeleteDiscount = 16112,
+        ReorderDiscounts = 16113,
+        CreateGratuity = 16114,
+        UpdateGratuity = 16115,
+        DeleteGratuity = 16116,
+        ReorderGratuities = 16117,
+        CreatePrinterGroup = 16118,
+        UpdatePrinterGroup = 16119,
+        DeletePrinterGroup = 16120,
+        ReorderPrinterGroups = 16121,
+        CreateUserJob = 16122,
+        UpdateUserJob = 16123,
+        DeleteUserJob = 16124,
+        GetMenuCategories = 16125,
+        GetLabels = 16126,
+        CreateLabel = 16127,
+        UpdateLabel = 16128,
+        DeleteLabel = 16129,
+        GetKitchenNotes = 16130,
+        CreateKitchenNote = 16131,
+        UpdateKitchenNote = 16132,
+        DeleteKitchenNote = 16133,
+        GetLoginHistory = 16134,
+        GetLabelGroups = 16135,
+        CreateLabelGroup = 16136,
+        UpdateLabelGroup = 16137,
+        DeleteLabelGroup = 16138,
+        GetPermissions = 16139,
+        UpdatePermissions = 16140,
+        GetDevConfs = 16141,
+        CreateTax = 16142,
+        UpdateTax = 16143,
+        DeleteTax = 16144,
+        CreateSecProfile = 16145,
+        UpdateSecProfile = 16146,
+        DeleteSecProfile = 16147,
+        GetOrderStates = 16148,
+        CreateOrderState = 16149,
+        UpdateOrderState = 16150,
+        DeleteOrderState = 16151,
+        ReorderOrderStates = 16152,
+        GetTerminals = 16153,
+        CreateTerminal = 16154,
+        UpdateTerminal = 16155,
+        DeleteTerminal = 16156,
+        GetTerminalLicense = 16157,
+        SetTerminalLicense = 16158,
+        GetSettings = 16159,
+        UpdateSettings = 16160,
+        GetApiAuths = 16161,
+        CreateApiAuth = 16162,
+        UpdateApiAuth = 16163,
+        DeleteApiAuth = 16164,
+        GetUberEatsHours = 16165,
+        SetUberEatsHours = 16166,
+
+        #region Hardware
+        PrintEodReport = ApiGroups.POS + 201,
+        PrintRawData = ApiGroups.POS + 205,
+        #endregion
+
+        #region Sync
+        PostSync = ApiGroups.POS + 501
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace StandardUtilities {
+	using System;
+
+	public class IdEntity {
+		public virtual Guid id { get; set; }
+	}
+}
