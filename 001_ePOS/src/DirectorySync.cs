@@ -7,7 +7,6 @@ using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Linq;
 using System.Data;
 
 namespace ePOS
@@ -45,7 +44,7 @@ namespace ePOS
                     if (string.Equals(target.License_Base64, item.licenseBase64)) continue;
 
                     var verify = StandardUtilities.LicenseHelper.VerifyLicense(item.licenseBase64, false,
-                        supportedVersion: AppSetts.LicensePOS_SupportedVersion);
+                        minSupportedVersion: AppSetts.LicensePOS_SupportedVersion);
                     if (verify == null || verify.IsNotOk())
                     {
                         log?.Invoke($"Directory licence for POS #{item.crNo} rejected (bad signature): {verify?.GetText()}");
@@ -70,7 +69,7 @@ namespace ePOS
                 }
                 return true;
             }, typeof(DirectorySync),
-            exHandler: ex => { ex.Ex(typeof(DirectorySync)); return false; });
+            exceptionBody: ex => { ex.Ex(typeof(DirectorySync)); return false; });
 
             return applied;
         }
@@ -128,7 +127,7 @@ namespace ePOS
                 }
                 return true;
             }, typeof(DirectorySync),
-            exHandler: ex => { ex.Ex(typeof(DirectorySync)); return false; });
+            exceptionBody: ex => { ex.Ex(typeof(DirectorySync)); return false; });
 
             return applied;
         }

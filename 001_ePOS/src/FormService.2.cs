@@ -38,7 +38,7 @@ namespace ePOS
             await lockerSync.WaitAsync();
             try
             {
-                IList<Syncs> syncsToSend = Syncs.List(syncInits: true);
+                IList<Syncs> syncsToSend = Syncs.List(null, null, Syncs.SyncRootType.Multisite, Syncs.SyncStatus.Pending);
                 // A null list is treated the same as an empty one.
                 if (syncsToSend?.IsNOE() ?? true) return;
                 if (DbVars.site != null)
@@ -77,7 +77,7 @@ namespace ePOS
                             Syncs _sync = syncsToSend[j];
                             if (_sync != null && sync.IsDuplicate(_sync))
                             {
-                                _sync.statusEnum = Syncs.SyncStatus.Duplicated;
+                                _sync.statusEnum = Syncs.SyncStatus.Duplicate;
                                 _sync.Update();
                             }
                         }
@@ -407,9 +407,9 @@ namespace ePOS
                     this.btnDeactivateService.Enabled = true;
                 }
 
-                AppSetts.ReloadCache(null, AppSetts.PreCachedListVid, preCached: true);
-                PriceLevels.ReloadCache(null, PriceLevels.PreCachedListVid, preCached: true);
-                Currencies.ReloadCache(null, Currencies.PreCachedListVid, preCached: true);
+                AppSetts.ReloadCache(null, AppSetts.PreCachedListVid, applyPreCache: true);
+                PriceLevels.ReloadCache(null, PriceLevels.PreCachedListVid, applyPreCache: true);
+                Currencies.ReloadCache(null, Currencies.PreCachedListVid, applyPreCache: true);
 
                 // Connection work runs off the UI thread. The continuation is scheduled back on
                 // the UI context so the running flag is cleared there.
@@ -465,7 +465,7 @@ namespace ePOS
                         }
                         else
                         {
-                            WcfRelayReload(RelayNamespaceDefault, RelaySharedKeyDefault, onlyReloadContracts: true);
+                            WcfRelayReload(RelayNamespaceDefault, RelaySharedKeyDefault, reloadFaultyOnly: true);
                         }
 
                         if (!AppSetts.MultisiteEnabled)

@@ -2,11 +2,9 @@ using ePOS.Api;
 using GUIs;
 using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
-using ServiceClient;
 using StandardDataDb;
 using StandardDataDb.Api;
 using StandardDataDb.Entities;
-using StandardDataDb.Settings;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -24,11 +22,7 @@ using System.Web;
 using System.Windows.Forms;
 using ePOS.Api.Json;
 using ePOS.Api.Cors;
-using Controls = GUIs.Controls;
-using hlp = GUIs.Controls.Helpers;
-using hlpk = GUIs.Controls.Helpers.Kpi;
 using k = Krypton.Toolkit;
-using ke = GUIs.Controls.Extensions;
 namespace ePOS
 {
     public partial class FormService : GUIs.Manager.MainForm
@@ -224,8 +218,8 @@ namespace ePOS
 
                 // The Vid is refreshed before the list is read, so the API auth list comes from
                 // current remote data.
-                ApiPosHelper.WcfLocalApiAuthsVid = ApiAuths.RefreshLastRemoteVid();
-                var wcfApiAuths = ApiAuths.List(connType: ApiAuths.ConnType.Local, onlyEnabled: true);
+                ApiPosHelper.WcfLocalApiAuthsVid = ApiAuths.RefreshLastRemoteVid(null);
+                var wcfApiAuths = ApiAuths.List(null, connType: ApiAuths.ConnType.Local, isActive: true);
                 // With no enabled local API the old host stays closed and SvcHostLocalService
                 // stays null, so the service is effectively off.
                 if (wcfApiAuths.IsNOE())

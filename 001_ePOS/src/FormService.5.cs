@@ -16,17 +16,12 @@ using StandardDataDb.Api;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using GUIs.Manager;
+using Entities = StandardDataDb.Entities;
 
 namespace ePOS
 {
     public partial class FormService : MainForm
     {
-        private readonly System.Timers.Timer timerPing;
-        private readonly System.Timers.Timer timerPingWebV1;
-        private readonly System.Timers.Timer timerPingWebV2;
-        private readonly System.Timers.Timer timerAutoEod;
-        private readonly System.Timers.Timer timerGloriaFood;
-        private string RelayNamespaceDefault;
         private static readonly object lockerPing = new object();
         private static readonly object lockerAutoEod = new object();
         private static readonly object lockerGloriaFood = new object();
@@ -334,7 +329,7 @@ namespace ePOS
 
                 #region ParkTerminated
 
-                Entities.Sessions.ParkTerminated(clockSql: ClockHelper.ClockSqlUTC);
+                Entities.Sessions.ParkTerminated(dbScope, clockUTC: ClockHelper.ClockSqlUTC);
                 
                 #endregion ParkTerminated
 
@@ -386,8 +381,8 @@ namespace ePOS
                 
                 return true;
             };
-            return scope.RunBody(fn, GetType(), rethrow_ex: false,
-                exceptionHandler: ex => false);
+            return scope.RunBody(fn, GetType(),
+                exceptionBody: ex => false);
         }
         #endregion Ping_and_ClockAndPreCache
 
@@ -571,15 +566,14 @@ namespace ePOS
                     {
                         // Open receipts are settled before the day is closed. The receipt argument
                         // is passed by ref and may be filled in by the call.
-                        var rr = DbLogin.EodSettlePendingTo(settlePendingTo: AppSetts.EodAutoSettleOpenTo,
-                            authSession: DbVars.session, ticketAuthClockin: DbVars.CurrentClockin,
-                            createPaymentTicketIfNecessary: false, receiptCashupRetention: ref receipt);
+                        var rr = DbLogin.EodSettlePendingTo(null, settlePendingTo: AppSetts.EodAutoSettleOpenTo,
+                            userSession: DbVars.session, userClockin: DbVars.CurrentClockin,
+                            returnFirstBusyReceipt: false, busyReceipt: out receipt);
                         if (rr.GetText().IsNotNOE())
                             AddToLogs($"Auto EOD: {rr.GetText()}");
-                        var rrEod = DbLogin.EodClose(authSession: DbVars.session,
-                            ticketAuthClockin: DbVars.CurrentClockin, pickCashupCheckout: true,
-                            receiptCashupToClose: null, doCloseSessions: true, doCloseSafeCashups: true,
-                            doCashup: AppSetts.EodAutoCashupCheckout, doCashupIfZeroSales: AppSetts.EodAutoCashupCount);
+                        var rrEod = DbLogin.EodClose(null, userSession: DbVars.session,
+                            userClockin: DbVars.CurrentClockin,
+                            autoCashupCheckout: AppSetts.EodAutoCashupCheckout, autoCashupCount: AppSetts.EodAutoCashupCount);
                         AddToLogs($"Auto EOD: {rrEod.GetText()}");
                         if (rrEod.IsOk())
                         {
@@ -647,7 +641,7 @@ namespace ePOS
                         now, AppSetts.GloriaFood_Orders_PreOrderCreateMinutes,
                         AppSetts.GloriaFood_Orders_User,
                         AppSetts.GloriaFood_Orders_UserJob,
-                        Receipts.ReceiptOrginType.GloryFood);
+                        Receipts.ReceiptOrginType.GloriaFood);
                     // A successful result is still logged when it carries text.
                     if (rrPreOrders.IsNotOk() || rrPreOrders.GetText().IsNotNOE())
                     {

@@ -1,14 +1,8 @@
-using GUIs.Others;
-using IdealPOS.ApiContracts;
 using Newtonsoft.Json;
 using StandardDataDb.Api;
-using StandardDataDb.Api.ApiUberEats;
-using StandardDataDb.DataSets;
+using static StandardDataDb.Api.ApiUberEats;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Syncs;
 using StandardDataDb.Provider;
-using StandardDataPure;
-using StandardDataPure.Entities.Syncs;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -20,9 +14,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using Krypton.Navigator;
 using StandardDataDb;
-using StandardDataDb.Entities.Receipts;
-using StandardUtilities.Env;
-using SYSTEM_TYPE = StandardDataPure.SYSTEM_TYPE;
+using static StandardUtilities.Env;
 
 namespace ePOS
 {
@@ -79,20 +71,20 @@ namespace ePOS
 							// mismatch triggers one update that sets both back.
 							if (!posStatus.integration_enabled)
 							{
-								ePOS.FormService.AddToLogs("Uber Eats: WARNING: POS Integration is " + posStatus.integration_enabled.ToEnabledDisabledString("enabled", "disabled") + "!");
+								AddToLogs("Uber Eats: WARNING: POS Integration is " + posStatus.integration_enabled.ToEnabledDisabledString("enabled", "disabled") + "!");
 								needsUpdate = true;
 							}
 
 							if (posStatus.order_release_enabled)
 							{
-								ePOS.FormService.AddToLogs("Uber Eats: WARNING: Order Released is " + posStatus.order_release_enabled.ToEnabledDisabledString("enabled", "disabled") + "!");
+								AddToLogs("Uber Eats: WARNING: Order Released is " + posStatus.order_release_enabled.ToEnabledDisabledString("enabled", "disabled") + "!");
 								needsUpdate = true;
 							}
 
 							if (needsUpdate)
 							{
 								var updatePosStatusResult = await ApiUberEats.UpdatePosStatusAsync(accessToken, storeId, true, false);
-								ePOS.FormService.AddToLogs("Uber Eats: Update POS Status [" + updatePosStatusResult.GetResultNameAndText(" - ") + "]");
+								AddToLogs("Uber Eats: Update POS Status [" + updatePosStatusResult.GetResultNameAndText(" - ") + "]");
 							}
 
 							LastGetPosStatus = ClockHelper.Clock;
@@ -103,16 +95,16 @@ namespace ePOS
 
 						if (ordersList != null && ordersList.orders.IsNotNOE())
 						{
-							ePOS.FormService.AddToLogs($"Uber Eats: {ordersList.orders.Count} orders received");
+							AddToLogs($"Uber Eats: {ordersList.orders.Count} orders received");
 							foreach (var order in ordersList.orders)
 							{
 								var ueOrderId = order.id;
-								ePOS.FormService.AddToLogs($"Uber Eats: getting order details {ueOrderId}; state {order.current_state}; placed at {order.placed_at.ToLocalTime():G}");
+								AddToLogs($"Uber Eats: getting order details {ueOrderId}; state {order.current_state}; placed at {order.placed_at.ToLocalTime():G}");
 								var getOrderResult = await ApiUberEats.GetOrderAsync(accessToken, ueOrderId);
 								var ueOrder = getOrderResult.IsOk() ? getOrderResult.GetTag() as OrderDetails : null;
 								if (getOrderResult.IsNotOk() || ueOrder == null)
 								{
-									ePOS.FormService.AddToLogs($"Uber Eats: unable to get order details {ueOrderId} [{getOrderResult.GetResultNameAndText(" - ")}]");
+									AddToLogs($"Uber Eats: unable to get order details {ueOrderId} [{getOrderResult.GetResultNameAndText(" - ")}]");
 									continue;
 								}
 
@@ -121,7 +113,7 @@ namespace ePOS
 								if ((ueOrder.IsCurrentState_CREATED && !AppSetts.UberEats_NewOrders_State_Created) ||
 									(ueOrder.IsCurrentState_ACCEPTED && !AppSetts.UberEats_NewOrders_State_Accepted))
 								{
-									ePOS.FormService.AddToLogs("Uber Eats: order #" + ueOrder.display_id + " ignored. " + ueOrder.current_state + " state disabled in POS settings");
+									AddToLogs("Uber Eats: order #" + ueOrder.display_id + " ignored. " + ueOrder.current_state + " state disabled in POS settings");
 									continue;
 								}
 
@@ -131,29 +123,29 @@ namespace ePOS
 								var existingOrder = Receipts.GetByOrginGuid(null, Receipts.ReceiptOrginType.UberEats, ueOrderId);
 								if (existingOrder != null)
 								{
-									ePOS.FormService.AddToLogs($"Uber Eats: order {ueOrderId} (#{ueOrder.display_id}) already exists in database (#{existingOrder.Number}; {existingOrder.statusEnum}; {existingOrder.orginstatusEnum})");
+									AddToLogs($"Uber Eats: order {ueOrderId} (#{ueOrder.display_id}) already exists in database (#{existingOrder.Number}; {existingOrder.statusEnum}; {existingOrder.orginstatusEnum})");
 									continue;
 								}
 
-								ePOS.FormService.AddToLogs($"Uber Eats: handling {ueOrder.current_state} order {ueOrderId} (#{ueOrder.display_id}); type {ueOrder.type}; eater {ueOrder.eater?.FullName}");
+								AddToLogs($"Uber Eats: handling {ueOrder.current_state} order {ueOrderId} (#{ueOrder.display_id}); type {ueOrder.type}; eater {ueOrder.eater?.FullName}");
 
 								// A failed local save denies the order on the platform, so no
 								// order is accepted without a receipt.
 								var handleResult = DbUberEats.HandleNotAcknowledgedUeOrders(null, ueOrder, getOrderResult.GetJSON());
 								if (handleResult.IsNotOk())
 								{
-									ePOS.FormService.AddToLogs("Uber Eats: handling NotAck order #" + ueOrder.display_id + ": " + handleResult.GetResultNameAndText(" - "));
+									AddToLogs("Uber Eats: handling NotAck order #" + ueOrder.display_id + ": " + handleResult.GetResultNameAndText(" - "));
 
 									var denyOrderResult = await ApiUberEats.DenyOrderAsync(accessToken, ueOrderId, "POS failure - cannot create order");
 									var denyResult = denyOrderResult.IsOk() ? denyOrderResult.GetTag() as BaseResult : null;
 									var denyResultDesc = StrHelper.JoinNotNOE(" ", denyOrderResult.GetResultName(), denyResult?.message, denyResult?.code);
 
-									ePOS.FormService.AddToLogs("Uber Eats: DENY order #" + ueOrder.display_id + ": " + denyResultDesc);
+									AddToLogs("Uber Eats: DENY order #" + ueOrder.display_id + ": " + denyResultDesc);
 									continue;
 								}
 
 								var createdRec = handleResult.GetTag() as Receipts;
-								ePOS.FormService.AddToLogs("Uber Eats: order #" + ueOrder.display_id + ": new POS order #" + createdRec?.Number + " created (total " + createdRec?.total_brutto.ToString("N2") + ", " + createdRec?.deliveryaddress + ")");
+								AddToLogs("Uber Eats: order #" + ueOrder.display_id + ": new POS order #" + createdRec?.Number + " created (total " + createdRec?.total_brutto.ToString("N2") + ", " + createdRec?.deliveryaddress + ")");
 
 								// The local receipt id is passed as the external reference; after
 								// a successful accept the receipt is marked acknowledged so the
@@ -162,7 +154,7 @@ namespace ePOS
 								var acceptResult = acceptOrderResult.IsOk() ? acceptOrderResult.GetTag() as BaseResult : null;
 								var acceptResultDesc = StrHelper.JoinNotNOE(" ", acceptOrderResult.GetResultName(), acceptResult?.message, acceptResult?.code);
 
-								ePOS.FormService.AddToLogs("Uber Eats: ACCEPT order #" + ueOrder.display_id + ": " + acceptResultDesc);
+								AddToLogs("Uber Eats: ACCEPT order #" + ueOrder.display_id + ": " + acceptResultDesc);
 
 								if (acceptOrderResult.IsOk())
 								{
@@ -195,7 +187,7 @@ namespace ePOS
 							var acceptResult = acceptOrderResult.IsOk() ? acceptOrderResult.GetTag() as BaseResult : null;
 							var acceptResultDesc = StrHelper.JoinNotNOE(" ", acceptOrderResult.GetResultName(), acceptResult?.message, acceptResult?.code);
 
-							ePOS.FormService.AddToLogs($"Uber Eats: ACCEPT order {ueOrderId}: {acceptResultDesc}");
+							AddToLogs($"Uber Eats: ACCEPT order {ueOrderId}: {acceptResultDesc}");
 
 							if (acceptOrderResult.IsOk())
 							{
@@ -251,11 +243,11 @@ namespace ePOS
 					AppSetts.UberEats_Menu_Availability,
 					AppSetts.UberEats_Menu_PriceLevel,
 					AppSetts.UberEats_Menu_EnableItemInstructions,
-					enableOutOfStock: AppSetts.UberEats_Menu_OutOfStock_EnableSync,
-					setOrginExtDataToRootType: true,
-					AppSetts.AzureHotBlobConnString_EnabledOrDefault, E.CompanyName, onUploadingImage: (imgFileName, img, rr) =>
+					handleOutOfStock: AppSetts.UberEats_Menu_OutOfStock_EnableSync,
+					imagesSendToBlob: true,
+					AppSetts.AzureHotBlobConnString_EnabledOrDefault, E.CompanyName, logAction: (imgFileName, img, rr) =>
 					{
-						ePOS.FormService.AddToLogs("Uber Eats: uploading images");
+						AddToLogs("Uber Eats: uploading images");
 					});
 				if (uberMenu != null)
 				{
@@ -267,7 +259,7 @@ namespace ePOS
 					{
 						var putMenuRes = await ApiUberEats.PutMenuAsync(accessToken, AppSetts.UberEats_StoreId, uberMenu);
 
-						ePOS.FormService.AddToLogs("Uber Eats: menu '" + ooMenu.NameDisplay + "' has been uploaded - " + putMenuRes.GetResultName() + (putMenuRes.IsOk() && sendIdx == 1 ? null : $" [{sendIdx}/{sendCountMax}]"));
+						AddToLogs("Uber Eats: menu '" + ooMenu.NameDisplay + "' has been uploaded - " + putMenuRes.GetResultName() + (putMenuRes.IsOk() && sendIdx == 1 ? null : $" [{sendIdx}/{sendCountMax}]"));
 
 						if (putMenuRes.IsOk())
 						{
@@ -329,7 +321,7 @@ namespace ePOS
 							umMenuItem.suspension_info = MenuSuspensionRules.Create(true, articleIsOutOfStock);
 
 							var updRes = await ApiUberEats.UpdateItemAsync(accessToken, uberEatsStoreId, umMenuItem.id, articleIsOutOfStock);
-							ePOS.FormService.AddToLogs($"Uber Eats: update item '{umMenuItem.title?.translations?.en_us}', Out of Stock = {articleIsOutOfStock}, id={umMenuItem.id} [{updRes.GetResultName()}]");
+							AddToLogs($"Uber Eats: update item '{umMenuItem.title?.translations?.en_us}', Out of Stock = {articleIsOutOfStock}, id={umMenuItem.id} [{updRes.GetResultName()}]");
 						}
 					}
 				}

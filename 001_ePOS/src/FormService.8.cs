@@ -7,6 +7,7 @@ using StandardPure;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using GUIs.Manager;
+using Entities = StandardDataDb.Entities;
 
 namespace ePOS
 {
@@ -74,11 +75,11 @@ namespace ePOS
                         {
                             string q = null;
                             string s = null;
-                            string text = image.GetBlobFileName_Full(ref q);
+                            string text = image.GetBlobFileName_Full(out q);
                             // Each image goes up twice, as the full size and as the thumbnail,
                             // each under its own blob name.
                             await AzureHelper.BlobShare_SendDataWithHashAsync(connString, container, image.imagedata, text, q);
-                            text = image.GetBlobFileName_Small(ref s);
+                            text = image.GetBlobFileName_Small(out s);
                             await AzureHelper.BlobShare_SendDataWithHashAsync(connString, container, image.imagedata_small, text, s);
                             AddToLogs($"Online API: uploading {count} images (full and thumbnail)");
                         }

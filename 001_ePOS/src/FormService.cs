@@ -7,13 +7,10 @@ using Krypton.Navigator;
 using Krypton.Toolkit;
 using ePOS.GUI.Controls.Update;
 using StandardDataDb;
-using StandardDataDb.Api.ApiOOApi;
-using StandardDataDb.Api.ApiSnapScan;
-using StandardDataDb.Api.ApiUberEats;
+using static StandardDataDb.Api.ApiSnapScan;
+using static StandardDataDb.Api.ApiUberEats;
 using StandardDataDb.Entities;
-using StandardDataDb.Http;
 using StandardDataDb.Provider;
-using StandardDataDb.Xml.OOApi;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -29,9 +26,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using wcf = System.ServiceModel;
-using IdealPOS.ApiContracts;
-using wp;
-using wpClt = wpRemoteApi.RemoteApi;
 
 namespace ePOS
 {

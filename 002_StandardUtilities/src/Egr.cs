@@ -21,7 +21,7 @@ namespace StandardUtilities {
 		/// <param name="props">The array of selected properties</param>
 		/// <param name="propertyLevel">The selected property</param>
 		/// <returns></returns>
-		public static bool IsEagerProperty(string[] props, string propertyLevel, string propertyName = null) {
+		public static bool IsEagerProperty(this string[] props, string propertyLevel = Single, string propertyName = null) {
 			// A null or empty list never asks for eager loading.
 			if (LinqHelper.IsNOE(props)) return false;
 

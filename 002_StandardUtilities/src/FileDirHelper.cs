@@ -81,12 +81,12 @@ namespace StandardUtilities {
 		/// <summary>
 		/// Returns the matching files if directory exists. Otherwise null.
 		/// </summary>
-		/// <param name="dirPath"></param>
+		/// <param name="directoryPath"></param>
 		/// <returns></returns>
-		public static string[] GetFiles(string dirPath, string searchPattern) {
+		public static string[] GetFiles(string directoryPath, string searchPattern) {
 			try {
-				if (System.IO.Directory.Exists(dirPath) == false) return null;
-				return System.IO.Directory.GetFiles(dirPath, searchPattern);
+				if (System.IO.Directory.Exists(directoryPath) == false) return null;
+				return System.IO.Directory.GetFiles(directoryPath, searchPattern);
 			} catch (Exception ex) {
 				TraceHelper.Ex(ex, typeof(FileDirHelper), false, false);
 				return null;

@@ -95,7 +95,7 @@ namespace StandardUtilities
                 #endregion
                 return AzureHelper.FileShare_SendFile(connString: AzureRemoteLogs_ConnString,
                     shareName: shareName, localFilePath: attachmentFilePath,
-                    remoteFileName: fileName, remoteDirs: new string[] { clientCompanyCode, clientPosCode, clientPosVersion });
+                    remoteFileName: fileName, remoteDirectoryNames: new string[] { clientCompanyCode, clientPosCode, clientPosVersion });
             }
             catch (Exception handledException)
             {

@@ -4,9 +4,8 @@ using NHibernate.Criterion.Lambda;
 using NHibernate.Linq;
 using NHibernate.Transform;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Aux;
 using StandardDataDb.Translate;
 using StandardPure;
 using StandardUtilities;
@@ -122,12 +121,7 @@ namespace ReportDb.ReportsUI
             return lp;
         }
 
-        public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType> {
-            ReportFilters.ReportFilterType.OnReceipts,
-            ReportFilters.ReportFilterType.OnSalesItems,
-            ReportFilters.ReportFilterType.ReceiptsPaymentTypeStd,
-            ReportFilters.ReportFilterType.ReceiptsPaymentTypeWayfinder
-        };
+        public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.OnAccountCompany };
         #endregion
 
         #region GEN DATA
@@ -298,8 +292,8 @@ namespace ReportDb.ReportsUI
                 return PrepareCriteria(dbs.NhSession, dbs.QueryOver<Customers>(QueryTimeoutSeconds))
                     .RowCount();
             },
-                t: typeof(AccountBalanceReport),
-                exh: (ex) => -1);
+                callerType: typeof(AccountBalanceReport),
+                exceptionBody: (ex) => -1);
         }
         #endregion
 
@@ -309,13 +303,13 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction((dbs) =>
                 PrepareCriteria(dbs.NhSession, dbs.QueryOver<Customers>(QueryTimeoutSeconds))
                     .OrderBy(c => c.idx).Asc
+                        .Fetch(SelectMode.Fetch, c => c.company)
                     .Skip(pageindex * pagesize)
                     .Take(pagesize)
-                        .Fetch(SelectMode.Fetch, c => c.company)
                     .List()
             ,
-                t: typeof(AccountBalanceReport),
-                exh: (ex) =>
+                callerType: typeof(AccountBalanceReport),
+                exceptionBody: (ex) =>
                 {
                     FailureException = ex;
                     IsFailure = true;
@@ -459,16 +453,18 @@ namespace ReportDb.ReportsUI
                         "status", 0)
                         + " and rp.customerid IN (:customerids)) x"
                     + " group by x.customerid, x.txdate";
+                // PostgreSQL form: plain aliases and cast(... as date) instead of convert(date, ...).
+                if (SqlHelper.IsPostgreSql(StandardDataDb.Provider.DbVars.CurrentCfgConnectionString))
+                    sql = System.Text.RegularExpressions.Regex.Replace(sql, " as '(\\w+)'", " as $1").Replace("convert(date, r.finalized)", "cast(r.finalized as date)");
                 // The aliases in the SQL must match the AgedTxRow property names (see
                 // AgedTxRow.Properties), or AliasToBean cannot fill the rows.
-                return dbs.CreateSQLQuery(sql)
+                return dbs.NhSession.CreateSQLQuery(sql)
                     .SetParameterList("customerids", customers.Select((c) => c.id).ToList())
                     .SetResultTransformer(Transformers.AliasToBean<AgedTxRow>())
                     .List<AgedTxRow>();
             },
-                t: typeof(AccountBalanceReport),
-                doPing: false,
-                exh: (ex) =>
+                callerType: typeof(AccountBalanceReport),
+                exceptionBody: (ex) =>
                 {
                     FailureException = ex;
                     IsFailure = true;

@@ -1,6 +1,6 @@
 using NHibernate;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardDataDb.Translate;
 using StandardPure;
@@ -54,34 +54,7 @@ namespace ReportDb.ReportsUI
         {
             get
             {
-                return new List<ReportFilters.ReportFilterType> {
-                    ReportFilters.ReportFilterType.FromDate,
-                    ReportFilters.ReportFilterType.ToDate,
-                    ReportFilters.ReportFilterType.FromTime,
-                    ReportFilters.ReportFilterType.ToTime,
-                    ReportFilters.ReportFilterType.Status,
-                    ReportFilters.ReportFilterType.Eod,
-                    ReportFilters.ReportFilterType.Clockin,
-                    ReportFilters.ReportFilterType.Cashup,
-                    ReportFilters.ReportFilterType.Customer,
-                    ReportFilters.ReportFilterType.OnAccount,
-                    ReportFilters.ReportFilterType.OnAccountCompany,
-                    ReportFilters.ReportFilterType.User,
-                    ReportFilters.ReportFilterType.ProcessingState,
-                    ReportFilters.ReportFilterType.Session,
-                    ReportFilters.ReportFilterType.RevCenter,
-                    ReportFilters.ReportFilterType.POSState,
-                    ReportFilters.ReportFilterType.CashRegister,
-                    ReportFilters.ReportFilterType.Article,
-                    ReportFilters.ReportFilterType.ArticleGroup,
-                    ReportFilters.ReportFilterType.Country,
-                    ReportFilters.ReportFilterType.PaymentType,
-                    ReportFilters.ReportFilterType.CashRegisterFiscalPrint,
-                    ReportFilters.ReportFilterType.Printer,
-                    ReportFilters.ReportFilterType.QR,
-                    ReportFilters.ReportFilterType.Desk,
-                    ReportFilters.ReportFilterType.Seat
-                };
+                return new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.OnAccountCompany, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
             }
         }
 
@@ -190,19 +163,22 @@ namespace ReportDb.ReportsUI
                     // from all receipts select correspond payments where totals are OK and addresses are equal with the current payment, where the receipt has lower eodnr or equal eodnr and equal receiptid or lower receiptidx
                     $" (select sum(CASE WHEN xr.{nameof(Receipts.type)}={ReceiptTypePaymentOnAccount} THEN -xrp.{nameof(RPayments.total_brutto)} ELSE xrp.{nameof(RPayments.total_brutto)} END) from {RPayments.TableName} xrp " +
                         $"inner join {Receipts.TableName} xr on xrp.receiptid=xr.id " +
-                        $"where (xrp.{nameof(RPayments.customerid)} is not null) and xrp.{nameof(RPayments.customerid)}=rp.{nameof(RPayments.customerid)} and " +
+                        $"where (xrp.customerid is not null) and xrp.customerid=rp.customerid and " +
                         $"xr.{nameof(Receipts.status)}={ReceiptStatusActive} and xrp.{nameof(RPayments.status)}={RPaymentStatusActive} and" +
                         $" (xr.eodnr<r.eodnr or (xr.eodnr=r.eodnr and xrp.receiptid!=rp.receiptid and xr.finalizednr<r.finalizednr) or (xr.eodnr=r.eodnr and xrp.receiptid!=rp.receiptid and xr.finalizednr=r.finalizednr and xr.finalized<r.finalized) or (xrp.receiptid=rp.receiptid and xrp.displayweight<=rp.displayweight))) as 'balance'" +
                     // finish: from
                     $" from {RPayments.TableName} rp " +
                     $"inner join {Receipts.TableName} r on rp.receiptid=r.id " +
-                    $"where (rp.{nameof(RPayments.customerid)} is not null) and (r.{nameof(Receipts.finalized)} is not null) and r.{nameof(Receipts.status)}={ReceiptStatusActive} and rp.{nameof(RPayments.status)}={RPaymentStatusActive}" +
+                    $"where (rp.customerid is not null) and (r.{nameof(Receipts.finalized)} is not null) and r.{nameof(Receipts.status)}={ReceiptStatusActive} and rp.{nameof(RPayments.status)}={RPaymentStatusActive}" +
                     $" and rp.id IN ({string.Join(",", rpayments.Select(rp => $"'{rp.id}'"))})";
+                // PostgreSQL form: plain aliases.
+                if (SqlHelper.IsPostgreSql(StandardDataDb.Provider.DbVars.CurrentCfgConnectionString))
+                    sql = System.Text.RegularExpressions.Regex.Replace(sql, " as '(\\w+)'", " as $1");
 
                 // AliasToBean maps the column aliases 'rpaymentid' and 'balance' onto the
                 // Balance_IdAmount properties, so the aliases and property names must stay
                 // identical.
-                var qlist = dbs.CreateSQLQuery(sql)
+                var qlist = dbs.NhSession.CreateSQLQuery(sql)
                     .SetResultTransformer(NHibernate.Transform.Transformers.AliasToBean(typeof(Balance_IdAmount)))
                     .List<Balance_IdAmount>();
 
@@ -572,7 +548,7 @@ namespace ReportDb.ReportsUI
                 receipt_ri_total_qty = (decimal)receipt.ri_total_qty;
                 // The receipt text is rendered once per payment row, so a receipt with several
                 // payments is rendered several times.
-                receipt_Preview = Print2String.Receipt2String(receipt, LType.OnscreenLarge).Trim();
+                receipt_Preview = Print2String.Receipt2String(receipt, LType.NONE).Trim();
             }
             #region Data definition
             public Guid? rpayment_CustomerId { get; set; }

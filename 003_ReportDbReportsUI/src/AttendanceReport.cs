@@ -2,9 +2,8 @@ using Microsoft.Reporting.WinForms;
 using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Interfaces.Destinations;
 using StandardDataDb.Translate;
 using StandardPure;
 using StandardUtilities;
@@ -48,21 +47,7 @@ namespace ReportDb.ReportsUI
 
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes =>
           new List<ReportFilters.ReportFilterType>
-           {
-                ReportFilters.ReportFilterType.FromDate,
-                ReportFilters.ReportFilterType.FromTime,
-                ReportFilters.ReportFilterType.ToDate,
-                ReportFilters.ReportFilterType.ToTime,
-                ReportFilters.ReportFilterType.ClockinType,
-                ReportFilters.ReportFilterType.UserFullNames,
-                ReportFilters.ReportFilterType.PrinterType,
-                ReportFilters.ReportFilterType.PrinterSerialPort,
-                ReportFilters.ReportFilterType.PrinterDrawerKickCode,
-                ReportFilters.ReportFilterType.UserToConfirmJSON,
-                ReportFilters.ReportFilterType.EmailAddress,
-                ReportFilters.ReportFilterType.LastEods,
-                ReportFilters.ReportFilterType.DestinationName_AppAndMachine
-           };
+           { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.Clockin_Type };
 
 
         protected override bool GenerateData()
@@ -188,7 +173,7 @@ namespace ReportDb.ReportsUI
         {
             // Only clock-in and clock-out records are ever reported, whatever type filter is
             // chosen.
-            cri.Where(l => l.type == Clockins.ClockinType.clockin || l.type == Clockins.ClockinType.clockout);
+            cri.Where(l => l.type == (int)Clockins.ClockinType.ClockInOut || l.type == (int)Clockins.ClockinType.Break);
 
             if (eod != null)
             {
@@ -211,12 +196,12 @@ namespace ReportDb.ReportsUI
             var ctypes = GetClockinTypes();
             // If no type is selected, or both are, no further type filter is applied. Only a
             // single selected type narrows the query.
-            if (!ctypes.IsNOE() && !(ctypes.Contains(Clockins.ClockinType.clockin) && ctypes.Contains(Clockins.ClockinType.clockout)))
+            if (!ctypes.IsNOE() && !(ctypes.Contains(Clockins.ClockinType.ClockInOut) && ctypes.Contains(Clockins.ClockinType.Break)))
             {
-                if (ctypes.Contains(Clockins.ClockinType.clockin))
-                    cri.Where(l => l.type == Clockins.ClockinType.clockin);
-                else if (ctypes.Contains(Clockins.ClockinType.clockout))
-                    cri.Where(l => l.type == Clockins.ClockinType.clockout);
+                if (ctypes.Contains(Clockins.ClockinType.ClockInOut))
+                    cri.Where(l => l.type == (int)Clockins.ClockinType.ClockInOut);
+                else if (ctypes.Contains(Clockins.ClockinType.Break))
+                    cri.Where(l => l.type == (int)Clockins.ClockinType.Break);
             }
 
             //User fullnames
@@ -263,10 +248,10 @@ namespace ReportDb.ReportsUI
                           // overlap nor miss rows. User and job are fetched in the same query for
                           // the names that ClockinSum reads.
                           return cri.OrderBy(l => l.idx).Asc
-                          .Skip(pageindex * pagesize)
-                          .Take(pagesize)
                           .Fetch(SelectMode.Fetch, l => l.user)
                           .Fetch(SelectMode.Fetch, l => l.userjob)
+                          .Skip(pageindex * pagesize)
+                          .Take(pagesize)
                           .List();
                       }
 

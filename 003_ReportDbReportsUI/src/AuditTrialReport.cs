@@ -11,7 +11,6 @@ namespace ReportDb.ReportsUI {
   using NHibernate.SqlCommand;
   using NHibernate.Criterion;
   using NHibernate.Criterion.Lambda;
-  using NHibernate.Linq.Visitor;
   using NHibernate.Util;
 
   using StandardDataDb.Entities;
@@ -48,29 +47,7 @@ namespace ReportDb.ReportsUI {
       return lp;
     }
 
-    public new static List<ReportFilterType> SupportedFilterTypes => new List<ReportFilterType> {
-      ReportFilterType.CREATED,
-      ReportFilterType.EOD_SELECT,
-      ReportFilterType.CLOCKIN_SELECT,
-      ReportFilterType.CASHUP_SELECT,
-      ReportFilterType.ACCOUNT_SELECT,
-      ReportFilterType.TIMEZONE_INFO,
-      ReportFilterType.REVCENTERS_SELECT,
-      ReportFilterType.CASHREG_SELECT,
-      ReportFilterType.USERS_SELECT,
-      ReportFilterType.TIME_FROM,
-      ReportFilterType.TIME_UNTIL,
-      ReportFilterType.USERGROUPS_SELECT,
-      ReportFilterType.ODATA_USERID,
-      ReportFilterType.ODATA_CLOCKINID,
-      ReportFilterType.ODATA_COFFEEWORKERID,
-      ReportFilterType.ODATA_EODID,
-      ReportFilterType.ODATA_RECEIPTID,
-      ReportFilterType.ODATA_COFFEEFNNRS,
-      ReportFilterType.ODATA_COFFEESEVERITY,
-      ReportFilterType.ODATA_SEARCHARTICLES,
-      ReportFilterType.ODATA_SAFTTILL,
-    };
+    public new static List<ReportFilterType> SupportedFilterTypes => new List<ReportFilterType> { ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal, ReportFilterType.Functions_Multiple };
 
     protected override bool GenerateData() {
       try {

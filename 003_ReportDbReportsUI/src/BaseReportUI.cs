@@ -1,7 +1,7 @@
 using Microsoft.Reporting.WinForms;
 using Newtonsoft.Json;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardDataDb.Translate;
@@ -52,61 +52,61 @@ namespace ReportDb.ReportsUI
                 switch (report.typeEnum)
                 {
                     // ORDERS
-                    case Reports.ReportType.TableSales: return new SalesSummaryReport(report, reportFilters, lp);
-                    case Reports.ReportType.TableSalesDetail: return new SalesDetailReport(report, reportFilters, lp);
-                    case Reports.ReportType.TableOrders: return new OrdersDetailReport(report, reportFilters, lp);
+                    case Reports.ReportType.Sales_Summary: return new SalesSummaryReport(report, reportFilters, lp);
+                    case Reports.ReportType.Sales_Detail: return new SalesDetailReport(report, reportFilters, lp);
+                    case Reports.ReportType.Orders_Detail: return new OrdersDetailReport(report, reportFilters, lp);
 
                     // EODS
-                    case Reports.ReportType.Eods: return new EodRangeReport(report, reportFilters, lp);
+                    case Reports.ReportType.Eod_Range: return new EodRangeReport(report, reportFilters, lp);
 
                     // ITEMS
-                    case Reports.ReportType.ItemSales: return new ItemSalesReport(report, reportFilters, lp);
-                    case Reports.ReportType.Items: return new ItemHistoryReport(report, reportFilters, lp);
+                    case Reports.ReportType.Item_Sales: return new ItemSalesReport(report, reportFilters, lp);
+                    case Reports.ReportType.Item_History: return new ItemHistoryReport(report, reportFilters, lp);
 
                     // CUSTOMERS
-                    case Reports.ReportType.CustomerSales: return new CustomerSalesReport(report, reportFilters, lp);
-                    case Reports.ReportType.CustomerSalesDetail: return new CustomerDetailReport(report, reportFilters, lp);
+                    case Reports.ReportType.Customer_Sales: return new CustomerSalesReport(report, reportFilters, lp);
+                    case Reports.ReportType.Customer_Detail: return new CustomerDetailReport(report, reportFilters, lp);
 
                     // ON ACCOUNT
-                    case Reports.ReportType.OnAccountSalesDetail: return new AccountDetailReport(report, reportFilters, lp);
-                    case Reports.ReportType.OnAccountBalanceDetail: return new AccountBalanceReport(report, reportFilters, lp);
+                    case Reports.ReportType.Account_Detail: return new AccountDetailReport(report, reportFilters, lp);
+                    case Reports.ReportType.Account_Balance: return new AccountBalanceReport(report, reportFilters, lp);
 
                     // GRATUITIES
-                    case Reports.ReportType.Gratuities: return new GratuityReport(report, reportFilters, lp);
+                    case Reports.ReportType.Gratuity: return new GratuityReport(report, reportFilters, lp);
 
                     // DELETED ITEMS
-                    case Reports.ReportType.DeletedItems: return new DeletedItemsReport(report, reportFilters, lp);
+                    case Reports.ReportType.Deleted_Items: return new DeletedItemsReport(report, reportFilters, lp);
 
                     // AUDIT TRIALS
-                    case Reports.ReportType.AuditTrialDetail: return new AuditTrialReport(report, reportFilters, lp);
+                    case Reports.ReportType.Audit_Trail: return new AuditTrialReport(report, reportFilters, lp);
 
                     // ITEMS TRANSFER
-                    case Reports.ReportType.ItemTransfer: return new ItemsTransferReport(report, reportFilters, lp);
+                    case Reports.ReportType.Items_Transfer: return new ItemsTransferReport(report, reportFilters, lp);
 
                     // PAYMENTS CHANGE
-                    case Reports.ReportType.PaymentsChangeDetail: return new PaymentChangeReport(report, reportFilters, lp);
+                    case Reports.ReportType.Payment_Change: return new PaymentChangeReport(report, reportFilters, lp);
 
                     // RE PRINT
-                    case Reports.ReportType.RePrintDetail: return new RePrintReport(report, reportFilters, lp);
+                    case Reports.ReportType.RePrint: return new RePrintReport(report, reportFilters, lp);
 
                     // DISCOUNT ITEMS REPORT
-                    case Reports.ReportType.DiscountItemsReport: return new DiscountItemsReport(report, reportFilters, lp);
+                    case Reports.ReportType.Discount_Items: return new DiscountItemsReport(report, reportFilters, lp);
 
                     // EMPLOYEE SALES REPORT
-                    case Reports.ReportType.EmployeeSalesDetail: return new EmployeeSalesReport(report, reportFilters, lp);
+                    case Reports.ReportType.Employee_Sales: return new EmployeeSalesReport(report, reportFilters, lp);
 
                     // ATTENDANCE REPORT
-                    case Reports.ReportType.AttendanceReport: return new AttendanceReport(report, reportFilters, lp);
+                    case Reports.ReportType.Employee_Attendance: return new AttendanceReport(report, reportFilters, lp);
 
                     // COMMISSION DETAIL / SUMMARY
                     case Reports.ReportType.Commission: return new CommissionReport(report, reportFilters, lp);
 
                     // DRAWER CASHUP DETAIL / SUMMARY
-                    case Reports.ReportType.DrawerCashup: return new DrawerCashupReport(report, reportFilters, lp);
+                    case Reports.ReportType.Drawer_Cashup: return new DrawerCashupReport(report, reportFilters, lp);
 
                     // INVOICING
                     case Reports.ReportType.Invoice: return new InvoiceReport(report, reportFilters, lp);
-                    case Reports.ReportType.ReceiptDetail: return new ReceiptDetailReport(report, reportFilters, lp);
+                    case Reports.ReportType.Receipt_Detail: return new ReceiptDetailReport(report, reportFilters, lp);
 
                     // Report types without a UI class give null. Exceptions thrown while
                     // constructing a report also give null after being traced, so callers must
@@ -126,73 +126,73 @@ namespace ReportDb.ReportsUI
             switch (reportType)
             {
                 // ORDERS
-                case Reports.ReportType.TableSales: return SalesSummaryReport.SupportedFilterTypes;
-                case Reports.ReportType.TableSalesDetail: return SalesDetailReport.SupportedFilterTypes;
-                case Reports.ReportType.TableOrders: return OrdersDetailReport.SupportedFilterTypes;
+                case Reports.ReportType.Sales_Summary: return SalesSummaryReport.SupportedFilterTypes;
+                case Reports.ReportType.Sales_Detail: return SalesDetailReport.SupportedFilterTypes;
+                case Reports.ReportType.Orders_Detail: return OrdersDetailReport.SupportedFilterTypes;
 
                 // EODS
-                case Reports.ReportType.Eods: return EodRangeReport.SupportedFilterTypes;
+                case Reports.ReportType.Eod_Range: return EodRangeReport.SupportedFilterTypes;
 
                 // ITEMS
-                case Reports.ReportType.ItemSales: return ItemSalesReport.SupportedFilterTypes;
-                case Reports.ReportType.Items: return ItemHistoryReport.SupportedFilterTypes;
+                case Reports.ReportType.Item_Sales: return ItemSalesReport.SupportedFilterTypes;
+                case Reports.ReportType.Item_History: return ItemHistoryReport.SupportedFilterTypes;
 
                 // CUSTOMERS
-                case Reports.ReportType.CustomerSales: return CustomerSalesReport.SupportedFilterTypes;
-                case Reports.ReportType.CustomerSalesDetail: return CustomerDetailReport.SupportedFilterTypes;
+                case Reports.ReportType.Customer_Sales: return CustomerSalesReport.SupportedFilterTypes;
+                case Reports.ReportType.Customer_Detail: return CustomerDetailReport.SupportedFilterTypes;
 
                 // ON ACCOUNT
-                case Reports.ReportType.OnAccountSalesDetail: return AccountDetailReport.SupportedFilterTypes;
-                case Reports.ReportType.OnAccountBalanceDetail: return AccountBalanceReport.SupportedFilterTypes;
+                case Reports.ReportType.Account_Detail: return AccountDetailReport.SupportedFilterTypes;
+                case Reports.ReportType.Account_Balance: return AccountBalanceReport.SupportedFilterTypes;
 
                 // GRATUITIES
-                case Reports.ReportType.Gratuities: return GratuityReport.SupportedFilterTypes;
+                case Reports.ReportType.Gratuity: return GratuityReport.SupportedFilterTypes;
 
                 // DELETED ITEMS
-                case Reports.ReportType.DeletedItems: return DeletedItemsReport.SupportedFilterTypes;
+                case Reports.ReportType.Deleted_Items: return DeletedItemsReport.SupportedFilterTypes;
 
                 // AUDIT TRIALS
-                case Reports.ReportType.AuditTrialDetail: return AuditTrialReport.SupportedFilterTypes;
+                case Reports.ReportType.Audit_Trail: return AuditTrialReport.SupportedFilterTypes;
 
                 // ITEMS TRANSFER
-                case Reports.ReportType.ItemTransfer: return ItemsTransferReport.SupportedFilterTypes;
+                case Reports.ReportType.Items_Transfer: return ItemsTransferReport.SupportedFilterTypes;
 
                 // PAYMENTS CHANGE
-                case Reports.ReportType.PaymentsChangeDetail: return PaymentChangeReport.SupportedFilterTypes;
+                case Reports.ReportType.Payment_Change: return PaymentChangeReport.SupportedFilterTypes;
 
                 // RE PRINT
-                case Reports.ReportType.RePrintDetail: return RePrintReport.SupportedFilterTypes;
+                case Reports.ReportType.RePrint: return RePrintReport.SupportedFilterTypes;
 
                 // DISCOUNT ITEMS REPORT
-                case Reports.ReportType.DiscountItemsReport: return DiscountItemsReport.SupportedFilterTypes;
+                case Reports.ReportType.Discount_Items: return DiscountItemsReport.SupportedFilterTypes;
 
                 // EMPLOYEE SALES REPORT
-                case Reports.ReportType.EmployeeSalesDetail: return EmployeeSalesReport.SupportedFilterTypes;
+                case Reports.ReportType.Employee_Sales: return EmployeeSalesReport.SupportedFilterTypes;
 
                 // ATTENDANCE REPORT
-                case Reports.ReportType.AttendanceReport: return AttendanceReport.SupportedFilterTypes;
+                case Reports.ReportType.Employee_Attendance: return AttendanceReport.SupportedFilterTypes;
 
                 // COMMISSION DETAIL / SUMMARY
                 case Reports.ReportType.Commission: return CommissionReport.SupportedFilterTypes;
 
                 // DRAWER CASHUP DETAIL / SUMMARY
-                case Reports.ReportType.DrawerCashup: return DrawerCashupReport.SupportedFilterTypes;
+                case Reports.ReportType.Drawer_Cashup: return DrawerCashupReport.SupportedFilterTypes;
 
                 // INVOICING.
                 case Reports.ReportType.Invoice: return InvoiceReport.SupportedFilterTypes;
-                case Reports.ReportType.ReceiptDetail: return ReceiptDetailReport.SupportedFilterTypes;
+                case Reports.ReportType.Receipt_Detail: return ReceiptDetailReport.SupportedFilterTypes;
 
                 // Report types without a UI class fall back to this fixed set of date, time and
                 // location filters.
                 default: return new List<ReportFilters.ReportFilterType>
                 {
-                    ReportFilters.ReportFilterType.OnlyDates,
-                    ReportFilters.ReportFilterType.OnlyTimes,
-                    ReportFilters.ReportFilterType.PriceLevel,
-                    ReportFilters.ReportFilterType.RevCenter,
-                    ReportFilters.ReportFilterType.CashRegister,
+                    ReportFilters.ReportFilterType.Date_Range,
+                    ReportFilters.ReportFilterType.Time_Range,
+                    ReportFilters.ReportFilterType.Price_Level,
+                    ReportFilters.ReportFilterType.Revenue_Center,
+                    ReportFilters.ReportFilterType.POS_Terminal,
                     ReportFilters.ReportFilterType.Department,
-                    ReportFilters.ReportFilterType.Group
+                    ReportFilters.ReportFilterType.Report_Group
                 };
             }
         }
@@ -238,7 +238,7 @@ namespace ReportDb.ReportsUI
 
             var reportStr = new StringBuilder();
             // The title is wrapped at 21 characters because it is printed in double-size font.
-            reportStr.Append(Print2String.GenText(StrHelper.WrapText(DisplayName, 21, true) + (IsContainsPendingSales ? " (includes Pending Sales)" : "") + "\n", ltype, LAlign.Center, LFontSize.Double));
+            reportStr.Append(Print2String.GenText(StrHelper.WrapText(DisplayName, 21, true) + (IsContainsPendingSales ? " (includes Pending Sales)" : "") + "\n", ltype, LAlign.center, LFontSize.width_height_x2));
             reportStr.Append("\n");
 
             reportStr.Append("FILTERS: " + DisplayFilters + "\n");
@@ -377,7 +377,7 @@ namespace ReportDb.ReportsUI
                 if (fvReceiptStatuses != null && fvReceiptStatuses.Count > 0)
                 {
                     // contains reports for "Finished Sales".
-                    return fvReceiptStatuses.Any(x => x.ReceiptStatus == Receipts.ReceiptStatus.Finished_All);
+                    return fvReceiptStatuses.Any(x => x.ReceiptStatus == Receipts.ReceiptStatus.Finished);
                 }
                 return true;
             }
@@ -691,7 +691,7 @@ namespace ReportDb.ReportsUI
         // FROM/TO TIMES...
         private List<ReportFilters.ReportFilterValues> GetFvTimeRanges()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.OnlyTimes, ReportFilters.ReportFilterType.OnlyTimesNoSeconds);
+            return GetFvCustom(ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.Time_Range_Multiple);
         }
 
         // USERS...
@@ -716,7 +716,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvOpenUsers()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.UsersOpen, ReportFilters.ReportFilterType.UsersOpenNoSuper);
+            return GetFvCustom(ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.OpenEmployee_Multiple);
         }
 
         // UsersRingUp...
@@ -729,7 +729,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvRingUpUsers()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.UsersRingUp, ReportFilters.ReportFilterType.UsersRingUpNoSuper);
+            return GetFvCustom(ReportFilters.ReportFilterType.RingUpEmployee, ReportFilters.ReportFilterType.RingUpEmployee_Multiple);
         }
 
         // Departments...
@@ -741,7 +741,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvDepartments()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Department, ReportFilters.ReportFilterType.DepartmentNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Department, ReportFilters.ReportFilterType.Department_Multiple);
         }
 
         // Groups...
@@ -753,7 +753,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvGroups()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Group, ReportFilters.ReportFilterType.GroupNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Report_Group, ReportFilters.ReportFilterType.Report_Group_Multiple);
         }
 
         // Articles...
@@ -765,7 +765,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvArticles()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Article, ReportFilters.ReportFilterType.ArticleNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Item, ReportFilters.ReportFilterType.Item_Multiple);
         }
 
         // OnAccont...
@@ -777,7 +777,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvOnAccounts()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.OnAccountNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.OnAccount_Multiple);
         }
 
         // On Account Company...
@@ -789,7 +789,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvOnAccountCompanies()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.OnAccountCompany, ReportFilters.ReportFilterType.OnAccountCompanyNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.OnAccountCompany, ReportFilters.ReportFilterType.OnAccountCompany_Multiple);
         }
 
         // Customer...
@@ -801,7 +801,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvCustomers()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.CustomerNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.Customer_Multiple);
         }
 
         // Customer Company...
@@ -813,7 +813,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvCustomerCompanies()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.CustomerCompany, ReportFilters.ReportFilterType.CustomerCompanyNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.CustomerCompany, ReportFilters.ReportFilterType.CustomerCompany_Multiple);
         }
 
         // Payment...
@@ -825,7 +825,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvPayments()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Payment, ReportFilters.ReportFilterType.PaymentNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Payment, ReportFilters.ReportFilterType.Payment_Multiple);
         }
 
         // PriceLevels...
@@ -837,7 +837,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvPriceLevels()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.PriceLevel, ReportFilters.ReportFilterType.PriceLevelNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Price_Level, ReportFilters.ReportFilterType.Price_Level_Multiple);
         }
 
         // RevCenters...
@@ -849,7 +849,7 @@ namespace ReportDb.ReportsUI
 
         private List<ReportFilters.ReportFilterValues> GetFvRevCenters()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.RevCenter);
+            return GetFvCustom(ReportFilters.ReportFilterType.Revenue_Center);
         }
 
         // CashRegisters...
@@ -862,13 +862,13 @@ namespace ReportDb.ReportsUI
         // ReceiptStatuses...   (Pending, Finished, Finished>Tips, Finished>Delivered, Finished>Test)
         private List<ReportFilters.ReportFilterValues> GetFvReceiptStatuses()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.ReceiptStatus);
+            return GetFvCustom(ReportFilters.ReportFilterType.Order_Status);
         }
 
         // DayOfWeeks...  (List<DayOfWeek>)
         private List<ReportFilters.ReportFilterValues> GetFvDayOfWeeks()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.DayOfWeeks);
+            return GetFvCustom(ReportFilters.ReportFilterType.Order_DayOfWeek);
         }
 
         // DayOfWeeks...  (List<DayOfWeek>)
@@ -882,13 +882,13 @@ namespace ReportDb.ReportsUI
         // Receipts...
         private List<ReportFilters.ReportFilterValues> GetFvReceipts()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Receipt, ReportFilters.ReportFilterType.ReceiptNotSet);
+            return GetFvCustom(ReportFilters.ReportFilterType.Receipt, ReportFilters.ReportFilterType.Receipt_Multiple);
         }
 
         // Functions
         private List<ReportFilters.ReportFilterValues> GetFvFunctions()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.ChangePaymentType);
+            return GetFvCustom(ReportFilters.ReportFilterType.Functions_Multiple);
         }
 
         protected List<FnNumbers> GetFunctions()
@@ -907,13 +907,13 @@ namespace ReportDb.ReportsUI
         // Clockins...
         private List<ReportFilters.ReportFilterValues> GetFvClockins()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.Clockin);
+            return GetFvCustom(ReportFilters.ReportFilterType.Clockin_No);
         }
 
         // ClockinType...
         private List<ReportFilters.ReportFilterValues> GetFvClockinTypes()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.ClockinType);
+            return GetFvCustom(ReportFilters.ReportFilterType.Clockin_Type);
         }
 
         protected List<Clockins.ClockinType> GetClockinTypes()
@@ -936,7 +936,7 @@ namespace ReportDb.ReportsUI
                 List<ReportFilters.ReportFilterValues> fvResult = new List<ReportFilters.ReportFilterValues>();
                 if (_filtersUI != null)
                 {
-                    foreach (var f in _filtersUI.Where(f => f.FilterValues != null && (f.typeEnum == ReportFilters.ReportFilterType.Eod || f.typeEnum == ReportFilters.ReportFilterType.EodFromTo || f.typeEnum == ReportFilters.ReportFilterType.EodRange)))
+                    foreach (var f in _filtersUI.Where(f => f.FilterValues != null && (f.typeEnum == ReportFilters.ReportFilterType.EOD || f.typeEnum == ReportFilters.ReportFilterType.EOD_Current || f.typeEnum == ReportFilters.ReportFilterType.EOD_Range)))
                     {
                         if (!generateSingleEodIds)
                         {
@@ -955,7 +955,7 @@ namespace ReportDb.ReportsUI
                                         // earlier filters, not just from the current range.
                                         if (!fvResult.Any(r => r.FromEod.id == eod.id))
                                         {
-                                            fvResult.Add(new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Eod, eod, eod));
+                                            fvResult.Add(new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, eod, eod));
                                         }
                                     }
                                 }
@@ -977,7 +977,7 @@ namespace ReportDb.ReportsUI
         // Sites (When there are more restaurants at the same venue (e.g. food court) you can see data from a specific restaurant, and select which one when requesting reports from Admin > Sales Statistics)
         private List<ReportFilters.ReportFilterValues> GetFvSites()
         {
-            return GetFvCustom(ReportFilters.ReportFilterType.ReportSite);
+            return GetFvCustom(ReportFilters.ReportFilterType.Site);
         }
 
         // GENERATE FILTERS DISPLAY (FROM LocalReport / TO LocalReport) TO EXPLAIN WHAT FILTERS WERE USED WHEN REPORT CREATED.
@@ -1051,7 +1051,7 @@ namespace ReportDb.ReportsUI
             Reports.GetRunAtOrNew(dbScope, runAtEod, runAtClockOut, runAtCashup, reportType, reportName, out IList<Reports> resultReports, true);
 
             // CREATE ALL REPORTS AND OPTIONALLY ADD SUFFIX (E.G. USERNAME)...
-            var resultReportsUI = resultReports.Select(r => BaseReportUIHelper.CreateCustomReportUI(r, reportRunning: true, runSilent: false, initReportFilters)).ToList();
+            var resultReportsUI = resultReports.Select(r => BaseReportUIHelper.CreateCustomReportUI(r, loadFixedFilters: true, loadFixedDateEodFilters: false, initReportFilters)).ToList();
             BaseReportUI primaryReportUI = resultReportsUI.FirstOrDefault();
             if (primaryReportUI != null)
             {
@@ -1170,7 +1170,7 @@ namespace ReportDb.ReportsUI
                 // TXT...
                 if (IsReceiptPreviewAvailable)
                 {
-                    var reportString = this.Report2String(LType.DefaultOrMemo);
+                    var reportString = this.Report2String(LType.NONE);
                     // The receipt text is attached as UTF-8 bytes.
                     attachments.Add(attachmentFileNameNoExtension + ExtensionTxt, Encoding.UTF8.GetBytes(reportString));
                 }

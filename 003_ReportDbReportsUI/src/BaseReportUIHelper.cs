@@ -37,11 +37,11 @@ namespace ReportDb.ReportsUI
         /// <summary>
         /// Presets are off here, so the only filter is the one carrying this receipt.
         /// </summary>
-        public static BaseReportUI CreateInvoiceReportUI(this Receipts receiptToInvoice) => new Reports(Reports.ReportType.System_Invoice_03_2016
+        public static BaseReportUI CreateInvoiceReportUI(this Receipts receiptToInvoice) => new Reports(Reports.ReportType.Invoice
             , $"Invoice #{receiptToInvoice.Number}")
             .CreateCustomReportUI(loadFixedFilters: false, loadFixedDateEodFilters: false
-            , new ReportFilters(ReportFilters.ReportFilterType.Receipts_Invoice_03_2016
-            , new[] { new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Receipts_Invoice_03_2016
+            , new ReportFilters(ReportFilters.ReportFilterType.Receipt
+            , new[] { new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Receipt
             , receiptToInvoice) }));
     }
 }

@@ -4,14 +4,10 @@ using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using NHibernate.Linq;
 using NHibernate.Transform;
-using ReportDb.Properties;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
-using StandardDataDb.Api.Results;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
-using StandardDataDb.EntityCriteria;
-using StandardDataDb.EntityPredicates;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -63,51 +59,7 @@ namespace ReportDb.ReportsUI
       get
       {
         return new List<ReportFilters.ReportFilterType>()
-        {
-          ReportFilters.ReportFilterType.DeviceTerminal,
-          ReportFilters.ReportFilterType.ContainsFinishedSales,
-          ReportFilters.ReportFilterType.ContainsPendingSales,
-          ReportFilters.ReportFilterType.AccsessSensitiveData,
-
-          ReportFilters.ReportFilterType.Days,
-          ReportFilters.ReportFilterType.FromDate,
-          ReportFilters.ReportFilterType.ToDate,
-          ReportFilters.ReportFilterType.FromTime,
-          ReportFilters.ReportFilterType.ToTime,
-
-          ReportFilters.ReportFilterType.User,
-          ReportFilters.ReportFilterType.Customer,
-          ReportFilters.ReportFilterType.Article,
-          ReportFilters.ReportFilterType.PriceLevel,
-          ReportFilters.ReportFilterType.RingUpUser,
-
-          ReportFilters.ReportFilterType.CashRegister,
-          ReportFilters.ReportFilterType.RevenueCenter,
-          ReportFilters.ReportFilterType.Department,
-          ReportFilters.ReportFilterType.Group,
-
-          ReportFilters.ReportFilterType.UserIn,
-          ReportFilters.ReportFilterType.UserNotIn,
-          ReportFilters.ReportFilterType.CustomerIn,
-          ReportFilters.ReportFilterType.CustomerNotIn,
-
-          ReportFilters.ReportFilterType.PriceLevelIn,
-          ReportFilters.ReportFilterType.PriceLevelNotIn,
-          ReportFilters.ReportFilterType.CashRegisterIn,
-          ReportFilters.ReportFilterType.CashRegisterNotIn,
-
-          ReportFilters.ReportFilterType.RevenueCenterIn,
-          ReportFilters.ReportFilterType.RevenueCenterNotIn,
-          ReportFilters.ReportFilterType.DepartmentIn,
-          ReportFilters.ReportFilterType.DepartmentNotIn,
-
-          ReportFilters.ReportFilterType.GroupIn,
-          ReportFilters.ReportFilterType.GroupNotIn,
-
-          ReportFilters.ReportFilterType.OnAccount,
-          ReportFilters.ReportFilterType.OpenUser,
-          ReportFilters.ReportFilterType.OpenUserCashup,
-        };
+        { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.RingUpEmployee, ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.Department, ReportFilters.ReportFilterType.Report_Group, ReportFilters.ReportFilterType.Item, ReportFilters.ReportFilterType.Price_Level, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal, ReportFilters.ReportFilterType.Order_Status };
       }
     }
 
@@ -173,7 +125,7 @@ namespace ReportDb.ReportsUI
     /// </summary>
     private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
     {
-      cri.Where(i => i.type == (int)ReceiptItemTypes.Standard && i.status == (int)WorkStatuses.Active);
+      cri.Where(i => i.type == (int)RItems.RItemType.Item && i.status == (int)RItems.RItemStatus.Active);
 
       Receipts As_receipt = null;
       cri.JoinAlias(i => i.receipt, () => As_receipt);
@@ -183,8 +135,8 @@ namespace ReportDb.ReportsUI
 
       // Only normal receipts and copies that are finished or pending are considered.
       cri.Where(i
-        => (As_receipt.type == (int)ReceiptTypes.Normal || As_receipt.type == (int)ReceiptTypes.Copy)
-        && (As_receipt.status == (int)WorkStatuses.Finished || As_receipt.status == (int)WorkStatuses.Pending)
+        => (As_receipt.type == (int)Receipts.ReceiptType.Purchase || As_receipt.type == (int)Receipts.ReceiptType.Refund)
+        && (As_receipt.status == (int)Receipts.ReceiptStatus.Finished || As_receipt.status == (int)Receipts.ReceiptStatus.Pending)
       );
 
       if (eod != null)
@@ -267,7 +219,7 @@ namespace ReportDb.ReportsUI
         // a non-cancelled payment to one of the selected customers. A receipt with several
         // matching payments yields duplicate item rows here. In ListData those duplicates are
         // absorbed by the id IN subquery, but GetDataTotalCount counts them.
-        cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (Int32)WorkStatuses.Active);
+        cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (Int32)RPayments.RPaymentStatus.Active);
         cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(onaccounts);
       }
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Reporting.WinForms;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardDataDb.Translate;
 using StandardPure;
@@ -48,12 +48,7 @@ namespace ReportDb.ReportsUI
 
         public static List<ReportFilterType> SupportedFilterTypes => new List<ReportFilterType>(new[]
         {
-            ReportFilterType.FROM_DATE, ReportFilterType.FROM_TIME, ReportFilterType.TO_DATE, ReportFilterType.TO_TIME,
-            ReportFilterType.CUSTOMER,
-            ReportFilterType.EOD, ReportFilterType.CLOCKIN, ReportFilterType.CASHUP, ReportFilterType.EOD_FROM, ReportFilterType.EOD_TO,
-            ReportFilterType.PERIOD,
-            ReportFilterType.REV_CENTER, ReportFilterType.CASH_REGISTER1, ReportFilterType.CASH_REGISTER, ReportFilterType.CASH_REGISTER_GROUP, ReportFilterType.DEVICE,
-            ReportFilterType.USER, ReportFilterType.OPEN_BY, ReportFilterType.CLOSE_BY, ReportFilterType.USER_GROUP, ReportFilterType.WAITER, ReportFilterType.SELLER
+            ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Customer, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal
         });
 
         protected override bool GenerateData()
@@ -314,7 +309,7 @@ namespace ReportDb.ReportsUI
                 receipt_ri_total_qty = (decimal)receipt.ri_total_qty;
                 // The preview is rendered once here and stored as text, so exported JSON carries
                 // it without needing the receipt entity.
-                receipt_Preview = Print2String.Receipt2String(receipt, LType.Generic).Trim();
+                receipt_Preview = Print2String.Receipt2String(receipt, LType.NONE).Trim();
             }
 
             public int receipt_type { get; set; }

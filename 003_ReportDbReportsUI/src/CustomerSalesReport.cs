@@ -4,7 +4,7 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardUtilities;
 using StandardPure;
@@ -70,22 +70,7 @@ namespace ReportDb.ReportsUI
             get
             {
                 return new List<ReportFilters.ReportFilterType>()
-                {   ReportFilters.ReportFilterType.RF_CASHUP_SELECT,
-                    ReportFilters.ReportFilterType.RF_CASHUP_CLOCKIN_FROM,
-                    ReportFilters.ReportFilterType.RF_CASHUP_CLOCKIN_TO,
-                    ReportFilters.ReportFilterType.RF_CASHUP_CLOCKIN_RANGE,
-                    ReportFilters.ReportFilterType.RF_DATE_TIME_HISTORICAL,
-                    ReportFilters.ReportFilterType.RF_DATE_DAYS_HISTORICAL,
-                    ReportFilters.ReportFilterType.RF_DATE_WEEKS_HISTORICAL,
-                    ReportFilters.ReportFilterType.RF_DATE_MONTHS_HISTORICAL,
-                    ReportFilters.ReportFilterType.RF_DATE_DAY_FROM_TO,
-                    ReportFilters.ReportFilterType.RF_TIME_FROM_TO,
-                    ReportFilters.ReportFilterType.RF_LOOKUP_ARTICLE_DEPARMENT_FILTER,
-                    ReportFilters.ReportFilterType.RF_LOOKUP_ARTICLE_FACTGROUP_FILTER,
-                    ReportFilters.ReportFilterType.RF_LOOKUP_VENDOR_FILTER,
-                    ReportFilters.ReportFilterType.RF_LOOKUP_CUSTOMERGROUP_FILTER,
-                    ReportFilters.ReportFilterType.RF_LOOKUP_CUSTOMER_FILTER
-                };
+                { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.Department };
             }
         }
         #endregion Report Properties
@@ -193,7 +178,7 @@ namespace ReportDb.ReportsUI
         {
             // Note: DB imports may result in open end items.
             //       To report all items, do not check for RItemStati.IsFinished here.
-            cri.Where(i => i.status == (byte)RItemStati.Default);
+            cri.Where(i => i.status == (byte)RItems.RItemStatus.Active);
 
             Receipts As_receipt = null;
             cri.JoinAlias(i => i.receipt, () => As_receipt);
@@ -204,9 +189,9 @@ namespace ReportDb.ReportsUI
             cri.JoinAlias(i => As_receipt.clockin, () => As_clockin);
 
             cri.Where(i =>
-                (As_receipt.type == (byte)ReceiptTypes.Purchase ||
-                 As_receipt.type == (byte)ReceiptTypes.Refund) &&
-                As_receipt.status == (byte)ReceiptStati.Finish &&
+                (As_receipt.type == (byte)Receipts.ReceiptType.Purchase ||
+                 As_receipt.type == (byte)Receipts.ReceiptType.Refund) &&
+                As_receipt.status == (byte)Receipts.ReceiptStatus.Finished &&
                 As_receipt.customer != null
             );
 

@@ -1,10 +1,8 @@
 using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportTypeDefines;
-using StandardDataDb.Entities.TypeDefines.ArticleSearch;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -43,44 +41,7 @@ namespace ReportDb.ReportsUI
             return lp;
         }
 
-        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType> {
-                ReportFilterType.REPORT_TIME_FILTER
-                , ReportFilterType.REPORT_DAY_FILTER
-                , ReportFilterType.REPORT_ISCANCELED_FILTER
-                , ReportFilterType.REPORT_ISFAKVOIDED_FILTER
-                , ReportFilterType.REPORT_PERIOD_FILTER
-
-                , ReportFilterType.EOD_FILTER
-                , ReportFilterType.CLOCKIN_FILTER
-                , ReportFilterType.CASHUP_FILTER
-                , ReportFilterType.WORKDAY_FILTER
-                , ReportFilterType.SHIFT_FILTER
-                , ReportFilterType.TERMINAL_FILTER
-
-                , ReportFilterType.CASHREGISTER_FILTER
-                , ReportFilterType.REVENUECENTER_FILTER
-                , ReportFilterType.WORKPERIOD_FILTER
-                , ReportFilterType.WORKSHIFT_FILTER
-                , ReportFilterType.ROLES_FILTER
-
-                , ReportFilterType.PRODUCT_FILTER
-                , ReportFilterType.GROUPS_FILTER
-                , ReportFilterType.DEPARTMENT_FILTER
-                , ReportFilterType.RCP_PRICELEVEL_FILTER
-
-                , ReportFilterType.USERS_FILTER
-                , ReportFilterType.OPEN_USERS_FILTER
-                , ReportFilterType.TABLE_FILTER
-                , ReportFilterType.TABLEAREA_FILTER
-                , ReportFilterType.PAYMENTTYPE_FILTER
-                , ReportFilterType.PAYMENTMETHOD_FILTER
-                , ReportFilterType.CUSTOMER_FILTER
-                , ReportFilterType.ONACCOUNT_FILTER
-                , ReportFilterType.DELETECODE_FILTER
-                , ReportFilterType.VOIDREASON_FILTER
-                , ReportFilterType.TAX_FILTER
-                , ReportFilterType.TAXGROUP_FILTER
-            }; } }
+        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType> { ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Customer, ReportFilterType.OnAccount, ReportFilterType.Department, ReportFilterType.Report_Group, ReportFilterType.Item, ReportFilterType.Price_Level, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal }; } }
 
         protected override bool GenerateData()
         {
@@ -216,11 +177,11 @@ namespace ReportDb.ReportsUI
             Clockins As_clockin = null;
             cri.JoinAlias(r => As_receipt.clockin, () => As_clockin);
 
-            cri.Where(i => i.status == (int)RItemStatus.VOIDED);
+            cri.Where(i => i.status == (int)RItemStatus.Voided);
             // Only receipts and invoices count, and only those that are closed or cancelled. Open
             // receipts are left out, so lines voided on a receipt that is still open never appear.
-            cri.Where(i => ((As_receipt.type == (int)Receipts.Receipt_Type.RECEIPT || As_receipt.type == (int)Receipts.Receipt_Type.INVOICE)
-                && (As_receipt.status == (int)RItemStatus.CLOSED || As_receipt.status == (int)RItemStatus.VOIDED)));
+            cri.Where(i => ((As_receipt.type == (int)Receipts.ReceiptType.Purchase || As_receipt.type == (int)Receipts.ReceiptType.Refund)
+                && (As_receipt.status == (int)Receipts.ReceiptStatus.Finished || As_receipt.status == (int)Receipts.ReceiptStatus.Voided)));
 
             if (eod != null)
                 cri.Where(r => As_clockin.eod == eod);
@@ -274,7 +235,7 @@ namespace ReportDb.ReportsUI
                 RPayments As_rpayment = null;
                 // Inner join on open payments only. A receipt with several matching open payments
                 // can return the same line more than once, which affects both RowCount and paging.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.OPEN);
+                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
 
                 cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(onaccounts);
             }
@@ -325,9 +286,9 @@ namespace ReportDb.ReportsUI
                 // load the receipt, users and delete code that ItemSum reads after the session has
                 // closed.
                 return cri.OrderBy(i => i.idx).Asc
-                    .Skip(pageindex * pagesize).Take(pagesize)
                     .Fetch(SelectMode.Fetch, i => i.receipt).Fetch(SelectMode.Fetch, i => i.voideduser)
                         .Fetch(SelectMode.Fetch, i => i.voidedexeuser).Fetch(SelectMode.Fetch, i => i.deletecode)
+                    .Skip(pageindex * pagesize).Take(pagesize)
                     .List();
             }, typeof(DeletedItemsReport), false, null, ex =>
             {

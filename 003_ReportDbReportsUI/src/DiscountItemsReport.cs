@@ -9,7 +9,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardPure;
 using StandardUtilities;
 
@@ -128,28 +128,7 @@ namespace ReportDb.ReportsUI
 		}
 
 		public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType>
-		{
-			ReportFilters.ReportFilterType.PERIOD_All,
-			ReportFilters.ReportFilterType.PERIOD_SELECTION_PLUS,
-			ReportFilters.ReportFilterType.PERIOD_SELECTION_MINUS,
-			ReportFilters.ReportFilterType.PERIOD_CUSTOM_SELECTION,
-			ReportFilters.ReportFilterType.PERIOD_PARENT,
-			ReportFilters.ReportFilterType.DEVICE_POS,
-			ReportFilters.ReportFilterType.DEVICE_PAYDESK,
-			ReportFilters.ReportFilterType.DEVICE_KITCHENPRINTER,
-			ReportFilters.ReportFilterType.DEVICE_CASHREGISTER,
-			ReportFilters.ReportFilterType.DEVICE_REVCENTER,
-			ReportFilters.ReportFilterType.DEVICE_USER,
-			ReportFilters.ReportFilterType.ORDERTYPE,
-			ReportFilters.ReportFilterType.RECEIPT_STATUS,
-			ReportFilters.ReportFilterType.EODENTITY,
-			ReportFilters.ReportFilterType.CLOCKINUSER,
-			ReportFilters.ReportFilterType.RECEIPTURLID,
-			ReportFilters.ReportFilterType.DISCOUNT_ARTICLE,
-			ReportFilters.ReportFilterType.DISCOUNT_RECEIPT,
-			ReportFilters.ReportFilterType.USER_DISCOUNTUSER,
-			ReportFilters.ReportFilterType.USER_DISCOUNTEXEUSER,
-		};
+		{ ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
 
 		protected override bool GenerateData()
 		{
@@ -216,7 +195,7 @@ namespace ReportDb.ReportsUI
 			// Only receipts with a nonzero total discount are read, so receipts without any
 			// discount never reach Generate_ItemAndChecks. Receipts of type 0 or 1 are kept and
 			// deleted receipts are skipped.
-			cri.Where(r => ((r.type == 0) || (r.type == 1)) && r.status != (int)ReceiptStatus.DELETED && (r.total_discount_brutto != 0M));
+			cri.Where(r => ((r.type == 0) || (r.type == 1)) && r.status != (int)Receipts.ReceiptStatus.Deleted && (r.total_discount_brutto != 0M));
 			if (eod != null)
 				cri.Where(r => As_clockin.eod == eod);
 			if (clockin != null)
@@ -259,7 +238,7 @@ namespace ReportDb.ReportsUI
 					dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate))
 					.RowCount();
 			}, typeof(DiscountItemsReport),
-			OnError: ex => -1);
+			exceptionBody: ex => -1);
 		}
 
 		private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate,
@@ -290,7 +269,7 @@ namespace ReportDb.ReportsUI
 					.TransformUsing(Transformers.DistinctRootEntity)
 					.List();
 			}, typeof(DiscountItemsReport),
-			OnError: ex =>
+			exceptionBody: ex =>
 			{
 				this.FailureException = ex;
 				this.IsFailure = true;

@@ -9,12 +9,11 @@ using NHibernate.Criterion;
 using StandardUtilities;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardDataDb.Translate;
 using StandardPure;
-using StandardPure.Contr;
 using NHibernate.Linq;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 
 namespace ReportDb.ReportsUI
 {
@@ -612,7 +611,7 @@ namespace ReportDb.ReportsUI
 
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes
         {
-            get { return new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.CASHUP }; }
+            get { return new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.Cashup }; }
         }
 
         protected override bool GenerateData()
@@ -1182,7 +1181,7 @@ namespace ReportDb.ReportsUI
                     sb.Append(Print2String.GenTextB(string.Format("{0,-18}{1,24:0.00}\n", "TOTAL DEPOSITS:", this.DepositsTotal), ltype, true));
                     sb.Append(Print2String.GenTextB(string.Format("{0,-18}{1,24:0.00}\n", "TOTAL COUNTED:", this.DeclaredTotal), ltype, true));
                     sb.Append(Print2String.GenTextB(string.Format("{0,-18}{1,24}\n", "TOTAL DIFFERENCE:", this.DifferenceTotalWithInfo), ltype, true));
-                    sb.Append(Print2String.GenText("COMMENT: " + CashupComment + "\n", ltype, LAlign.LEFT, LFontSize.Normal, false, true, false, false));
+                    sb.Append(Print2String.GenText("COMMENT: " + CashupComment + "\n", ltype, LAlign.left, LFontSize.normal, false, true, false, false));
                     sb.Append("\n\n");
                 }
 
@@ -1287,7 +1286,7 @@ namespace ReportDb.ReportsUI
                             sb.Append("------------------------------------------\n");
                         }
                     }
-                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.CENTER, LFontSize.Normal, false, true, false, false)); }
+                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center, LFontSize.normal, false, true, false, false)); }
                     sb.Append("------------------------------------------\n");
                     sb.AppendFormat("{0}:\n", "ON ACCOUNT PAYMENTS TOTAL");
                     sb.AppendFormat("   {0,-21}{1,18:0.00}\n", "Tips", OnAccountSums.Values.Sum(g => g.total_rp_tip_brutto));
@@ -1331,7 +1330,7 @@ namespace ReportDb.ReportsUI
                             }
                         }
                     }
-                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.CENTER, LFontSize.Normal, false, true, false, false)); }
+                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center, LFontSize.normal, false, true, false, false)); }
                     sb.Append("------------------------------------------\n");
                     sb.Append(Print2String.GenTextB(string.Format("{0,-29}{1,13:0.00}\n", "CREDIT CARD PAYMENTS TOTAL", CcPaymentSums.Sum(b => b.rpayment_total_brutto)), ltype, true));
                     sb.Append("\n\n");
@@ -1352,7 +1351,7 @@ namespace ReportDb.ReportsUI
                             }
                         }
                     }
-                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.CENTER, LFontSize.Normal, false, true, false, false)); }
+                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center, LFontSize.normal, false, true, false, false)); }
                     sb.Append("------------------------------------------\n");
                     sb.Append(Print2String.GenTextB(string.Format("{0,-29}{1,13:0.00}\n", "ZAPPER PAYMENTS TOTAL", ZapperPaymentSums.Sum(b => b.rpayment_total_brutto)), ltype, true));
                     sb.Append("\n\n");
@@ -1373,7 +1372,7 @@ namespace ReportDb.ReportsUI
                             }
                         }
                     }
-                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.CENTER, LFontSize.Normal, false, true, false, false)); }
+                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center, LFontSize.normal, false, true, false, false)); }
                     sb.Append("------------------------------------------\n");
                     sb.Append(Print2String.GenTextB(string.Format("{0,-29}{1,13:0.00}\n", "LOYALTY BOX PAYMENTS TOTAL", LbPaymentSums.Sum(b => b.rpayment_total_brutto)), ltype, true));
                     sb.Append("\n\n");
@@ -1473,7 +1472,7 @@ namespace ReportDb.ReportsUI
                             sb.Append("\n");
                         }
                     }
-                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.CENTER, LFontSize.Normal, false, true, false, false)); }
+                    else { sb.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center, LFontSize.normal, false, true, false, false)); }
                     sb.Append("------------------------------------------\n");
                     sb.Append(Print2String.GenTextB(string.Format("{0,-29}{1,13}\n", "VOIDED ITEMS TOTAL QTY", voidItemSums.Sum(v => v.ritem_total_qty)), ltype, true));
                     sb.Append(Print2String.GenTextB(string.Format("{0,-29}{1,13:0.00}\n", "VOIDED ITEMS TOTAL", voidItemSums.Sum(v => v.ritem_total_brutto)), ltype, true));
@@ -1497,7 +1496,7 @@ namespace ReportDb.ReportsUI
         {
             // The query is limited to finalized purchase, refund and balance-payment receipts. If
             // no cashup is given, receipts from all cashups are included.
-            cri.Where(r => (r.type == Receipts.Type.PURCHASE || r.type == Receipts.Type.REFUND || r.type == Receipts.Type.BALANCE_PAYMENT) && r.status == Receipts.Status.FINALIZED);
+            cri.Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund || r.type == (int)Receipts.ReceiptType.BalancePayment) && r.status == (int)Receipts.ReceiptStatus.Finished);
 
             if (cashup != null)
             {
@@ -1516,7 +1515,7 @@ namespace ReportDb.ReportsUI
             return
                 new DbScope().RunBodyTransaction(dbs =>
                     PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds), cashup).RowCount()
-                , typeof(DrawerCashupReport), ex => -1);
+                , typeof(DrawerCashupReport), exceptionBody: ex => -1);
         }
 
         IList<Receipts> ListData(Cashups cashup, int pageindex, int pagesize)

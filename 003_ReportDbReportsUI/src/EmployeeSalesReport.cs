@@ -4,9 +4,9 @@ using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using ReportDb.ReportsUI;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -65,30 +65,7 @@ namespace ReportDb.ReportsUI
             get
             {
                 return new List<ReportFilterType>()
-                {
-                    ReportFilterType.CustomDate,
-                    ReportFilterType.Today,
-                    ReportFilterType.ThisWeek,
-                    ReportFilterType.ThisMonth,
-                    ReportFilterType.CustomTime,
-                    
-                    ReportFilterType.SelectRevCenter,
-                    ReportFilterType.SelectCashRegister,
-                    ReportFilterType.SelectUser,
-                    ReportFilterType.CheckIfUserIsOpenedSelected,
-                    ReportFilterType.SelectCashup,
-                    ReportFilterType.SelectEod,
-                    ReportFilterType.SelectClockin,
-                    ReportFilterType.SelectDepartment,
-                    ReportFilterType.SelectCategory,
-                    ReportFilterType.SelectPaymentType,
-                    ReportFilterType.SelectTable,
-
-                    ReportFilterType.AdaptiveHorizontal,
-                    ReportFilterType.AdaptiveVertical,
-                    ReportFilterType.ExportSpreadsheetExcel,
-                    ReportFilterType.ExportPdfPageLetterSize,
-                };
+                { ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal };
             }
         }
         protected override Boolean GenerateData()
@@ -173,7 +150,7 @@ namespace ReportDb.ReportsUI
             cri.JoinAlias(r => r.clockin, () => As_clockin);
 
             //receipt type & status
-            cri.Where(r => (r.type == RevisionNumberType.DEFAULT || r.type == RevisionNumberType.RECEIPT) && (r.status == RevisionNumberStatus.FINALIZED || r.status == RevisionNumberStatus.VOIDED));
+            cri.Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund) && (r.status == (int)Receipts.ReceiptStatus.Finished || r.status == (int)Receipts.ReceiptStatus.Voided));
 
             if (eod is not null)
             {

@@ -1,9 +1,9 @@
+using NHibernate;
 using NHibernate.Criterion;
 using Newtonsoft.Json;
 using Microsoft.Reporting.WinForms;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
-using StandardDataDb.DisplayObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardDataDb.Translate;
 using StandardPure;
@@ -14,7 +14,6 @@ using System.Data;
 using System.Linq;
 using static StandardDataDb.Entities.ReportFilters;
 using System.Text;
-using StandardData;
 
 namespace ReportDb.ReportsUI
 {
@@ -44,11 +43,7 @@ namespace ReportDb.ReportsUI
 		override public bool IsFullPreviewAvailable { get { return true; } }
 		override public bool IsReceiptPreviewAvailable { get { return true; } }
 		public static List<ReportFilterType> SupportedFilterTypes { get {
-			return new List<ReportFilterType> { ReportFilterType.EodFilter, ReportFilterType.ClockinOpenFilter, ReportFilterType.ClockinClosedFilter, ReportFilterType.CashupOpenFilter,
-				ReportFilterType.DayTimeRangeFilter, ReportFilterType.DayRangeFilter,
-				ReportFilterType.FromDayFilter, ReportFilterType.ToDayFilter, ReportFilterType.FromTimeFilter, ReportFilterType.ToTimeFilter, ReportFilterType.OrderTypeFilter, ReportFilterType.RevCenterFilter,
-				ReportFilterType.CashRegisterFilter, ReportFilterType.CashRegisterGroupFilter, ReportFilterType.ClockinUserFilter, ReportFilterType.LoginUserFilter,
-				ReportFilterType.TableFilter, ReportFilterType.ArticleFilter, ReportFilterType.ArticleGroupFilter, ReportFilterType.CategoryFilter, ReportFilterType.PosPrinterFilter };
+			return new List<ReportFilterType> { ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal };
 		} }
 
 		int _dayStartMinutes = 0;
@@ -196,7 +191,7 @@ namespace ReportDb.ReportsUI
 		{
 			Clockins As_clockin = null;
 			cri.JoinAlias(r => r.clockin, () => As_clockin)
-				.Where(r => (r.type == (Int32)ReceiptType.SaleReceipt || r.type == (Int32)ReceiptType.CancelReceipt) && r.status == (Int32)ReceiptStatus.StatusFinished);
+				.Where(r => (r.type == (Int32)Receipts.ReceiptType.Purchase || r.type == (Int32)Receipts.ReceiptType.Refund) && r.status == (Int32)Receipts.ReceiptStatus.Finished);
 			
 			if (eod != null)
 				cri.Where(r => As_clockin.eod == eod);
@@ -258,7 +253,7 @@ namespace ReportDb.ReportsUI
 
 				return cri.RowCount();
 
-			}, typeof(EodRangeReport), exHandler: (ex) => -1);
+			}, typeof(EodRangeReport), exceptionBody: (ex) => -1);
 		}
 
 		private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
@@ -270,12 +265,12 @@ namespace ReportDb.ReportsUI
 				// A stable order by idx keeps pages from overlapping or skipping rows between page
 				// queries.
 				cri.OrderBy(r => r.idx).Asc
-					.Skip(pageindex * pagesize).Take(pagesize)
 				.Fetch(SelectMode.Fetch, r => r.clockin)
-				.Fetch(SelectMode.Fetch, r => r.clockin.eod);
+				.Fetch(SelectMode.Fetch, r => r.clockin.eod)
+					.Skip(pageindex * pagesize).Take(pagesize);
 
 				return cri.List();
-			}, typeof(EodRangeReport), exHandler: (ex) => { FailureException = ex; IsFailure = true; return null; });
+			}, typeof(EodRangeReport), exceptionBody: (ex) => { FailureException = ex; IsFailure = true; return null; });
         }
 
         public override List<ReportSection> ExportDataSectionsToJSON()

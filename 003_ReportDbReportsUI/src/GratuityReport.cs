@@ -1,7 +1,7 @@
 using Microsoft.Reporting.WinForms;
 using NHibernate;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardDataDb.Translate;
 using StandardPure;
@@ -43,32 +43,7 @@ namespace ReportDb.ReportsUI
         }
 
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes =>
-            new List<ReportFilters.ReportFilterType> {
-                ReportFilters.ReportFilterType.UsersClosed,
-                ReportFilters.ReportFilterType.UsersOpened,
-                ReportFilters.ReportFilterType.RevCenters,
-                ReportFilters.ReportFilterType.CashRegisters,
-                ReportFilters.ReportFilterType.Period,
-                ReportFilters.ReportFilterType.DateFromDate,
-                ReportFilters.ReportFilterType.DateToDate,
-                ReportFilters.ReportFilterType.DateFromTime,
-                ReportFilters.ReportFilterType.DateToTime,
-
-                ReportFilters.ReportFilterType.ReceiptsVoidState,
-                ReportFilters.ReportFilterType.EodVoidState,
-
-                ReportFilters.ReportFilterType.Eod,
-                ReportFilters.ReportFilterType.Clockin,
-                ReportFilters.ReportFilterType.Cashup,
-
-                ReportFilters.ReportFilterType.Printout,
-                ReportFilters.ReportFilterType.PrintoutReportState,
-                ReportFilters.ReportFilterType.PrintoutSendingState,
-
-                ReportFilters.ReportFilterType.Generate,
-                ReportFilters.ReportFilterType.Report,
-                ReportFilters.ReportFilterType.ReportPrint,
-            };
+            new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
 
 
 
@@ -84,7 +59,7 @@ namespace ReportDb.ReportsUI
                 return base.GenerateData();
             }
             catch ( Exception ex ) {
-                _ = ex.Ex( typeof( GratuityReport ) );
+                ex.Ex( typeof( GratuityReport ) );
 
                 return false;
             }
@@ -134,7 +109,7 @@ namespace ReportDb.ReportsUI
                 usero.total_addl_gratuity_brutto += receipt.rp_tip_brutto - receipt.total_gratuity_brutto;
             }
             catch ( Exception x ) {
-				_ = x.Ex( typeof( GratuityReport ) );
+				x.Ex( typeof( GratuityReport ) );
 			}
 
         }
@@ -192,7 +167,7 @@ namespace ReportDb.ReportsUI
                 return ret.ToString();
             }
             catch ( Exception ex ) {
-                _ = ex.Ex( typeof( GratuityReport ) );
+                ex.Ex( typeof( GratuityReport ) );
             }
 
             // Returns null when building the text failed.
@@ -207,9 +182,9 @@ namespace ReportDb.ReportsUI
 
             // Only paid Full or Receipt type receipts with a nonzero total tip are counted.
             // Receipts with no tip never create a UserSum entry.
-            cri.Where( r => ( r.type == (int)Receipts.Type.Full
-                       || r.type == (int)Receipts.Type.Receipt )
-                       && r.status == (int)Receipts.Status.Payed
+            cri.Where( r => ( r.type == (int)Receipts.ReceiptType.Purchase
+                       || r.type == (int)Receipts.ReceiptType.Refund )
+                       && r.status == (int)Receipts.ReceiptStatus.Finished
                        && r.rp_tip_brutto != 0
                       );
 

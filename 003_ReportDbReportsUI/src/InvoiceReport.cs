@@ -1,6 +1,6 @@
 using Microsoft.Reporting.WinForms;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardDataDb.Translate;
 using StandardPure;
 using StandardUtilities;
@@ -41,11 +41,11 @@ namespace ReportDb.ReportsUI
             lp.DataSources.Add(new ReportDataSource("envDS", new List<EnvEntity> { Env.E }));
             // Items are consolidated and only active parent lines are kept, ordered by display
             // weight.
-            lp.DataSources.Add(new ReportDataSource("ritemsDS", Receipt.ritems.ConsolidateForReceipt().Where(r => r.IsActiveStatusItemTypeParent).OrderBy(r=>r.displayweight)));
+            lp.DataSources.Add(new ReportDataSource("ritemsDS", Print2String.ConsolidateForReceipt(Receipt.ritems).Where(r => r.IsActiveStatusItemTypeParent).OrderBy(r=>r.displayweight)));
             return lp;
         }
 
-        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType>() { ReportFilterType.PARAM_RECEIPTS }; } }
+        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType>() { ReportFilterType.Receipt }; } }
         protected override bool GenerateData()
         {
             try
@@ -71,7 +71,7 @@ namespace ReportDb.ReportsUI
                     return false;
                 }
                 // Marks the receipt as an invoice before it is rendered or printed as text.
-                Receipt.SetExPrint(Receipts.ReceiptPrintType.INVOICE); // invoice to print
+                Receipt.SetExPrint(Receipts.ReceiptPrintType.Invoice); // invoice to print
                 return true;
             }
             catch (Exception ex)

@@ -4,9 +4,9 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -40,43 +40,7 @@ namespace ReportDb.ReportsUI
         }
 
         public static List<ReportFilterType> SupportedFilterTypes =>
-        [
-            ReportFilterType.CurrentDate,
-            ReportFilterType.CurrentSessionUser,
-            ReportFilterType.CurrentSessionTerminal,
-            ReportFilterType.CurrentSessionProLevel,
-            ReportFilterType.IncludesStatus,
-            ReportFilterType.DateTimeRange,
-            ReportFilterType.Date,
-            ReportFilterType.Eod,
-            ReportFilterType.Clockin,
-            ReportFilterType.CurrentCashUp,
-            ReportFilterType.CurrentLocation,
-            ReportFilterType.Users,
-            ReportFilterType.CurrentUser,
-            ReportFilterType.OpenUsers,
-            ReportFilterType.RingUpSessionUsers,
-            ReportFilterType.RingUpSessionTerminals,
-            ReportFilterType.RingUpSessionProLevels,
-            ReportFilterType.RingUpSessionLocations,
-            ReportFilterType.Articles,
-            ReportFilterType.ArticleDelCat,
-            ReportFilterType.ArticleItmCat,
-            ReportFilterType.ArticleLayout,
-            ReportFilterType.Terminals,
-            ReportFilterType.PriceLevels,
-            ReportFilterType.Customers,
-            ReportFilterType.OnAccounts,
-            ReportFilterType.Departments,
-            ReportFilterType.Groups,
-            ReportFilterType.Locations,
-            ReportFilterType.RevCenters,
-            ReportFilterType.Templates,
-            ReportFilterType.ArticleStdType,
-            ReportFilterType.Discounts,
-            ReportFilterType.Taxes,
-            ReportFilterType.ReceiptTypes
-        ];
+        [ ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.RingUpEmployee, ReportFilterType.Customer, ReportFilterType.OnAccount, ReportFilterType.Department, ReportFilterType.Report_Group, ReportFilterType.Item, ReportFilterType.Price_Level, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal, ReportFilterType.Order_Status ];
         protected override bool GenerateData()
         {
             try
@@ -225,7 +189,7 @@ namespace ReportDb.ReportsUI
                 return PrepareCriteria(dbs.NhSession,
                     dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
                     .RowCount();
-            }, typeof(ItemHistoryReport), failureHandler: ex => -1);
+            }, typeof(ItemHistoryReport), exceptionBody: ex => -1);
         }
 
         IList<RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
@@ -238,15 +202,15 @@ namespace ReportDb.ReportsUI
                 return PrepareCriteria(dbs.NhSession,
                     dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
                     .OrderBy(i => i.idx).Asc
-                    .Skip(pageindex * pagesize).Take(pagesize)
                     .Fetch(SelectMode.Fetch, i => i.receipt)
                     .Fetch(SelectMode.Fetch, i => i.article)
                     .Fetch(SelectMode.Fetch, i => i.ringup_session)
                     .Fetch(SelectMode.Fetch, i => i.ringup_session.user)
                     .Fetch(SelectMode.Fetch, i => i.ringup_session.cashregister)
                     .TransformUsing(Transformers.DistinctRootEntity)
+                    .Skip(pageindex * pagesize).Take(pagesize)
                     .List();
-            }, typeof(ItemHistoryReport), failureHandler: ex =>
+            }, typeof(ItemHistoryReport), exceptionBody: ex =>
             {
                 // Records the failure for the caller and returns null, which GenerateDataPage
                 // turns into -1.

@@ -5,11 +5,10 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Newtonsoft.Json;
-using ReportDb.Properties;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardDataDb.Translate;
 using StandardPure;
 using NHibernate.Criterion;
@@ -72,61 +71,7 @@ namespace ReportDb.ReportsUI
             get
             {
                 return new List<ReportFilterType>()
-                {
-                    // SELECTION
-                    ReportFilterType.REPORTCUSTOMPARAM_SELECT_GROUP, 
-                    ReportFilterType.REPORTCUSTOMPARAM_SELECT_ARTICLE, 
-                    ReportFilterType.REPORTCUSTOMPARAM_SELECT_DEPARTMENT,
-                    ReportFilterType.REPORTCUSTOMPARAM_CONTAINS_FINISHED_SALES,
-                    
-                    // USER
-                    ReportFilterType.REPORTCUSTOMPARAM_USERS, 
-                    ReportFilterType.REPORTCUSTOMPARAM_OPEN_USERS, 
-                    ReportFilterType.REPORTCUSTOMPARAM_ON_ACCOUNTS,
-                    
-                    // TIME
-                    ReportFilterType.REPORTCUSTOMPARAM_FROM_DAY,
-                    ReportFilterType.REPORTCUSTOMPARAM_FROM_TIME,
-                    ReportFilterType.REPORTCUSTOMPARAM_TO_DAY,
-                    ReportFilterType.REPORTCUSTOMPARAM_TO_TIME,
-                    ReportFilterType.REPORTCUSTOMPARAM_EOD,
-                    
-                    // SYSTEM
-                    ReportFilterType.REPORTCUSTOMPARAM_LANGUAGE,
-                    ReportFilterType.REPORTCUSTOMPARAM_CUSTOM_MSGTEXT,
-                    
-                    // ORDER
-                    ReportFilterType.REPORTCUSTOMPARAM_SORT_BY_NAME,
-                    
-                    // GROUPING
-                    ReportFilterType.REPORTCUSTOMPARAM_GROUP_BY_ARTICLE,
-                    ReportFilterType.REPORTCUSTOMPARAM_GROUP_BY_DAY,
-                    ReportFilterType.REPORTCUSTOMPARAM_TOTALS_BY_DAY,
-                    ReportFilterType.REPORTCUSTOMPARAM_TOTAL_BY_GROUPS,
-                    
-                    // PAGING
-                    ReportFilterType.REPORTCUSTOMPARAM_PAGELENGTH,
-                    ReportFilterType.REPORTCUSTOMPARAM_PAGE,
-                    
-                    // PRESENTATION
-                    ReportFilterType.REPORTPARAM_REPORTTITLE,
-
-                    // AUDIT
-                    ReportFilterType.REPORTCUSTOMPARAM_REVCENTER,
-                    ReportFilterType.REPORTCUSTOMPARAM_CASHREGISTER,
-                    ReportFilterType.REPORTCUSTOMPARAM_CONTAINS_PENDING_SALES,
-                    ReportFilterType.REPORTCUSTOMPARAM_PRICELEVEL,
-                    ReportFilterType.REPORTCUSTOMPARAM_CUSTOMERS,
-                    ReportFilterType.REPORTCUSTOMPARAM_DAYS_OF_WEEK,
-                    ReportFilterType.REPORTCUSTOMPARAM_CLOCKIN,
-                    ReportFilterType.REPORTCUSTOMPARAM_CASHUP,
-                    ReportFilterType.REPORTCUSTOMPARAM_FROM_EOD,
-                    ReportFilterType.REPORTCUSTOMPARAM_TO_EOD,
-                    ReportFilterType.REPORTCUSTOMPARAM_SORT_BY_GROUP,
-                    ReportFilterType.REPORTCUSTOMPARAM_GROUP_BY_GROUP,
-                    ReportFilterType.REPORTCUSTOMPARAM_SHOW_COST,
-                    ReportFilterType.REPORTCUSTOMPARAM_QUERY_TIMEOUT
-                };
+                { ReportFilterType.Date_Range, ReportFilterType.Time_Range, ReportFilterType.EOD_Range, ReportFilterType.Clockin_No, ReportFilterType.Cashup, ReportFilterType.Employee, ReportFilterType.OpenEmployee, ReportFilterType.Customer, ReportFilterType.OnAccount, ReportFilterType.Department, ReportFilterType.Report_Group, ReportFilterType.Item, ReportFilterType.Price_Level, ReportFilterType.Revenue_Center, ReportFilterType.POS_Terminal, ReportFilterType.Order_DayOfWeek, ReportFilterType.Order_Status };
             }
         }
 
@@ -276,7 +221,7 @@ namespace ReportDb.ReportsUI
                 sb.Append(base.Report2String(ltype));
 
                 // PURCHASES
-                sb.Append(Print2String.GenText("PURCHASES\n", ltype, LAlign.Center, LFontSize.Larger, true));
+                sb.Append(Print2String.GenText("PURCHASES\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append("==========================================\n");
                 sb.Append("\n");
 
@@ -343,7 +288,7 @@ namespace ReportDb.ReportsUI
                 sb.Append("\n");
 
                 // REFUNDS
-                sb.Append(Print2String.GenText("REFUNDS\n", ltype, LAlign.Center, LFontSize.Larger, true));
+                sb.Append(Print2String.GenText("REFUNDS\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append("==========================================\n");
                 sb.Append("\n");
 
@@ -416,7 +361,7 @@ namespace ReportDb.ReportsUI
         private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime)
         {
             // purchases only (contains modifiers too)
-            cri.Where(i => (i.type == RItemType.PURCHASE_ITEM || i.type == RItemType.PURCHASE_MODIFIER) && i.status == RItemStatus.ACTIVE);
+            cri.Where(i => (i.type == (int)RItems.RItemType.Item || i.type == (int)RItems.RItemType.Modifier) && i.status == (int)RItems.RItemStatus.Active);
 
             // join receipt
             Receipts As_receipt = null;
@@ -427,8 +372,8 @@ namespace ReportDb.ReportsUI
             cri.JoinAlias(i => As_receipt.clockin, () => As_clockin);
             // Only finished and pending purchase or refund receipts can reach the report; the
             // status options then narrow this further in memory.
-            cri.Where(i => (As_receipt.type == ReceiptType.PURCHASE || As_receipt.type == ReceiptType.REFUND)
-                && (As_receipt.status == ReceiptStatus.FINISHED || As_receipt.status == ReceiptStatus.PENDING));
+            cri.Where(i => (As_receipt.type == (int)Receipts.ReceiptType.Purchase || As_receipt.type == (int)Receipts.ReceiptType.Refund)
+                && (As_receipt.status == (int)Receipts.ReceiptStatus.Finished || As_receipt.status == (int)Receipts.ReceiptStatus.Pending));
 
             if (eod != null) cri.Where(i => As_clockin.eod == eod);
             if (clockin != null) cri.Where(i => As_receipt.clockin == clockin);
@@ -516,7 +461,7 @@ namespace ReportDb.ReportsUI
                 RPayments As_rpayment = null;
                 // The inner join goes through active payments only, and keeps receipts that have
                 // at least one such payment to a listed customer.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == RPaymentStatus.ACTIVE);
+                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
                 cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(excludeOnAccounts);
             }
             List<Customers> customers = GetCustomers();

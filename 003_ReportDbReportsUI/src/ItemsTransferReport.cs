@@ -1,7 +1,6 @@
 using StandardDataDb;
 using StandardDataDb.Api;
-using StandardDataDb.Api.DbSchema;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -42,27 +41,7 @@ namespace ReportDb.ReportsUI
             get
             {
                 return new List<ReportFilters.ReportFilterType>()
-                {
-                    ReportFilters.ReportFilterType.DailyReport,
-                    ReportFilters.ReportFilterType.LocalTime,
-                    ReportFilters.ReportFilterType.LocalTimezone,ReportFilters.ReportFilterType.LocalCulture,ReportFilters.ReportFilterType.k_standard,
-                    ReportFilters.ReportFilterType.DateFrom,
-                    ReportFilters.ReportFilterType.DateUntil,
-                    ReportFilters.ReportFilterType.TimeFrom,
-                    ReportFilters.ReportFilterType.TimeUntil,
-                    ReportFilters.ReportFilterType.OpenQant,
-                    ReportFilters.ReportFilterType.CloseQant,
-                    ReportFilters.ReportFilterType.EndOfDay,
-                    ReportFilters.ReportFilterType.CashUp,
-                    ReportFilters.ReportFilterType.Clockin,
-                    ReportFilters.ReportFilterType.CurrentEndOfDay,
-                    ReportFilters.ReportFilterType.CurrentClockin,
-
-                    ReportFilters.ReportFilterType.Users,
-                    ReportFilters.ReportFilterType.CashRegister,
-                    ReportFilters.ReportFilterType.RevCenter,
-                    ReportFilters.ReportFilterType.OpenUsers,
-                };
+                { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
             }
         }
 
@@ -133,7 +112,7 @@ namespace ReportDb.ReportsUI
         {
             // Only security log entries of the item transfer function are reported; every other
             // filter narrows this set further.
-            cri.Where(l => l.fnnr == (int)SecLogs.SecurityFunctionNummern.TransferItem);
+            cri.Where(l => l.fnnr == (int)FnNumbers.Item_Transfer);
             if (eod != null)
             {
                 Clockins As_clockin = null;
@@ -206,8 +185,7 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction((dbs) =>
             {
                 var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
-                    .OrderBy(l => l.idx).Asc
-                    .Skip(pageindex * pagesize).Take(pagesize);
+                    .OrderBy(l => l.idx).Asc;
                 // The receipt, item, article and user references read by TransferSum are fetched
                 // eagerly because the rows are used after the transaction scope ends.
                 var query = cri
@@ -220,7 +198,7 @@ namespace ReportDb.ReportsUI
                     .Fetch(SelectMode.Fetch, s => s.session)
                     .Fetch(SelectMode.Fetch, s => s.session.user)
                     .Fetch(SelectMode.Fetch, s => s.exeuser)
-                                ;
+                    .Skip(pageindex * pagesize).Take(pagesize);
                 return query.List();
             }, typeof(ItemsTransferReport), false, null, ex =>
             {

@@ -6,15 +6,10 @@ using NHibernate.Linq;
 using NHibernate.SqlCommand;
 using NHibernate.Transform;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Statics;
-using StandardDataDb.Utilities;
 using StandardPure;
-using StandardPure.Extensions;
 using StandardUtilities;
-using StandardUtilities.Html;
-using StandardUtilities.RawData;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -43,46 +38,7 @@ namespace ReportDb.ReportsUI {
             return lp;
         }
 
-        public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType> {
-            ReportFilters.ReportFilterType.Which_Values,
-            ReportFilters.ReportFilterType.Which_TicketArticles,
-            ReportFilters.ReportFilterType.Which_Department,
-            ReportFilters.ReportFilterType.Which_Group,
-
-            ReportFilters.ReportFilterType.Do_Period,
-            ReportFilters.ReportFilterType.Do_Days,
-            ReportFilters.ReportFilterType.Do_Times,
-            ReportFilters.ReportFilterType.Do_Eods,
-            ReportFilters.ReportFilterType.Do_Clockins,
-            ReportFilters.ReportFilterType.Do_Cashups,
-            ReportFilters.ReportFilterType.Do_Weekdays,
-
-            ReportFilters.ReportFilterType.From_PriceLevel,
-            ReportFilters.ReportFilterType.From_Revenuecenter,
-            ReportFilters.ReportFilterType.From_CashRegister,
-            ReportFilters.ReportFilterType.From_Eod,
-            ReportFilters.ReportFilterType.From_Clockin,
-            ReportFilters.ReportFilterType.From_User,
-            ReportFilters.ReportFilterType.From_OpenUser,
-            ReportFilters.ReportFilterType.From_ShowCustomers,
-            ReportFilters.ReportFilterType.From_ShowCustomersWithPayment,
-
-            ReportFilters.ReportFilterType.Sort,
-            ReportFilters.ReportFilterType.Sort_Direction,
-            ReportFilters.ReportFilterType.Just_Items,
-            ReportFilters.ReportFilterType.Just_Modifiers,
-            ReportFilters.ReportFilterType.Detail_Values,
-
-            ReportFilters.ReportFilterType.Show_Images,
-
-            ReportFilters.ReportFilterType.For_Language,
-            ReportFilters.ReportFilterType.For_PageBreak,
-            ReportFilters.ReportFilterType.For_ShowDateTime,
-            ReportFilters.ReportFilterType.For_Pagelines,
-            ReportFilters.ReportFilterType.For_ShowTotalPages,
-            ReportFilters.ReportFilterType.For_FontSize,
-            ReportFilters.ReportFilterType.For_MaxRecords,
-        };
+        public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType> { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Customer, ReportFilters.ReportFilterType.OnAccount, ReportFilters.ReportFilterType.Department, ReportFilters.ReportFilterType.Report_Group, ReportFilters.ReportFilterType.Item, ReportFilters.ReportFilterType.Price_Level, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal, ReportFilters.ReportFilterType.Order_Status };
 
         protected override bool GenerateData() {
             try {
@@ -136,14 +92,14 @@ namespace ReportDb.ReportsUI {
         private IQueryOver<RItems, RItems> PrepareCriteria(NHibernate.ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin,
             DateTime? fromDay, DateTime? toDay) {
 
-            cri.Where(i => (i.type == (int)RItemsTypesStatics.RItemType._item || i.type == (int)RItemsTypesStatics.RItemType._modItem) && i.status == (int)RItemsTypesStatics.RItemStatus._active);
+            cri.Where(i => (i.type == (int)RItems.RItemType.Item || i.type == (int)RItems.RItemType.Modifier) && i.status == (int)RItems.RItemStatus.Active);
 
             Receipts As_receipt = null;
             cri.JoinAlias(i => i.receipt, () => As_receipt);
             Clockins As_clockin = null;
             cri.JoinAlias(i => As_receipt.clockin, () => As_clockin);
 
-            cri.Where(i => (As_receipt.type == (int)ReceiptsTypesStatics.ReceiptType._normal || As_receipt.type == (int)ReceiptsTypesStatics.ReceiptType._gift) && (As_receipt.status == (int)ReceiptsTypesStatics.ReceiptStatus._finished || As_receipt.status == (int)ReceiptsTypesStatics.ReceiptStatus._pending));
+            cri.Where(i => (As_receipt.type == (int)Receipts.ReceiptType.Purchase || As_receipt.type == (int)Receipts.ReceiptType.Refund) && (As_receipt.status == (int)Receipts.ReceiptStatus.Finished || As_receipt.status == (int)Receipts.ReceiptStatus.Pending));
 
             if (!(eod is null)) {
                 // Filtering by eod goes through the receipt's clockin, which is why the clockin
@@ -205,7 +161,7 @@ namespace ReportDb.ReportsUI {
                 // payments to listed customers yields its item rows once per payment.
                 // DistinctRootEntity in ListData removes those duplicates, but RowCount in
                 // GetDataTotalCount still counts them.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPaymentsStatusStatics.RPaymentStatus._valid);
+                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
                 cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(wp_onaccounts_customers);
             }
             var wp_customers = GetCustomers();
@@ -243,7 +199,7 @@ namespace ReportDb.ReportsUI {
 
                 // Returns -1 on failure, like GenerateDataPage.
                 return cri.RowCount();
-            }, typeof(OrdersDetailReport), bodyExceptionHandler: ex => {
+            }, typeof(OrdersDetailReport), exceptionBody: ex => {
                 return -1;
             });
         }
@@ -264,7 +220,7 @@ namespace ReportDb.ReportsUI {
                     .Fetch(SelectMode.Fetch, i => i.receipt.clockin.user)
                     .TransformUsing(Transformers.DistinctRootEntity)
                     .List();
-            }, typeof(OrdersDetailReport), bodyExceptionHandler: ex => {
+            }, typeof(OrdersDetailReport), exceptionBody: ex => {
                 // The failure is recorded on the report instead of being thrown, and the null
                 // result makes GenerateDataPage return -1.
                 FailureException = ex;

@@ -7,7 +7,7 @@ using NHibernate.Linq;
 using NHibernate.SqlCommand;
 using NHibernate.Transform;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -51,28 +51,7 @@ namespace ReportDb.ReportsUI
 
         #region Filter Implementation
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType>()
-        {
-            ReportFilters.ReportFilterType.FetchSales,
-            ReportFilters.ReportFilterType.WhereEodIs,
-            ReportFilters.ReportFilterType.WhereClockinIs,
-            ReportFilters.ReportFilterType.WhereCashupIs,
-            ReportFilters.ReportFilterType.WhereFromDate,
-            ReportFilters.ReportFilterType.WhereToDate,
-            ReportFilters.ReportFilterType.WhereFromTime,
-            ReportFilters.ReportFilterType.WhereToTime,
-            ReportFilters.ReportFilterType.WhereRevCentersInclude,
-            ReportFilters.ReportFilterType.WhereRevCentersExclude,
-            ReportFilters.ReportFilterType.WhereTargetIs,
-            ReportFilters.ReportFilterType.WhereUsersInclude,
-            ReportFilters.ReportFilterType.WhereUsersExclude,
-            ReportFilters.ReportFilterType.WhereCashRegistersInclude,
-            ReportFilters.ReportFilterType.WhereCashRegistersExclude,
-            ReportFilters.ReportFilterType.WhereReceiptNrIs,
-            ReportFilters.ReportFilterType.WhereAuditIs,
-            ReportFilters.ReportFilterType.WhereOpenUsersInclude,
-            ReportFilters.ReportFilterType.WhereOpenUsersExclude,
-            ReportFilters.ReportFilterType.WhereExeUsersInclude,
-        };
+        { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
         #endregion
 
         #region GenerateData

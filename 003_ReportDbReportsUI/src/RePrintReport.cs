@@ -2,7 +2,7 @@ using Microsoft.Reporting.WinForms;
 using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -49,28 +49,7 @@ namespace ReportDb.ReportsUI
         /// </summary>
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes =>
             new List<ReportFilters.ReportFilterType>
-            {
-                ReportFilters.ReportFilterType.WAITER_LIST,
-                ReportFilters.ReportFilterType.REVCENTER_LIST,
-                ReportFilters.ReportFilterType.CASHREGISTER_LIST,
-                ReportFilters.ReportFilterType.OPEN_RECEIPTS_WAITER_LIST,
-                ReportFilters.ReportFilterType.CASHUP,
-                ReportFilters.ReportFilterType.EXTERNEXP_ONLY,
-                ReportFilters.ReportFilterType.NOT_EXTERNEXP_ONLY,
-                ReportFilters.ReportFilterType.CONSIGNMENT_ONLY,
-                ReportFilters.ReportFilterType.NOT_CONSIGNMENT_ONLY,
-                ReportFilters.ReportFilterType.RECEIPT_COMMENT_ONLY,
-                ReportFilters.ReportFilterType.COMMENTS_REQUIRED,
-                ReportFilters.ReportFilterType.OPEN_TABS_ONLY,
-                ReportFilters.ReportFilterType.NOT_TABS_ONLY,
-                ReportFilters.ReportFilterType.PRE_ORDERS_ONLY,
-                ReportFilters.ReportFilterType.NOT_PRE_ORDERS_ONLY,
-                ReportFilters.ReportFilterType.LEGALNR_LIST,
-                ReportFilters.ReportFilterType.WAITER_COMPARISION_PAID_PROC,
-                ReportFilters.ReportFilterType.WAITER_COMPARISION_PAID_ABS,
-                ReportFilters.ReportFilterType.WAITER_COMPARISION_PLUS_MINUS,
-                ReportFilters.ReportFilterType.WAITER_COMPARISION_PLUS_MINUS_ABS,
-            };
+            { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal };
 
         protected override bool GenerateData()
         {

@@ -1,8 +1,8 @@
 using Microsoft.Reporting.WinForms;
 using Newtonsoft.Json;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardDataDb.Translate;
 using StandardPure;
 using StandardUtilities;
@@ -24,7 +24,7 @@ namespace ReportDb.ReportsUI
         {
         }
         public override bool IsReceiptPreviewAvailable => true;
-        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType>() { ReportFilterType.PARAM_RECEIPTS, ReportFilterType.PARAM_RECEIPT_SELECTION }; } }
+        public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType>() { ReportFilterType.Receipt }; } }
 
 
         protected override bool GenerateData()
@@ -136,7 +136,7 @@ namespace ReportDb.ReportsUI
                 receipt_total_brutto = receipt.total_brutto;
                 receipt_total_discount_brutto = receipt.total_discount_brutto;
                 receipt_ri_total_qty = (decimal)receipt.ri_total_qty;
-                receipt_Preview = Print2String.Receipt2String(receipt, LType.REPORT).Trim();
+                receipt_Preview = Print2String.Receipt2String(receipt, LType.NONE).Trim();
             }
 
             public int receipt_type { get; set; }

@@ -15,16 +15,12 @@ using Microsoft.Reporting.WinForms;
 using StandardPure;
 using StandardUtilities;
 using StandardDataDb;
-using StandardDataDb.Linq;
 using StandardDataDb.Entities;
-using StandardDataDb.Api.ReportObj;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Translate;
 
-using ReportDb.Extensions;
 
-using static StandardPure.SanHelper;
 using static StandardUtilities.DateHelper;
-using static StandardDataDb.DbHelperWithCache;
 
 
 namespace ReportDb.ReportsUI {
@@ -166,40 +162,7 @@ namespace ReportDb.ReportsUI {
 
 
         public static List<ReportFilters.ReportFilterType> SupportedFilterTypes =>
-            new List<ReportFilters.ReportFilterType> () {
-                ReportFilters.ReportFilterType.TIME,
-                ReportFilters.ReportFilterType.TIME_FROM,
-                ReportFilters.ReportFilterType.TIME_TO,
-                ReportFilters.ReportFilterType.TIMESTAMP_11,
-                ReportFilters.ReportFilterType.SALE_TYPE,
-                ReportFilters.ReportFilterType.DRAWER,
-                ReportFilters.ReportFilterType.SESSION,
-                ReportFilters.ReportFilterType.DESK,
-                ReportFilters.ReportFilterType.CLOCKIN,
-                ReportFilters.ReportFilterType.PRINTER,
-                ReportFilters.ReportFilterType.PAYMENT_CASHMOVE_TYPE,
-                ReportFilters.ReportFilterType.BARCODE,
-                ReportFilters.ReportFilterType.BARCODE_SEARCH_LIST,
-                ReportFilters.ReportFilterType.TAG_NUMBER,
-                ReportFilters.ReportFilterType.COVERS,
-                ReportFilters.ReportFilterType.CUSTOMER_NAME,
-                ReportFilters.ReportFilterType.CUSTOMER_CARDNUMBER,
-                ReportFilters.ReportFilterType.STATUS_CASHUP,
-                ReportFilters.ReportFilterType.APP,
-                ReportFilters.ReportFilterType.APP_RECEIPT_TYPE,
-                ReportFilters.ReportFilterType.BRAND,
-                ReportFilters.ReportFilterType.BRAND_FIRST,
-                ReportFilters.ReportFilterType.PRICE_LEVEL,
-                ReportFilters.ReportFilterType.ITEM_NAME,
-                ReportFilters.ReportFilterType.ITEM_PATH_REVCENTER,
-                ReportFilters.ReportFilterType.ITEM_PATH_SITEMENU,
-                ReportFilters.ReportFilterType.ITEM_PATH_WSSNAME,
-                ReportFilters.ReportFilterType.ITEM_PRICE,
-                ReportFilters.ReportFilterType.MENU_ATTRIBUTE,
-                ReportFilters.ReportFilterType.REVCENTER,
-                ReportFilters.ReportFilterType.REVCENTER_LEVEL1,
-                ReportFilters.ReportFilterType.REVCENTER_LEVEL2,
-            };
+            new List<ReportFilters.ReportFilterType> () { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Order_Status };
 
 
         protected override bool GenerateData () {
@@ -219,7 +182,7 @@ namespace ReportDb.ReportsUI {
             IList<Receipts> receiptList = ListData (eod, clockin, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             // An empty list means no receipts for this page (0), while null means ListData failed
             // (-1).
-            if (IsNOE (receiptList)) {
+            if (LinqHelper.IsNOE (receiptList)) {
                 // return -1 on error, or 0 on no receipts found
                 return receiptList != null ? receiptList.Count : -1;
             }
@@ -235,7 +198,7 @@ namespace ReportDb.ReportsUI {
                     DayOfWeek? dow = r.finalizedLocal?.DayOfWeek;
                     // Receipts without a local finalized time are never excluded by the weekday
                     // filter, and an empty weekday list means no weekday filtering at all.
-                    if (dow == null || !IsNotNOE (dows) || dows.Contains ((DayOfWeek) dow)) {
+                    if (dow == null || !LinqHelper.IsNotNOE (dows) || dows.Contains ((DayOfWeek) dow)) {
                         // A receipt with no active payments still yields one row with null payment
                         // fields, so it counts toward the receipt totals. Such a row skips the
                         // finished/pending status check, which applies only per payment.
@@ -311,10 +274,10 @@ namespace ReportDb.ReportsUI {
             cri.JoinAlias (r => r.clockin, () => As_clockin);
             cri.Where (r =>
                 (r.type == 0 || r.type == 1 || r.type == 20) && (r.status == 255 || r.status == 0));
-            if (isNotNull (eod)) {
+            if (eod != null) {
                 cri.Where (r => As_clockin.eod == eod);
             }
-            if (isNotNull (clockin)) {
+            if (clockin != null) {
                 cri.Where (r => r.clockin == clockin);
             }
             if (fromDate != null) {
@@ -353,48 +316,48 @@ namespace ReportDb.ReportsUI {
             }
             // check filters, to limit the number of records
             var pLvls = GetPriceLevels ();
-            if (IsNotNOE (pLvls)) {
+            if (LinqHelper.IsNotNOE (pLvls)) {
                 cri.WhereRestrictionOn (r => r.pricelvl).IsIn (pLvls);
             }
             Sessions As_session = null;
             cri.JoinAlias (r => r.session, () => As_session);
             var revCenters = GetRevCenters ();
-            if (IsNotNOE (revCenters)) {
+            if (LinqHelper.IsNotNOE (revCenters)) {
                 // The revenue centre filter reaches the cash register through the session alias
                 // joined just above, so that join must stay before this line.
                 cri.JoinQueryOver (r => As_session.cashregister).WhereRestrictionOn (c => c.revcenter).IsIn (revCenters);
             }
             var cashrs = GetCashRegisters ();
-            if (IsNotNOE (cashrs)) {
+            if (LinqHelper.IsNotNOE (cashrs)) {
                 cri.WhereRestrictionOn (r => As_session.cashregister).IsIn (cashrs);
             }
             var users = GetUsers ();
-            if (IsNotNOE (users)) {
+            if (LinqHelper.IsNotNOE (users)) {
                 cri.WhereRestrictionOn (r => As_clockin.user).IsIn (users);
             }
             var openusers = GetOpenUsers ();
-            if (IsNotNOE (openusers)) {
+            if (LinqHelper.IsNotNOE (openusers)) {
                 Sessions As_createsession = null;
                 cri.JoinAlias (r => r.createsession, () => As_createsession);
                 cri.WhereRestrictionOn (r => As_createsession.user).IsIn (openusers);
             }
             var custs = GetCustomers ();
-            if (IsNotNOE (custs)) {
+            if (LinqHelper.IsNotNOE (custs)) {
                 cri.WhereRestrictionOn (r => r.customer).IsIn (custs);
             }
             var payts = GetPayments ();
             var oncs = GetOnAccounts ();
-            if (IsNotNOE (payts) || IsNotNOE (oncs)) {
+            if (LinqHelper.IsNotNOE (payts) || LinqHelper.IsNotNOE (oncs)) {
                 // different filter uses same table RPayments
                 RPayments As_rpayment = null;
                 // A single alias serves both the payment and on-account filters, so both
                 // conditions must hold on the same active (status 0) payment row. The inner join
                 // also drops receipts that have no such payment.
                 cri.Inner.JoinAlias (r => r.rpayments, () => As_rpayment, p => p.status == 0);
-                if (!IsNOE (payts)) {
+                if (!LinqHelper.IsNOE (payts)) {
                     cri.WhereRestrictionOn (r => As_rpayment.payment).IsIn (payts);
                 }
-                if (!IsNOE (oncs)) {
+                if (!LinqHelper.IsNOE (oncs)) {
                     cri.WhereRestrictionOn (r => As_rpayment.customer).IsIn (oncs);
                 }
             }
@@ -465,7 +428,7 @@ namespace ReportDb.ReportsUI {
 
 
         public override bool ImportDataSectionsFromJSON (List<ReportSection> reportSections) {
-            if (IsNOE (reportSections)) {
+            if (LinqHelper.IsNOE (reportSections)) {
                 return false;
             }
             // import all sections
@@ -475,7 +438,7 @@ namespace ReportDb.ReportsUI {
                     // duplicate section replaces an earlier one rather than appending to it.
                     RPaymentSums.Clear ();
                     var list = DeserializeJsonSection<List<RPaymentSum>> (reportSection);
-                    if (IsNotNOE (list)) {
+                    if (LinqHelper.IsNotNOE (list)) {
                         RPaymentSums.AddRange (list);
                     }
                 }

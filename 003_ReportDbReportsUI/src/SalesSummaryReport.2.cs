@@ -392,7 +392,7 @@ namespace ReportDb.ReportsUI
                 // Only CHECK_OPEN log entries with a loaded receipt and a parent log count as
                 // transfers. The source receipt is passed only when the item and its receipt are
                 // both loaded; otherwise null is passed.
-                foreach (var l in receipt.seclogs.Where(l => l.fnnrEnum == FnnrEnum.CHECK_OPEN
+                foreach (var l in receipt.seclogs.Where(l => l.fnnrEnum == FnNumbers.Item_Transfer
                     && EntityHelper.IsInit(l.receipt) && l.parentseclog != null))
                 {
                     var its = new ItemTransferSum(l, l.receipt, EntityHelper.IsInit(l.ritem) && EntityHelper.IsInit(l.ritem.receipt) ? l.ritem.receipt : null);
@@ -410,7 +410,7 @@ namespace ReportDb.ReportsUI
             try
             {
                 // Same rule as item transfers, but for SPLIT_CHECK_OPEN entries.
-                foreach (var l in receipt.seclogs.Where(l => l.fnnrEnum == FnnrEnum.SPLIT_CHECK_OPEN
+                foreach (var l in receipt.seclogs.Where(l => l.fnnrEnum == FnNumbers.Split_Check
                     && EntityHelper.IsInit(l.receipt) && l.parentseclog != null))
                 {
                     var its = new SplitCheckSum(l, l.receipt, EntityHelper.IsInit(l.ritem) && EntityHelper.IsInit(l.ritem.receipt) ? l.ritem.receipt : null);

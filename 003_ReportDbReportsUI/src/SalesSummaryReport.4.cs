@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Linq;
 using StandardDataDb.Translate;
 using StandardPure;
 using StandardUtilities;
@@ -244,7 +243,7 @@ namespace ReportDb.ReportsUI
                             T.Append("------------------------------------------\n");
                         }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
 
                     T.Append("------------------------------------------\n");
                     T.AppendFormat("{0}:\n", "ON ACCOUNT PAYMENTS TOTAL");
@@ -290,7 +289,7 @@ namespace ReportDb.ReportsUI
                         }
                     }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
                     
                     T.Append("------------------------------------------\n");
                     T.Append(Print2String.GenTextB($"{"CASH PAYMENTS TOTAL",-29}{CashPaymentSums.Sum(b => b.rpayment_total_brutto),13:0.00}\n", ltype));
@@ -312,7 +311,7 @@ namespace ReportDb.ReportsUI
                         }
                     }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
                     
                     T.Append("------------------------------------------\n");
                     T.Append(Print2String.GenTextB($"{"CREDIT CARD PAYMENTS TOTAL",-29}{CcPaymentSums.Sum(b => b.rpayment_total_brutto),13:0.00}\n", ltype));
@@ -334,7 +333,7 @@ namespace ReportDb.ReportsUI
                         }
                     }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
                     
                     T.Append("------------------------------------------\n");
                     T.Append(Print2String.GenTextB($"{"ZAPPER PAYMENTS TOTAL",-29}{ZapperPaymentSums.Sum(b => b.rpayment_total_brutto),13:0.00}\n", ltype));
@@ -358,7 +357,7 @@ namespace ReportDb.ReportsUI
                         }
                     }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
                     
                     T.Append("------------------------------------------\n");
                     T.Append(Print2String.GenTextB($"{"LOYALTY BOX PAYMENTS TOTAL",-29}{LbPaymentSums.Sum(b => b.rpayment_total_brutto),13:0.00}\n", ltype));
@@ -576,7 +575,7 @@ namespace ReportDb.ReportsUI
                         }
                     }
                     else
-                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.Center));
+                        T.Append(Print2String.GenText("[details disabled]\n", ltype, LAlign.center));
                     
                     T.Append("------------------------------------------\n");
                     T.Append(Print2String.GenTextB($"{"VOIDED ITEMS TOTAL QTY",-29}{showVoidedItems.Sum(v=>v.ritem_total_qty),13}\n", ltype));
@@ -692,7 +691,7 @@ namespace ReportDb.ReportsUI
                     {
                         var c = cashup.First();
 
-                        T.Append(Print2String.GenText($"{(c.cashup_DrawerPOSDisplay)} (#{c.cashup_nr}):\n", ltype, LAlign.Left, LFontSize.Normal, true, false, true));
+                        T.Append(Print2String.GenText($"{(c.cashup_DrawerPOSDisplay)} (#{c.cashup_nr}):\n", ltype, LAlign.left, LFontSize.normal, true, false, true));
                         T.AppendFormat("{0,-20}{1,22}\n", "   STATUS:", c.cashup_status);
                         foreach (var p in cashup.OrderBy(p => p.payment_displayweight))
                         {
@@ -734,7 +733,7 @@ namespace ReportDb.ReportsUI
                         // example -2.5 prints "(short) -2.50" and zero prints "0.00".
                         var difftots = (difftot < 0 ? "(short) " : (difftot > 0 ? "(over) " : "")) + difftot.ToString("0.00");
                         T.Append(Print2String.GenTextB($"{"CASHUP DIFFERENCE:", -18}{difftots,24}\n", ltype));
-                        T.Append(Print2String.GenText($"{"CASHUP COMMENT:"} {c.cashup_comment}\n", ltype, LAlign.Left, LFontSize.Normal, false));
+                        T.Append(Print2String.GenText($"{"CASHUP COMMENT:"} {c.cashup_comment}\n", ltype, LAlign.left, LFontSize.normal, false));
                         
 
                         T.Append("\n\n");

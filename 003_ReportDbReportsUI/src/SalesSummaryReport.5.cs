@@ -7,7 +7,7 @@ using NHibernate;
 using StandardUtilities;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using ReportsDb;
+using Entities = StandardDataDb.Entities;
 using StandardPure;
 
 namespace ReportDb.ReportsUI
@@ -183,7 +183,7 @@ namespace ReportDb.ReportsUI
                 counter += this.PrepareCriteriaCashupLogs(dbs.NhSession, criCLogs, eod, clockin, fromDate, toDate, fromTime, toTime).RowCount();
 
                 return counter;
-            }, typeof(SalesSummaryReport), false, onExceptionReturn: ex => -1);
+            }, typeof(SalesSummaryReport), false, exceptionBody: ex => -1);
         }
     }
 }

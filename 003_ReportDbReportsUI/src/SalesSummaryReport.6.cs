@@ -27,7 +27,7 @@ namespace ReportDb.ReportsUI
 				dbs =>
 				{
 					// Receipt IDs
-					var criteria = DbScope.DetachedQueryOver<Receipts> (isReadOnly: false);
+					var criteria = DbScope.DetachedQueryOver<Receipts> ();
 					PrepareCriteria (dbs.NhSession, criteria, eod, clockin, fromDate, toDate, fromTime, toTime);
 					// Paging runs on receipt ids alone. Fetch-joining the collections below
 					// returns one row per child, so Skip/Take on that result would cut pages

@@ -4,7 +4,7 @@ using StandardPure;
 using StandardUtilities;
 using StandardDataDb;
 using System;
-using static StandardDataDb.DataFilter;
+using Entities = StandardDataDb.Entities;
 
 namespace ReportDb.ReportsUI
 {

@@ -1,6 +1,5 @@
 using StandardDataDb.Entities;
 using StandardUtilities;
-using StandardUtilities.UI;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Drawing.Printing;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Reporting.WinForms;
-using ReportDb.ParamsUI;
 using StandardDataDb.Entities;
 using StandardPure;
 
@@ -158,9 +157,7 @@ namespace ReportDb.ReportsUI
         /// base filter set, not this one.
         /// </summary>
         public static new List<ReportFilters.ReportFilterType> SupportedFilterTypes => new List<ReportFilters.ReportFilterType>
-            {ReportFilters.ReportFilterType.TAX_TYPE, ReportFilters.ReportFilterType.WHERE, ReportFilters.ReportFilterType.FINDER_TREE, ReportFilters.ReportFilterType.FILTER_CASHUP, ReportFilters.ReportFilterType.FILTER_CASHUP_DESC, ReportFilters.ReportFilterType.GROUP_IDS, ReportFilters.ReportFilterType.REPORT, ReportFilters.ReportFilterType.RVCS, ReportFilters.ReportFilterType.RVC_TYPE,
-             ReportFilters.ReportFilterType.PAYMENT_TYPE, ReportFilters.ReportFilterType.ORDER_TYPE, ReportFilters.ReportFilterType.ITEM_NAME, ReportFilters.ReportFilterType.BRAND_NAME, ReportFilters.ReportFilterType.TAX_NAME, ReportFilters.ReportFilterType.SERVING_COURSES, ReportFilters.ReportFilterType.DOW, ReportFilters.ReportFilterType.ERS_TYPE, ReportFilters.ReportFilterType.WAGE_LIST,
-             ReportFilters.ReportFilterType.VIEW, ReportFilters.ReportFilterType.SALES_TYPE, ReportFilters.ReportFilterType.GROUP_BY, ReportFilters.ReportFilterType.LOGICALLY_DELETED, ReportFilters.ReportFilterType.AFTER_REORDERS, ReportFilters.ReportFilterType.SHOW_DETAILS, ReportFilters.ReportFilterType.CONTAINS_FINISHED_SALES, ReportFilters.ReportFilterType.CONTAINS_PENDING_SALES};
+            { ReportFilters.ReportFilterType.Date_Range, ReportFilters.ReportFilterType.Time_Range, ReportFilters.ReportFilterType.EOD_Range, ReportFilters.ReportFilterType.Clockin_No, ReportFilters.ReportFilterType.Cashup, ReportFilters.ReportFilterType.Employee, ReportFilters.ReportFilterType.OpenEmployee, ReportFilters.ReportFilterType.Price_Level, ReportFilters.ReportFilterType.Revenue_Center, ReportFilters.ReportFilterType.POS_Terminal, ReportFilters.ReportFilterType.Order_DayOfWeek, ReportFilters.ReportFilterType.Order_Status };
 
         #endregion
 

@@ -81,7 +81,7 @@ namespace Devices {
       DevConfs result = null;
 
       switch (deviceType) {
-        case DevConfs.DevType.PRINTER:
+        case DevConfs.DevType.Printer:
           // Reusing an existing printer keeps one instance, and one driver connection, per
           // configured printer.
           result = getExistingPrinter
@@ -89,12 +89,12 @@ namespace Devices {
           : new Printer(ent)
           ;
           break;
-        case DevConfs.DevType.LINE_DISPLAY: result = new LineDisplay(ent); break;
-        case DevConfs.DevType.CASH_DRAWER: result = new CashDrawer(ent); break;
-        case DevConfs.DevType.SCALE: result = new Scale(ent); break;
-        case DevConfs.DevType.FINGERPRINT_READER: result = new FingerprintReader(ent); break;
-        case DevConfs.DevType.EFT: result = new Eft(ent); break;
-        case DevConfs.DevType.SECONDARY_DISPLAY: result = new SecondaryDisplay(ent); break;
+        case DevConfs.DevType.LineDisplay: result = new LineDisplay(ent); break;
+        case DevConfs.DevType.CashDrawer: result = new CashDrawer(ent); break;
+        case DevConfs.DevType.Scale: result = new Scale(ent); break;
+        case DevConfs.DevType.FingerprintReader: result = new FingerprintReader(ent); break;
+        case DevConfs.DevType.Eft: result = new Eft(ent); break;
+        case DevConfs.DevType.SecondaryDisplay: result = new SecondaryDisplay(ent); break;
       }
 
       return result;
@@ -177,7 +177,7 @@ namespace Devices {
         var windowsPrinter = Driver.WindowsDriver.ListAllDevices();
 
         DevConfs.SynchronizeToDB(dbScope, DevConfs.DevDriverType.OPOS, cashRegister, opos);
-        DevConfs.SynchronizeToDB(dbScope, DevConfs.DevDriverType.WINDOWS, cashRegister, windowsPrinter);
+        DevConfs.SynchronizeToDB(dbScope, DevConfs.DevDriverType.Windows, cashRegister, windowsPrinter);
 
       return null;
       } catch (System.Exception exc) {
@@ -196,7 +196,7 @@ namespace Devices {
 
         //Loads per application targetEnums
         if (devConfs != null) {
-          var receiptPrinter = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.Receipt);
+          var receiptPrinter = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.ReceiptPrinter);
           if (receiptPrinter != null) MyReceiptPrinter = new Printer(receiptPrinter);
 
           //Terminal only
@@ -221,7 +221,7 @@ namespace Devices {
             if (lineDisplay != null) MyLineDisplay = new LineDisplay(lineDisplay);
           }
           if (ArgsHelper.IsMode_Terminal) {
-            var eft = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.EFT);
+            var eft = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.Eft);
             if (eft != null) MyEft = new Eft(eft);
           }
           if (ArgsHelper.IsMode_Terminal) {
@@ -231,19 +231,19 @@ namespace Devices {
           {
             // Selected by device type rather than target, and loaded in every mode; the
             // fingerprint cache is refreshed only when a reader exists.
-            var fingerprintReader = devConfs.FirstOrDefault(d => d.devtypeEnum == DevConfs.DevType.FINGERPRINT_READER);
+            var fingerprintReader = devConfs.FirstOrDefault(d => d.devtypeEnum == DevConfs.DevType.FingerprintReader);
             if (fingerprintReader != null){
               MyFingerprintReader = new FingerprintReader(fingerprintReader);
-              DbFingerprint.ReloadFingerCache(dbScope);
+              DbFingerprint.ReloadFingerCache(dbScope, null, true);
             }
           }
 
           if (ArgsHelper.IsMode_Terminal) {
-            var CrSecondDisplay = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.CrSecondDisplay);
+            var CrSecondDisplay = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.SecondaryDisplay);
             if (CrSecondDisplay != null) MySecondaryDisplay = new SecondaryDisplay(CrSecondDisplay);
           }
           if (ArgsHelper.IsMode_Terminal) {
-            var Invoice = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.Invoice);
+            var Invoice = devConfs.FirstOrDefault(d => d.apptarget1Enum == DevConfs.DevAppTarget1.InvoicePrinter);
             if (Invoice != null) MyInvoicePrinter = new Printer(Invoice);
           }
         }

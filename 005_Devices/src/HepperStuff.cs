@@ -25,7 +25,7 @@ namespace Devices
         /// <returns></returns>
         public static CacheVid RefreshRemoteVidFinger(DbScope dbScope)
         {
-            return LastRemoteVidFinger.Update(DbFactory.GetTableVid(dbScope, VidTableNamesFinger), Provider.DbVars.CurrentCfgId);
+            return LastRemoteVidFinger.Update(DbFactory.GetTableVid(dbScope, VidTableNamesFinger), StandardDataDb.Provider.DbVars.CurrentCfgId);
         }
 
         // fingerprint-TH
@@ -235,7 +235,7 @@ namespace Devices
         /// </summary>
         private sealed class FingerDataBinder : SerializationBinder
         {
-            public override Type BindToType(string assemblyName, string typeName)
+            public override System.Type BindToType(string assemblyName, string typeName)
             {
                 // Only string arrays and strings may be bound; any other type named in the stream
                 // makes Deserialize throw, and the method then returns null.

@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Data.SqlClient;
 using NHibernate;
+using Npgsql;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -94,6 +95,8 @@ namespace StandardDataDb {
       /// Returns null if OK, else error string
       /// </summary>
       public static string CheckConnection(string connectionString, SqlServerEntity cfgToFill = null) {
+         if (SqlHelper.IsPostgreSql(connectionString))
+            return CheckPostgreSqlConnection(connectionString, cfgToFill);
          try {
             using (var sqlConn = SqlHelper.CreateValidatedSqlConnection(connectionString)) {
                sqlConn.Open();
@@ -135,6 +138,42 @@ namespace StandardDataDb {
 
                   }
                   cfgToFill.instanceid = SqlHelper.GetSqlServerInstanceGuid(sqlConn);
+               }
+            }
+            return null;
+         }
+         catch (Exception ex) {
+            return ex.Message;
+         }
+      }
+
+      /// <summary>
+      /// The PostgreSQL form of CheckConnection: returns null if OK, else error string, and fills
+      /// the same details, the database version from the settings table.
+      /// </summary>
+      private static string CheckPostgreSqlConnection(string connectionString, SqlServerEntity cfgToFill) {
+         try {
+            using (var conn = new NpgsqlConnection(connectionString)) {
+               conn.Open();
+               if (cfgToFill != null) {
+                  using (var cmd = new NpgsqlCommand("SELECT current_database(), current_setting('server_version'), version()", conn)) {
+                     using (var reader = cmd.ExecuteReader()) {
+                        if (reader.Read()) {
+                           cfgToFill.instancename = conn.Host;
+                           cfgToFill.dbname = reader.GetString(0);
+                           cfgToFill.serverversion = reader.GetString(1);
+                           cfgToFill.serverlevel = "";
+                           cfgToFill.serveredition = reader.GetString(2);
+                        }
+                     }
+                  }
+                  // As on SQL Server, the server's own database (here postgres) has no settings table.
+                  if (conn.Database != "postgres") {
+                     using (var cmd = new NpgsqlCommand("SELECT valuestr FROM " + AppSetts.TableName + " WHERE name = 'db_version' LIMIT 1", conn)) {
+                        if (cmd.ExecuteScalar() is string dbversion)
+                           cfgToFill.dbversion = dbversion;
+                     }
+                  }
                }
             }
             return null;

@@ -191,19 +191,35 @@ namespace StandardDataDb {
       public static ISessionFactory CreateSessionFactory(string connectionString, bool disableCascade = false) {
          try {
             connectionString = SqlHelper.ValidateConnectionString(connectionString);
+            var isPostgreSql = SqlHelper.IsPostgreSql(connectionString);
             var cfg = new Configuration();
             cfg.SetInterceptor(new CreatedModifiedInterceptor());
             cfg.DataBaseIntegration(db => {
                db.ConnectionString = connectionString;
-               db.Driver<MicrosoftDataSqlClientDriver>();
-               db.Dialect<MsSql2012Dialect>();
+               if (isPostgreSql) {
+                  db.Driver<NpgsqlDriver>();
+                  db.Dialect<PostgreSQL83Dialect>();
+               }
+               else {
+                  db.Driver<MicrosoftDataSqlClientDriver>();
+                  db.Dialect<MsSql2012Dialect>();
+               }
                // Up to 16 statements are sent to the server per batch.
                db.BatchSize = 16;
             });
             cfg.SetProperty("cache.use_query_cache", "false");
             // Maps the literals true/false/yes/no in HQL to 1/0/'Y'/'N' in the generated SQL.
-            cfg.SetProperty("query.substitutions", "true 1, false 0, yes 'Y', no 'N'");
+            // PostgreSQL keeps its boolean literals, since its boolean columns take no 1/0.
+            if (!isPostgreSql)
+               cfg.SetProperty("query.substitutions", "true 1, false 0, yes 'Y', no 'N'");
             cfg.AddAssembly(typeof(Users).Assembly);
+            // The mappings hold each server-side named query twice; PostgreSQL runs its own form.
+            // BuildMappings binds the named queries, which AddAssembly leaves for later.
+            if (isPostgreSql) {
+               cfg.BuildMappings();
+               foreach (var name in new[] { CurrentDateNameQuery, CurrentTimeZoneNameQuery })
+                  cfg.NamedSQLQueries[name] = cfg.NamedSQLQueries[name + PostgreSqlQuerySuffix];
+            }
             // Must run after AddAssembly and before BuildSessionFactory, because the mappings are
             // only changeable at that point. With cascade off, child receipt items, payments and
             // kitchen items are not saved or deleted along with their parent.
@@ -272,7 +288,7 @@ namespace StandardDataDb {
                return result;
             }
             ,
-            exHandler: ex => DateTime.Now
+            typeof(DbFactory), exceptionBody: ex => DateTime.Now
          );
          return result;
       }
@@ -284,11 +300,16 @@ namespace StandardDataDb {
                var result = query.UniqueResult<DateTimeOffset>();
                return result;
             }
-         , exHandler: ex => DateTimeOffset.MinValue);
+         , typeof(DbFactory), exceptionBody: ex => DateTimeOffset.MinValue);
          return result;
       }
 
       public const string CurrentTimeZoneNameQuery = "CurrentTimeZone";
+
+      /// <summary>
+      /// Suffix of the named queries' PostgreSQL forms in the mappings.
+      /// </summary>
+      public const string PostgreSqlQuerySuffix = ".PostgreSQL";
 
       /// <summary>
       /// Builds a query for the latest user update time across the given tables in the current
@@ -302,6 +323,9 @@ namespace StandardDataDb {
          // Single quotes are doubled so names are safe inside the SQL string literals. For
          // example, O'Neil becomes O''Neil.
          var dbName = DbVars.cfg.CpSqlDbName.Replace("'", "''");
+         // PostgreSQL keeps no update time per table: the latest row change stamp stands for it.
+         if (SqlHelper.IsPostgreSql(DbVars.cfg.CpConnectionString))
+            return "SELECT MAX(m) FROM (" + string.Join(" UNION ALL ", tableNames.Select(t => "SELECT MAX(modified) AS m FROM " + t)) + ") v";
          var objectIds = tableNames.Select(t => "OBJECT_ID('" + t.Replace("'", "''") + "')");
          // The index usage statistics reset when the server restarts, and tables that are never
          // updated have no row. In both cases MAX gives NULL.
@@ -324,7 +348,7 @@ namespace StandardDataDb {
                var result = query?.List<DateTime?>()?.FirstOrDefault()?.Ticks ?? 0L;
                return result;
             }
-            , exHandler: ex => -1L);
+            , typeof(DbFactory), exceptionBody: ex => -1L);
          return result;
       }
 
@@ -342,7 +366,7 @@ namespace StandardDataDb {
                var query = dbs.CreateSQLQuery(sql);
                var result = query.FutureValue<DateTime?>();
                return result;
-            });
+            }, typeof(DbFactory));
          return result;
       }
    }

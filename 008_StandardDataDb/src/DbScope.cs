@@ -249,7 +249,7 @@ namespace StandardDataDb
         /// default(T) when none is given, never the exception itself. The session is ended in every
         /// case.
         /// </summary>
-        public T RunBody<T>(Func<DbScope, T> body, Type callerType, bool useNoCascadeFactory = false, bool runTransaction = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
+        public T RunBody<T>(Func<DbScope, T> body, Type callerType = null, bool useNoCascadeFactory = false, bool runTransaction = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
         {
             try
             {
@@ -295,12 +295,12 @@ namespace StandardDataDb
             }
         }
 
-        public T RunBodyTransaction<T>(Func<DbScope, T> body, Type callerType, bool useNoCascadeFactory = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
+        public T RunBodyTransaction<T>(Func<DbScope, T> body, Type callerType = null, bool useNoCascadeFactory = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
         {
             return RunBody(body, callerType: callerType, useNoCascadeFactory: useNoCascadeFactory, runTransaction: true, isolationLevel: isolationLevel, exceptionBody: exceptionBody, rollbackActions: rollbackActions);
         }
 
-        public async Task<T> RunBodyAsync<T>(Func<DbScope, Task<T>> body, Type callerType, bool useNoCascadeFactory = false, bool runTransaction = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
+        public async Task<T> RunBodyAsync<T>(Func<DbScope, Task<T>> body, Type callerType = null, bool useNoCascadeFactory = false, bool runTransaction = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
         {
             try
             {
@@ -341,7 +341,7 @@ namespace StandardDataDb
             }
         }
 
-        public async Task<T> RunBodyTransactionAsync<T>(Func<DbScope, Task<T>> body, Type callerType, bool useNoCascadeFactory = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
+        public async Task<T> RunBodyTransactionAsync<T>(Func<DbScope, Task<T>> body, Type callerType = null, bool useNoCascadeFactory = false, IsolationLevel? isolationLevel = null, Func<Exception, T> exceptionBody = null, params Action[] rollbackActions)
         {
             return await RunBodyAsync(body, callerType: callerType, useNoCascadeFactory: useNoCascadeFactory, runTransaction: true, isolationLevel: isolationLevel, exceptionBody: exceptionBody, rollbackActions: rollbackActions);
         }

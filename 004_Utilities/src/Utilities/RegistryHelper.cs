@@ -15,7 +15,7 @@ namespace Utilities
     {
       try
       {
-        var command = $@"""{exeFilePath}"" {ArgsHelper.AppMode.Service} {ArgsHelper.AppModeExtra.AutorunDirectly}";
+        var command = $@"""{exeFilePath}"" {ArgsHelper.AppMode.service} {ArgsHelper.AppModeExtra.startup}";
         RegistryKey? key = Registry.LocalMachine.CreateSubKey(StartupRegistryPath, true);
         key.SetValue(registryKeyName, command);
         return true;

@@ -26,6 +26,9 @@ namespace Utilities
       try
       {
         var taskName = appName + " keepalive";
+        // Without Windows (Mono) TaskService cannot be made, and the half-made one then kills the finalizer thread: fail here as the catch would
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+          return false;
         using TaskService ts = new TaskService();
         Task? task = ts.GetTask(taskName);
         if (enable) // create-update-nothing
@@ -41,7 +44,7 @@ namespace Utilities
           td.RegistrationInfo.Description = appName + " v" + appVersion + " keep alive task";
           td.RegistrationInfo.Documentation = appVersion;
           td.Triggers.Add(new DailyTrigger((short)1) { Repetition = new RepetitionPattern(TimeSpan.FromMinutes(1), TimeSpan.FromDays(1)) });
-          td.Actions.Add(new ExecAction(exeFilePath, $"{AppMode.Service} {AppModeExtra.AutorunDirectly}"));
+          td.Actions.Add(new ExecAction(exeFilePath, $"{AppMode.service} {AppModeExtra.startup}"));
           td.Settings.ExecutionTimeLimit = TimeSpan.FromDays(180);
           task = ts.RootFolder.RegisterTaskDefinition(taskName, td);
         }

@@ -25,10 +25,10 @@ namespace Devices.Type {
     static readonly Dictionary<string, Microsoft.PointOfService.CashDrawer> MyOposCashDrawers = new Dictionary<string, Microsoft.PointOfService.CashDrawer>();
 
     public CashDrawer() {
-      devtype = (int)DevType.CASH_DRAWER;
+      devtype = (int)DevType.CashDrawer;
     }
 
-    public CashDrawer(DevConfs dev) : base(dev, DevType.CASH_DRAWER) {
+    public CashDrawer(DevConfs dev) : base(dev, DevType.CashDrawer) {
     }
 
     #region Methods
@@ -39,8 +39,8 @@ namespace Devices.Type {
         if (!IsOpen) {
           switch (devdrivertypeEnum) {
             case DevConfs.DevDriverType.OPOS: IsOpen = OpenOPOS(); break;
-            case DevConfs.DevDriverType.WINDOWS: IsOpen = OpenWindows(); break;
-            case DevConfs.DevDriverType.RS232: IsOpen = OpenSerial(); break;
+            case DevConfs.DevDriverType.Windows: IsOpen = OpenWindows(); break;
+            case DevConfs.DevDriverType.Serial: IsOpen = OpenSerial(); break;
             case DevConfs.DevDriverType.PROTECH_PS3100: IsOpen = OpenPROTECH_PS3100(); break;//--MARKER Cash Drawer Protech ps3100
           }
         }
@@ -56,8 +56,8 @@ namespace Devices.Type {
       try {
         switch (devdrivertypeEnum) {
           case DevConfs.DevDriverType.OPOS: return CloseOPOS();
-          case DevConfs.DevDriverType.WINDOWS: return CloseWindows();
-          case DevConfs.DevDriverType.RS232: return CloseSerial();
+          case DevConfs.DevDriverType.Windows: return CloseWindows();
+          case DevConfs.DevDriverType.Serial: return CloseSerial();
           case DevConfs.DevDriverType.PROTECH_PS3100: return ClosePROTECH_PS3100();//--MARKER Cash Drawer Protech ps3100
           default: return false;
         }
@@ -78,8 +78,8 @@ namespace Devices.Type {
         if (!Open()) return false;
         switch (devdrivertypeEnum) {
           case DevConfs.DevDriverType.OPOS: return CheckHealthOPOS();
-          case DevConfs.DevDriverType.WINDOWS: return CheckHealthWindows();
-          case DevConfs.DevDriverType.RS232: return CheckHealthSerial();
+          case DevConfs.DevDriverType.Windows: return CheckHealthWindows();
+          case DevConfs.DevDriverType.Serial: return CheckHealthSerial();
           case DevConfs.DevDriverType.PROTECH_PS3100: return CheckHealthPROTECH_PS3100();//--MARKER Cash Drawer Protech ps3100
         }
         return false;
@@ -94,8 +94,8 @@ namespace Devices.Type {
         if (!Open()) return false;
         switch (devdrivertypeEnum) {
           case DevConfs.DevDriverType.OPOS: return KickOutOPOS();
-          case DevConfs.DevDriverType.WINDOWS: return KickOutWindows();
-          case DevConfs.DevDriverType.RS232: return KickOutSerial();
+          case DevConfs.DevDriverType.Windows: return KickOutWindows();
+          case DevConfs.DevDriverType.Serial: return KickOutSerial();
           case DevConfs.DevDriverType.PROTECH_PS3100: return KickOutPROTECH_PS3100();//--MARKER Cash Drawer Protech ps3100
         }
         return false;

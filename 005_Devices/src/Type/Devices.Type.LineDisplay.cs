@@ -286,7 +286,7 @@ namespace Devices.Type
                 {
                     switch (devdrivertypeEnum)
                     {
-                        case DevDriverType.SERIAL: IsOpen = OpenSerial(); break;
+                        case DevDriverType.Serial: IsOpen = OpenSerial(); break;
                         case DevDriverType.OPOS: IsOpen = OpenOPOS(); break;
                     }
                 }
@@ -304,7 +304,7 @@ namespace Devices.Type
             {
                 switch (devdrivertypeEnum)
                 {
-                    case DevDriverType.SERIAL: return CloseSerial();
+                    case DevDriverType.Serial: return CloseSerial();
                     case DevDriverType.OPOS: return CloseOPOS();
                 }
                 return false;
@@ -339,7 +339,7 @@ namespace Devices.Type
                 {
                     switch (devdrivertypeEnum)
                     {
-                        case DevDriverType.SERIAL: ok = CheckHealthSerial(); break;
+                        case DevDriverType.Serial: ok = CheckHealthSerial(); break;
                         case DevDriverType.OPOS: ok = CheckHealthOPOS(); break;
                         default: ok = false; break;
                     }
@@ -368,7 +368,7 @@ namespace Devices.Type
                 {
                     switch (devdrivertypeEnum)
                     {
-                        case DevDriverType.SERIAL: ok = WriteTextSerial(text); break;
+                        case DevDriverType.Serial: ok = WriteTextSerial(text); break;
                         case DevDriverType.OPOS: ok = WriteTextOPOS(text); break;
                         default: ok = false; break;
                     }

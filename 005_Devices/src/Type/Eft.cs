@@ -14,9 +14,9 @@ namespace Devices.Type
     {
         public Eft()
         {
-            devtype = (int)DevConfs.DevType.CardReader;
+            devtype = (int)DevConfs.DevType.Eft;
         }
-        public Eft(DevConfs dev) : base(dev, DevType.CardReader) { }
+        public Eft(DevConfs dev) : base(dev, DevType.Eft) { }
 
 
         /// <summary>

@@ -112,10 +112,10 @@ namespace Devices.Type
         #region Custom Send methods
         public Printer()
         {
-            this.devtype = (int)DevType.PRINTER;
+            this.devtype = (int)DevType.Printer;
         }
 
-        public Printer(DevConfs dev) : base(dev, DevType.PRINTER)
+        public Printer(DevConfs dev) : base(dev, DevType.Printer)
         {
         }
 
@@ -130,10 +130,10 @@ namespace Devices.Type
                         case DevDriverType.OPOS:
                             this.IsOpen = this.OpenOPOS();
                             break;
-                        case DevDriverType.WINDOWS:
+                        case DevDriverType.Windows:
                             this.IsOpen = this.OpenWindows();
                             break;
-                        case DevDriverType.SERIAL:
+                        case DevDriverType.Serial:
                             this.IsOpen = this.OpenSerial();
                             break;
                     }
@@ -150,9 +150,9 @@ namespace Devices.Type
                 {
                     case DevDriverType.OPOS:
                         return this.CloseOPOS();
-                    case DevDriverType.WINDOWS:
+                    case DevDriverType.Windows:
                         return this.CloseWindows();
-                    case DevDriverType.SERIAL:
+                    case DevDriverType.Serial:
                         return this.CloseSerial();
                     default:
                         return false;
@@ -175,7 +175,7 @@ namespace Devices.Type
 
                 data.Append(Print2String.GenText(
                         "\n\n* PRINTER CHECK *\n\n", this.SupportedLType,
-                        LAlign.Center, LFontSize.Double, false, false, false
+                        LAlign.center, LFontSize.width_height_x2, false, false, false
                     )
                 );
 
@@ -183,202 +183,202 @@ namespace Devices.Type
                 {
                     data.Append(Print2String.GenText(
                             extraMsg + "\n", this.SupportedLType,
-                            LAlign.Center, LFontSize.Normal, false, false, false
+                            LAlign.center, LFontSize.normal, false, false, false
                         )
                     );
                 }
 
                 data.Append(Print2String.GenText(
                         string.Format("* Generated: {0:G}\n", ClockHelper.Clock), this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "* Printer: " + this.FullNameDisplay + "\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         string.Format("* Printer ID: {0}\n", this.id), this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "* " + AppHelper.APPNAME + " " + VersionHelper.AppVersionStringV + "\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         string.Format("* POS #{0}\n", StandardDataDb.Provider.DbVars.CRNR), this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "* POS Hostname: " + StandardDataDb.Provider.DbVars.cashregister?.hostname + "\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "* POS IP: " + StandardDataDb.Provider.DbVars.cashregister?.hostip + "\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "* Site: " + Env.E.CompanyName + "\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
 
                 data.Append("\n");
                 data.Append(Print2String.GenText(
                         "* STYLE:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "normal\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "italic\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, true, false
+                        LAlign.left, LFontSize.normal, false, true, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "underline\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, true
+                        LAlign.left, LFontSize.normal, false, false, true
                     )
                 );
 
                 data.Append("\n" + "\n");
                 data.Append(Print2String.GenText(
                         "* ALIGN:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "left\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "center\n", this.SupportedLType,
-                        LAlign.Center, LFontSize.Normal, false, false, false
+                        LAlign.center, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "right\n", this.SupportedLType,
-                        LAlign.Right, LFontSize.Normal, false, false, false
+                        LAlign.right, LFontSize.normal, false, false, false
                     )
                 );
 
                 data.Append("\n" + "\n");
                 data.Append(Print2String.GenText(
                         "* FONT:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "normal\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, false, false
+                        LAlign.left, LFontSize.normal, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "width x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Width, false, false, false
+                        LAlign.left, LFontSize.width_x2, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "height x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Height, false, false, false
+                        LAlign.left, LFontSize.height_x2, false, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "width&height x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Double, false, false, false
+                        LAlign.left, LFontSize.width_height_x2, false, false, false
                     )
                 );
 
                 data.Append("\n" + "\n");
                 data.Append(Print2String.GenText(
                         "* CUSTOM:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold-italic\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, true, false
+                        LAlign.left, LFontSize.normal, true, true, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold-underline\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, true
+                        LAlign.left, LFontSize.normal, true, false, true
                     )
                 );
                 data.Append(Print2String.GenText(
                         "italic-underline\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, false, true, true
+                        LAlign.left, LFontSize.normal, false, true, true
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold w x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Width, true, false, false
+                        LAlign.left, LFontSize.width_x2, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "italic w x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Width, false, true, false
+                        LAlign.left, LFontSize.width_x2, false, true, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "underline w x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Width, false, false, true
+                        LAlign.left, LFontSize.width_x2, false, false, true
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold height x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Height, true, false, false
+                        LAlign.left, LFontSize.height_x2, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "italic height x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Height, false, true, false
+                        LAlign.left, LFontSize.height_x2, false, true, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "underline height x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Height, false, false, true
+                        LAlign.left, LFontSize.height_x2, false, false, true
                     )
                 );
                 data.Append(Print2String.GenText(
                         "bold w&h x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Double, true, false, false
+                        LAlign.left, LFontSize.width_height_x2, true, false, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "italic w&h x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Double, false, true, false
+                        LAlign.left, LFontSize.width_height_x2, false, true, false
                     )
                 );
                 data.Append(Print2String.GenText(
                         "underline w&h x2\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Double, false, false, true
+                        LAlign.left, LFontSize.width_height_x2, false, false, true
                     )
                 );
 
                 data.Append("\n" + "\n");
                 data.Append(Print2String.GenText(
                         "* LOGOTYPE:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
-                if (this.SupportedLType == LType.POSPRINTER_STK)
+                if (this.SupportedLType == LType.ESC)
                 {
                     data.Append("GS logo1: 48, 48 ('0', '0')\n");
                     data.Append("1D, 28, 4C, 06, 00, 30, 45, 30, 30, 01, 01\n");
@@ -393,7 +393,7 @@ namespace Devices.Type
                     data.Append("\x1C" + "p" + "\x02" + "\0" + "\n");
                     data.Append("\n");
                 }
-                else if(this.SupportedLType == LType.POSPRINTER_ELE)
+                else if(this.SupportedLType == LType.OPOS)
                 {
                     data.Append("logo1: (|1B)\n");
                     data.Append("\x1B" + "|1B" + "\x1B" + "|N" + "\n");
@@ -403,24 +403,24 @@ namespace Devices.Type
 
                 data.Append(Print2String.GenText(
                         "* QR CODE:\n", this.SupportedLType,
-                        LAlign.Left, LFontSize.Normal, true, false, false
+                        LAlign.left, LFontSize.normal, true, false, false
                     )
                 );
-                if (this.SupportedLType == LType.POSPRINTER_STK)
+                if (this.SupportedLType == LType.ESC)
                 {
                     data.Append(Print2String.GenText(
                             Print2String.String2QRCodeEsc(AppHelper.APPNAME + " " + VersionHelper.AppVersionStringV + " testing QR Code") + "\n", this.SupportedLType,
-                            LAlign.Center, LFontSize.Normal, false, false, false
+                            LAlign.center, LFontSize.normal, false, false, false
                         )
                     );
                     data.Append(Print2String.GenText(
                             "^ SCAN HERE ^\n", this.SupportedLType,
-                            LAlign.Center, LFontSize.Double, true, false, false
+                            LAlign.center, LFontSize.width_height_x2, true, false, false
                         )
                     );
                     data.Append("\n");
                 }
-                else if(this.SupportedLType == LType.POSPRINTER_ELE)
+                else if(this.SupportedLType == LType.OPOS)
                 {
                     data.Append("QR Code should be printed at the top" + "\n");
                     PosPrinter myOposPrinter = GetMyOposPrinter(this.devname);
@@ -454,9 +454,9 @@ namespace Devices.Type
                 {
                     case DevDriverType.OPOS:
                         return this.PrintOutOPOS(data, printLogo);
-                    case DevDriverType.WINDOWS:
+                    case DevDriverType.Windows:
                         return this.PrintOutWindows(data, printLogo);
-                    case DevDriverType.SERIAL:
+                    case DevDriverType.Serial:
                         return this.PrintOutSerial(data, printLogo);
                     default:
                         return false;

@@ -111,7 +111,7 @@ namespace Devices.Type
             {
                 // QR codes are shown only while the current main panel is in order-receipt mode;
                 // any other mode hides both.
-                if (GuiVars.CurrentMainPanel?.CtrlMode == FlexPanels.CtrlModes.OrderReceipt)
+                if (GuiVars.CurrentMainPanel?.CtrlMode == FlexPanels.CtrlModes.Order)
                 {
                     var show = AppSetts.GetCachedBool("secdisplay_qrcode", false);
                     // Each panel is visible only when an image was produced: the setting must be

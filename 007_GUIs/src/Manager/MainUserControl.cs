@@ -5,7 +5,7 @@ using GUIs.Common.Settle;
 using GUIs.Common.Split;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;

@@ -14,7 +14,7 @@ namespace GUIs.Raw
         
         public FnCheckBox()
         {
-            FunctionNumber = FnNumbers.FN_NONE;
+            FunctionNumber = FnNumbers.NotSet;
         }
     }
 }

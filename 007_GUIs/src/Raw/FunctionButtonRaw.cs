@@ -1,6 +1,5 @@
 using GUIs.Manager;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -56,7 +55,7 @@ namespace GUIs.Raw
 
         public FunctionButtonRaw()
         {
-            FunctionNumber = FnNumbers.FN_NONE;
+            FunctionNumber = FnNumbers.NotSet;
             // Off by default, so a plain click always runs the function.
             UseSmartMouseDown = false;
             TabStop = false;

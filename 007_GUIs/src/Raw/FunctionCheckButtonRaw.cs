@@ -1,6 +1,5 @@
 using GUIs.Manager;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -54,7 +53,7 @@ namespace GUIs.Raw
 
         public FunctionCheckButtonRaw()
         {
-            FunctionNumber = FnNumbers.FN_NONE;
+            FunctionNumber = FnNumbers.NotSet;
             TabStop = false;
             // Without Selectable and TabStop, a click never takes keyboard focus from the control
             // being edited.

@@ -1,4 +1,3 @@
-using Ideal.Fiscal.DataLayer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

@@ -1,7 +1,5 @@
 using StandardUtilities;
 using StandardPure;
-using StandardDataDb.ApiData;
-using StandardDataDb.DB;
 using StandardDataDb.Entities;
 using System.Net.Http.Headers;
 using System.Text;

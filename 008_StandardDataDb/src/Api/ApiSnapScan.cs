@@ -1,8 +1,6 @@
 using JalsaLix.ApiContracts;
 using StandardUtilities;
 using StandardPure;
-using StandardDataDb.ApiData;
-using StandardDataDb.DB;
 using StandardDataDb.Entities;
 using System;
 using System.Collections.Generic;
@@ -12,7 +10,6 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using static StandardDataDb.Api.ApiSeamlessOr;
 
 #nullable enable
 

@@ -1,4 +1,4 @@
-using StandardDataDb.Entities.Reports;
+using static StandardDataDb.Entities.Reports;
 using StandardDataDb.Entities;
 using System;
 using System.Collections.Generic;

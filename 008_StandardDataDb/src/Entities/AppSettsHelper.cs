@@ -1,4 +1,3 @@
-using StandardDataDb.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using StandardDataDb.Interfaces;
-using StandardUtilities.Utilities;
 namespace StandardDataDb.Entities
 {
     /// <summary>

@@ -88,7 +88,7 @@ namespace StandardDataDb.Entities {
                     return LastRemoteVid.UpdateMax(LastRemoteVidNoStockQty, LastRemoteVidStockQtyOnly); // return
                 },
                 typeof(Articles),
-                catchAction: (ex) => { return LastRemoteVid; }
+                exceptionBody: (ex) => { return LastRemoteVid; }
                 );
         }
         #endregion
@@ -763,7 +763,7 @@ namespace StandardDataDb.Entities {
             set {
                 try {
                     decimal val;
-                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out val)) {
+                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out val)) {
                         if (value.EndsWith("%")) {
                             comm_rate = val / 100M;
                             comm_brutto = null;
@@ -1125,9 +1125,9 @@ namespace StandardDataDb.Entities {
             var wheres = new List<Expression<Func<Articles, bool>>>();
             wheres.Add(a => a.type == (int)ArticleType.KitchenNote);
             wheres.Add(isActiveOnly ? (a => a.isactive) : (Expression<Func<Articles, bool>>)null);
-            return ListWhereX(dbScope, conWholeSequence: false, ses: null,
-                               wheres: wheres,
-                               orderBy: a => a.displayweight, asc: true, topCount: null, skipCount: null, distinctRootEntity: false, eagerProperties: eagerProperties);
+            return ListWhereX(dbScope, beginTransaction: false, isolationLevel: null,
+                               whereExpressions: wheres,
+                               orderByExpression: a => a.displayweight, orderByAscending: true, maxResults: null, eagerProperties: eagerProperties);
         }
         
         public static IList<Articles> ListLabels(DbScope dbScope, bool isActiveOnly = false, Groups labelGroup = null, bool isLabelGroupPopupOnly = false,
@@ -1187,7 +1187,7 @@ namespace StandardDataDb.Entities {
                     return res;
                 },
                 typeof(Articles),
-                catchAction: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
+                exceptionBody: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
         }
 
         public override async Task<DbRR> SaveAsync(DbScope dbScope, bool ignoreValidation = false, Guid? entId = null) {
@@ -1203,7 +1203,7 @@ namespace StandardDataDb.Entities {
                     return res;
                 },
                 typeof(Articles),
-                catchAction: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
+                exceptionBody: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
         }
 
 
@@ -1391,7 +1391,7 @@ namespace StandardDataDb.Entities {
                     return res;
                 },
                 typeof(Articles),
-                catchAction: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
+                exceptionBody: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
         }
 
         public virtual async Task<DbRR> UpdateAsync(DbScope dbScope, bool ignoreValidation = false, bool setStockQty = false) {
@@ -1405,7 +1405,7 @@ namespace StandardDataDb.Entities {
                     return res;
                 },
                 typeof(Articles),
-                catchAction: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
+                exceptionBody: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB)); // return
         }
         #endregion
 
@@ -1469,7 +1469,7 @@ namespace StandardDataDb.Entities {
         /// Recursive function (with optional parameters to be passed-in) which will return the price (and tax info) of the current article based on the supplied price level. In case there's no corresponding price, the next ones in order will be checked.
         /// </summary>
         public virtual Prices GetPrice(
-            PriceLevels pl, bool getModifierPrice, Prices priceOut = null,
+            PriceLevels pl, bool getModifierPrice = false, Prices priceOut = null,
             List<Guid> checkedPlIds = null,
             Dictionary<Guid, PriceLevels> priceLvlsDict = null) {
 
@@ -1573,35 +1573,35 @@ namespace StandardDataDb.Entities {
         }
 
         public static Articles GetByBarcode(DbScope dbScope, long barcode, params string[] eagerProperties) {
-            return GetOneWhere(dbScope, a => a.barcode == barcode, distinctRootEntity: true, eagerProperties: eagerProperties);
+            return GetOneWhere(dbScope, a => a.barcode == barcode, eagerProperties: eagerProperties);
         }
 
         public static Articles GetByPLU(DbScope dbScope, int plu, params string[] eagerProperties) {
-            return GetOneWhere(dbScope, a => a.plu == plu, distinctRootEntity: true, eagerProperties: eagerProperties);
+            return GetOneWhere(dbScope, a => a.plu == plu, eagerProperties: eagerProperties);
         }
 
         public static Articles GetByOrgincode(DbScope dbScope, string orginCode, params string[] eagerProperties) {
-            return GetOneWhere(dbScope, a => a.orgincode == orginCode, distinctRootEntity: true, eagerProperties: eagerProperties);
+            return GetOneWhere(dbScope, a => a.orgincode == orginCode, eagerProperties: eagerProperties);
         }
 
         public static bool IsPluUnique(DbScope dbScope, int plu, Guid omitId) {
-            return IsUniqueWhere(dbScope, a => a.plu == plu && a.id != omitId, distinctRootEntity: false);
+            return IsUniqueWhere(dbScope, a => a.plu == plu && a.id != omitId);
         }
 
         public static bool IsBarcodeUnique(DbScope dbScope, long barcode, Guid omitId) {
-            return IsUniqueWhere(dbScope, a => a.barcode == barcode && a.id != omitId, distinctRootEntity: false);
+            return IsUniqueWhere(dbScope, a => a.barcode == barcode && a.id != omitId);
         }
 
         public static bool IsOrginCodeUnique(DbScope dbScope, string orginCode, Guid omitId) {
-            return IsUniqueWhere(dbScope, a => a.orgincode == orginCode && a.id != omitId, distinctRootEntity: false);
+            return IsUniqueWhere(dbScope, a => a.orgincode == orginCode && a.id != omitId);
         }
 
         public static bool IsLoyaltyCodeUnique(DbScope dbScope, string loyaltyCode, Guid omitId) {
-            return IsUniqueWhere(dbScope, a => a.loyaltycode == loyaltyCode && a.id != omitId, distinctRootEntity: false);
+            return IsUniqueWhere(dbScope, a => a.loyaltycode == loyaltyCode && a.id != omitId);
         }
 
         public static int GetMaxPlu(DbScope dbScope) {
-            return GetMaxProperty<int>(dbScope, "plu", distinctRootEntity: true);
+            return GetMaxProperty<int>(dbScope, "plu");
         }
 
         /// <summary>

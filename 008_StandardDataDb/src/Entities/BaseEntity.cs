@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.Threading.Tasks;
-using JalsaLix.ApiContracts.Sys;
 using Microsoft.Data.SqlClient;
 using NHibernate;
 using NHibernate.Criterion;

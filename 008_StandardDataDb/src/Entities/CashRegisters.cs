@@ -13,6 +13,7 @@ using Newtonsoft.Json;
 using System.Text.Json.Serialization;
 using StandardDataDb.Provider;
 using System.Data;
+using JsonIgnoreAttribute = Newtonsoft.Json.JsonIgnoreAttribute;
 
 namespace StandardDataDb.Entities
 {

@@ -176,7 +176,7 @@ namespace StandardDataDb.Entities
         public static IList<CashupLogs> List(DbScope dbScope, params String[] eagerProperties)
         {
             // Rows are ordered by nr, ascending.
-            return ListWhere(dbScope, null, orderPropertyLambda: it => it.nr, idDescending: false, eagerProperties: eagerProperties);
+            return ListWhere(dbScope, null, orderByExpression: it => it.nr, orderByAscending: true, eagerProperties: eagerProperties);
         }
 
         public class SearchOptions : BaseSearchOptions
@@ -192,7 +192,7 @@ namespace StandardDataDb.Entities
             // cashupList matches every cashup, and a null logType matches every type.
             return ListWhereX(
                 dbScope,
-                whereLambdaList: new List<Expression<Func<CashupLogs, Boolean>>>
+                whereExpressions: new List<Expression<Func<CashupLogs, Boolean>>>
                 {
                     opt.cashupList.IsNotNOE()
                         ? r => r.cashup.IsIn(opt.cashupList.ToList())
@@ -201,8 +201,8 @@ namespace StandardDataDb.Entities
                         ? null
                         : (Expression<Func<CashupLogs, Boolean>>)(r => r.type == (Int32)opt.logType.Value),
                 },
-                orderPropertyLambda: it => it.nr,
-                idDescending: false,
+                orderByExpression: it => it.nr,
+                orderByAscending: true,
                 maxResults: opt.maxResults);
         }
 

@@ -12,15 +12,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;
 using System.Security.Cryptography;
-using JalsaLix.ApiContracts.ContractEntities;
 using StandardPure;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using Azure.Messaging.ServiceBus;
 using NHibernate.Util;
-using static StandardUtilities.ActionsExtended;
 using StandardDataDb.Provider;
-using StandardUtilities.ServiceBus;
 using NHibernate.Mapping;
 
 namespace StandardDataDb.Entities
@@ -453,7 +450,7 @@ namespace StandardDataDb.Entities
 
         public override bool EagerLoad(IQueryOver<Cashups, Cashups> cri, bool isTransformToRoot, params string[] eagerProperties)
         {
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.ALL_NAVIGATION_PROP_BAG))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.Single))
             {
 
                 cri
@@ -472,7 +469,7 @@ namespace StandardDataDb.Entities
 
             // Fetching a collection joins in one row per child, so root entities have to be
             // transformed back to distinct roots.
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.DEFAULT_ACCESS_LEVEL, propName: Properties.cashuplogs))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.cashuplogs))
             {
                 isTransformToRoot = true;
 
@@ -482,7 +479,7 @@ namespace StandardDataDb.Entities
                     .Fetch(SelectMode.Fetch, c => c.cashuplogs.First().createsession.user);
             }
 
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.DEFAULT_ACCESS_LEVEL, propName: Properties.cashuppayments))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.cashuppayments))
             {
                 isTransformToRoot = true;
 
@@ -515,13 +512,13 @@ namespace StandardDataDb.Entities
 
             var epA = (eagerProperties ?? new string[] { }).ToList();
 
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.DEFAULT_ACCESS_LEVEL, propName: Properties.cashuplogs))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.cashuplogs))
             {
                 cri.Clone().EagerLoad(Properties.cashuplogs).Future();
                 epA.Remove(Properties.cashuplogs);
             }
 
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.DEFAULT_ACCESS_LEVEL, propName: Properties.cashuppayments))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.cashuppayments))
             {
                 cri.Clone().EagerLoad(Properties.cashuppayments).Future();
                 epA.Remove(Properties.cashuppayments);
@@ -529,11 +526,11 @@ namespace StandardDataDb.Entities
 
             // Whatever navigation level was asked for, it is replaced with the bag-level marker,
             // so the root query fetches all references exactly once.
-            if (Egr.IsEagerProperty(eagerProperties, accessLevel: Egr.DEFAULT_ACCESS_LEVEL))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All))
             {
-                epA.Remove(Egr.ALL_NAVIGATION_PROP);
-                epA.Remove(Egr.ALL_NAVIGATION_PROP_BAG);
-                epA.Add(Egr.ALL_NAVIGATION_PROP_BAG);
+                epA.Remove(Egr.All);
+                epA.Remove(Egr.Single);
+                epA.Add(Egr.Single);
             }
 
             return cri.EagerLoad(epA.ToArray()).Future();
@@ -626,7 +623,7 @@ namespace StandardDataDb.Entities
                     , drawerOption
                     , drawerCr
                     , new List<CashupStatus> { Cashups.CashupStatus.Active, Cashups.CashupStatus.CheckedOut, Cashups.CashupStatus.Counted }//avtive, checkedout and counted
-                    , Egr.ALL_NAVIGATION_PROP);
+                    , Egr.All);
 
                 if (cu == null)
                 {
@@ -727,9 +724,9 @@ namespace StandardDataDb.Entities
                 // Only closed POS, Takeout and Background receipts with Ok payment rows count
                 // toward what the drawer should hold.
                 q.Where(rp => As_receipt.cashup == cashup
-                    && (As_receipt.type == (int)Receipts.ReceiptType.POS || As_receipt.type == (int)Receipts.ReceiptType.Takeout || As_receipt.type == (int)Receipts.ReceiptType.Background)
-                    && As_receipt.status == (int)Receipts.ReceiptStatus.Closed
-                    && rp.status == (int)RPayments.RPaymentStatus.Ok);
+                    && (As_receipt.type == (int)Receipts.ReceiptType.Purchase || As_receipt.type == (int)Receipts.ReceiptType.Refund || As_receipt.type == (int)Receipts.ReceiptType.BalancePayment)
+                    && As_receipt.status == (int)Receipts.ReceiptStatus.Finished
+                    && rp.status == (int)RPayments.RPaymentStatus.Active);
 
                 var tempRes = q
                     .SelectList(list => list
@@ -842,7 +839,7 @@ namespace StandardDataDb.Entities
             return dbScope.RunBodyTransaction(dbs =>
             {
                 RR rr = null;
-                cashup = cashup.ReGet(dbs, Egr.ALL_NAVIGATION_PROP);
+                cashup = cashup.ReGet(dbs, Egr.All);
                 if (cashup.IsActiveStatus)
                 {
                     cashup.SetCheckedOutStatus(userSession, userClockin, dbs.CreatedUTC);
@@ -861,7 +858,7 @@ namespace StandardDataDb.Entities
 
                 return rr;
 
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });
@@ -893,7 +890,7 @@ namespace StandardDataDb.Entities
             return dbScope.RunBodyTransaction(dbs =>
             {
                 RR rr = null;
-                cashup = cashup.ReGet(dbs, Egr.ALL_NAVIGATION_PROP);
+                cashup = cashup.ReGet(dbs, Egr.All);
 
                 // The Cashup_CountOver function is the only path that may recount a cashup that is
                 // already counted. Any other function requires CheckedOut.
@@ -908,9 +905,12 @@ namespace StandardDataDb.Entities
                         SecLogs.WriteLog(dbs
                             , fnNr
                             , null
-                            , userSession: DbVars.session
-                            , userClockin: DbVars.CurrentClockin
-                            , posPluReportInfo: cashup.name
+                            , DbVars.session
+                            , DbVars.CurrentClockin
+                            , null, null, null, null
+                            , cashup.name, null, null, null, null
+                            , null, null, null, null, null
+                            , null, null, null, null, null
                             , exeUser: exeUser
                         );
                     }
@@ -977,7 +977,7 @@ namespace StandardDataDb.Entities
                 {
                     if (cashup != null)
                     {
-                        cashup = cashup.ReGet(dbs, Egr.ALL_NAVIGATION_PROP);
+                        cashup = cashup.ReGet(dbs, Egr.All);
                     }
                     else if (userClockin != null)
                     {
@@ -990,7 +990,7 @@ namespace StandardDataDb.Entities
 
                             if (uCr != null)
                             {
-                                cashup = GetActive(dbs, userClockin.eod, userClockin.draweroptionEnum.Value, uCr, Egr.ALL_NAVIGATION_PROP);
+                                cashup = GetActive(dbs, userClockin.eod, userClockin.draweroptionEnum.Value, uCr, Egr.All);
                                 if (cashup == null)
                                 {
                                     cashup = new Cashups(dbs,
@@ -1063,7 +1063,7 @@ namespace StandardDataDb.Entities
             return dbScope.RunBodyTransaction(dbs =>
             {
                 RR rr = null;
-                cashup = cashup.ReGet(dbs, Egr.ALL_NAVIGATION_PROP);
+                cashup = cashup.ReGet(dbs, Egr.All);
 
                 // A cashup can be reopened only if its drawer has no other active cashup in the
                 // same EOD and that EOD has not ended.
@@ -1117,7 +1117,7 @@ namespace StandardDataDb.Entities
             return dbScope.RunBodyTransaction(dbs =>
             {
                 RR rr = null;
-                cashup = cashup.ReGet(dbs, Egr.ALL_NAVIGATION_PROP);
+                cashup = cashup.ReGet(dbs, Egr.All);
                 if (cashup.IsCountedStatus)
                 {
                     // Going back to checked out discards the count, so the drawer has to be
@@ -1225,7 +1225,7 @@ namespace StandardDataDb.Entities
                 }
 
                 return q
-                    .EagerLoad(Egr.ALL_NAVIGATION_PROP_BAG)
+                    .EagerLoad(Egr.Single)
                     .OrderBy(e => e.nr).Desc
                     .List();
 

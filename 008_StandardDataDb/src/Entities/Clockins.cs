@@ -9,14 +9,6 @@ using NHibernate.Criterion;
 using NHibernate.Linq;
 using NHibernate.Transform;
 using NHibernate.SqlCommand;
-using StandardDataDb.Factories;
-using StandardDataDb.Helpers;
-using Standard.Types.Enums;
-using Standard.Types.Exceptions;
-using Standard.Types.Maybe;
-using Standard.Types.DateTimes;
-using Standard.Types.Strings;
-using Standard.Types.Dates;
 using StandardDataDb;
 using StandardUtilities;
 using StandardPure;
@@ -231,7 +223,7 @@ namespace StandardDataDb.Entities
 			{
 				if (!HasBreakageFee) return null;
 
-				return MathHelper.RateOrBruttoToString(breakage_rate, breakage_brutto);
+				return MathHelper.RateOrBruttoToString(breakage_rate ?? 0, breakage_brutto ?? 0);
 			}
 		}
 
@@ -650,9 +642,9 @@ namespace StandardDataDb.Entities
 			// Despite the summary above, rows come back ordered by idx, not by type and nr.
 			// PreOrder rows are left out.
 			return ListWhere(dbScope: dbScope,
-								whereExpr: r => (r.type == (int)ClockinType.ClockInOut || r.type == (int)ClockinType.Break),
-								orderBy: r => r.idx,
-								isOrderByAsc: true,
+								whereExpression: r => (r.type == (int)ClockinType.ClockInOut || r.type == (int)ClockinType.Break),
+								orderByExpression: r => r.idx,
+								orderByAscending: true,
 								eagerProperties: eagerProperties);
 		}
 
@@ -740,17 +732,17 @@ namespace StandardDataDb.Entities
 			// not from the greatest nr. A null filter adds no condition, and when nothing matches
 			// the result is 1.
 			return 1 + (GetWhereX<int?>(dbScope: dbScope,
-									whereExpr:
+									whereExpressions:
 										[
 											r => r.type == (int)clockinType, // 1
 											eod == null ? null : r => r.eod == eod, // 2
 											user == null ? null : r => r.user == user, // 3
 											parentClockin == null ? null : r => r.parentclockin == parentClockin, // 4
 										],
-									orderBy: r => r.idx,
-									isOrderByAsc: false,
-									selectProperty: r => r.nr,
-									takeTop: 1) ?? 0);
+									orderByExpression: r => r.idx,
+									orderByAscending: false,
+									projectionExpression: r => r.nr,
+									maxResults: 1) ?? 0);
 					
 		}
 
@@ -761,39 +753,39 @@ namespace StandardDataDb.Entities
 		public static Clockins GetLast(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin, params string[] eagerProperties)
 		{
 			return GetOneWhereX(dbScope: dbScope,
-								whereExpr:
+								whereExpressions:
 									[
 										r => r.type == (int)clockinType, // 1
 										eod == null ? null : r => r.eod == eod, // 2
 										user == null ? null : r => r.user == user, // 3
 										parentClockin == null ? null : r => r.parentclockin == parentClockin, // 4
 									],
-								orderBy: r => r.idx,
-								isOrderByAsc: false,
+								orderByExpression: r => r.idx,
+								orderByAscending: false,
 								eagerProperties: eagerProperties);
         }
 
 		public static async Task<Clockins> GetLastAsync(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin, params string[] eagerProperties)
         {
             return await GetOneWhereXAsync(dbScope: dbScope,
-								whereExpr:
+								whereExpressions:
 									[
 										r => r.type == (int)clockinType, // 1
 										eod == null ? null : r => r.eod == eod, // 2
 										user == null ? null : r => r.user == user, // 3
 										parentClockin == null ? null : r => r.parentclockin == parentClockin, // 4
 									],
-								orderBy: r => r.idx,
-								isOrderByAsc: false,
+								orderByExpression: r => r.idx,
+								orderByAscending: false,
 								eagerProperties: eagerProperties);
         }
 
         public static IList<Clockins> ListNotEndedForUser(DbScope dbScope, Users user, params string[] eagerProperties)
         {
             return ListWhere(dbScope: dbScope,
-								whereExpr: r => (r.ended == null && (r.type == (int)ClockinType.ClockInOut || r.type == (int)ClockinType.Break) && r.user == user),
-								orderBy: r => r.idx,
-								isOrderByAsc: true,
+								whereExpression: r => (r.ended == null && (r.type == (int)ClockinType.ClockInOut || r.type == (int)ClockinType.Break) && r.user == user),
+								orderByExpression: r => r.idx,
+								orderByAscending: true,
 								eagerProperties: eagerProperties);
         }
 
@@ -802,16 +794,16 @@ namespace StandardDataDb.Entities
             // Only open clock-in/out rows can hold a drawer. A null drawer option or register
             // means no filter on that field.
             return ListWhereX(dbScope: dbScope,
-								useTransaction: false,
+								beginTransaction: false,
 								isolationLevel: null,
-								whereExpr:
+								whereExpressions:
 									[
 										r => r.ended == null && r.type == (int)ClockinType.ClockInOut, // 1
 										drawerOption == null ? null : r => r.draweroption == (int)drawerOption, // 2
 										drawerCR == null ? null : r => r.drawercr == drawerCR, // 3
 									],
-								orderBy: r => r.idx,
-								isOrderByAsc: true,
+								orderByExpression: r => r.idx,
+								orderByAscending: true,
 								eagerProperties: eagerProperties);
         }
 
@@ -821,15 +813,15 @@ namespace StandardDataDb.Entities
         public static IList<Clockins> ListActive(DbScope dbScope, Eods eod, params string[] eagerProperties)
         {
             return ListWhereX(dbScope: dbScope,
-								useTransaction: false,
+								beginTransaction: false,
 								isolationLevel: null,
-								whereExpr:
+								whereExpressions:
 									[
 										r => r.ended == null && (r.type == (int)ClockinType.ClockInOut || r.type == (int)ClockinType.Break), // 1
 										eod == null ? null : r => r.eod == eod, // 2
 									],
-								orderBy: r => r.idx,
-								isOrderByAsc: true,
+								orderByExpression: r => r.idx,
+								orderByAscending: true,
 								eagerProperties: eagerProperties);
 
         }
@@ -849,13 +841,12 @@ namespace StandardDataDb.Entities
 			// This counts open clock-in/out rows, not distinct users, so a user with two open rows
 			// counts twice.
 			return RowCountWhereX(dbScope: dbScope,
-									whereExpr:
+									whereExpressions:
 										[
 											r => r.ended == null && r.type == (int)ClockinType.ClockInOut, // 1
 											user == null ? null : r => r.user == user, // 2
 											userJob == null ? null : r => r.userjob == userJob, // 3
-										],
-									distinct: false);
+										]);
 		}
 
 		/// <remarks>

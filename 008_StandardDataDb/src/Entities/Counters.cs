@@ -9,8 +9,7 @@ using NHibernate.Mapping.ByCode.Conformist;
 using Newtonsoft.Json;
 using StandardPure;
 using StandardUtilities;
-using static DbFactory;
-using static StandardDataDb.AccessDb;
+using static StandardDataDb.DbFactory;
 using StandardDataDb.Provider;
 
 namespace StandardDataDb.Entities;

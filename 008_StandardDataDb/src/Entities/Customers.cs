@@ -4,7 +4,6 @@ using NHibernate;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.EntityMessaging;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -336,7 +335,7 @@ namespace StandardDataDb.Entities
             return dbScope.RunBody(
                 runBody,
                 typeof(Customers),
-                exceptionAction: (ex) =>
+                exceptionBody: (ex) =>
                 {
                     return LastRemoteVid;
                 });
@@ -370,21 +369,21 @@ namespace StandardDataDb.Entities
         }
         public override bool EagerLoad(IQueryOver<Customers, Customers> cri, bool isTransformToRoot, params string[] eagerProperties)
         {
-            if (Egr.IsEagerProperty(eagerProperties, Egr.Object))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.Single))
             {
                 cri
                     .Fetch(SelectMode.Fetch, c => c.company)
                     .Fetch(SelectMode.Fetch, c => c.address)
                     ;                
             }
-            if (Egr.IsEagerProperty(eagerProperties, Egr.Collection, Properties.addresses))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.addresses))
             {
                 // Fetching a collection by join repeats the root row once per child, so the result
                 // must be transformed back to distinct roots.
                 isTransformToRoot = true;
                 cri.Fetch(SelectMode.Fetch, c => c.addresses);
             }
-            if (Egr.IsEagerProperty(eagerProperties, Egr.Collection, Properties.charge_articles))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.charge_articles))
             {
                 isTransformToRoot = true;
                 cri.Fetch(SelectMode.Fetch, c => c.charge_articles);
@@ -414,24 +413,24 @@ namespace StandardDataDb.Entities
                     cri.Where(whereExpression);
                 }
                 List<string> egP = (eagerProperties ?? new string[] { }).ToList();
-                if (Egr.IsEagerProperty(eagerProperties, Egr.Collection, Properties.addresses))
+                if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.addresses))
                 {
                     cri.Clone().EagerLoad(new string[] { Properties.addresses }).Future();
                     egP.Remove(Properties.addresses);
                 }
-                if (Egr.IsEagerProperty(eagerProperties, Egr.Collection, Properties.charge_articles))
+                if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.charge_articles))
                 {
                     cri.Clone().EagerLoad(new string[] { Properties.charge_articles }).Future();
                     egP.Remove(Properties.charge_articles);
                 }
                 // Once the collections are handled separately, a plain Collection request is
-                // reduced to Object. Egr.Object is removed before it is added back so it appears
+                // reduced to Object. Egr.Single is removed before it is added back so it appears
                 // only once.
-                if (Egr.IsEagerProperty(eagerProperties, Egr.Collection))
+                if (Egr.IsEagerProperty(eagerProperties, Egr.All))
                 {
-                    egP.Remove(Egr.Object);
-                    egP.Remove(Egr.Collection);
-                    egP.Add(Egr.Object);
+                    egP.Remove(Egr.Single);
+                    egP.Remove(Egr.All);
+                    egP.Add(Egr.Single);
                 }
                 return cri
                     .EagerLoad(egP.ToArray())
@@ -578,19 +577,19 @@ namespace StandardDataDb.Entities
             dbScope.RunBody(
                 (dbs) => {
                     // we dont differentiate payments types (RCash, RCheck, etc.)
-                    string q = $"select sum(CASE WHEN r.{Receipts.Properties.type}={(int)Receipts.ReceiptType.OnAccountPayment} THEN -rp.{RPayments.Properties.total_brutto} ELSE rp.{RPayments.Properties.total_brutto} END)"
+                    string q = $"select sum(CASE WHEN r.{Receipts.Properties.type}={(int)Receipts.ReceiptType.BalancePayment} THEN -rp.{RPayments.Properties.total_brutto} ELSE rp.{RPayments.Properties.total_brutto} END)"
                             + $" from {RPayments.TableName} rp inner join {Receipts.TableName} r on rp.receiptid=r.id"
-                            + $" where rp.{RPayments.Properties.customerid}='{this.id}' and r.{Receipts.Properties.status}={(int)Receipts.ReceiptStatus.Finished} and rp.{RPayments.Properties.status}={(int)RPayments.StatusResult.NORMAL}"
+                            + $" where rp.{RPayments.Properties.customerid}='{this.id}' and r.{Receipts.Properties.status}={(int)Receipts.ReceiptStatus.Finished} and rp.{RPayments.Properties.status}={(int)RPayments.RPaymentStatus.Active}"
                         ;                     
                     // Both sums are queued as futures, so reading the first Value sends them to
                     // the database together. If no rows match, the result is null, not zero.
                     var futBalance = dbs.CreateSQLQuery(q).FutureValue<decimal?>();
                     // daily
-                    string qd = $"select sum(CASE WHEN r.{Receipts.Properties.type}={(int)Receipts.ReceiptType.OnAccountPayment} THEN -rp.{RPayments.Properties.total_brutto} ELSE rp.{RPayments.Properties.total_brutto} END)"
+                    string qd = $"select sum(CASE WHEN r.{Receipts.Properties.type}={(int)Receipts.ReceiptType.BalancePayment} THEN -rp.{RPayments.Properties.total_brutto} ELSE rp.{RPayments.Properties.total_brutto} END)"
                             + $" from {RPayments.TableName} rp inner join {Receipts.TableName} r on rp.receiptid=r.id"
                             + $" inner join {Clockins.TableName} c on r.clockinid=c.id inner join {Eods.TableName} e on c.eodid=e.id"
-                            + $" where rp.{RPayments.Properties.customerid}='{this.id}' and r.{Receipts.Properties.status}={(int)Receipts.ReceiptStatus.Finished} and rp.{RPayments.Properties.status}={(int)RPayments.StatusResult.NORMAL}"
-                            + $" and e.{EodsBase.Properties.ended} is null and e.{EodsBase.Properties.type}={(int)Eods.EodsType.Daily}"
+                            + $" where rp.{RPayments.Properties.customerid}='{this.id}' and r.{Receipts.Properties.status}={(int)Receipts.ReceiptStatus.Finished} and rp.{RPayments.Properties.status}={(int)RPayments.RPaymentStatus.Active}"
+                            + $" and e.{Eods.Properties.ended} is null and e.{Eods.Properties.type}={(int)Eods.EodType.EOD}"
                         ;
                     var futBalanceDaily = dbs.CreateSQLQuery(qd).FutureValue<decimal?>();
                     // A null balance means the customer has no counted payments. IsBalanceNull and
@@ -622,7 +621,7 @@ namespace StandardDataDb.Entities
                     decimal brutto = newBalance - (customer.BalanceSumBrutto ?? 0);
                     // The adjustment is booked against the fixed BalanceAdjustment payment, which
                     // is loaded even if it is soft-deleted.
-                    var payment = BaseEntity<Payments>.GetIncDeleted(dbs, Payments.BalanceAdjustmentId, Egr.Collection);
+                    var payment = BaseEntity<Payments>.GetIncDeleted(dbs, Payments.BalanceAdjustmentId, Egr.All);
                     var rpayment = new RPayments(
                             rcp, payment,
                             brutto, 0, 0, brutto, payment.currency, brutto, customer, null, notes
@@ -633,21 +632,21 @@ namespace StandardDataDb.Entities
                     {
                         // BalanceSumBrutto still holds the value from before this receipt was
                         // saved, so the "Old Balance" entry records the pre-adjustment figure.
-                        SecLogs.WriteLog(dbs, fnnr, session: DbVars.session, clockin: DbVars.CurrentClockin, rcp: rcp, rp: rpayment,
-                            ol1: string.Format("Old Balance {0:0.00}", customer.BalanceSumBrutto),
-                            o1: customer.BalanceSumBrutto, o1d: DT_Default_Code, o1t: null,
-                            nl1: string.Format("New Balance {0:0.00}", newBalance),
-                            n1: newBalance, n1d: DT_Default_Code, n1t: null,
-                            ol2: "Customer " + customer.NameWithNr,
-                            o2: brutto, o2d: DT_Default_Code, o2t: null,
-                            exeUser: exeUser, notes: notes
+                        SecLogs.WriteLog(dbs, fnnr, session: DbVars.session, clockin: DbVars.CurrentClockin, receipt: rcp, rpayment: rpayment,
+                            avaluestr: string.Format("Old Balance {0:0.00}", customer.BalanceSumBrutto),
+                            avaluedec: customer.BalanceSumBrutto, avaluedecformat: "C", avaluedate: null,
+                            bvaluestr: string.Format("New Balance {0:0.00}", newBalance),
+                            bvaluedec: newBalance, bvaluedecformat: "C", bvaluedate: null,
+                            tvaluestr: "Customer " + customer.NameWithNr,
+                            tvaluedec: brutto, tvaluedecformat: "C", tvaluedate: null,
+                            exeUser: exeUser, comment: notes
                             );                        
                     }
                     // A null result means success. Any exception rolls back the transaction and
                     // comes back as an RR.
                     return null;
                     },
-                exceptionAction: (ex) =>
+                exceptionBody: (ex) =>
                 {
                     return new RR(ex);
                 }
@@ -898,7 +897,7 @@ namespace StandardDataDb.Entities
                     var eds = ents.Where(c => c.charge_articles.IsInitNotEmpty()).SelectMany(c => c.charge_articles).Distinct().ToList();
                     if (eds.IsNotNOE())
 			        {
-				        Articles.ListEntitiesForSync(dbs, rootType, eds.Select(a => a.id).ToArray(), Egr.Collection);
+				        Articles.ListEntitiesForSync(dbs, rootType, eds.Select(a => a.id).ToArray(), Egr.All);
 			        }
                 }
                 return ents;

@@ -14,6 +14,7 @@ namespace StandardDataDb.Entities
             WAS_REMOVED = 1,
             ERROR_DB = 2,
             ERROR_INVALID = 3,
+            ERROR_NOT_FOUND = 4,
         }
         public DbResult Result { get; set; }
         public string Message { get; set; }

@@ -122,7 +122,7 @@ namespace StandardDataDb.Entities
             return (ListWhere(dbScope,
                             null,
                             j => j.name,
-                            isAsc: true,
+                            orderByAscending: true,
                             eagerProperties: eagerProperties));
         }
 

@@ -45,7 +45,7 @@ namespace StandardDataDb.Entities
         {
             if (setMaxDisplayWeight)
             {
-                this.displayweight = this.GetMaxDisplayweight(dbScope, false) + 1;
+                this.displayweight = GetMaxDisplayweight(dbScope, false) + 1;
             }
         }
 

@@ -4,7 +4,6 @@ using NHibernate.Linq;
 using NHibernate.SqlCommand;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.BaseClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,7 +59,7 @@ namespace StandardDataDb.Entities
         {
             if (setMaxDisplayWeight)
             {
-                this.displayweight = this.GetMaxDisplayweight(dbScope, false) + 1;
+                this.displayweight = GetMaxDisplayweight(dbScope, false) + 1;
             }
         }
 
@@ -167,7 +166,7 @@ namespace StandardDataDb.Entities
                 }
                 return base.Delete(dbs);
             }, null, 
-                err => { return new DbRR(this, err.ToString(), DbRR.DbResult.ERROR_DB); });
+                exceptionBody: err => { return new DbRR(this, err.ToString(), DbRR.DbResult.ERROR_DB); });
         }
 
         /// <summary>

@@ -11,8 +11,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 
-using static StandardDataDb.Entities.IEntity;
-using StandardUtilities.BaseClasses;
 using PropertiesSearchOptions = System.Collections.Generic.Dictionary<string, object[]>;
 
 namespace StandardDataDb.Entities
@@ -150,7 +148,7 @@ namespace StandardDataDb.Entities
                     desk.Save(dbs, false);
                 }
                 return desk;
-            }, null, null) as Desks;
+            }, null) as Desks;
         }
         public static Task<Desks> GetOrCreateByNrAsync(DbScope dbScope, int number, params string[] eagerProperties)
         {
@@ -175,7 +173,7 @@ namespace StandardDataDb.Entities
                 return dbs.QueryOver<Desks>()
                 .EagerLoad(eagerProperties)
                 .OrderBy(d => d.nr).Asc.ThenBy(d => d.created).Asc.List();
-            }, isolationLevel) as IList<Desks>;
+            }, isolationLevel: isolationLevel) as IList<Desks>;
         }
         /// <summary>
         /// formattedValue is parsed as an int; when it can't be parsed the check fails with "Number

@@ -3,7 +3,6 @@ using NHibernate.Linq;
 using Newtonsoft.Json;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.BaseClasses;
 using System;
 
 namespace StandardDataDb.Entities

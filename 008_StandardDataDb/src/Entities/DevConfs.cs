@@ -8,7 +8,7 @@ using StandardPure;
 using System.Data;
 using System.Linq;
 using StandardUtilities;
-using static StandardUtilities.SerialPortHelper;
+using System.IO.Ports;
 using System.Runtime.Versioning;
 
 namespace StandardDataDb.Entities
@@ -294,18 +294,18 @@ namespace StandardDataDb.Entities
 
                 if (this.IsSimulatorExe)
                 {
-                    return LType.NotSpecified;
+                    return LType.NONE;
                 }
 
                 switch (this.devdrivertypeEnum)
                 {
                     case DevDriverType.Serial:
                     case DevDriverType.Windows:
-                        return LType.ByteArray;
+                        return LType.ESC;
                     case DevDriverType.OPOS:
-                        return LType.String;
+                        return LType.OPOS;
                     default:
-                        return LType.NotSpecified;
+                        return LType.NONE;
                 }
             }
         }

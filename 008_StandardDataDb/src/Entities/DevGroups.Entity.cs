@@ -139,11 +139,11 @@ namespace StandardDataDb.Entities
 			{
 				// Name and description are cut to header128 before saving so that long text never
 				// reaches the column.
-				fields[idx] = name?.Truncate(header128);
+				fields[idx] = name?.Truncate(128);
 			}
 			else if (propertyName == Properties.descr)
 			{
-				fields[idx] = descr?.Truncate(header128);
+				fields[idx] = descr?.Truncate(128);
 			}
 			base.TruncateSaveOrUpdate(propertyName, fields, idx);
 		}
@@ -153,7 +153,7 @@ namespace StandardDataDb.Entities
 			// Fetches the links together with each link's configuration, that configuration's
 			// register and the link's own register, so AllDevConfsDisplay and CrDevConfs need no
 			// extra queries per row.
-			if (Egr.IsEagerProperty(eagerProperties, star, null))
+			if (Egr.IsEagerProperty(eagerProperties, Egr.All, null))
 			{
 				// Root transformation is forced because fetching the collection joins one row per
 				// link and would otherwise repeat the group.

@@ -45,11 +45,11 @@ namespace StandardDataDb.Entities
 			if (propertyName == Properties.name)
 			{
 				// Name and description are cut to header128 before saving.
-				fields[idx] = name?.Truncate(header128);
+				fields[idx] = name?.Truncate(128);
 			}
 			else if (propertyName == Properties.descr)
 			{
-				fields[idx] = descr?.Truncate(header128);
+				fields[idx] = descr?.Truncate(128);
 			}
 			base.TruncateSaveOrUpdate(propertyName, fields, idx);
 		}

@@ -169,7 +169,7 @@ namespace StandardDataDb.Entities
 					// A trailing percent sign is removed before parsing so the text from
 					// ValueDisplay reads back in; empty or unparsable input sets value to null
 					// instead of keeping the old value.
-					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal v))
+					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal v))
 					{
 						this.value = v;
 					}
@@ -208,7 +208,7 @@ namespace StandardDataDb.Entities
 				{
 					// Same parsing as ValueDisplay: the percent sign is removed, and bad or empty
 					// input clears minvalue.
-					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal v))
+					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal v))
 					{
 						this.minvalue = v;
 					}
@@ -248,7 +248,7 @@ namespace StandardDataDb.Entities
 				{
 					// Same parsing as ValueDisplay: the percent sign is removed, and bad or empty
 					// input clears maxvalue.
-					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal v))
+					if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal v))
 					{
 						this.maxvalue = v;
 					}
@@ -270,15 +270,15 @@ namespace StandardDataDb.Entities
 		{
 			if (propertyName == Properties.name)
 			{
-				fields[idx] = name?.Truncate(header128);
+				fields[idx] = name?.Truncate(128);
 			}
 			else if (propertyName == Properties.receiptname)
 			{
-				fields[idx] = receiptname?.Truncate(header128);
+				fields[idx] = receiptname?.Truncate(128);
 			}
 			else if (propertyName == Properties.descr)
 			{
-				fields[idx] = descr?.Truncate(header128);
+				fields[idx] = descr?.Truncate(128);
 			}
 			else if (propertyName == Properties.vipcard)
 			{

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using StandardPure;
 using StandardUtilities;
-using Syncs;
+using static StandardDataDb.Entities.Syncs;
 
 namespace StandardDataDb.Entities
 {

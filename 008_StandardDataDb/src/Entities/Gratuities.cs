@@ -140,7 +140,7 @@ namespace StandardDataDb.Entities {
             // Empty or unparsable text clears the value to null instead of keeping the old one.
             set {
                 try {
-                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal d)) {
+                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal d)) {
                         this.value = d;
                     }
                     else {
@@ -165,7 +165,7 @@ namespace StandardDataDb.Entities {
                 try {
                     // Same parsing rule as ValueDisplay: a trailing "%" is stripped, and bad input
                     // clears the minimum.
-                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal d)) {
+                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal d)) {
                         minvalue = d;
                     }
                     else {
@@ -190,7 +190,7 @@ namespace StandardDataDb.Entities {
                 try {
                     // Same parsing rule as ValueDisplay: a trailing "%" is stripped, and bad input
                     // clears the maximum.
-                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd("%"), out decimal d)) {
+                    if (!string.IsNullOrEmpty(value) && decimal.TryParse(value.TrimEnd('%'), out decimal d)) {
                         maxvalue = d;
                     }
                     else {

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using NHibernate;
 
 #region   内部使用简写
-using As = StandardDataDb.AppSetts;
+using As = StandardDataDb.Entities.AppSetts;
 #endregion
 
 namespace StandardDataDb.Entities {

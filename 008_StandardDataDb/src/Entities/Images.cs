@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NHibernate;
 
 #region   内部使用简写
-using As = StandardDataDb.AppSetts;
+using As = StandardDataDb.Entities.AppSetts;
 #endregion
 
 namespace StandardDataDb.Entities {

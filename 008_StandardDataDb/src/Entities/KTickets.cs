@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 using NHibernate;
 using StandardPure;
 using StandardUtilities;
-using DbFactory;
 using System.Text.Json.Serialization;
+using static StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {

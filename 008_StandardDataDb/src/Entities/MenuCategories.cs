@@ -4,8 +4,6 @@ using Newtonsoft.Json.Linq;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Type;
-using StandardDataDb.Entities.Abstract;
-using StandardDataDb.Entities.MenuCategoryEntRelations;
 using StandardDataDb.Provider;
 using StandardUtilities;
 using System;
@@ -13,13 +11,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Runtime.Serialization;
-using static StandardPure.DecimalHelper;
-using static StandardPure.GuidHelper;
 using static StandardPure.LinqHelper;
 using static StandardPure.StrHelper;
-using static StandardPure.SysHelper;
 using static StandardPure.TraceHelper;
-using static StandardUtilities.WebPmHelper;
 
 namespace StandardDataDb.Entities
 {
@@ -136,10 +130,10 @@ namespace StandardDataDb.Entities
 		{
 			// Name and description are cut to 128 characters, not bytes, before saving.
 			if (propertyName == Properties.name)
-				fields[idx] = name?.Truncate(128, isBytesCount: false);
+				fields[idx] = name?.Truncate(128);
 
 			else if (propertyName == Properties.descr)
-				fields[idx] = descr?.Truncate(128, isBytesCount: false);
+				fields[idx] = descr?.Truncate(128);
 
 			base.TruncateSaveOrUpdate(propertyName, fields, idx);
 		}
@@ -248,11 +242,11 @@ namespace StandardDataDb.Entities
 
 				// Persists the new items together with a possibly increased page count, inside the
 				// same transaction.
-				Update(dbs, refreshEagerLoadProperties: false);
+				Update(dbs);
 
 				return g_totalItemsAdded;
 
-			}, typeof(MenuCategories), onException: ex => -1);
+			}, typeof(MenuCategories), exceptionBody: ex => -1);
 		}
 
 		public virtual bool CleanRecursiveEmbed(List<Guid> checkedIds = null)
@@ -279,7 +273,7 @@ namespace StandardDataDb.Entities
 				return true;
 			}
 			catch (Exception ex) {
-				Ex(ex, typeof(MenuCategories));
+				TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}
@@ -309,7 +303,7 @@ namespace StandardDataDb.Entities
 				return isVisible;
 			}
 			catch (Exception ex) {
-				Ex(ex, typeof(MenuCategories));
+				TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}
@@ -344,7 +338,7 @@ namespace StandardDataDb.Entities
 				return true;
 			}
 			catch (Exception ex) {
-				Ex(ex, typeof(MenuCategories));
+				TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}

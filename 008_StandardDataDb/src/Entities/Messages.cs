@@ -8,7 +8,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using StandardUtilities;
 using Newtonsoft.Json;
-using DbFactory = StandardUtilities.DbFactory;
+using DbFactory = StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {

@@ -9,7 +9,7 @@ using System.Data;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using DbFactory = StandardUtilities.DbFactory;
+using DbFactory = StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {

@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using DbFactory = StandardUtilities.DbFactory;
+using DbFactory = StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {

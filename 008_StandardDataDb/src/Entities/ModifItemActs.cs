@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using StandardData;
 using StandardPure;
 using StandardUtilities;
 
@@ -9,7 +8,7 @@ using NHibernate;
 using NHibernate.Linq;
 
 using Newtonsoft.Json;
-using DbFactory = StandardDataDb.Helpers.DbFactory;
+using DbFactory = StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {
@@ -236,7 +235,7 @@ namespace StandardDataDb.Entities
         {
             // 128 is a whole-word cut; the field stays null when it is null.
             if (propertyName == Properties.name)
-                fields[idx] = name?.Truncate(128, allowToCutWords: false);
+                fields[idx] = name?.Truncate(128);
             base.TruncateSaveOrUpdate(propertyName, fields, idx);
         }
         #endregion Validate/Truncate Saves
@@ -279,7 +278,7 @@ namespace StandardDataDb.Entities
 
             // The article price is taken with automatic actions applied; if there is none, an
             // empty price is used so a fixed amount can still apply.
-            var subPrice = ModifItemArticle?.GetPrice(pl, considerAutomaticActions: true, posTerminal: null, items: null, itemact: null) ?? new Prices();
+            var subPrice = ModifItemArticle?.GetPrice(pl, getModifierPrice: true) ?? new Prices();
 
             // The category's fixed single price wins over the entry's own brutto. Either one locks
             // the price, so no open price is allowed.

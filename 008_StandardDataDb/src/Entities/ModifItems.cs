@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using StandardData;
 using StandardPure;
 using StandardUtilities;
 
@@ -11,7 +10,7 @@ using NHibernate;
 using NHibernate.Linq;
 
 using Newtonsoft.Json;
-using DbFactory = StandardDataDb.Helpers.DbFactory;
+using DbFactory = StandardDataDb.DbFactory;
 
 namespace StandardDataDb.Entities
 {
@@ -285,9 +284,9 @@ namespace StandardDataDb.Entities
         {
             // Both text columns are cut to 128 characters on whole words; null values stay null.
             if (propertyName == Properties.name)
-                fields[idx] = name?.Truncate(128, allowToCutWords: false);
+                fields[idx] = name?.Truncate(128);
             else if (propertyName == Properties.extraname)
-                fields[idx] = extraname?.Truncate(128, allowToCutWords: false);
+                fields[idx] = extraname?.Truncate(128);
             base.TruncateSaveOrUpdate(propertyName, fields, idx);
         }
 

@@ -1,7 +1,6 @@
 using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Linq;
-using StandardDataDb.Dtos;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -225,7 +224,7 @@ namespace StandardDataDb.Entities
         /// <param name="dbScope"></param>
         public static IList<ModifTemplates> List(DbScope dbScope, params string[] eagerProperties) => ListWhere(dbScope
                 , null
-                , order: t => t.name, isAscending: true, eagerProperties: eagerProperties)
+                , orderByExpression: t => t.name, orderByAscending: true, eagerProperties: eagerProperties)
             ;
         
         #endregion
@@ -587,7 +586,7 @@ namespace StandardDataDb.Entities
                 {
                     if (string.IsNullOrEmpty(simpleInput))
                         return true;
-                    if (t.name.Like(simpleInput) || t.descr.Like(simpleInput))
+                    if (StrHelper.Like(t.name, simpleInput) || StrHelper.Like(t.descr, simpleInput))
                         return true;
                     return false;
                 }

@@ -8,7 +8,6 @@ using StandardPure;
 using NHibernate.Criterion;
 using StandardDataDb;
 using Newtonsoft.Json;
-using JalsaLix.StandardDataSyncApi;
 using JalsaLix.ApiContracts;
 
 namespace StandardDataDb.Entities

@@ -532,7 +532,7 @@ public class OutPayments : BaseEntity<OutPayments>
 				cri.WhereRestrictionOn(x => x.receipt).IsIn(receipts);
 			return cri
 				.Where(o => o.receipt != null && o.rpayment == null && o.total_brutto != null
-				&& (As_receipt.status == (int)StandardDataDb.Entities.Receipts.ReceiptStatus.OrderTaking || As_receipt.status == (int)StandardDataDb.Entities.Receipts.ReceiptStatus.Test) // Has not yet been handled by Snapscan service
+				&& (As_receipt.status == (int)StandardDataDb.Entities.Receipts.ReceiptStatus.Pending || As_receipt.status == (int)StandardDataDb.Entities.Receipts.ReceiptStatus.Pending) // Has not yet been handled by Snapscan service
 				)
 				.EagerLoad(eagerProperties)
 				.OrderBy(o => o.idx).Asc

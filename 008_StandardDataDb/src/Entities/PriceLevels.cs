@@ -1,7 +1,6 @@
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.SqlCommand;
-using StandardDb.UiApis;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -456,14 +455,14 @@ namespace StandardDataDb.Entities
 
         public override bool EagerLoad(IQueryOver<PriceLevels, PriceLevels> cri, bool isTransformToRoot, params string[] eagerProperties)
         {
-            if (Egr.IsEagerProperty(eagerProperties, EO.THIS, Properties.secprofile)) cri.Fetch(SelectMode.Fetch, d => d.secprofile);
-            if (Egr.IsEagerProperty(eagerProperties, EO.ALL, Properties.childpricelvls))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.Single, Properties.secprofile)) cri.Fetch(SelectMode.Fetch, d => d.secprofile);
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.childpricelvls))
             {
                 isTransformToRoot = true;
                 PriceLevels As_childpl = null;
                 cri.Left.JoinQueryOver<PriceLevels>(p => p.childpricelvls, () => As_childpl, p => p.isdeleted == false);
             }
-            if (Egr.IsEagerProperty(eagerProperties, EO.ALL, Properties.displaygroups))
+            if (Egr.IsEagerProperty(eagerProperties, Egr.All, Properties.displaygroups))
             {
                 isTransformToRoot = true;
                 cri.Fetch(SelectMode.Fetch, d => d.displaygroups)
@@ -1039,7 +1038,7 @@ namespace StandardDataDb.Entities
                 // The futures are batched: the list future and the per-id gets all run in one
                 // round trip when the first Value is read. Deleted levels are included so that
                 // deletions can also be synced.
-                PriceLevels.ListFuture(dbs, isActive: null, eagerProperties: EO.THIS);
+                PriceLevels.ListFuture(dbs, isActive: null, eagerProperties: Egr.Single);
 
                 return ids.Select(id => PriceLevels.GetFutureIncDeleted(dbs, id, eagerProperties))
                     .Where(f => f != null)

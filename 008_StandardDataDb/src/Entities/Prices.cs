@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using StandardDataDb.DataScope;
 using System;
 
 namespace StandardDataDb.Entities

@@ -12,14 +12,11 @@ using System.Linq.Expressions;
 using NHibernate.Criterion;
 
 using StandardUtilities;
-using StandardUtilities.GlobalStorage;
 
 using StandardPure;
 using Newtonsoft.Json;
 using TextJsonIgnore = System.Text.Json.Serialization.JsonIgnoreAttribute;
 
-using StandardDataDb.Entities.EntityVids;
-using StandardDataDb.BackgrWorker;
 using StandardDataDb.Translate;
 
 
@@ -988,7 +985,7 @@ namespace StandardDataDb.Entities {
 
 
         [JsonIgnore, TextJsonIgnore]
-        public virtual string ArticleNameWithChildsInvoice => Print2String.Receipt2String_RItem(this);
+        public virtual string ArticleNameWithChildsInvoice => Print2String.Receipt2String_RItem(this, null, LType.NONE, LOutput.Printer, true, null, false, false, false, false);
 
 
         [JsonIgnore, TextJsonIgnore]

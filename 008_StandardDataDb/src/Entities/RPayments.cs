@@ -1,8 +1,8 @@
 using NHibernate;
 using NHibernate.Criterion;
-using StandardDataDb.Api.ApiHotelier;
-using StandardDataDb.Api.ApiQ2B;
-using StandardDataDb.Api.ApiZapper;
+using static StandardDataDb.Api.ApiHotelier;
+using static StandardDataDb.Api.ApiQ2B;
+using static StandardDataDb.Api.ApiZapper;
 using StandardDataDb.LoyaltyBoxService;
 using StandardPure;
 using StandardUtilities;
@@ -579,7 +579,7 @@ namespace StandardDataDb.Entities
                 // the receipt, its cash-up and clock-in, the customer and the outpayment are
                 // fetched in the same query.
                 return cri.EagerLoad("@").OrderBy(rp => rp.created).Asc.List();
-            }, logger: typeof(RPayments), withTransaction: false);
+            }, callerType: typeof(RPayments), runTransaction: false);
             return l;
         }
         public static bool WasAlreadyProcessed(DbScope dbScope, Guid receiptId, string externalPaymentCode)
@@ -595,7 +595,7 @@ namespace StandardDataDb.Entities
                 // externalPaymentCode is compared as given, so the outcome for null codes depends
                 // on how NHibernate translates that comparison.
                 return dbs.QueryOver<RPayments>().Where(rp => rp.receipt == dbs.Load<Receipts>(receiptId) && rp.externalcode == externalPaymentCode).Select(rp => rp.id).Take(1).SingleOrDefault<Guid>() != Guid.Empty;
-            }, logger: typeof(RPayments), withTransaction: false);
+            }, callerType: typeof(RPayments), runTransaction: false);
             return r;
         }
         public virtual bool ShouldSerializereceipt() => receipt.IsInit();

@@ -1,14 +1,9 @@
 using NHibernate;
 using NHibernate.Linq;
 using Newtonsoft.Json;
-using StandardDataDb.Connector;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Aesthetics;
-using StandardUtilities.EntityHelpers;
-using StandardUtilities.GraphQL;
-using StandardUtilities.Localisation;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using StandardUtilities;
-using StandardUtilities.Annotations;
 using NHibernate;
 using Newtonsoft.Json;
 using NHibernate.Criterion;

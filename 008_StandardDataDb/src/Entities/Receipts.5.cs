@@ -1,5 +1,4 @@
 using StandardDataDb.Provider;
-using StandardDataDb.Syncs;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,11 +13,11 @@ namespace StandardDataDb.Entities {
     public partial class Receipts : BaseEntity<Receipts> {
 
         #region GET METHODS
-        public static List<Receipts> ListEntitiesForSync(DbScope dbScope, SyncRootType? rootType, Guid[] ids, params String[] eagerProperties) {
+        public static List<Receipts> ListEntitiesForSync(DbScope dbScope, Syncs.SyncRootType? rootType, Guid[] ids, params String[] eagerProperties) {
             if (LinqHelper.IsNOE(ids))
                 return new List<Receipts>();
 
-            return ListIsInSplit(dbScope, ids, onlyValid: true, eagerProperties: eagerProperties)?.ToList() ?? new List<Receipts>();
+            return ListIsInSplit(dbScope, ids, eagerProperties: eagerProperties)?.ToList() ?? new List<Receipts>();
         }
 
         public override Receipts ReGet(DbScope dbScope, params string[] eagerProperties) {
@@ -441,7 +440,7 @@ namespace StandardDataDb.Entities {
         }
 
         public static Receipts GetByOrginGuid(DbScope dbScope, ReceiptOrginType orginType, Guid orginGuid) {
-            return GetOneWhere(dbScope, r => r.orgintype == (int)orginType && r.orginguid == orginGuid, r => r.created, isDescending: true);
+            return GetOneWhere(dbScope, r => r.orgintype == (int)orginType && r.orginguid == orginGuid, r => r.created, orderByAscending: false);
         }
 
         /// <summary>

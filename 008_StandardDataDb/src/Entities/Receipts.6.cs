@@ -26,13 +26,13 @@ namespace StandardDataDb.Entities
             {
                 var futureEagerLoad = dbs.QueryOver<Receipts>();
 
-                if (IsNotNOE(receiptTypes))
+                if (LinqHelper.IsNotNOE(receiptTypes))
                     futureEagerLoad.WhereRestrictionOn(r => r.type).IsIn(receiptTypes.Select(rt => (int)rt).ToList());
 
-                if (IsNotNOE(receiptStatuses))
+                if (LinqHelper.IsNotNOE(receiptStatuses))
                     futureEagerLoad.WhereRestrictionOn(r => r.status).IsIn(receiptStatuses.Select(rs => (int)rs).ToList());
 
-                if (IsNotNOE(orderStateIds))
+                if (LinqHelper.IsNotNOE(orderStateIds))
                     futureEagerLoad.WhereRestrictionOn(r => r.orderstate).IsIn(orderStateIds);
 
                 // Receipts with no cashup belong to the current, still-open end of day.
@@ -50,8 +50,7 @@ namespace StandardDataDb.Entities
                 // The eager-load helper takes property names; the query runs inside the
                 // transaction so lazy collections load before the session closes.
                 return (
-                        from   r in EntityHelper.EagerLoad(futureEagerLoad, eagerProperties)
-                        select r
+                        EntityHelper.EagerLoad(futureEagerLoad, eagerProperties).List()
                     ).ToList();
 
             }, typeof(Receipts), isolationLevel: isolationLevel);
@@ -84,7 +83,7 @@ namespace StandardDataDb.Entities
                 // "no pending receipts".
                 return q.RowCount();
 
-            }, typeof(Receipts), exceptionHandler: ex => -1);
+            }, typeof(Receipts), exceptionBody: ex => -1);
         }
 
         public static bool IsPendingByDesk(DbScope dbScope, Desks desk)
@@ -155,7 +154,7 @@ namespace StandardDataDb.Entities
                 // already busy or because they did not match.
                 var updatedReceiptIds = updateSqlQueryLocal.List<Guid>();
 
-                if (IsNotNOE(updatedReceiptIds))
+                if (LinqHelper.IsNotNOE(updatedReceiptIds))
                 {
                     updatedReceiptsLocal = FutureReceiptsRitemsRPayments_RAW(dbs.QueryOver<Receipts>().WhereRestrictionOn(r => r.id).IsIn(updatedReceiptIds.ToList()), "*").ToList();
                 }
@@ -164,7 +163,7 @@ namespace StandardDataDb.Entities
                     // Fallback for the caller: returns one receipt that is busy or is held by a
                     // pending non-internal origin, so the UI can say who holds it. When
                     // receiptIdOnly and deskOnly are both null this compares desk to null.
-                    var q = dbs.QueryOver<Receipts>().Where(r => r.isbusy || r.orginstatus == (int) ReceiptStatus.Pending && r.orgintype != (int) ReceiptOrginType.Internal);
+                    var q = dbs.QueryOver<Receipts>().Where(r => r.isbusy || r.orginstatus == (int) ReceiptStatus.Pending && r.orgintype != (int) ReceiptOrginType.POS);
                     if (receiptIdOnly == null)
                         q.Where(r => r.desk == deskOnly);
                     else
@@ -176,7 +175,7 @@ namespace StandardDataDb.Entities
                 }
 
                 return updatedReceiptsLocal;
-            }, typeof(Receipts), commitTransaction: true, exceptionHandler: ex => null);
+            }, typeof(Receipts), exceptionBody: ex => null);
 
             busyReceipt = busyReceiptLocal;
             return receiptIds;
@@ -225,7 +224,7 @@ namespace StandardDataDb.Entities
                         // The system user is looked up including deleted rows and created as
                         // deleted, so it exists for foreign keys but stays hidden from normal user
                         // lists. forceGuid keeps its id fixed.
-                        var zapperUser = GetIncDeleted(dbs, zapperUserId);
+                        var zapperUser = Users.GetIncDeleted(dbs, zapperUserId);
                         if (zapperUser == null)
                             (zapperUser = new Users
                             {
@@ -234,7 +233,7 @@ namespace StandardDataDb.Entities
                                 descr = "internal system Zapper user",
                                 ispass = false,
                                 isdeleted = true,
-                            }).Save(dbs, forceGuid: zapperUserId);
+                            }).Save(dbs, false, zapperUserId);
 
 
                         // A fresh internal session is created for every successful lock; it is
@@ -249,7 +248,7 @@ namespace StandardDataDb.Entities
 
                 return updatedReceiptLocal;
 
-            }, typeof(Receipts), commitTransaction: true);
+            }, typeof(Receipts));
 
             // zapperSessionLoc is set inside the transaction body, so if the body threw after
             // saving it, this would still publish a session from a rolled-back transaction.
@@ -283,7 +282,7 @@ namespace StandardDataDb.Entities
                             " INNER JOIN " + Sessions.TableName + " AS s" +
                             " ON s.id = r.sessionid" +
                             " WHERE r.isbusy = :wrisb AND r.status = :wrs" +
-                            (!IsNotNOE(whereIds) ? null : " AND r.id in (:rids)") +
+                            (!LinqHelper.IsNotNOE(whereIds) ? null : " AND r.id in (:rids)") +
                             (whereOrginType == null ? null : " AND r.orgintype = :wotype") +
                             (whereOrginType == null ? null : " AND r.orginstatus = :wros") +
                             (!whereOrginIdNotNull ? null : " AND r.orginid is not null") +
@@ -302,7 +301,7 @@ namespace StandardDataDb.Entities
                     .SetParameter("wrisb", false)
                     .SetParameter("wrs", (int)ReceiptStatus.Pending);
 
-                if (IsNotNOE(whereIds))
+                if (LinqHelper.IsNotNOE(whereIds))
                     updateSqlQueryLocal
                         .SetParameterList("rids", whereIds.Distinct().ToList());
 
@@ -313,18 +312,18 @@ namespace StandardDataDb.Entities
 
                 var updatedReceiptIds = updateSqlQueryLocal.List<Guid>();
 
-                if (IsNotNOE(updatedReceiptIds))
+                if (LinqHelper.IsNotNOE(updatedReceiptIds))
                 {
                     updatedReceiptsLocal = FutureReceiptsRitemsRPayments_RAW(dbs.QueryOver<Receipts>()
                                                                                 .WhereRestrictionOn(r => r.id).IsIn(updatedReceiptIds.ToList()), "*")
                                                .OrderBy(r => r.created)
                                                .ToList();
 
-                    if (IsNotNOE(updatedReceiptsLocal))
+                    if (LinqHelper.IsNotNOE(updatedReceiptsLocal))
                     {
                         // create auto-print session and associate with all updated receipts
                         var autoPrintUserId = Users.AutoPrintUserId;
-                        var autoPrintUser = GetIncDeleted(dbs, autoPrintUserId);
+                        var autoPrintUser = Users.GetIncDeleted(dbs, autoPrintUserId);
                         if (autoPrintUser == null)
                             (autoPrintUser = new Users 
                             { 
@@ -333,7 +332,7 @@ namespace StandardDataDb.Entities
                                 descr= "internal system auto-print user", 
                                 ispass = false, 
                                 isdeleted = true, 
-                            }).Save(dbs, forceGuid: autoPrintUserId);
+                            }).Save(dbs, false, autoPrintUserId);
 
 
                         autoPrintSessionLoc = new Sessions(Sessions.SessionType.Internal, DbVars.cashregister, autoPrintUser, Sessions.SessionStatus.Active, dbs.CreatedUTC);
@@ -353,7 +352,7 @@ namespace StandardDataDb.Entities
 
                 return updatedReceiptsLocal;
 
-            }, typeof(Receipts), commitTransaction: true, exceptionHandler: ex => null);
+            }, typeof(Receipts), exceptionBody: ex => null);
 
             updatedOutPayments = updatedOutPaymentsLocal;
 
@@ -381,7 +380,7 @@ namespace StandardDataDb.Entities
                             " AND r.status = :wrs" +
                             " AND r.orderstateid = :osfromprepid" +
                             " AND (SELECT COUNT(kt.id) FROM " + KTickets.TableName + " kt WHERE kt.receiptid=r.id AND kt.status != :ktstbumped) = 0" +
-                            (!IsNotNOE(whereIds) ? null : " AND r.id in (:rids)");
+                            (!LinqHelper.IsNotNOE(whereIds) ? null : " AND r.id in (:rids)");
 
             var orderBumpedReceiptIds = new DbScope(dbScope).RunBodyTransaction(dbs =>
             {
@@ -396,9 +395,9 @@ namespace StandardDataDb.Entities
                     .SetParameter("utc", dbs.CreatedUTC)
                     .SetParameter("wrt", (int)ReceiptType.Purchase)
                     .SetParameter("wrs", (int)ReceiptStatus.Finished)
-                    .SetParameter("ktstbumped", (int)KTicketStatus.Bumped);
+                    .SetParameter("ktstbumped", (int)KTickets.KTicketStatus.Bumped);
 
-                if (IsNotNOE(whereIds))
+                if (LinqHelper.IsNotNOE(whereIds))
                     updateSqlQueryLocal
                         .SetParameterList("rids", whereIds.Distinct().ToList());
 
@@ -408,7 +407,7 @@ namespace StandardDataDb.Entities
 
                 return orderBumpedReceiptIdsLocal;
 
-            }, typeof(Receipts), commitTransaction: true);
+            }, typeof(Receipts));
 
             return orderBumpedReceiptIds;
         }

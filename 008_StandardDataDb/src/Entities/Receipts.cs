@@ -6,10 +6,7 @@ namespace StandardDataDb.Entities
     using System.Linq;
     using Newtonsoft.Json;
 
-    using StandardDataDb.Migrator;
-    using StandardDataDb.Controller;
     using StandardDataDb.Provider;
-    using StandardDataDb.Helper;
     using StandardDataDb.LoyaltyBoxService;
     using StandardPure;
     using StandardUtilities;    

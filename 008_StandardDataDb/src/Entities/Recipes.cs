@@ -112,11 +112,11 @@ namespace StandardDataDb.Entities {
     /// Returns every recipe, sorted by name.
     /// </summary>
     public static IList<Ent> List(DbScope dbScope) {
-      return ListWhere(dbScope, where: null, orderByExpression: r => r.name);
+      return ListWhere(dbScope, whereExpression: null, orderByExpression: r => r.name);
     }
 
     public static async System.Threading.Tasks.Task<IList<Ent>> ListAsync(DbScope dbScope) {
-      return await ListWhereAsync(dbScope, where: null, orderByExpression: r => r.name);
+      return await ListWhereAsync(dbScope, whereExpression: null, orderByExpression: r => r.name);
     }
   }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using StandardPure;
 using StandardUtilities;
 using Newtonsoft.Json;
-using static StandardDataDb.DbHelper;
 
 namespace StandardDataDb.Entities
 {
@@ -283,7 +282,7 @@ namespace StandardDataDb.Entities
 					case ReportFilterType.Receipt_Multiple:
 						return Receipt == null ? null : $"Order #{Receipt.Number}";
 					case ReportFilterType.Order_Status:
-						return ReceiptStatus == null ? null : $"Order Status: {(ReceiptStatus.Value == Receipts.ReceiptStatus.PendingSales ? "Pending Sales" : "Closed Sales")}";
+						return ReceiptStatus == null ? null : $"Order Status: {(ReceiptStatus.Value == Receipts.ReceiptStatus.Pending ? "Pending Sales" : "Closed Sales")}";
 					case ReportFilterType.Order_DayOfWeek:
 						// Null for a null or empty list; otherwise the day names are split into
 						// words and joined with ", ".

@@ -12,11 +12,9 @@ using NHibernate.Tool.hbm2ddl;
 using NHibernate.Cache;
 using NHibernate.Transform;
 using Microsoft.Data.SqlClient;
-using ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using static ApiContracts.GeneralUtils;
 
 
 namespace StandardDataDb.Entities

@@ -8,10 +8,8 @@ using System.Runtime.Serialization;
 using NHibernate;
 using NHibernate.Transform;
 using StandardUtilities;
-using StandardUtilities.Attributes;
 using StandardPure;
 using NHibernate.SqlCommand;
-using StandardUtilities.Reflection;
 using Newtonsoft.Json;
 using JalsaLix.ApiContracts;
 

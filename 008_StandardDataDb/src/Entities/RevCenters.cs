@@ -9,11 +9,9 @@ using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
 using NHibernate.Cache;
 using Microsoft.Data.SqlClient;
-using ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using static ApiContracts.GeneralUtils;
 
 
 namespace StandardDataDb.Entities

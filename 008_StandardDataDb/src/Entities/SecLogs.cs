@@ -11,7 +11,6 @@ using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Linq;
 using StandardUtilities;
-using StandardUtilities.Log;
 using StandardPure;
 
 namespace StandardDataDb.Entities
@@ -314,7 +313,7 @@ namespace StandardDataDb.Entities
       // "@" eager loads every single reference, including the nested user, cash register, day-end
       // and desk, in one query.
       if (eagerProperties.IsEagerProperty("@"))
-        cri.Fetch(s => s.parentseclog).Eager.
+        _ = cri.Fetch(s => s.parentseclog).Eager.
             Fetch(s => s.session).Eager.Fetch(s => s.session.user).Eager.Fetch(s => s.session.cashregister).Eager
             .Fetch(s => s.clockin).Eager.Fetch(s => s.clockin.eod).Eager
               .Fetch(s => s.receipt).Eager.Fetch(s => s.receipt.desk).Eager
@@ -327,7 +326,7 @@ namespace StandardDataDb.Entities
         // Fetching the child collection joins one row per child, so the result must be transformed
         // back to distinct roots.
         isTransformToRoot = true;
-        cri.Fetch(s => s.childseclogs).Eager;
+        _ = cri.Fetch(s => s.childseclogs).Eager;
       }
 
       return base.EagerLoad(cri, isTransformToRoot, eagerProperties);
@@ -492,7 +491,7 @@ namespace StandardDataDb.Entities
     }
 
 
-    public static SecLogs WriteLog(DbScope dbScope, FnNumbers fnNr, SecLogs parentLog, Sessions session, Clockins clockin, Receipts receipt, RItems ritem, RPayments rpayment, Articles article, string avaluestr, int? avalueint, decimal? avaluedec, string avaluedecformat, DateTime? avaluedate, string bvaluestr, int? bvalueint, decimal? bvaluedec, string bvaluedecformat, DateTime? bvaluedate, string tvaluestr, int? tvalueint, decimal? tvaluedec, string tvaluedecformat, DateTime? tvaluedate, Users exeUser = null, string comment = null)
+    public static SecLogs WriteLog(DbScope dbScope, FnNumbers fnNr, SecLogs parentLog = null, Sessions session = null, Clockins clockin = null, Receipts receipt = null, RItems ritem = null, RPayments rpayment = null, Articles article = null, string avaluestr = null, int? avalueint = null, decimal? avaluedec = null, string avaluedecformat = null, DateTime? avaluedate = null, string bvaluestr = null, int? bvalueint = null, decimal? bvaluedec = null, string bvaluedecformat = null, DateTime? bvaluedate = null, string tvaluestr = null, int? tvalueint = null, decimal? tvaluedec = null, string tvaluedecformat = null, DateTime? tvaluedate = null, Users exeUser = null, string comment = null)
     {
       // Without a session or a function number nothing is logged and null is returned before any
       // transaction opens.

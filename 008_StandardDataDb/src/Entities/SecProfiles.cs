@@ -116,7 +116,7 @@ namespace StandardDataDb.Entities
 						.SetParameter("gold", this).SetParameter("utc", dbs.CreatedUTC).ExecuteUpdate();
 				}
 				return base.Delete(dbs, false);
-			}, typeof(SecProfiles), exHandler: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB));
+			}, typeof(SecProfiles), exceptionBody: ex => new DbRR(this, ex.ToString(), DbRR.DbResult.ERROR_DB));
 		}
 
 		public static bool IsEmpty(DbScope dbScope, SecProfiles secPro)

@@ -1,6 +1,5 @@
 using Azure.Messaging.ServiceBus;
 using Azure.Messaging.ServiceBus.Administration;
-using IdealPOS.ApiContracts;
 using Newtonsoft.Json;
 using NHibernate;
 using NHibernate.Criterion;
@@ -14,6 +13,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text.Json.Serialization;
+using JsonIgnoreAttribute = Newtonsoft.Json.JsonIgnoreAttribute;
 
 namespace StandardDataDb.Entities
 {
@@ -194,15 +194,15 @@ namespace StandardDataDb.Entities
 		{
 			// Only sessions tied to a register count; with several active, the lowest idx is
 			// returned.
-			return GetOneWhere(dbScope, exprWhere: s => s.status == (int)SessionStatus.Active &&
-				s.user == user && s.cashregister != null, exprOrderBy: s => s.idx, eagerProperties: "@");
+			return GetOneWhere(dbScope, whereExpression: s => s.status == (int)SessionStatus.Active &&
+				s.user == user && s.cashregister != null, orderByExpression: s => s.idx, eagerProperties: "@");
 		}
 
 		public static Sessions GetClosedInternal(DbScope dbScope, Users user)
 		{
-			return GetOneWhere(dbScope, exprWhere: s => s.status == (int)SessionStatus.Closed &&
+			return GetOneWhere(dbScope, whereExpression: s => s.status == (int)SessionStatus.Closed &&
 				s.type == (int)SessionType.Internal &&
-				s.user == user, exprOrderBy: s => s.idx, eagerProperties: "@");
+				s.user == user, orderByExpression: s => s.idx, eagerProperties: "@");
 		}
 
 		public static bool UpdatePing(DbScope dbScope, DateTime pingtimeUTC, params Sessions[] sessions)

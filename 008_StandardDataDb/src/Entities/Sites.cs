@@ -1,6 +1,5 @@
 using Azure.Messaging.ServiceBus;
 using Azure.Messaging.ServiceBus.Administration;
-using IdealPOS.ApiContracts;
 using Newtonsoft.Json;
 using NHibernate;
 using NHibernate.Criterion;

@@ -99,7 +99,7 @@ namespace StandardDataDb.Entities
             return (ListWhere(dbScope,
                             null,
                             t => t.rate,
-                            isAsc: true
+                            orderByAscending: true
                         ));
         }
 

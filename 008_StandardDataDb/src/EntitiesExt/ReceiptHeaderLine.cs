@@ -9,8 +9,8 @@ namespace StandardDataDb.EntitiesExt
        
         public ReceiptHeaderLine()
         {
-            this.alignEnum = LAlign.Left;
-            this.styleEnum = LFontSize.Normal;
+            this.alignEnum = LAlign.left;
+            this.styleEnum = LFontSize.normal;
             this.bold = false;
             this.italic = false;
             this.underline = false;
@@ -21,7 +21,7 @@ namespace StandardDataDb.EntitiesExt
         /// Runs the parameterless constructor first, then overrides every style field with the
         /// arguments. Text is never set by either constructor.
         /// </summary>
-        public ReceiptHeaderLine(LAlign alignEnum = LAlign.Left, LFontSize styleEnum = LFontSize.Normal,
+        public ReceiptHeaderLine(LAlign alignEnum = LAlign.left, LFontSize styleEnum = LFontSize.normal,
                                   bool bold = false, bool italic = false, bool underline = false, bool red = false, bool visible = true) : this()
         {
             this.alignEnum = alignEnum;
@@ -62,32 +62,32 @@ namespace StandardDataDb.EntitiesExt
         /// </summary>
         static Dictionary<string, ReceiptHeaderLine> Defaults = new Dictionary<string, ReceiptHeaderLine>()
         {
-            { "COPY", new ReceiptHeaderLine(LAlign.Center, LFontSize.BigHeight, true, false, false, false, true) },
+            { "COPY", new ReceiptHeaderLine(LAlign.center, LFontSize.height_x2, true, false, false, false, true) },
 
-            { "SUBTOTAL_EX_DISCOUNT", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "DISCOUNT_EX_TAX", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
+            { "SUBTOTAL_EX_DISCOUNT", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "DISCOUNT_EX_TAX", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
 
-            { "ISNEW", new ReceiptHeaderLine(LAlign.Center, LFontSize.BigHeightWidth, false, false, false, false, true) },
+            { "ISNEW", new ReceiptHeaderLine(LAlign.center, LFontSize.width_height_x2, false, false, false, false, true) },
 
-            { "ORGINTYPE", new ReceiptHeaderLine(LAlign.Left, LFontSize.BigHeight, false, false, false, false, true) },
-            { "ISPAID", new ReceiptHeaderLine(LAlign.Center, LFontSize.BigHeight, false, false, false, false, true) },
+            { "ORGINTYPE", new ReceiptHeaderLine(LAlign.left, LFontSize.height_x2, false, false, false, false, true) },
+            { "ISPAID", new ReceiptHeaderLine(LAlign.center, LFontSize.height_x2, false, false, false, false, true) },
 
 
-            { "ITEMS", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, true, false, false, false, true) },
-            { "ITEM_TAG", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, true) },
-            { "ITEM_DEL", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, true, false, false, true) },
-            { "CHILDITEMS", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, true, true) },
-            { "KN", new ReceiptHeaderLine(LAlign.Left, LFontSize.BigHeight, false, false, false, false, true) },
+            { "ITEMS", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, true, false, false, false, true) },
+            { "ITEM_TAG", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, true) },
+            { "ITEM_DEL", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, true, false, false, true) },
+            { "CHILDITEMS", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, true, true) },
+            { "KN", new ReceiptHeaderLine(LAlign.left, LFontSize.height_x2, false, false, false, false, true) },
 
-            { "GROUPBY", new ReceiptHeaderLine(LAlign.Left, LFontSize.BigHeight, false, false, false, false, true) },
-            { "GROUPBY_SEPARATOR", new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) },
+            { "GROUPBY", new ReceiptHeaderLine(LAlign.left, LFontSize.height_x2, false, false, false, false, true) },
+            { "GROUPBY_SEPARATOR", new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) },
             
-            { "CUSTOMER NAME",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "CUSTOMER NUMBER",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "CUSTOMER VAT",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "CUSTOMER COMPANY NAME",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "CUSTOMER ADDRESS",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
-            { "CUSTOMER TEL",  new ReceiptHeaderLine(LAlign.Left, LFontSize.Normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER NAME",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER NUMBER",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER VAT",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER COMPANY NAME",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER ADDRESS",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
+            { "CUSTOMER TEL",  new ReceiptHeaderLine(LAlign.left, LFontSize.normal, false, false, false, false, false) }, // hidden
         };
 
 
@@ -122,9 +122,9 @@ namespace StandardDataDb.EntitiesExt
             {
                 // Applied to a line from Get this can rewrite a shared default entry, e.g. "ISNEW"
                 // would become BigHeight for every later caller.
-                if (dbField.styleEnum == LFontSize.BigWidth || dbField.styleEnum == LFontSize.BigHeightWidth)
+                if (dbField.styleEnum == LFontSize.width_x2 || dbField.styleEnum == LFontSize.width_height_x2)
                 {
-                    dbField.styleEnum =  LFontSize.BigHeight;
+                    dbField.styleEnum =  LFontSize.height_x2;
                 }
             }
 

@@ -4,7 +4,6 @@ using StandardDataDb.Entities;
 using static StandardDataDb.Entities.Receipts;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Data;

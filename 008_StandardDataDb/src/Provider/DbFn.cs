@@ -3,11 +3,10 @@ using JalsaLix.ApiContracts;
 using NHibernate.Criterion;
 using NHibernate.Linq;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
-using StandardDataDb.Entities.Payments;
+using static StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.Payments;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Exceptions;
 using System;
 using System.Linq;
 using System.Net.Http;
@@ -67,7 +66,7 @@ namespace StandardDataDb.Provider
                   var pnlOrderTab = DbVars.PendingDictTabReceipts?.TryGetValueOrDefault(pnlOrderTabId);
                   // A tab is allowed to its own user, or to anyone when that clock-in job's
                   // setting allows access to its orders.
-                  ret = pnlOrderTab != null && (pnlOrderTab.UserId == u.id || AppSetts.GetCachedBool("allow_anyuser_access_ord_from_this", false, null, usrjo: pnlOrderTab.ClockinUserJob));
+                  ret = pnlOrderTab != null && (pnlOrderTab.UserId == u.id || AppSetts.GetCachedBool("allow_anyuser_access_ord_from_this", false, null, userjobs: pnlOrderTab.ClockinUserJob));
                 }
               }
             }
@@ -96,7 +95,7 @@ namespace StandardDataDb.Provider
                   // assignments or the all-desks flag.
                   ret = u.isalldesks || (u.desks != null && u.desks.Any(d => d.id == pnlDeskId));
                 }
-                else ret = pnlReceipt.UserId == u.id || AppSetts.GetCachedBool("allow_anyuser_access_ord_from_this", false, null, usrjo: pnlReceipt.ClockinUserJob);
+                else ret = pnlReceipt.UserId == u.id || AppSetts.GetCachedBool("allow_anyuser_access_ord_from_this", false, null, userjobs: pnlReceipt.ClockinUserJob);
               }
             }
             else ret = false;

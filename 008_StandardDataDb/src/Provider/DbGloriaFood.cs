@@ -1,10 +1,9 @@
 using NHibernate.Linq;
 using StandardDataDb.Api;
-using StandardDataDb.Api.ApiGloriaFood;
+using static StandardDataDb.Api.ApiGloriaFood;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Misc;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Helpers;
 
 using StandardUtilities;
-using StandardUtilities.HttpTools;
 
 namespace StandardDataDb.Provider
 {

@@ -4,11 +4,9 @@ using System.Linq;
 using System.Data;
 
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Helpers;
 
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.HttpTools;
 
 namespace StandardDataDb.Provider
 {

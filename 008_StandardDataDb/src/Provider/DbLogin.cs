@@ -1,23 +1,14 @@
 using StandardDataDb.Entities;
-using StandardDataDb.Helpers;
 using StandardUtilities;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using static StandardDataDb.Entities.SecLogs;
-using static StandardDataDb.Entities.SqlPersist;
 using StandardPure;
-using StandardDataDb.Entities.Views;
-using StandardUtilities.DexClient;
-using StandardUtilities.DexClient.DataContracts;
 using Microsoft.Data.SqlClient;
-using StandardDataDb.Entities.Api;
 using System.Net.Http;
-using StandardUtilities.ApiModels.Misc;
-using StandardUtilities.ApiModels.Orders;
 using System.Collections;
-using StandardUtilities.ApiModels;
 
 namespace StandardDataDb.Provider
 {

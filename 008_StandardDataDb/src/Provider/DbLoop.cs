@@ -1,4 +1,4 @@
-using StandardDataDb.Api.ApiLoop;
+using static StandardDataDb.Api.ApiLoop;
 using StandardDataDb.Entities;
 using StandardUtilities;
 

@@ -503,7 +503,7 @@ namespace StandardDataDb.Provider
                             tvaluedec: receipt.total_brutto,
                             tvaluedecformat: "C",
 
-                            exeuser: exeUser
+                            exeUser: exeUser
                         );
                     }
 
@@ -680,7 +680,7 @@ namespace StandardDataDb.Provider
                         tvaluedecformat: "C",
                         tvaluedate: finalizeUTC,
 
-                        exeuser: paymentChangeExeUser
+                        exeUser: paymentChangeExeUser
                     );
 
                     //to be added child secLogs - this transaction
@@ -721,7 +721,7 @@ namespace StandardDataDb.Provider
                                 tvaluedecformat: child.tvaluedecformat,
                                 tvaluedate: child.tvaluedate,
 
-                                exeuser: child.exeuser,
+                                exeUser: child.exeuser,
                                 comment: child.comment
                             );
                         }

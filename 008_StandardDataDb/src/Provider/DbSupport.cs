@@ -1,6 +1,7 @@
 using JalsaLix.ApiContracts;
 using Microsoft.Data.SqlClient;
 using NHibernate;
+using Npgsql;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -89,7 +90,7 @@ namespace StandardDataDb.Provider
                 AppSetts.SmsFactoryClientId = null;
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -105,7 +106,7 @@ namespace StandardDataDb.Provider
                 dbs.CreateSQLQuery($"delete from {DevConfs.TableName}").ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -120,7 +121,7 @@ namespace StandardDataDb.Provider
                 dbs.CreateSQLQuery($"delete from {AppSetts.TableName} where name='license'").ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -143,7 +144,7 @@ namespace StandardDataDb.Provider
                     .ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -176,7 +177,7 @@ namespace StandardDataDb.Provider
                     .SetParameter("p1", true).ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -196,7 +197,7 @@ namespace StandardDataDb.Provider
                     .SetParameter("p6", DbVars.user.GetId()).ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -212,7 +213,7 @@ namespace StandardDataDb.Provider
                     .SetParameter("p1", DbVars.cashregister.GetId()).ExecuteUpdate();
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -234,7 +235,7 @@ namespace StandardDataDb.Provider
                 AppSetts.MultisitePassword = null;
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return false;
             });
@@ -372,7 +373,7 @@ namespace StandardDataDb.Provider
                 }
 
                 return true;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 if (!isGenSqlOnly)
                 {
@@ -897,7 +898,7 @@ DEALLOCATE TableCursor;
             {
                 return (dbs.CreateSQLQuery("EXEC master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'Software\\Microsoft\\MSSQLServer\\MSSQLServer',N'BackupDirectory'")
                     .List<object>().FirstOrDefault() as IList<object>)?.ElementAtOrDefault(1) as string;
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return null;
             });
@@ -910,7 +911,7 @@ DEALLOCATE TableCursor;
             return dbScope.RunBody(dbs =>
             {
                 return dbs.CreateSQLQuery("select service_account from sys.dm_server_services").List<string>();
-            }, errorHandler: ex =>
+            }, typeof(DbSupport), exceptionBody: ex =>
             {
                 return null;
             });
@@ -1003,6 +1004,11 @@ DEALLOCATE TableCursor;
 
         public static string CreateDatabase(string connectionString, string installSql)
         {
+            if (SqlHelper.IsPostgreSql(connectionString))
+            {
+                return CreatePostgreSqlDatabase(connectionString, installSql);
+            }
+
             try
             {
                 var csb = SqlHelper.CreateValidatedConnectionStringBuilder(connectionString);
@@ -1029,6 +1035,44 @@ DEALLOCATE TableCursor;
             }
         }
         
+        /// <summary>
+        /// The PostgreSQL form of CreateDatabase: the database is made from the server's own
+        /// database (postgres) when it is missing, then the install script runs in it.
+        /// </summary>
+        static string CreatePostgreSqlDatabase(string connectionString, string installSql)
+        {
+            try
+            {
+                var csb = new NpgsqlConnectionStringBuilder(connectionString);
+                string createDb = csb.Database;
+
+                csb.Database = "postgres";
+                using (var conn = new NpgsqlConnection(csb.ConnectionString))
+                {
+                    conn.Open();
+
+                    using (var cmd = new NpgsqlCommand("SELECT 1 FROM pg_database WHERE datname = @name", conn))
+                    {
+                        cmd.Parameters.AddWithValue("name", createDb);
+                        if (cmd.ExecuteScalar() == null)
+                        {
+                            using (var create = new NpgsqlCommand("CREATE DATABASE \"" + createDb.Replace("\"", "\"\"") + "\"", conn))
+                            {
+                                create.ExecuteNonQuery();
+                            }
+                        }
+                    }
+                }
+
+                return SqlHelper.SqlTransaction_BulkScript(connectionString, installSql);
+            }
+            catch (Exception ex)
+            {
+                TraceHelper.Ex(ex);
+                return ex.ToString();
+            }
+        }
+
         #endregion
     }
 }

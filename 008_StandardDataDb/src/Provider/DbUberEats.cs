@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using NHibernate;
 using NHibernate.Transform;
 using StandardDataDb.Api;
-using StandardDataDb.Api.ApiUberEats;
+using static StandardDataDb.Api.ApiUberEats;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;

@@ -31,7 +31,7 @@ namespace StandardDataDb.Translate
         /// </summary>
         public static String GenTextB(String text, LType ltype, bool bold = false)
         {
-            return GenText(text, ltype, LAlign.LEFT, LFontSize.NORMAL, bold, false, false, false);
+            return GenText(text, ltype, LAlign.left, LFontSize.normal, bold, false, false, false);
         }
 
         /// <summary>
@@ -40,29 +40,29 @@ namespace StandardDataDb.Translate
         /// </summary>
         public static String GenTextLN(String text, LType ltype, bool bold = false, bool italic = false, bool underline = false, bool red = false)
         {
-            return GenText(text, ltype, LAlign.LEFT, LFontSize.NORMAL, bold, italic, underline, red);
+            return GenText(text, ltype, LAlign.left, LFontSize.normal, bold, italic, underline, red);
         }
 
-        public static String GenText(String text, LType ltype, LAlign aligment = LAlign.LEFT, LFontSize fontsize = LFontSize.NORMAL, bool bold = false, bool italic = false, bool underline = false, bool red = false)
+        public static String GenText(String text, LType ltype, LAlign aligment = LAlign.left, LFontSize fontsize = LFontSize.normal, bool bold = false, bool italic = false, bool underline = false, bool red = false)
         {
             // ESC/POS switches attributes on in stA and off again in stZ. Star sends one reset in
             // stZ for all of them. Any other ltype, such as OPOS, gets no codes at all and the
             // text is returned unchanged.
             var stA = String.Empty; var stZ = String.Empty;
-            if (ltype == LType.LTYPE_STAR)
+            if (ltype == LType.OPOS)
             {
                 switch (aligment)
                 {
-                    case LAlign.LEFT: stA += "\u001B|N"; break;
-                    case LAlign.CENTER: stA += "\u001B|cA"; break;
-                    case LAlign.RIGHT: stA += "\u001B|rA"; break;
+                    case LAlign.left: stA += "\u001B|N"; break;
+                    case LAlign.center: stA += "\u001B|cA"; break;
+                    case LAlign.right: stA += "\u001B|rA"; break;
                 }
                 switch (fontsize)
                 {
-                    case LFontSize.DOUBLEHEIGHT: stA += "\u001B|2C"; break;
-                    case LFontSize.DOUBLEWIDTH: stA += "\u001B|3C"; break;
-                    case LFontSize.DOUBLEHEIGHTWIDTH: stA += "\u001B|4C"; break;
-                    case LFontSize.NORMAL: break;
+                    case LFontSize.height_x2: stA += "\u001B|2C"; break;
+                    case LFontSize.width_x2: stA += "\u001B|3C"; break;
+                    case LFontSize.width_height_x2: stA += "\u001B|4C"; break;
+                    case LFontSize.normal: break;
                 }
                 if (bold)
                 {
@@ -80,32 +80,32 @@ namespace StandardDataDb.Translate
                 // needs no per-attribute codes here. The red flag is never used on the Star path.
                 stZ += "\u001B|N"; //Reset to Default
             }
-            else if (ltype == LType.LTYPE_ESCPOS)
+            else if (ltype == LType.ESC)
             {
                 switch (aligment)
                 {
-                    case LAlign.LEFT: stA += "\u001Ba0"; break;
-                    case LAlign.CENTER: stA += "\u001Ba1"; break;
-                    case LAlign.RIGHT: stA += "\u001Ba2"; break;
+                    case LAlign.left: stA += "\u001Ba0"; break;
+                    case LAlign.center: stA += "\u001Ba1"; break;
+                    case LAlign.right: stA += "\u001Ba2"; break;
                 }
                 switch (fontsize)
                 {
                     // NORMAL still sends a print-mode command in stA, so a mode left over from an
                     // earlier line cannot carry into this one. Nothing needs undoing, so stZ stays
                     // empty.
-                    case LFontSize.NORMAL:
+                    case LFontSize.normal:
                         stA += "\u001B!" + (char)0;
                         break;
-                    case LFontSize.DOUBLEHEIGHT:
+                    case LFontSize.height_x2:
                         // Each size sets the print mode before the text and sets it back to the
                         // NORMAL value after it. The font size of one line therefore never affects
                         // the next.
                         stA += "\u001B!" + (char)0x20 + ""; stZ += "\u001B!" + (char)0 + "";
                         break;
-                    case LFontSize.DOUBLEWIDTH:
+                    case LFontSize.width_x2:
                         stA += "\u001B!" + (char)0x10 + ""; stZ += "\u001B!" + (char)0 + "";
                         break;
-                    case LFontSize.DOUBLEHEIGHTWIDTH:
+                    case LFontSize.width_height_x2:
                         stA += "\u001B!" + (char)0x30 + ""; stZ += "\u001B!" + (char)0 + "";
                         break;
                 }
@@ -164,7 +164,7 @@ namespace StandardDataDb.Translate
                         receiptLine = receiptLine.Replace(CompanyNameSymbol, Env.E.CompanyName);
                     }
                     //For QR Codes
-                    if (receiptLine.IsNotNOE() && ltype != LType.LTYPE_OPOS)
+                    if (receiptLine.IsNotNOE() && ltype != LType.OPOS)
                     {
                         //ex. abcd [[[QRCODE_or_ZAPPER_TEXT]]] xyzd  
                         var idx = receiptLine.IndexOf("[[[");
@@ -209,7 +209,7 @@ namespace StandardDataDb.Translate
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("\n\n\n");
-                sb.Append(GenText("* BALANCE *\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText("* BALANCE *\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append(GenTextB(separatorSingle, ltype));
                 sb.Append(Env.E.CompanyName + "\n");
                 sb.Append(GenTextB(separatorDouble, ltype));
@@ -267,8 +267,8 @@ namespace StandardDataDb.Translate
                 sb.Append(GenTextB(separatorDouble, ltype));
 
                 var clockInOut = isClockOut ? "CLOCK OUT" : "CLOCK IN";
-                sb.Append(GenText($"{clockInOut} SLIP for {clockin.UserName}\n\n", ltype, LAlign.CENTER, LFontSize.DOUBLEWIDTH, true));
-                sb.Append(GenText($"Job: {clockin.UserJobName}\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
+                sb.Append(GenText($"{clockInOut} SLIP for {clockin.UserName}\n\n", ltype, LAlign.center, LFontSize.width_x2, true));
+                sb.Append(GenText($"Job: {clockin.UserJobName}\n", ltype, LAlign.center, LFontSize.normal, true));
                 sb.Append(GenText($"Clock In: {clockin.startedLocal:g}\n", ltype));
 
                 // The clock-out time and duration also print on a clock-in slip when the record
@@ -276,7 +276,7 @@ namespace StandardDataDb.Translate
                 if (isClockOut || clockin.ended.HasValue)
                 {
                     sb.Append(GenText($"Clock Out: {clockin.endedLocal:g}\n\n", ltype));
-                    sb.Append(GenText($"Duration: {clockin.DurationHmmDisplay}\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
+                    sb.Append(GenText($"Duration: {clockin.DurationHmmDisplay}\n", ltype, LAlign.center, LFontSize.normal, true));
                 }
 
                 if (withBlankSpace)
@@ -309,11 +309,11 @@ namespace StandardDataDb.Translate
                     sb.Append("\n\n\n");
                 }
 
-                sb.Append(GenText($"** {outPayment.typeEnum} ***\n\n", ltype, LAlign.CENTER, LFontSize.DOUBLEWIDTH, true));
-                sb.Append(GenText($"Total: {outPayment.total_brutto:N2}\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
-                sb.Append(GenText($"Tip: {outPayment.tip_brutto:N2}\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
-                sb.Append(GenText($"Receipt: {outPayment.ReceiptNumber}\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
-                sb.Append(GenText($"Site: {Env.E.CompanyName}\n\n", ltype, LAlign.CENTER, LFontSize.NORMAL, true));
+                sb.Append(GenText($"** {outPayment.typeEnum} ***\n\n", ltype, LAlign.center, LFontSize.width_x2, true));
+                sb.Append(GenText($"Total: {outPayment.total_brutto:N2}\n", ltype, LAlign.center, LFontSize.normal, true));
+                sb.Append(GenText($"Tip: {outPayment.tip_brutto:N2}\n", ltype, LAlign.center, LFontSize.normal, true));
+                sb.Append(GenText($"Receipt: {outPayment.ReceiptNumber}\n", ltype, LAlign.center, LFontSize.normal, true));
+                sb.Append(GenText($"Site: {Env.E.CompanyName}\n\n", ltype, LAlign.center, LFontSize.normal, true));
 
                 var snapPayment = outPayment.SnapScan_Deserialize();
                 sb.Append(GenText($"ID: {snapPayment?.id}\n", ltype));
@@ -419,7 +419,7 @@ namespace StandardDataDb.Translate
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("\n\n\n");
-                sb.Append(GenText("* LOYALTY BOX BALANCE *\n", ltype, LAlign.CENTER, LFontSize.DOUBLEWIDTH, true));
+                sb.Append(GenText("* LOYALTY BOX BALANCE *\n", ltype, LAlign.center, LFontSize.width_x2, true));
                 sb.Append(GenTextB(separatorSingle, ltype));
                 sb.Append(Env.E.CompanyName + "\n");
                 sb.Append(GenTextB(separatorDouble, ltype));
@@ -447,7 +447,7 @@ namespace StandardDataDb.Translate
                 sb.Append("\n\n\n");
                 if (isRePrint)
                 {
-                    sb.Append(GenText("** Reprint **\n\n", ltype, LAlign.CENTER, LFontSize.DOUBLEWIDTH, true));
+                    sb.Append(GenText("** Reprint **\n\n", ltype, LAlign.center, LFontSize.width_x2, true));
                 }
 
                 sb.Append(GenTextB(separatorSingle, ltype));
@@ -465,9 +465,9 @@ namespace StandardDataDb.Translate
                 }
                 sb.Append("\n");
 
-                sb.Append(GenText("* " + cashupLog.TypeName + " *\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText("* " + cashupLog.TypeName + " *\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
 
-                sb.Append(GenText($"{cashupLog.total_brutto:N2}\n", ltype, LAlign.CENTER, LFontSize.DOUBLEWIDTH, true));
+                sb.Append(GenText($"{cashupLog.total_brutto:N2}\n", ltype, LAlign.center, LFontSize.width_x2, true));
                 if (!cashupLog.comment.IsNOE())
                 {
                     sb.Append(GenTextB("Comment: " + cashupLog.comment + "\n", ltype));
@@ -476,10 +476,10 @@ namespace StandardDataDb.Translate
 
                 sb.Append(GenTextB(separatorDouble, ltype));
                 sb.Append("\n");
-                sb.Append(GenText("Signature:\n", ltype, LAlign.LEFT, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText("Signature:\n", ltype, LAlign.left, LFontSize.width_height_x2, true));
                 // Thirty-two dots at double width take the same paper as the 42-column separators
                 // do at normal width, or less. They leave a line to sign on.
-                sb.Append(GenText(new String('.', 32) + "\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText(new String('.', 32) + "\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append("\n");
                 sb.Append("\n\n\n");
 
@@ -511,18 +511,18 @@ namespace StandardDataDb.Translate
                 // single copy is never labelled.
                 if (devGroup != null && devGroup.printqty > 1)
                 {
-                    sb.Append(GenText($"* COPY # {currentCopyNumber} *\n", ltype, LAlign.CENTER, LFontSize.NORMAL, italic: true));
+                    sb.Append(GenText($"* COPY # {currentCopyNumber} *\n", ltype, LAlign.center, LFontSize.normal, italic: true));
                 }
 
                 // Void and change tickets start with a red banner. Sent and resent tickets have
                 // none.
                 if (slipType == KTickets.KTicketType.Void)
                 {
-                    sb.Append(GenText("*** VOID ***\n\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true, red: true));
+                    sb.Append(GenText("*** VOID ***\n\n", ltype, LAlign.center, LFontSize.width_height_x2, true, red: true));
                 }
                 else if (slipType == KTickets.KTicketType.Change)
                 {
-                    sb.Append(GenText("*** CHANGE ***\n\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true, red: true));
+                    sb.Append(GenText("*** CHANGE ***\n\n", ltype, LAlign.center, LFontSize.width_height_x2, true, red: true));
                 }
 
                 if (receipt.IsAnyOnlineOrginType)
@@ -548,7 +548,7 @@ namespace StandardDataDb.Translate
                     // tickets.
                     if (showNL)
                     {
-                        sb.Append(GenText("\n", ltype, LAlign.LEFT, LFontSize.DOUBLEWIDTH));
+                        sb.Append(GenText("\n", ltype, LAlign.left, LFontSize.width_x2));
                     }
                 }
                 
@@ -662,7 +662,7 @@ namespace StandardDataDb.Translate
                     }
                 }
 
-                sb.Append(GenText(separatorKitchenSingle, ltype, LAlign.CENTER, LFontSize.NORMAL));
+                sb.Append(GenText(separatorKitchenSingle, ltype, LAlign.center, LFontSize.normal));
                 if (kitchenRItems.IsNotNOE())
                 {
                     var dbItem = ReceiptHeaderLine.Get("ITEMS", dbFields);
@@ -734,7 +734,7 @@ namespace StandardDataDb.Translate
                                 // except the first, so the first heading sits directly under the
                                 // separator.
                                 if (!firstIt)
-                                    sb.Append(GenText("\n", ltype, aligment: LAlign.LEFT, fontsize: dbItemGroupBy.styleEnum));
+                                    sb.Append(GenText("\n", ltype, aligment: LAlign.left, fontsize: dbItemGroupBy.styleEnum));
                                 sb.Append(GenText(toAppend + ":\n", ltype, dbItemGroupBy));
 
                                 // GroupBy followed by SelectMany keeps rows of the same article
@@ -1055,15 +1055,15 @@ namespace StandardDataDb.Translate
 
                 sb.Append("\n");
                 receipt.externalreference = ApiZapper.CreateNewPosReference();
-                if (ltype != LType.LTYPE_OPOS)
+                if (ltype != LType.OPOS)
                 {
                     var qrString = ApiZapper.CreateReceiptQrCodeString(receipt, false);
-                    sb.Append(GenText(String2QRCodeEsc(qrString) + "\n", ltype, LAlign.CENTER));
+                    sb.Append(GenText(String2QRCodeEsc(qrString) + "\n", ltype, LAlign.center));
                 }
-                sb.Append(GenText("^ SCAN HERE ^\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
-                sb.Append(GenText("& PAY THIS BILL WITH Zapper\n", ltype, LAlign.CENTER, bold: true));
-                sb.Append(GenText("Terms & Conditions apply\n", ltype, LAlign.CENTER));
-                sb.Append(GenText("(www.zapper.com/restaurants/t&c.html)\n", ltype, LAlign.CENTER));
+                sb.Append(GenText("^ SCAN HERE ^\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
+                sb.Append(GenText("& PAY THIS BILL WITH Zapper\n", ltype, LAlign.center, bold: true));
+                sb.Append(GenText("Terms & Conditions apply\n", ltype, LAlign.center));
+                sb.Append(GenText("(www.zapper.com/restaurants/t&c.html)\n", ltype, LAlign.center));
 
                 return sb.ToString();
             }
@@ -1086,15 +1086,15 @@ namespace StandardDataDb.Translate
             try
             {
                 var sb = new StringBuilder();
-                sb.Append(GenText("Zapper Payment Notification\n\n", ltype, LAlign.CENTER, bold: true));
-                sb.Append(GenText(separatorSingle, ltype, LAlign.CENTER, bold: true));
+                sb.Append(GenText("Zapper Payment Notification\n\n", ltype, LAlign.center, bold: true));
+                sb.Append(GenText(separatorSingle, ltype, LAlign.center, bold: true));
 
                 if (receipt != null)
                 {
                     sb.Append("\n");
-                    sb.Append(GenText($"Receipt Number: {receipt.Number}\n", ltype, LAlign.CENTER, bold: true));
-                    sb.Append(GenText($"Total Items: {receipt.ri_total_qty}\n", ltype, LAlign.CENTER, bold: true));
-                    sb.Append(GenText($"User: {receipt.CreatedUserName}\n", ltype, LAlign.CENTER, bold: true));
+                    sb.Append(GenText($"Receipt Number: {receipt.Number}\n", ltype, LAlign.center, bold: true));
+                    sb.Append(GenText($"Total Items: {receipt.ri_total_qty}\n", ltype, LAlign.center, bold: true));
+                    sb.Append(GenText($"User: {receipt.CreatedUserName}\n", ltype, LAlign.center, bold: true));
                     sb.Append("\n");
                 }
 
@@ -1110,7 +1110,7 @@ namespace StandardDataDb.Translate
                     }
                 }
 
-                sb.Append(GenText(separatorSingle, ltype, LAlign.CENTER, bold: true));
+                sb.Append(GenText(separatorSingle, ltype, LAlign.center, bold: true));
                 sb.Append("\n");
                 return sb.ToString();
             }
@@ -1152,8 +1152,8 @@ namespace StandardDataDb.Translate
             var zl = new ZapperPaymentNotificationPrintLine
             {
                 PrintText = (matchNewLine.Length == 0 ? "\n" : matchNewLine.ToString() + "\n"),
-                Align = LAlign.LEFT,
-                FontSize = LFontSize.NORMAL,
+                Align = LAlign.left,
+                FontSize = LFontSize.normal,
                 Bold = false,
                 Italic = false,
                 Underline = false
@@ -1166,11 +1166,11 @@ namespace StandardDataDb.Translate
                 {
                     if (matchCode.ToString().EndsWith("center}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        zl.Align = LAlign.CENTER;
+                        zl.Align = LAlign.center;
                     }
                     else if (matchCode.ToString().EndsWith("right}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        zl.Align = LAlign.RIGHT;
+                        zl.Align = LAlign.right;
                     }
                 }
                 else if (matchCode.ToString().StartsWith("{height:", StringComparison.InvariantCultureIgnoreCase))
@@ -1179,24 +1179,24 @@ namespace StandardDataDb.Translate
                     // DOUBLEHEIGHTWIDTH, and "single" removes only its own dimension.
                     if (matchCode.ToString().EndsWith("double}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        if (zl.FontSize == LFontSize.DOUBLEHEIGHTWIDTH || zl.FontSize == LFontSize.DOUBLEHEIGHT)
+                        if (zl.FontSize == LFontSize.width_height_x2 || zl.FontSize == LFontSize.height_x2)
                         {
-                            zl.FontSize = LFontSize.DOUBLEHEIGHTWIDTH;
+                            zl.FontSize = LFontSize.width_height_x2;
                         }
                         else
                         {
-                            zl.FontSize = LFontSize.DOUBLEWIDTH;
+                            zl.FontSize = LFontSize.width_x2;
                         }
                     }
                     else if (matchCode.ToString().EndsWith("single}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        if (zl.FontSize == LFontSize.DOUBLEHEIGHTWIDTH || zl.FontSize == LFontSize.DOUBLEHEIGHT)
+                        if (zl.FontSize == LFontSize.width_height_x2 || zl.FontSize == LFontSize.height_x2)
                         {
-                            zl.FontSize = LFontSize.DOUBLEHEIGHT;
+                            zl.FontSize = LFontSize.height_x2;
                         }
                         else
                         {
-                            zl.FontSize = LFontSize.NORMAL;
+                            zl.FontSize = LFontSize.normal;
                         }
                     }
                 }
@@ -1204,24 +1204,24 @@ namespace StandardDataDb.Translate
                 {
                     if (matchCode.ToString().EndsWith("double}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        if (zl.FontSize == LFontSize.DOUBLEHEIGHTWIDTH || zl.FontSize == LFontSize.DOUBLEWIDTH)
+                        if (zl.FontSize == LFontSize.width_height_x2 || zl.FontSize == LFontSize.width_x2)
                         {
-                            zl.FontSize = LFontSize.DOUBLEHEIGHTWIDTH;
+                            zl.FontSize = LFontSize.width_height_x2;
                         }
                         else
                         {
-                            zl.FontSize = LFontSize.DOUBLEHEIGHT;
+                            zl.FontSize = LFontSize.height_x2;
                         }
                     }
                     else if (matchCode.ToString().EndsWith("single}", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        if (zl.FontSize == LFontSize.DOUBLEHEIGHTWIDTH || zl.FontSize == LFontSize.DOUBLEWIDTH)
+                        if (zl.FontSize == LFontSize.width_height_x2 || zl.FontSize == LFontSize.width_x2)
                         {
-                            zl.FontSize = LFontSize.DOUBLEWIDTH;
+                            zl.FontSize = LFontSize.width_x2;
                         }
                         else
                         {
-                            zl.FontSize = LFontSize.NORMAL;
+                            zl.FontSize = LFontSize.normal;
                         }
                     }
                 }
@@ -1252,7 +1252,7 @@ namespace StandardDataDb.Translate
             // codes say.
             if (zl.PrintText.StartsWith("Ref:", StringComparison.InvariantCultureIgnoreCase))
             {
-                zl.FontSize = LFontSize.NORMAL;
+                zl.FontSize = LFontSize.normal;
                 zl.PrintText = "\n" + zl.PrintText;
             }
 
@@ -1280,12 +1280,12 @@ namespace StandardDataDb.Translate
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("\n");
-                if (ltype != LType.LTYPE_OPOS)
+                if (ltype != LType.OPOS)
                 {
-                    sb.Append(GenText(String2QRCodeEsc(url) + "\n", ltype, LAlign.CENTER));
+                    sb.Append(GenText(String2QRCodeEsc(url) + "\n", ltype, LAlign.center));
                 }
-                sb.Append(GenText("^ SCAN HERE ^\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
-                sb.Append(GenText("& PAY THIS BILL WITH SnapScan\n", ltype, LAlign.CENTER, bold: true));
+                sb.Append(GenText("^ SCAN HERE ^\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
+                sb.Append(GenText("& PAY THIS BILL WITH SnapScan\n", ltype, LAlign.center, bold: true));
                 return sb.ToString();
             }
             catch (Exception ex)
@@ -1481,7 +1481,7 @@ namespace StandardDataDb.Translate
 
                     if (showNL)
                     {
-                        sb.Append(GenText("\n", ltype, LAlign.LEFT, LFontSize.DOUBLEWIDTH));
+                        sb.Append(GenText("\n", ltype, LAlign.left, LFontSize.width_x2));
                     }
                 }
 
@@ -1736,7 +1736,7 @@ namespace StandardDataDb.Translate
                         // trimEnd is false, so each item keeps its closing line feed and items do
                         // not run together. Prices, discounts and add-on costs print only for item
                         // or modifier types and only when prices are on.
-                        sb.Append(Receipt2String_RItem(item, dbItem, ltype, LOutput.PRINTER, true, null, printPrice
+                        sb.Append(Receipt2String_RItem(item, dbItem, ltype, LOutput.Printer, true, null, printPrice
                             , true, printPrice, true, true, printPrice
                             , false, false, false, false, true, KTickets.KTicketType.Sent, false));
                     }
@@ -1755,14 +1755,14 @@ namespace StandardDataDb.Translate
                         var toAppend = ugHash.First().groupbyname;
                         toAppend = toAppend.IsNOE() ? "UNKNOWN" : toAppend.ToUpper();
                         if (!firstIt)
-                            sb.Append(GenText("\n", ltype, aligment: LAlign.LEFT, fontsize: dbItemGroupBy.styleEnum));
+                            sb.Append(GenText("\n", ltype, aligment: LAlign.left, fontsize: dbItemGroupBy.styleEnum));
                         sb.Append(GenText(toAppend + ":\n", ltype, dbItemGroupBy));
 
                         var enumByArId = ugHash.OrderBy(i => i.displayweight).GroupBy(i => i.ArticleId).SelectMany(x => x);
                         foreach (var ar in enumByArId)
                         {
                             var printPrice = withPrices && ar.IsItemOrModifierType;
-                            sb.Append(Receipt2String_RItem(ar, dbItem, ltype, LOutput.PRINTER, true, null, printPrice
+                            sb.Append(Receipt2String_RItem(ar, dbItem, ltype, LOutput.Printer, true, null, printPrice
                             , true, printPrice, true, true, printPrice
                             , false, false, false, false, true, KTickets.KTicketType.Sent, false));
                         }
@@ -1783,7 +1783,7 @@ namespace StandardDataDb.Translate
                 {
                     // Normal-size rows are 2+22+18 = 42 columns, the paper width. Double-size rows
                     // are 10+11 = 21 columns, because each character takes two.
-                    var p = (dept.styleEnum == LFontSize.DOUBLEHEIGHT || dept.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? "{0,-10}{1,11:N2}\n" : "  {0,-22}{1,18:N2}\n";
+                    var p = (dept.styleEnum == LFontSize.height_x2 || dept.styleEnum == LFontSize.width_height_x2) ? "{0,-10}{1,11:N2}\n" : "  {0,-22}{1,18:N2}\n";
                     foreach (var gd in enumToCalculate.Where(i => i.isprint && i.IsActiveStatusItemTypeParent).GroupBy(i => i.ArticleDepartmentId))
                     {
                         var f = (gd.First().ArticleDepartmentName ?? "?") + ":";
@@ -1808,7 +1808,7 @@ namespace StandardDataDb.Translate
                     {
                         // Same width rule as above. At normal size, 2+18+22 = 42 columns. At
                         // double size, 1+9+11 = 21 columns.
-                        var pTotal = (total.styleEnum == LFontSize.DOUBLEHEIGHT || total.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var pTotal = (total.styleEnum == LFontSize.height_x2 || total.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(pTotal, "TOTAL:", receipt.ri_total_brutto), ltype, total));
                     }
 
@@ -1817,7 +1817,7 @@ namespace StandardDataDb.Translate
                         var discount = ReceiptHeaderLine.Get("DISCOUNT", dbFields);
                         if (discount.visible)
                         {
-                            var p = (discount.styleEnum == LFontSize.DOUBLEHEIGHT || discount.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
+                            var p = (discount.styleEnum == LFontSize.height_x2 || discount.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
                             if (receipt.discount_brutto != 0)
                             {
                                 // The discount display value is printed as it is, with no number
@@ -1848,7 +1848,7 @@ namespace StandardDataDb.Translate
                         var tip = ReceiptHeaderLine.Get("TIP", dbFields);
                         if (tip.visible)
                         {
-                            var pTip = (tip.styleEnum == LFontSize.DOUBLEHEIGHT || tip.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
+                            var pTip = (tip.styleEnum == LFontSize.height_x2 || tip.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
                             sb.Append(GenText(String.Format(pTip, receipt.PriceLevelTipText.ToUpper() + ":", receipt.TipRateBruttoDisplay), ltype, tip));
                         }
                     }
@@ -1858,7 +1858,7 @@ namespace StandardDataDb.Translate
                         var ch = ReceiptHeaderLine.Get("SERVICE", dbFields);
                         if (ch.visible)
                         {
-                            var pCh = (ch.styleEnum == LFontSize.DOUBLEHEIGHT || ch.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
+                            var pCh = (ch.styleEnum == LFontSize.height_x2 || ch.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11}\n" : "  {0,-18}{1,22}\n";
                             sb.Append(GenText(String.Format(pCh, receipt.PriceLevelChargeText.ToUpper() + ":", receipt.ChargeRateBruttoDisplay), ltype, ch));
                         }
                     }
@@ -1867,7 +1867,7 @@ namespace StandardDataDb.Translate
                         var round = ReceiptHeaderLine.Get("ROUNDING", dbFields);
                         if (round.visible)
                         {
-                            var p = (round.styleEnum == LFontSize.DOUBLEHEIGHT || round.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                            var p = (round.styleEnum == LFontSize.height_x2 || round.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                             sb.Append(GenText(String.Format(p, "ROUNDING:", receipt.total_round_brutto), ltype, round));
                         }
                     }
@@ -1882,13 +1882,13 @@ namespace StandardDataDb.Translate
                         {
                             // The label here is wider than 18 columns, so this row uses 26 + 14 to
                             // keep the width at 42.
-                            var p = (sub.styleEnum == LFontSize.DOUBLEHEIGHT || sub.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-26}{1,14:N2}\n";
+                            var p = (sub.styleEnum == LFontSize.height_x2 || sub.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-26}{1,14:N2}\n";
                             sb.Append(GenText(String.Format(p, "SUBTOTAL excl discount:", receipt.ri_total_netto), ltype, sub));
                         }
                         var disc = ReceiptHeaderLine.Get("DISCOUNT_EX_TAX", dbFields);
                         if (disc.visible)
                         {
-                            var p = (disc.styleEnum == LFontSize.DOUBLEHEIGHT || disc.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11}\n" : "  {0,-26}{1,14}\n";
+                            var p = (disc.styleEnum == LFontSize.height_x2 || disc.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11}\n" : "  {0,-26}{1,14}\n";
                             sb.Append(GenText(String.Format(p, "DISCOUNT excl VAT:", receipt.DiscountRateBruttoDisplay), ltype, disc));
                         }
                     }
@@ -1898,14 +1898,14 @@ namespace StandardDataDb.Translate
                     // the settings.
                     if (subttl.visible || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice)
                     {
-                        var p = (subttl.styleEnum == LFontSize.DOUBLEHEIGHT || subttl.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (subttl.styleEnum == LFontSize.height_x2 || subttl.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(p, "SUBTOTAL:", receipt.total_netto), ltype, subttl));
                     }
 
                     var vatTtl = ReceiptHeaderLine.Get("TAX", dbFields);
                     if (vatTtl.visible || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice)
                     {
-                        var p = (vatTtl.styleEnum == LFontSize.DOUBLEHEIGHT || vatTtl.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (vatTtl.styleEnum == LFontSize.height_x2 || vatTtl.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(p, "VAT:", receipt.total_taxamount), ltype, vatTtl));
                     }
 
@@ -1919,7 +1919,7 @@ namespace StandardDataDb.Translate
                     var totTtl = ReceiptHeaderLine.Get("TOTAL DUE", dbFields);
                     if (totTtl.visible)
                     {
-                        var pTtl = (totTtl.styleEnum == LFontSize.DOUBLEHEIGHT || totTtl.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? "{0,-10}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var pTtl = (totTtl.styleEnum == LFontSize.height_x2 || totTtl.styleEnum == LFontSize.width_height_x2) ? "{0,-10}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(pTtl, "TOTAL DUE:", receipt.total_due_brutto), ltype, totTtl));
                     }
 
@@ -1947,7 +1947,7 @@ namespace StandardDataDb.Translate
                         String row;
                         int widthToTruncate;
 
-                        if (rps.styleEnum == LFontSize.DOUBLEHEIGHT || rps.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH)
+                        if (rps.styleEnum == LFontSize.height_x2 || rps.styleEnum == LFontSize.width_height_x2)
                         {
                             row = " {0,-9}{1,11:N2}\n";
                             widthToTruncate = 9;
@@ -1978,7 +1978,7 @@ namespace StandardDataDb.Translate
                         {
                             // For a foreign currency, the rate and the amount in the default
                             // currency print below the payment at normal size.
-                            sb.Append(GenText(String.Format("    (Rate = {0:0.########}, {1:C})\n", rp.currency_rate, rp.total_brutto), ltype, rps.alignEnum, fontsize: LFontSize.NORMAL, italic: rps.italic));
+                            sb.Append(GenText(String.Format("    (Rate = {0:0.########}, {1:C})\n", rp.currency_rate, rp.total_brutto), ltype, rps.alignEnum, fontsize: LFontSize.normal, italic: rps.italic));
                         }
                     }
 
@@ -2048,7 +2048,7 @@ namespace StandardDataDb.Translate
                         var yy = Gratuities.CachedList.Where(g => g.isactive && g.isprintsuggested).Select(g => new { ent = g, suggBrutto = g.CalculateSuggestedBrutto(receipt) }).Where(x => x.suggBrutto != 0).ToList();
                         if (yy.IsNotNOE())
                         {
-                            var p = (t.styleEnum == LFontSize.DOUBLEHEIGHT || t.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-11}{1,9:N2}\n" : "  {0,-22}{1,18:N2}\n";
+                            var p = (t.styleEnum == LFontSize.height_x2 || t.styleEnum == LFontSize.width_height_x2) ? " {0,-11}{1,9:N2}\n" : "  {0,-22}{1,18:N2}\n";
                             foreach (var tip in yy)
                             {
                                 sb.Append(GenText(String.Format(p, tip.ent.ReceiptName + ":", tip.suggBrutto), ltype, t));
@@ -2065,7 +2065,7 @@ namespace StandardDataDb.Translate
                     var tip = ReceiptHeaderLine.Get("EMPL TIP", dbFields);
                     if (tip.visible)
                     {
-                        var p = (tip.styleEnum == LFontSize.DOUBLEHEIGHT || tip.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (tip.styleEnum == LFontSize.height_x2 || tip.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(p, "EMPL TIP:", receipt.rp_tip_brutto), ltype, tip));
                     }
                 }
@@ -2076,7 +2076,7 @@ namespace StandardDataDb.Translate
                     var csh = ReceiptHeaderLine.Get("CHANGE", dbFields);
                     if (csh.visible)
                     {
-                        var p = (csh.styleEnum == LFontSize.DOUBLEHEIGHT || csh.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (csh.styleEnum == LFontSize.height_x2 || csh.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(p, "CHANGE:", receipt.total_change_brutto), ltype, csh));
                     }
                 }
@@ -2087,7 +2087,7 @@ namespace StandardDataDb.Translate
                     var cashback = ReceiptHeaderLine.Get("CASHBACK", dbFields);
                     if (cashback.visible)
                     {
-                        var p = (cashback.styleEnum == LFontSize.DOUBLEHEIGHT || cashback.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (cashback.styleEnum == LFontSize.height_x2 || cashback.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         sb.Append(GenText(String.Format(p, "CASHBACK:", receipt.total_cashback_brutto), ltype, cashback));
                     }
                 }
@@ -2099,7 +2099,7 @@ namespace StandardDataDb.Translate
                     var csh = ReceiptHeaderLine.Get("BALANCE", dbFields);
                     if (csh.visible)
                     {
-                        var p = (csh.styleEnum == LFontSize.DOUBLEHEIGHT || csh.styleEnum == LFontSize.DOUBLEHEIGHTWIDTH) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
+                        var p = (csh.styleEnum == LFontSize.height_x2 || csh.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11:N2}\n" : "  {0,-18}{1,22:N2}\n";
                         var text = receipt.IsBalancePaymentType ? "RECEIVED:" : "BALANCE:";
                         var totalToPrint = receipt.IsBalancePaymentType ? receipt.ReceivedTotalBrutto : receipt.BalanceTotalBrutto;
                         sb.Append(GenText(String.Format(p, text, totalToPrint), ltype, csh));
@@ -2254,8 +2254,8 @@ namespace StandardDataDb.Translate
                         // On a printer, children not flagged for printing appear only when
                         // printNonPrintableChilds is set. On a display, voided children or
                         // display-flagged ones pass.
-                        if ((lOutput == LOutput.PRINTER && (printNonPrintableChilds || c.isprint))
-                            || (lOutput == LOutput.DISPLAY && (printVoidedChilds || c.isdisplayprint)))
+                        if ((lOutput == LOutput.Printer && (printNonPrintableChilds || c.isprint))
+                            || (lOutput == LOutput.Display && (printVoidedChilds || c.isdisplayprint)))
                         {
                             // With printVoidedChilds set, voided children pass whatever the slip
                             // type.
@@ -2460,7 +2460,7 @@ namespace StandardDataDb.Translate
                 StringBuilder sb = new StringBuilder();
 
                 sb.Append("\n\n\n");
-                sb.Append(GenText("* VOID SLIP *\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText("* VOID SLIP *\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append(GenTextB(separatorSingle, ltype));
                 sb.Append(Env.E.CompanyName + "\n");
                 sb.Append(GenTextB(separatorDouble, ltype));
@@ -2503,7 +2503,7 @@ namespace StandardDataDb.Translate
                 {
                     // A null dbItem makes GenText fall back to plain left normal text. The tag is
                     // forced and the delete code and FOC are printed, so the void reason is shown.
-                    sb.Append(Receipt2String_RItem(item, null, ltype, LOutput.PRINTER, true, null, true, true,
+                    sb.Append(Receipt2String_RItem(item, null, ltype, LOutput.Printer, true, null, true, true,
                         true, true, true, true, true, false, true, true, true, KTickets.KTicketType.Void, false));
                 }
 
@@ -2531,7 +2531,7 @@ namespace StandardDataDb.Translate
                 StringBuilder sb = new StringBuilder();
 
                 sb.Append("\n\n\n");
-                sb.Append(GenText("* CHANGE SLIP *\n", ltype, LAlign.CENTER, LFontSize.DOUBLEHEIGHTWIDTH, true));
+                sb.Append(GenText("* CHANGE SLIP *\n", ltype, LAlign.center, LFontSize.width_height_x2, true));
                 sb.Append(GenTextB(separatorSingle, ltype));
                 sb.Append(Env.E.CompanyName + "\n");
                 sb.Append(GenTextB(separatorDouble, ltype));
@@ -2572,7 +2572,7 @@ namespace StandardDataDb.Translate
                 //Items
                 foreach (var item in ritemsToPrint.Where(r => r.IsParent).OrderBy(r => r.displayweight))
                 {
-                    sb.Append(Receipt2String_RItem(item, null, ltype, LOutput.PRINTER, true, null, true, true,
+                    sb.Append(Receipt2String_RItem(item, null, ltype, LOutput.Printer, true, null, true, true,
                         true, true, true, true, true, false, true, true, true, KTickets.KTicketType.Change, false));
                 }
 

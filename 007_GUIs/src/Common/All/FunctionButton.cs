@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using GUIs.Raw;
 using Krypton.Toolkit;
-using StandardDataDb.Api.ApiGloriaFood;
-using StandardDataDb.Api.ApiHotelier;
-using StandardDataDb.Api.ApiQ2B;
+using static StandardDataDb.Api.ApiGloriaFood;
+using static StandardDataDb.Api.ApiHotelier;
+using static StandardDataDb.Api.ApiQ2B;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardPure;
@@ -193,11 +193,11 @@ namespace GUIs.Common.All {
                     case Articles article: {
                             // Articles that are neither kitchen notes nor labels keep the
                             // Chk_ENDEV function.
-                            FnNumbers fnNumber = FnNumbers.Chk_ENDEV;
+                            FnNumbers fnNumber = FnNumbers.Item_Buy_ID;
                             if (article.IsKitchenNoteType)
-                                fnNumber = FnNumbers.PrintLabelKitchenNote;
+                                fnNumber = FnNumbers.Kitchen_Note_ID;
                             else if (article.IsLabelType)
-                                fnNumber = FnNumbers.PrintLabelSticker;
+                                fnNumber = FnNumbers.Label_ID;
 
                             functionButton.FunctionNumber = fnNumber;
                             functionButton.FunctionArg1 = article.id.ToString();
@@ -231,19 +231,19 @@ namespace GUIs.Common.All {
                         }
                         break;
                     case Users user: {
-                            functionButton.FunctionNumber = FnNumbers.Cashier;
+                            functionButton.FunctionNumber = FnNumbers.Login_User_By_ID;
                             functionButton.FunctionArg1 = user.id.ToString();
                             FastKryptonButton.SetTextAndImage(btn, originalButton.SetOriginalText(user.name), null, originalButton.SetOriginalImages(user.ImageBitmap, imageToBackground), imageToBackground);
                         }
                         break;
                     case Desks desk:
-                        functionButton.FunctionNumber = FnNumbers.Chk_NEWDESK;
+                        functionButton.FunctionNumber = FnNumbers.Table_OpenBy_ID;
                         functionButton.FunctionArg1 = desk.id.ToString();
                         // Desks set only the original text. No image or display call happens here.
                         originalButton.OriginalText = desk.name;
                         break;
                     case Payments pay: {
-                            functionButton.FunctionNumber = FnNumbers.Chk_PAYMENT;
+                            functionButton.FunctionNumber = FnNumbers.Payment_Add;
                             functionButton.FunctionArg1 = pay.id.ToString();
 
                             if (pay.backcolor is int backcolor2) {
@@ -476,15 +476,15 @@ namespace GUIs.Common.All {
         public static void SetUserAdditionalFields(FunctionButton btn, Users user) {
             try {
                 if (user.IsClockedOut) {
-                    btn.FunctionNumber = FnNumbers.ClockIn;
+                    btn.FunctionNumber = FnNumbers.Clock_In;
                     btn.BgColor = Color.Green;
                 }
                 else if (user.IsOnBreak) {
-                    btn.FunctionNumber = FnNumbers.ClockOutTmp;
+                    btn.FunctionNumber = FnNumbers.Clock_Break_Start;
                     btn.BgColor = Color.Red;
                 }
                 else if (user.IsClockedIn) {
-                    btn.FunctionNumber = FnNumbers.ClockOut;
+                    btn.FunctionNumber = FnNumbers.Clock_Out;
                     btn.BgColor = Color.Blue;
                 }
                 // The logged-in user is marked with a red border.

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GUIs.ReportProvider;
-using GUIs.StdTableForms;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;

@@ -31,7 +31,7 @@ namespace GUIs.Common.Order
     public SeatButton()
             : this(null, null, false)
     {
-      this.FunctionNumber = FnNumbers.fnButtonNumberseat;
+      this.FunctionNumber = FnNumbers.NotSetNonFocus;
     }
 
     public SeatButton(object entity, KryptonButton btnSample, bool imageToBackground)

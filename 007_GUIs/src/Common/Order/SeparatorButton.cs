@@ -17,7 +17,7 @@ namespace GUIs.Common.Order
 
     public SeparatorButton()
     {
-      this.FunctionNumber = FnNumbers.fnButtonNumberSeparator;
+      this.FunctionNumber = FnNumbers.NotSetNonFocus;
 
       // Label and argument both follow the current culture, so a comma is typed where the culture
       // uses a decimal comma.

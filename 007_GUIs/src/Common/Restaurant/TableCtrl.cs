@@ -7,7 +7,6 @@ using Krypton.Toolkit;
 using GUIs.Common.All;
 using GUIs.Manager;
 using GUIs.Raw;
-using GUIs.StdTableForms;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
@@ -56,7 +55,7 @@ namespace GUIs.Common.Restaurant {
     public TableCtrl() : this(true, null) { }
     public Guid DeskId = Guid.Empty;
     public TableCtrl(bool registerEvents, string arg1) {
-      FunctionNumber = StandardUtilities.FnNumbers.tabTableActionBtn;
+      FunctionNumber = StandardUtilities.FnNumbers.Table_OpenBy_ID;
       FunctionArg1 = arg1;
 
       Size = new Size(DefaultWidth, DefaultHeight);

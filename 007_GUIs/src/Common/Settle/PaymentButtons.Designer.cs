@@ -32,7 +32,7 @@ namespace GUIs.Common.Settle
             this.btnSample.FunctionArg1 = null;
             this.btnSample.FunctionArg2 = null;
             this.btnSample.FunctionArg3 = null;
-            this.btnSample.FunctionNumber = StandardUtilities.FnNumbers.PayCash;
+            this.btnSample.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.btnSample.FunctionYesOrNo = false;
             this.btnSample.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnSample.Location = new System.Drawing.Point(1, 1);

@@ -1,11 +1,6 @@
 using Equin.ApplicationFramework;
 using GUIs.Common.All;
-using GUIs.Common.PaymentSelection;
-using GUIs.Common.Tip;
-using GUIs.Editable;
-using GUIs.FiltersList;
 using GUIs.Manager;
-using GUIs.Helper;
 using Krypton.Toolkit;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
@@ -16,7 +11,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static GUIs.Common.Settle.ItemLines;
 
 namespace GUIs.Common.Settle
 {
@@ -378,7 +372,7 @@ namespace GUIs.Common.Settle
 						ReloadTextAndImageOnSizeChanged = false,
 						Dock = DockStyle.Fill,
 						Margin = new Padding(3),
-						FunctionNumber = FnNumbers.RPayments_AmountAuthorized,
+						FunctionNumber = FnNumbers.Payment_Edit_Base,
 						Enabled = rpayment.PaymentAllowTip || rpayment.PaymentAllowCashback,
 					};
 
@@ -400,7 +394,7 @@ namespace GUIs.Common.Settle
 						ReloadTextAndImageOnSizeChanged = false,
 						Dock = DockStyle.Fill,
 						Margin = new Padding(3),
-						FunctionNumber = FnNumbers.RPayments_AmountTip,
+						FunctionNumber = FnNumbers.Payment_Edit_Tip,
 						Enabled = rpayment.PaymentAllowTip,
 					};
 
@@ -422,7 +416,7 @@ namespace GUIs.Common.Settle
 						ReloadTextAndImageOnSizeChanged = false,
 						Dock = DockStyle.Fill,
 						Margin = new Padding(3),
-						FunctionNumber = FnNumbers.RPayments_Cashback,
+						FunctionNumber = FnNumbers.Payment_Edit_Cashback,
 						Enabled = rpayment.PaymentAllowCashback,
 					};
 
@@ -444,7 +438,7 @@ namespace GUIs.Common.Settle
 						ReloadTextAndImageOnSizeChanged = false,
 						Dock = DockStyle.Fill,
 						Margin = new Padding(3),
-						FunctionNumber = FnNumbers.RPayments_AmountTotal,
+						FunctionNumber = FnNumbers.Payment_Edit_Total,
 					};
 
 					tableButtons.Controls.Add(fbTotal, ColTotalIdx, rowIdx);
@@ -722,7 +716,7 @@ namespace GUIs.Common.Settle
 			this.functionButton6.FunctionArg1 = null;
 			this.functionButton6.FunctionArg2 = null;
 			this.functionButton6.FunctionArg3 = null;
-			this.functionButton6.FunctionNumber = StandardUtilities.FnNumbers.RPayments_AmountTotal;
+			this.functionButton6.FunctionNumber = StandardUtilities.FnNumbers.Payment_Edit_Total;
 			this.functionButton6.FunctionYesOrNo = false;
 			this.functionButton6.ImageName = null;
 			this.functionButton6.Name = "functionButton6";
@@ -764,7 +758,7 @@ namespace GUIs.Common.Settle
 			this.functionButton5.FunctionArg1 = null;
 			this.functionButton5.FunctionArg2 = null;
 			this.functionButton5.FunctionArg3 = null;
-			this.functionButton5.FunctionNumber = StandardUtilities.FnNumbers.RPayments_Cashback;
+			this.functionButton5.FunctionNumber = StandardUtilities.FnNumbers.Payment_Edit_Cashback;
 			this.functionButton5.FunctionYesOrNo = false;
 			this.functionButton5.ImageName = null;
 			this.functionButton5.Name = "functionButton5";
@@ -806,7 +800,7 @@ namespace GUIs.Common.Settle
 			this.btnOtherSample.FunctionArg1 = null;
 			this.btnOtherSample.FunctionArg2 = null;
 			this.btnOtherSample.FunctionArg3 = null;
-			this.btnOtherSample.FunctionNumber = StandardUtilities.FnNumbers.RPayments_AmountTip;
+			this.btnOtherSample.FunctionNumber = StandardUtilities.FnNumbers.Payment_Edit_Tip;
 			this.btnOtherSample.FunctionYesOrNo = false;
 			this.btnOtherSample.ImageName = null;
 			this.btnOtherSample.Name = "btnOtherSample";
@@ -848,7 +842,7 @@ namespace GUIs.Common.Settle
 			this.functionButton1.FunctionArg1 = null;
 			this.functionButton1.FunctionArg2 = null;
 			this.functionButton1.FunctionArg3 = null;
-			this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.RPayments_AmountAuthorized;
+			this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.Payment_Edit_Base;
 			this.functionButton1.FunctionYesOrNo = false;
 			this.functionButton1.ImageName = null;
 			this.functionButton1.Name = "functionButton1";

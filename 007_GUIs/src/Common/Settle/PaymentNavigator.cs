@@ -9,11 +9,6 @@ using StandardDataDb.LoyaltyBoxService;
 using StandardDataDb.Provider;
 using static Krypton.Toolkit.KryptonCustomPaletteBase;
 using GUIs.Manager;
-using GUIs.Forms;
-using StandardDataDb.Enums;
-using StandardData.Configurations;
-using StandardDataDb.Repositories_Services;
-using StandardDataDb.Repositories;
 using Krypton.Toolkit;
 
 namespace GUIs.Common.Settle

@@ -233,7 +233,7 @@ namespace GUIs.Common.Split
 
                 // The new check copies price level, session and split group from the open receipt,
                 // so it joins the same split.
-                var receipt = new Receipts(null, Receipts.ReceiptType.None, DbVars.receipt.pricelvl, DbVars.receipt.session, DbVars.receipt.clockin,
+                var receipt = new Receipts(null, Receipts.ReceiptType.Purchase, DbVars.receipt.pricelvl, DbVars.receipt.session, DbVars.receipt.clockin,
                                             DbVars.StartupDesk, false, null, DbVars.receipt.lastopen, null, false)
                 {
                     guestnr = guestnr,
@@ -682,8 +682,8 @@ namespace GUIs.Common.Split
 
                 // The children are rescaled before the parent takes its new measure, in the same
                 // order HandleSplit uses.
-                RItems.ChangeChildsTotalMeasure(null, initialTotalMeasure, newRItem.total_measure, newRItem);
-                newRItem.ChangeTotalMeasure(newRItem.total_measure);
+                RItems.ChangeChildsTotalMeasure(null, initialTotalMeasure, newRItem.total_measure, newRItem, false);
+                newRItem.ChangeTotalMeasure(newRItem.total_measure, validateOnly: false, forcedChange: true, calculateTotals: true);
 
                 // With every share merged back, the item is no longer split and drops its group
                 // id.
@@ -808,8 +808,8 @@ namespace GUIs.Common.Split
                             var trueTotalMeasure = basketLineItem.total_measure;
                             // Children are rescaled from the measure the item has before it
                             // changes, so ChangeTotalMeasure must run after this call, not before.
-                            RItems.ChangeChildsTotalMeasure(null, trueTotalMeasure, avg, basketLineItem);
-                            basketLineItem.ChangeTotalMeasure(avg);
+                            RItems.ChangeChildsTotalMeasure(null, trueTotalMeasure, avg, basketLineItem, false);
+                            basketLineItem.ChangeTotalMeasure(avg, validateOnly: false, forcedChange: true, calculateTotals: true);
 
                             basketLineItem.splitnr = splitnr;
                             basketLineItem.modified = clockNowSql;
@@ -817,15 +817,15 @@ namespace GUIs.Common.Split
 
                         // The copy is created with newReceipt as its receipt, so it shows up on
                         // the target check without an explicit add here.
-                        var evenlySplittedRItem = prevRItem.ShallowCopy(takeParent: true, takeChilds: true, takeLogs: true, takeOthers: true, toReceipt: newReceipt);
+                        var evenlySplittedRItem = prevRItem.ShallowCopy(zeroId: true, zeroSharedCollections: true, cloneChilds: true, cloneOnlyActiveChilds: true, destReceipt: newReceipt);
                         evenlySplittedRItem.seatnr = newReceipt.guestnr;
                         // The new copy takes whatever rounding left over, so the shares always add
                         // back to totalSum exactly: 1 - 0.333 * 2 = 0.334.
                         decimal remainder = totalSum - (avg * toBeSplittedRitems.Count);
 
                         var evenlySplittedTotalMeasure = evenlySplittedRItem.total_measure;
-                        RItems.ChangeChildsTotalMeasure(null, evenlySplittedTotalMeasure, remainder, evenlySplittedRItem);
-                        evenlySplittedRItem.ChangeTotalMeasure(remainder);
+                        RItems.ChangeChildsTotalMeasure(null, evenlySplittedTotalMeasure, remainder, evenlySplittedRItem, false);
+                        evenlySplittedRItem.ChangeTotalMeasure(remainder, validateOnly: false, forcedChange: true, calculateTotals: true);
 
                         evenlySplittedRItem.splitnr = splitnr;
                         evenlySplittedRItem.modified = clockNowSql;

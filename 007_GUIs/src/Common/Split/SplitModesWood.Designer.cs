@@ -50,7 +50,7 @@ namespace GUIs.Common.Split
             this.cbtnSelect.FunctionArg1 = null;
             this.cbtnSelect.FunctionArg2 = null;
             this.cbtnSelect.FunctionArg3 = null;
-            this.cbtnSelect.FunctionNumber = StandardUtilities.FnNumbers.Item_SelectMode;
+            this.cbtnSelect.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_Select;
             this.cbtnSelect.FunctionYesOrNo = false;
             this.cbtnSelect.Name = "cbtnSelect";
             this.cbtnSelect.OriginalBackImage = null;
@@ -64,9 +64,9 @@ namespace GUIs.Common.Split
             this.cbtnSelect.StateCheckedPressed.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnSelect.StateCheckedTracking.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnSelect.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.cbtnSelect.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.cbtnSelect.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
-            this.cbtnSelect.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
+            this.cbtnSelect.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.cbtnSelect.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
+            this.cbtnSelect.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.cbtnSelect.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom)
                         | Krypton.Toolkit.PaletteDrawBorders.Left)
                         | Krypton.Toolkit.PaletteDrawBorders.Right)));
@@ -104,7 +104,7 @@ namespace GUIs.Common.Split
             this.cbtnCombine.FunctionArg1 = null;
             this.cbtnCombine.FunctionArg2 = null;
             this.cbtnCombine.FunctionArg3 = null;
-            this.cbtnCombine.FunctionNumber = StandardUtilities.FnNumbers.Item_CombineMode;
+            this.cbtnCombine.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_Combine;
             this.cbtnCombine.FunctionYesOrNo = false;
             this.cbtnCombine.Name = "cbtnCombine";
             this.cbtnCombine.OriginalBackImage = null;
@@ -118,9 +118,9 @@ namespace GUIs.Common.Split
             this.cbtnCombine.StateCheckedPressed.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnCombine.StateCheckedTracking.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnCombine.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.cbtnCombine.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.cbtnCombine.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
-            this.cbtnCombine.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
+            this.cbtnCombine.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.cbtnCombine.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
+            this.cbtnCombine.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.cbtnCombine.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom)
                         | Krypton.Toolkit.PaletteDrawBorders.Left)
                         | Krypton.Toolkit.PaletteDrawBorders.Right)));
@@ -158,7 +158,7 @@ namespace GUIs.Common.Split
             this.cbtnSplitItem.FunctionArg1 = null;
             this.cbtnSplitItem.FunctionArg2 = null;
             this.cbtnSplitItem.FunctionArg3 = null;
-            this.cbtnSplitItem.FunctionNumber = StandardUtilities.FnNumbers.ItemSplit_SplitMode;
+            this.cbtnSplitItem.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_SplitItem;
             this.cbtnSplitItem.FunctionYesOrNo = false;
             this.cbtnSplitItem.Name = "cbtnSplitItem";
             this.cbtnSplitItem.OriginalBackImage = null;
@@ -172,9 +172,9 @@ namespace GUIs.Common.Split
             this.cbtnSplitItem.StateCheckedPressed.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnSplitItem.StateCheckedTracking.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnSplitItem.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.cbtnSplitItem.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.cbtnSplitItem.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
-            this.cbtnSplitItem.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
+            this.cbtnSplitItem.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.cbtnSplitItem.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
+            this.cbtnSplitItem.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.cbtnSplitItem.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom)
                         | Krypton.Toolkit.PaletteDrawBorders.Left)
                         | Krypton.Toolkit.PaletteDrawBorders.Right)));
@@ -212,7 +212,7 @@ namespace GUIs.Common.Split
             this.cbtnUnsplitItem.FunctionArg1 = null;
             this.cbtnUnsplitItem.FunctionArg2 = null;
             this.cbtnUnsplitItem.FunctionArg3 = null;
-            this.cbtnUnsplitItem.FunctionNumber = StandardUtilities.FnNumbers.ItemUnsplit_UnsplitMode;
+            this.cbtnUnsplitItem.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_UnsplitItem;
             this.cbtnUnsplitItem.FunctionYesOrNo = false;
             this.cbtnUnsplitItem.Name = "cbtnUnsplitItem";
             this.cbtnUnsplitItem.OriginalBackImage = null;
@@ -226,9 +226,9 @@ namespace GUIs.Common.Split
             this.cbtnUnsplitItem.StateCheckedPressed.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnUnsplitItem.StateCheckedTracking.Back.Color1 = System.Drawing.Color.DarkOrange;
             this.cbtnUnsplitItem.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.cbtnUnsplitItem.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.cbtnUnsplitItem.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
-            this.cbtnUnsplitItem.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
+            this.cbtnUnsplitItem.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.cbtnUnsplitItem.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
+            this.cbtnUnsplitItem.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.cbtnUnsplitItem.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom)
                         | Krypton.Toolkit.PaletteDrawBorders.Left)
                         | Krypton.Toolkit.PaletteDrawBorders.Right)));
@@ -263,7 +263,7 @@ namespace GUIs.Common.Split
             this.btnSelectAllItems.FunctionArg1 = null;
             this.btnSelectAllItems.FunctionArg2 = null;
             this.btnSelectAllItems.FunctionArg3 = null;
-            this.btnSelectAllItems.FunctionNumber = StandardUtilities.FnNumbers.ItemSelect_All;
+            this.btnSelectAllItems.FunctionNumber = StandardUtilities.FnNumbers.Basket_Select_All;
             this.btnSelectAllItems.FunctionYesOrNo = false;
             this.btnSelectAllItems.ImageName = null;
             this.btnSelectAllItems.Name = "btnSelectAllItems";
@@ -275,8 +275,8 @@ namespace GUIs.Common.Split
             this.btnSelectAllItems.OverrideDefault.Back.Color2 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
             this.btnSelectAllItems.ReloadTextAndImageOnSizeChanged = true;
             this.btnSelectAllItems.StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
-            this.btnSelectAllItems.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.btnSelectAllItems.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
+            this.btnSelectAllItems.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.btnSelectAllItems.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
             this.btnSelectAllItems.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSelectAllItems.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.btnSelectAllItems.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -306,7 +306,7 @@ namespace GUIs.Common.Split
             this.btnSelectNoneItems.FunctionArg1 = null;
             this.btnSelectNoneItems.FunctionArg2 = null;
             this.btnSelectNoneItems.FunctionArg3 = null;
-            this.btnSelectNoneItems.FunctionNumber = StandardUtilities.FnNumbers.ItemSelect_None;
+            this.btnSelectNoneItems.FunctionNumber = StandardUtilities.FnNumbers.Basket_Select_None;
             this.btnSelectNoneItems.FunctionYesOrNo = false;
             this.btnSelectNoneItems.ImageName = null;
             this.btnSelectNoneItems.Name = "btnSelectNoneItems";
@@ -318,8 +318,8 @@ namespace GUIs.Common.Split
             this.btnSelectNoneItems.OverrideDefault.Back.Color2 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
             this.btnSelectNoneItems.ReloadTextAndImageOnSizeChanged = true;
             this.btnSelectNoneItems.StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
-            this.btnSelectNoneItems.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRectangle;
-            this.btnSelectNoneItems.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Form;
+            this.btnSelectNoneItems.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
+            this.btnSelectNoneItems.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
             this.btnSelectNoneItems.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSelectNoneItems.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.btnSelectNoneItems.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;

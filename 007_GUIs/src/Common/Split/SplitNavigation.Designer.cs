@@ -48,7 +48,7 @@ partial class SplitNavigation
         this.functionButton1.FunctionArg1 = null;
         this.functionButton1.FunctionArg2 = null;
         this.functionButton1.FunctionArg3 = null;
-        this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.FnSplitEvenly;
+        this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.Split_Evenly;
         this.functionButton1.FunctionYesOrNo = false;
         this.functionButton1.ImageName = null;
         this.functionButton1.Name = "functionButton1";
@@ -61,7 +61,7 @@ partial class SplitNavigation
         this.functionButton1.ReloadTextAndImageOnSizeChanged = true;
         this.functionButton1.StateCommon.Back.Color1 = System.Drawing.Color.Green;
         this.functionButton1.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        this.functionButton1.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+        this.functionButton1.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         this.functionButton1.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
         this.functionButton1.StateCommon.Content.LongText.Font =
             new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
@@ -91,7 +91,7 @@ partial class SplitNavigation
         this.functionButton3.FunctionArg1 = null;
         this.functionButton3.FunctionArg2 = null;
         this.functionButton3.FunctionArg3 = null;
-        this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.JamUnsplitSelected;
+        this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_UnsplitItem;
         this.functionButton3.FunctionYesOrNo = false;
         this.functionButton3.ImageName = null;
         this.functionButton3.Name = "functionButton3";
@@ -104,7 +104,7 @@ partial class SplitNavigation
         this.functionButton3.ReloadTextAndImageOnSizeChanged = false;
         this.functionButton3.StateCommon.Back.Color1 = System.Drawing.Color.Red;
         this.functionButton3.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        this.functionButton3.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+        this.functionButton3.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         this.functionButton3.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
         this.functionButton3.StateCommon.Content.LongText.Font =
             new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
@@ -135,7 +135,7 @@ partial class SplitNavigation
         this.functionButton2.FunctionArg1 = null;
         this.functionButton2.FunctionArg2 = null;
         this.functionButton2.FunctionArg3 = null;
-        this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.JamSplitText;
+        this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_SplitItem;
         this.functionButton2.FunctionYesOrNo = false;
         this.functionButton2.ImageName = null;
         this.functionButton2.Name = "functionButton2";
@@ -148,7 +148,7 @@ partial class SplitNavigation
         this.functionButton2.ReloadTextAndImageOnSizeChanged = false;
         this.functionButton2.StateCommon.Back.Color1 = System.Drawing.Color.Green;
         this.functionButton2.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        this.functionButton2.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+        this.functionButton2.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         this.functionButton2.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
         this.functionButton2.StateCommon.Content.LongText.Font =
             new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
@@ -179,7 +179,7 @@ partial class SplitNavigation
         this.btnSplitEvenly.FunctionArg1 = null;
         this.btnSplitEvenly.FunctionArg2 = null;
         this.btnSplitEvenly.FunctionArg3 = null;
-        this.btnSplitEvenly.FunctionNumber = StandardUtilities.FnNumbers.SelectSplitSelected;
+        this.btnSplitEvenly.FunctionNumber = StandardUtilities.FnNumbers.Split_Evenly;
         this.btnSplitEvenly.FunctionYesOrNo = false;
         this.btnSplitEvenly.ImageName = null;
         this.btnSplitEvenly.Name = "btnSplitEvenly";
@@ -192,7 +192,7 @@ partial class SplitNavigation
         this.btnSplitEvenly.ReloadTextAndImageOnSizeChanged = true;
         this.btnSplitEvenly.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
         this.btnSplitEvenly.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        this.btnSplitEvenly.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+        this.btnSplitEvenly.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         this.btnSplitEvenly.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
         this.btnSplitEvenly.StateCommon.Content.LongText.Font =
             new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
@@ -222,7 +222,7 @@ partial class SplitNavigation
         this.btnCombineAll.FunctionArg1 = null;
         this.btnCombineAll.FunctionArg2 = null;
         this.btnCombineAll.FunctionArg3 = null;
-        this.btnCombineAll.FunctionNumber = StandardUtilities.FnNumbers.CombineSelected;
+        this.btnCombineAll.FunctionNumber = StandardUtilities.FnNumbers.Split_Combine_All;
         this.btnCombineAll.FunctionYesOrNo = false;
         this.btnCombineAll.ImageName = null;
         this.btnCombineAll.Name = "btnCombineAll";
@@ -235,7 +235,7 @@ partial class SplitNavigation
         this.btnCombineAll.ReloadTextAndImageOnSizeChanged = true;
         this.btnCombineAll.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
         this.btnCombineAll.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        this.btnCombineAll.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+        this.btnCombineAll.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         this.btnCombineAll.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
         this.btnCombineAll.StateCommon.Content.LongText.Font =
             new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
