@@ -70,6 +70,7 @@ namespace Tests
             Assert.Equal(12.34m, 1234.Int100ToDecimal());
             Assert.Equal(10.10m, MathHelper.RoundBankers(10.125m, 0.05m));
             Assert.Equal(10.10m, MathHelper.RoundBankers(10.149m, 0.05m, true));
+            Assert.Equal(0.13m, 0.125m.Round(2));
             Assert.Equal(1, 0.Return1When0());
             Assert.Equal(1.5m, ObjHelper.Object2DecimalInvariant("1.5"));
             Assert.Null(ObjHelper.Object2Int("abc"));

@@ -77,6 +77,12 @@ namespace StandardDataDb {
       public SqlConnectionStringBuilder GetSqlConnectionStringBuilder() {
          if (!CpConnectionString.IsNotNOE())
             return null;
+         // A PostgreSQL string gives its server and database in the same two fields, for the
+         // callers that show and check them.
+         if (SqlHelper.IsPostgreSql(CpConnectionString)) {
+            var pg = new NpgsqlConnectionStringBuilder(CpConnectionString);
+            return new SqlConnectionStringBuilder { DataSource = pg.Host + "," + pg.Port, InitialCatalog = pg.Database };
+         }
          var result = SqlHelper.CreateValidatedConnectionStringBuilder(CpConnectionString);
          return result;
       }

@@ -4,7 +4,6 @@ using JalsaLix.ApiContracts;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.FilteringEntities;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -14,10 +13,8 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using RR = StandardUtilities.RR;
-using RR_Item = StandardUtilities.RR_Item;
-using RR_TextError = StandardUtilities.RR_TextError;
-using StandardDataDb.Reports.Docs;
-using ReportDb.ReportsOuter;
+using RR_Item = StandardUtilities.RR;
+using RR_TextError = StandardUtilities.RR;
 #pragma warning disable 1591
 
 namespace ePOS.Api
@@ -28,7 +25,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetOutPayment(EntityByIdRequest_Api request)
         {
-            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.Fiscal, ApiEndpoints.Get_OutPayment);
+            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetOutPayment);
             OnApiLog("In: " + rr_api_auth.GetText(), false);
             if (RRHelper.IsNotOk(rr_api_auth))
             {
@@ -96,7 +93,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetEmployees(EntityListRequest_Api request)
         {
-            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.Fiscal, ApiEndpoints.Get_Employees);
+            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetEmployees);
             OnApiLog("In: " + rr_api_auth.GetText(), false);
             if (RRHelper.IsNotOk(rr_api_auth))
             {
@@ -167,7 +164,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetPendingOrders(PendingOrderListRequest_Api request)
         {
-            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.Orders, ApiEndpoints.Get_PendingOrders);
+            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetPendingOrders);
             OnApiLog("In: " + rr_api_auth.GetText(), false);
             if (RRHelper.IsNotOk(rr_api_auth))
             {
@@ -225,7 +222,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetPendingOrder(EntityByIdRequest_Api request)
         {
-            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.Orders, ApiEndpoints.Get_PendingOrder);
+            RR rr_api_auth = CheckUser(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetPendingOrder);
             OnApiLog("In: " + rr_api_auth.GetText(), false);
             if (RRHelper.IsNotOk(rr_api_auth))
             {

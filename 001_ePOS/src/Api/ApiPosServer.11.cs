@@ -14,21 +14,21 @@ namespace ePOS.Api
     {
         // ---------- Users ------------------------------------------------
 
-        public global::System.IO.Stream UpdateUser(IdealPOS.ApiContracts.User_Api request)
+        public global::System.IO.Stream UpdateUser(JalsaLix.ApiContracts.User_Api request)
         {
             // Every endpoint checks authorisation first. A failed check returns a null body with
             // no error message.
-            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.WAITER_API, global::StandardUtilities.ApiEndpoints.IIdealPOSWaiterV1_UpdateUser );
+            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.POS, global::StandardUtilities.ApiEndpoints.UpdateUser );
             OnApiLog( "In: " + global::StandardUtilities.RRHelper.GetText( rrApiAuth ), false );
             if (global::StandardUtilities.RRHelper.IsNotOk( rrApiAuth ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>
                     ( null  );
 
             // Permission is checked before the request is validated, so callers without write
             // access learn nothing about the input.
             if (!RequireWriteLevel( ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( 
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( 
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                     { 
                         IsError = true, 
                         Message = "You do not have permission to edit users."
@@ -37,8 +37,8 @@ namespace ePOS.Api
             // Guid.Empty is rejected here, because CreateUser uses it to mean "no existing user"
             // in the PIN check.
             if (request == null || request.user_id == global::System.Guid.Empty)
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                     {
                         IsError = true, 
                         Message = "A valid user id is required."
@@ -51,8 +51,8 @@ namespace ePOS.Api
                 {
                     Users user = BaseEntity<Users>.Get( dbScope, request.user_id );
                     if (user == null )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                             {
                                 IsError = true, 
                                 Message = "User not found."
@@ -61,8 +61,8 @@ namespace ePOS.Api
                     // The PIN uniqueness check excludes this user's own id, so keeping the current
                     // PIN does not collide with itself. CreateUser passes Guid.Empty instead.
                     if (!ValidateNewPinUnique( dbScope, request.user_new_pin, EntityHelper.GetId( user ), out var pinMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                             {
                                 IsError = true, 
                                 Message = pinMessage
@@ -71,15 +71,15 @@ namespace ePOS.Api
                     // Profile, jobs and desks are all resolved before any field on the entity
                     // changes. A failure here leaves the loaded user untouched.
                     if (!ResolveSecProfile( dbScope, request, out var secProfile, out var profileMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                             {
                                 IsError = true, Message = profileMessage
                             } );
 
                     if (!ResolveUserJobs( dbScope, request.user_job_ids, out var userJobs, out var jobsMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                             {
                                 IsError = true, 
                                 Message = jobsMessage
@@ -106,8 +106,8 @@ namespace ePOS.Api
                     // returns an error before Update runs, even though fields on the loaded entity
                     // have already changed.
                     if (!ApplyUserEditableSecrets( dbScope, user, request, out var secretsMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                             {
                                 IsError = true, 
                                 Message = secretsMessage
@@ -135,7 +135,7 @@ namespace ePOS.Api
                     if (updateResult.IsNotOk() )
                     {
                         OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: update user {EntityHelper.GetId( user )} FAILED ({updateResult.GetResult()}): {updateResult.GetMessage()}" , false );
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(new  global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>()
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(new  global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>()
                         {
                             IsError = true, Message = updateResult.GetMessage() ?? "Update failed."
                         });
@@ -144,8 +144,8 @@ namespace ePOS.Api
                     // The response maps the saved entity with MapUser, not the full mapping that
                     // GetUser uses.
                     OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: updated user {EntityHelper.GetId( user )} by user {CurrentUser?.UserId}", false );
-                    return WriteJsonResponse<IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>>(
-                        new IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>()
+                    return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>>(
+                        new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>()
                         {
                             Item = MapUser( user ) });
                 },
@@ -154,27 +154,27 @@ namespace ePOS.Api
                 {
                     // Full exception details go only to the log. The caller gets a fixed message.
                     OnApiLogEx( $"In: {RRHelper.GetText( rrApiAuth )}: {ex}", typeof( ApiPosServer ) );
-                    return WriteJsonResponse<IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>>(
-                        new IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>()
+                    return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>>(
+                        new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>()
                         {
                             IsError = true, 
                             Message = "Update failed." });
                 } );
         }
 
-        public global::System.IO.Stream GetUser(global::IdealPOS.ApiContracts.EntityByIdRequest_Api request)
+        public global::System.IO.Stream GetUser(global::JalsaLix.ApiContracts.EntityByIdRequest_Api request)
         {
-            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.WAITER_API, global::StandardUtilities.ApiEndpoints.IIdealPOSWaiterV1_GetUser );
+            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.POS, global::StandardUtilities.ApiEndpoints.GetUser );
             OnApiLog( "In: " + global::StandardUtilities.RRHelper.GetText( rrApiAuth ), false );
             if (global::StandardUtilities.RRHelper.IsNotOk( rrApiAuth ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( null  );
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null  );
             // Reading a user needs the PII read level. On failure the body is null rather than an
             // error message.
             if (!RequirePiiReadLevel( ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( null );
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null );
             if (request == null || request.Id == global::System.Guid.Empty)
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) {  IsError = true, Message = "A valid user id is required."  });
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) {  IsError = true, Message = "A valid user id is required."  });
 
             // The read runs at ReadUncommitted, so it may see data from transactions that have not
             // yet committed.
@@ -183,13 +183,13 @@ namespace ePOS.Api
                 {
                     global::StandardDataDb.Entities.Users user = global::StandardDataDb.Entities.BaseEntity<global::StandardDataDb.Entities.Users>.Get( dbScope, request.Id );
                     if (user == null )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) { IsError = true, Message = "User not found." });
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) { IsError = true, Message = "User not found." });
                     // The counts guard against null collections and fall back to 0.
                     OnApiLog( $"Out: {global::StandardUtilities.RRHelper.GetText( rrApiAuth )}: user {global::StandardDataDb.Entities.EntityHelper.GetId( user )} jobs={user.userjobs?.Count ?? 0} desks={user.desks?.Count ?? 0}",
                         false );
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) { Item = MapUserFull( user )  });
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) { Item = MapUserFull( user )  });
                 },
                 typeof( ApiPosServer ), false, IsolationLevel.ReadUncommitted,
                 e =>
@@ -197,27 +197,27 @@ namespace ePOS.Api
                     OnApiLogEx( $"In: {global::StandardUtilities.RRHelper.GetText( rrApiAuth )}: {e}", typeof( ApiPosServer ) );
                     // Read failures return a null body, unlike the write endpoints, which return
                     // an error message.
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( null );
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null );
                 } );
         }
 
         // ---------- Create / Delete / Import z JSON ----------
 
         /// <summary>Tworzy nowego użytkownika WAITER POS.</summary>
-        public global::System.IO.Stream CreateUser(global::IdealPOS.ApiContracts.User_Api request)
+        public global::System.IO.Stream CreateUser(global::JalsaLix.ApiContracts.User_Api request)
         {
-            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.WAITER_API, global::StandardUtilities.ApiEndpoints.IIdealPOSWaiterV1_CreateUser );
+            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.POS, global::StandardUtilities.ApiEndpoints.CreateUser );
             OnApiLog( "In: " + global::StandardUtilities.RRHelper.GetText( rrApiAuth ), false );
             if (global::StandardUtilities.RRHelper.IsNotOk( rrApiAuth ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( null  );
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null  );
             if (!RequireWriteLevel( ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                         { IsError = true, Message = "You do not have permission to create users."  });
             // There is no id check on create, because the id comes from Save.
             if (request == null )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                         { IsError = true, Message = "Request is required." });
 
             return new DbScope( null, false ).RunBodyTransaction<global::System.IO.Stream>(
@@ -226,17 +226,17 @@ namespace ePOS.Api
                     // The checks run in a different order from UpdateUser: profile comes before
                     // PIN. Any failure stops the call before an entity is created.
                     if (!ResolveSecProfile( dbScope, request, out var secProfile, out var profileMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                                 { IsError = true, Message = profileMessage } );
                     // Guid.Empty means no existing user is excluded from the uniqueness check.
                     if (!ValidateNewPinUnique( dbScope, request.user_new_pin, System.Guid.Empty, out var pinMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                                 { IsError = true, Message = pinMessage  });
                     if (!ResolveUserJobs( dbScope, request.user_job_ids, out var userJobs, out var jobsMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                                 { IsError = true, Message = jobsMessage  });
                     var desks = ResolveUserDesks( dbScope, request.user_desk_ids );
 
@@ -258,8 +258,8 @@ namespace ePOS.Api
                     // Secrets are applied to the new entity before it is saved. If this fails,
                     // nothing is persisted.
                     if (!ApplyUserEditableSecrets( dbScope, user, request, out var secretsMessage ) )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                                 { IsError = true, Message = secretsMessage  });
                     if (userJobs != null )
                         {  user.userjobs.Clear( );  user.userjobs.UnionWith( userJobs );  }
@@ -271,15 +271,15 @@ namespace ePOS.Api
                     if (result.IsNotOk() )
                     {
                         OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: create user FAILED ({result.GetResult()}): {result.GetMessage()}" , false );
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(new  global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>()
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(new  global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>()
                         {
                             IsError = true, Message = result.GetMessage() ?? "Create failed."
                         });
                     }
 
                     OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: created user {EntityHelper.GetId( user )} by user {CurrentUser?.UserId}", false );
-                    return WriteJsonResponse<IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>>(
-                        new IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>()
+                    return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>>(
+                        new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>()
                         {
                             Item = MapUser( user ) });
                 },
@@ -287,8 +287,8 @@ namespace ePOS.Api
                 ( ex ) =>
                 {
                     OnApiLogEx( $"In: {RRHelper.GetText( rrApiAuth )}: {ex}", typeof( ApiPosServer ) );
-                    return WriteJsonResponse<IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>>(
-                        new IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.User_Api>()
+                    return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>>(
+                        new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.User_Api>()
                         {
                             IsError = true, Message = "Create failed."
                         });
@@ -296,19 +296,19 @@ namespace ePOS.Api
         }
 
         /// <summary>Usuwa użytkownika WAITER POS po id.</summary>
-        public global::System.IO.Stream DeleteUser(global::IdealPOS.ApiContracts.EntityDeleteRequest_Api request)
+        public global::System.IO.Stream DeleteUser(global::JalsaLix.ApiContracts.EntityDeleteRequest_Api request)
         {
-            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.WAITER_API, global::StandardUtilities.ApiEndpoints.IIdealPOSWaiterV1_DeleteUser );
+            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.POS, global::StandardUtilities.ApiEndpoints.DeleteUser );
             OnApiLog( "In: " + global::StandardUtilities.RRHelper.GetText( rrApiAuth ), false );
             if (global::StandardUtilities.RRHelper.IsNotOk( rrApiAuth ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( null  );
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null  );
             if (!RequireWriteLevel( ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                         { IsError = true, Message = "You do not have permission to delete users."  });
             if (request == null || request.Id == global::System.Guid.Empty)
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( )
                         {  IsError = true, Message = "A valid user id is required."  });
 
             return new DbScope( null, false ).RunBodyTransaction<global::System.IO.Stream>(
@@ -318,8 +318,8 @@ namespace ePOS.Api
                     // A missing user returns an empty result with no error, so deleting an absent
                     // id looks the same as a successful delete.
                     if (user == null )
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( 
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) );
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( 
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) );
 
                     // Any failure reported by Delete is passed back with its message, or "Delete
                     // failed." when the message is null.
@@ -327,52 +327,52 @@ namespace ePOS.Api
                     if (result.IsNotOk() )
                     {
                         OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: delete user {EntityHelper.GetId( user )} FAILED ({result.GetResult()}): {result.GetMessage()}", false );
-                        return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                            new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) { IsError = true, Message = result.GetMessage() ?? "Delete failed."  });
+                        return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                            new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) { IsError = true, Message = result.GetMessage() ?? "Delete failed."  });
                     }
 
                     OnApiLog( $"Out: {RRHelper.GetText( rrApiAuth )}: deleted user {EntityHelper.GetId( user )} by user {CurrentUser?.UserId}", false );
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>( 
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>( ) );
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( 
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) );
                 },
                 typeof( ApiPosServer ), false, null,
                 ex =>
                 {
                     OnApiLogEx( $"In: {RRHelper.GetText( rrApiAuth )}: {ex}", typeof( ApiPosServer ) );
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>>(
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.User_Api>() { IsError = true, Message = "Delete failed." });
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>() { IsError = true, Message = "Delete failed." });
                 } );
         }
 
         /// <summary>
         /// Importuje encje z JSON-a. JSON może być gzip/base64.
         /// </summary>
-        public global::System.IO.Stream ImportEntities(global::IdealPOS.ApiContracts.ImportEntitiesRequest_Api request)
+        public global::System.IO.Stream ImportEntities(global::JalsaLix.ApiContracts.ImportEntitiesRequest_Api request)
         {
-            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.WAITER_API, global::StandardUtilities.ApiEndpoints.IIdealPOSWaiterV1_ImportEntities );
+            global::StandardUtilities.RR rrApiAuth = CheckUser( System.ServiceModel.OperationContext.Current, global::StandardUtilities.ApiGroups.POS, global::StandardUtilities.ApiEndpoints.ImportEntities );
             OnApiLog( "In: " + global::StandardUtilities.RRHelper.GetText( rrApiAuth ), false );
             if (global::StandardUtilities.RRHelper.IsNotOk( rrApiAuth ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>( null  );
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>( null  );
             // Import requires the debug/support read level rather than the write level used for
             // user edits.
             if (!RequireDebugReadLevel( ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                         { IsError = true, Message = "Support access is required to import."  });
             if (request == null || string.IsNullOrWhiteSpace( request.table_name ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                         { IsError = true, Message = "An entity type is required."  });
             // Only names on the ImportEntityTypes list are passed on. Anything else is rejected
             // before the JSON is decoded.
-            if (!global::IdealPOS.ApiContracts.ImportEntityTypes.IsKnown( request.table_name ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+            if (!global::JalsaLix.ApiContracts.ImportEntityTypes.IsKnown( request.table_name ) )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                         { IsError = true, Message = $"Unsupported entity type '{request.table_name}'."  });
             // This check also guarantees that json[0] below has a character to read.
             if (string.IsNullOrWhiteSpace( request.json ) )
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                         { IsError = true, Message = "No JSON to import."  });
 
             string json = request.json.Trim( );
@@ -385,8 +385,8 @@ namespace ePOS.Api
                 // A null or blank result means the text was neither JSON nor a readable compressed
                 // payload, so the call stops here before anything is written.
                 if (string.IsNullOrWhiteSpace( decoded ) )
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                             { IsError = true, Message = "Invalid JSON (or unrecognised compressed format)."  });
                 // The decoded text is trimmed again so the import sees the same shape as plain
                 // input.
@@ -406,15 +406,15 @@ namespace ePOS.Api
                 // though IsKnown accepted the name above. Both checks report the same message.
                 DbRR importResult = Syncs.JsonToEntitiesByTableName( sync );
                 if (importResult == null )
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                             { IsError = true, Message = $"Unsupported entity type '{request.table_name}'."  });
 
                 // The per-record results come from the tag on the overall result. When the tag is
                 // missing or of another type, the summary has no items and both counts are zero.
                 var subResults = DbRRHelper.GetTag( importResult ) as System.Collections.Generic.IList<DbRR>;
                 var items = (subResults ?? new System.Collections.Generic.List<DbRR>( ))
-                    .Select( re => new IdealPOS.ApiContracts.ImportEntityResult_Api
+                    .Select( re => new JalsaLix.ApiContracts.ImportEntityResult_Api
                     {
                         result = re.GetResult( ).ToString( ),
                         message = re.GetMessage( )
@@ -422,7 +422,7 @@ namespace ePOS.Api
                 // fail_count is the number of items minus okCount. For example, with 5 sub-results
                 // of which 3 are ok, the summary reports ok=3 and fail=2.
                 int okCount = subResults != null ? subResults.Count( re => re.IsOk( ) ) : 0;
-                var summary = new IdealPOS.ApiContracts.ImportSummary_Api
+                var summary = new JalsaLix.ApiContracts.ImportSummary_Api
                 {
                     ok_count = okCount,
                     fail_count = items.Count - okCount,
@@ -434,12 +434,12 @@ namespace ePOS.Api
                 // results. If any record was reported, the summary is returned even if the whole
                 // import failed, so callers must read the counts.
                 if (!importResult.IsOk( ) && items.Count == 0 )
-                    return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                        new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                    return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                        new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                             { IsError = true, Message = importResult.GetMessage() ?? "Import failed."  });
 
-                return WriteJsonResponse<IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new IdealPOS.ApiContracts.EntityResult_Api<IdealPOS.ApiContracts.ImportSummary_Api>()
+                return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.ImportSummary_Api>()
                     {
                         Item = summary
                     });
@@ -447,8 +447,8 @@ namespace ePOS.Api
             catch (System.Exception ex)
             {
                 OnApiLogEx( $"In: {RRHelper.GetText( rrApiAuth )}: {ex}", typeof( ApiPosServer ) );
-                return WriteJsonResponse<global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>>(
-                    new global::IdealPOS.ApiContracts.EntityResult_Api<global::IdealPOS.ApiContracts.ImportSummary_Api>( )
+                return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>>(
+                    new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.ImportSummary_Api>( )
                         { IsError = true, Message = "Import failed."  });
             }
         }
@@ -457,9 +457,9 @@ namespace ePOS.Api
         /// Maps a customer entity to its API shape. The created and modified times are converted
         /// from UTC to Unix time.
         /// </summary>
-        private static global::IdealPOS.ApiContracts.Customer_Api MapCustomer(global::StandardDataDb.Entities.Customers c)
+        private static global::JalsaLix.ApiContracts.Customer_Api MapCustomer(global::StandardDataDb.Entities.Customers c)
         {
-            return new global::IdealPOS.ApiContracts.Customer_Api
+            return new global::JalsaLix.ApiContracts.Customer_Api
             {
                 customer_id = global::StandardDataDb.Entities.EntityHelper.GetId( c ),
                 customer_name = c.name,

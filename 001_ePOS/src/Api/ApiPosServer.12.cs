@@ -19,7 +19,7 @@ namespace ePOS.Api
     {
         public System.IO.Stream GetPeriods(EntityListRequest_Api request)
         {
-            RR rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.SettingsSetup_15000, ApiEndpoints.GetPeriods_16073);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPeriods);
             this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             // A failed access check returns a null JSON body with no message, unlike the
             // permission and validation failures below, which return an error result.
@@ -72,7 +72,7 @@ namespace ePOS.Api
 
         public System.IO.Stream CreatePeriod(Period_Api request)
         {
-            RR rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.SettingsSetup_15000, ApiEndpoints.CreatePeriod_16074);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreatePeriod);
             this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
@@ -133,7 +133,7 @@ namespace ePOS.Api
 
         public System.IO.Stream UpdatePeriod(Period_Api request)
         {
-            RR rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.SettingsSetup_15000, ApiEndpoints.UpdatePeriod_16075);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePeriod);
             this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
@@ -203,7 +203,7 @@ namespace ePOS.Api
 
         public System.IO.Stream DeletePeriod(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.SettingsSetup_15000, ApiEndpoints.DeletePeriod_16076);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeletePeriod);
             this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
@@ -262,7 +262,7 @@ namespace ePOS.Api
 
         public System.IO.Stream ReorderPeriods(PeriodReorderRequest_Api request)
         {
-            RR rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.SettingsSetup_15000, ApiEndpoints.ReorderPeriods_16077);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.ReorderPeriods);
             this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);

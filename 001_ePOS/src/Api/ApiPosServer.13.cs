@@ -18,7 +18,7 @@ namespace ePOS.Api
     {
       public Stream GetReportSets(EntityListRequest_Api request)
       {
-         RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports2_15000, ApiEndpoints.XXXX_MobileReports2_GetReportSets_16032);
+         RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetReportSets);
          OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
          // A failed check still returns a JSON body built from a null result, not an error status.
          if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(default(ReportSetsResult_Api));
@@ -99,7 +99,7 @@ namespace ePOS.Api
       }
       public Stream GetAdminNavigation(EntityListRequest_Api request)
       {
-         RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports2_15000, ApiEndpoints.XXXX_NavigationQuery_16086);
+         RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetAdminNavigation);
          OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
          if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(default(AdminNav_Api));
          return new DbScope().RunBodyTransaction<Stream>(
@@ -158,7 +158,7 @@ namespace ePOS.Api
          RR rr = null;
          try
          {
-            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports_7200, ApiEndpoints.XXXX_MobileReports_GetUpdFiles_7215);
+            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.AutoUpdate, ApiEndpoints.GetUpdateLatest);
             OnApiLog("In: " + RRHelper.GetText(rr));
             if (RRHelper.IsNotOk(rr)) return null;
             return File.Exists(UpdateHelper.SERVICE_LATEST_FILEPATH) ? File.ReadAllText(UpdateHelper.SERVICE_LATEST_FILEPATH) : null;
@@ -174,7 +174,7 @@ namespace ePOS.Api
          RR rr = null;
          try
          {
-            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports_7200, ApiEndpoints.XXXX_MobileReports_GetUpdFilesFile_7216);
+            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.AutoUpdate, ApiEndpoints.GetUpdateLatestFile);
             OnApiLog("In: " + RRHelper.GetText(rr));
             if (RRHelper.IsNotOk(rr)) return null;
             if (!File.Exists(UpdateHelper.SERVICE_LATEST_FILEPATH)) return null;
@@ -204,7 +204,7 @@ namespace ePOS.Api
          RR rr = null;
          try
          {
-            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports_7200, ApiEndpoints.XXXX_MobileReports_InstallUpdFile_7219);
+            rr = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.AutoUpdate, ApiEndpoints.InstallUpdateLatestFile);
             OnApiLog("In: " + RRHelper.GetText(rr));
             if (RRHelper.IsNotOk(rr)) return null;
             // Whether a prompt may be shown depends on the service mode flag and
@@ -223,7 +223,7 @@ namespace ePOS.Api
       /// </summary>
       public Stream GetEodsSummary(int pageIdx, int pageSize, string sort)
       {
-         RR rrApiAuth = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.XXXX_MobileReports2_15000, ApiEndpoints.XXXX_MobileReports2_GetEodsSummary_15050);
+         RR rrApiAuth = CheckLevel(System.ServiceModel.OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetEodsSummary);
          OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
          if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(default(IList<Eods_Api>));
          return new DbScope().RunBodyTransaction<Stream>(

@@ -27,7 +27,7 @@ namespace ePOS.Api
             try
             {
                 // Check credentials
-                rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_GenerateCustom);
+                rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetCustomReport);
                 // The request is logged before the auth result is checked, so refused calls are
                 // also recorded; the null-conditionals keep a missing request from throwing here.
                 OnApiLog($"{logPre}{RRHelper.GetText(rrApiAuth)}: Type={apiRequest?.ReportType}, Id={apiRequest?.ReportId}");

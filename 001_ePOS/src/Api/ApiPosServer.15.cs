@@ -16,15 +16,12 @@ using StandardDataDb.Entities;
 using DataDb;
 using DataDb.Api;
 
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.OnlineOrder;
+using JalsaLix.ApiContracts;
+using JalsaLix.ApiContracts.OnlineOrder;
 
 using StandardUtilities;
-using StandardUtilities.Types;
 using StandardPure;
-using ePOS.Documents;
 
-using static ePOS.Api.ApiPosHelper;
 
 namespace ePOS.Api
     {
@@ -40,7 +37,7 @@ namespace ePOS.Api
             {
             // Auth is checked before anything else. A failed check, or a disabled API, returns a
             // null JSON body rather than an error payload.
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.XApiGroup_OnlineOrder, ApiEndpoints.XApiEndp_GetMenu);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetMenu);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}", false);
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse<GetMenu_ApiResponse>(null);
@@ -363,7 +360,7 @@ namespace ePOS.Api
                 }
             else
                 {
-                RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.XApiGroup_OnlineOrder, ApiEndpoints.XApiEndp_PostOrder);
+                RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.PostOrder);
                 OnApiLog($"In: orderApi.DeviceApiOrderId={orderApi.DeviceApiOrderId} orderApi.PosOrderId={orderApi.PosOrderId}, {RRHelper.GetText(rrApiAuth)}");
 
                 if (RRHelper.IsNotOk(rrApiAuth))

@@ -13,8 +13,8 @@ using StandardDataDb.Provider;
 using GUIs;
 using NHibernate;
 using NHibernate.Criterion;
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.OnlineOrder;
+using JalsaLix.ApiContracts;
+using JalsaLix.ApiContracts.OnlineOrder;
 using StandardDataDb.Entities;
 
 namespace ePOS.Api
@@ -24,7 +24,7 @@ namespace ePOS.Api
         #region Online Order
         public GetOrder_ApiResponse GetOrderByExternalId(int externalId)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Online, ApiEndpoints.Api_Online_GetOrderByExternalId);
+            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrderByExternalId);
 
             OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
 
@@ -64,7 +64,7 @@ namespace ePOS.Api
 
         public GetOrders_ApiResponse GetOrdersByX(GetOrdersByX_ApiRequest ordersApi)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Online, ApiEndpoints.Api_Online_GetOrdersByX);
+            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrdersByX);
 
             OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: Orders={ordersApi?.Orders?.Count}", false);
 
@@ -162,7 +162,7 @@ namespace ePOS.Api
             RR RRRApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Printout, ApiEndpoints.Api_Printout_PrintEodReport);
+                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintEodReport);
 
                 OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: eodId={eodId}", false);
 
@@ -247,7 +247,7 @@ namespace ePOS.Api
 
                 bool isCheckHealth = printObject.IsCheckHealth;
 
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Printout, ApiEndpoints.Api_Printout_PrintRawData);
+                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintRawData);
 
                 OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: DevConfId={devConfId}, ObjectName={printObject.ObjectName}, RawDataSize={StrHelper.LengthNullIsZero(printObject.RawData)}", false);
 
@@ -343,7 +343,7 @@ namespace ePOS.Api
             RR RRRApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Backup, ApiEndpoints.Api_Backup_GetBackupLatest);
+                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatest);
 
                 OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
 
@@ -368,7 +368,7 @@ namespace ePOS.Api
             RR RRRApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Backup, ApiEndpoints.Api_Backup_GetBackupLatestFile);
+                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFile);
 
                 OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
 
@@ -414,7 +414,7 @@ namespace ePOS.Api
             RR RRRApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_Backup, ApiEndpoints.Api_Backup_GetBackupLatestFileBuffer);
+                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFileBuffer);
 
                 OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
 
@@ -472,7 +472,7 @@ namespace ePOS.Api
 
         public IList<object> PostSQL(string sqlQuery)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Api_SQL, ApiEndpoints.Api_SQL_Post);
+            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Support, ApiEndpoints.PostSQL);
 
             OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: sql={sqlQuery}", false);
 

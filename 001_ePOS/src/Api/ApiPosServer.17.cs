@@ -7,7 +7,7 @@ using System.ServiceModel;
 
 using DataDb;
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate.Type;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -27,7 +27,7 @@ namespace ePOS.Api
 
         public IList<object>? PostBase64SQL(string sqlQueryBase64)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Sql, ApiEndpoints.PostBase64SQL);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Support, ApiEndpoints.PostBase64SQL);
             OnApiLog("In: " + rrApiAuth.GetText() + ": sql=" + sqlQueryBase64);
             if (rrApiAuth.IsNotOk())
                 return null;
@@ -65,7 +65,7 @@ namespace ePOS.Api
             RR? rrApiAuth = null;
             try
             {
-                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Debug, ApiEndpoints.SendTrace);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Trace, ApiEndpoints.SendTrace);
                 OnApiLog("In: " + rrApiAuth.GetText());
                 if (rrApiAuth.IsNotOk())
                 {
@@ -104,7 +104,7 @@ namespace ePOS.Api
             RR? rrApiAuth = null;
             try
             {
-                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Debug, ApiEndpoints.GetTrace);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Trace, ApiEndpoints.GetTrace);
                 OnApiLog("In: " + rrApiAuth.GetText());
                 if (rrApiAuth.IsNotOk())
                 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.MobileReports;
-using IdealPOS.ApiContracts.OnlineOrder;
+using JalsaLix.ApiContracts;
+using JalsaLix.ApiContracts.MobileReports;
+using JalsaLix.ApiContracts.OnlineOrder;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -16,7 +16,7 @@ namespace ePOS.Api
         /// Converts an end-of-day record into its API reply. The start and end times are sent as
         /// Unix time through DateHelper.UtcToUnixTime.
         /// </summary>
-        private IdealPOS.ApiContracts.Eod_Api MapDbEod(StandardDataDb.Entities.Eods e)
+        private JalsaLix.ApiContracts.Eod_Api MapDbEod(StandardDataDb.Entities.Eods e)
         {
             // These session and user checks have empty bodies and change nothing; the creator and
             // closer names come from CreatedUserName and ClosedUserName below.

@@ -5,22 +5,18 @@ using System.ServiceModel.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Collections.Generic;
-using ePOS.CloudSync.Stripe;
 using DataDb.Api;
-using ePOS.Extensions;
 using NHibernate.Type;
 using NHibernate.Transform;
 using NHibernate.Criterion;
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.OnlineOrder;
-using IdealPOS.ApiContracts.Payments;
+using JalsaLix.ApiContracts;
+using JalsaLix.ApiContracts.OnlineOrder;
 using NHibernate;
 using StandardDataDb;
 using StandardDataDb.Api;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Logging;
 using StandardDataDb.Api.ApiUberEats;
 
 namespace ePOS.Api
@@ -31,7 +27,7 @@ namespace ePOS.Api
         {
             // Writing delivery hours needs the price-write level, not just report reading.
             var rrApiAuth = ApiAuthAccess(StandardDataDb.Entities.Users.WebService_SecurLevels.WritePricesAll);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse(rrApiAuth);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse(rrApiAuth);
 
             try
             {
@@ -93,7 +89,7 @@ namespace ePOS.Api
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
             // Failed authorisation returns a null page instead of an error body.
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((IdealPOS.ApiContracts.PagedResult_Api<IdealPOS.ApiContracts.Eod_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((JalsaLix.ApiContracts.PagedResult_Api<JalsaLix.ApiContracts.Eod_Api>)null);
 
             try
             {
@@ -107,7 +103,7 @@ namespace ePOS.Api
                     // 1000 rows are returned.
                     var res = EntityListHelper.RunList<
                         StandardDataDb.Entities.Eods,
-                        IdealPOS.ApiContracts.Eod_Api
+                        JalsaLix.ApiContracts.Eod_Api
                     >(
                         dbScope: dbScope,
                         configure: q =>
@@ -136,7 +132,7 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((IdealPOS.ApiContracts.PagedResult_Api<IdealPOS.ApiContracts.Eod_Api>)null);
+                return WriteJsonResponse((JalsaLix.ApiContracts.PagedResult_Api<JalsaLix.ApiContracts.Eod_Api>)null);
             }
         }
 
@@ -147,7 +143,7 @@ namespace ePOS.Api
             // All mobile reports need report-read access and return null when access is denied or
             // any step fails.
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Eods_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Eods_Api>)null);
 
             try
             {
@@ -192,7 +188,7 @@ namespace ePOS.Api
                     // Paging runs in the database. Example: pageIdx 2 and pageSize 5 skips 10 rows
                     // and returns rows 11 to 15 in the chosen order.
                     IList<StandardDataDb.Entities.Eods> eodsResult = eodsQuery.Skip(pageIdx * pageSize).Take(pageSize).List();
-                    if (eodsResult.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Eods_Api>)null);
+                    if (eodsResult.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Eods_Api>)null);
 
                     IQueryOver<StandardDataDb.Entities.Receipts, StandardDataDb.Entities.Receipts> receiptsQuery =
                         dbScope.QueryOver<StandardDataDb.Entities.Receipts>()
@@ -206,8 +202,8 @@ namespace ePOS.Api
                     // The aliases exist only so the projections below can name their target
                     // properties; AliasToBean fills Eods_Api by these alias names, so each alias
                     // must match a settable property of that type.
-                    IdealPOS.ApiContracts.MobileReports.Eods_Api dummyEnt = null; // Just for Linq-to-NHQL
-                    IList<IdealPOS.ApiContracts.MobileReports.Eods_Api> salesPerEodResult = receiptsQuery
+                    JalsaLix.ApiContracts.MobileReports.Eods_Api dummyEnt = null; // Just for Linq-to-NHQL
+                    IList<JalsaLix.ApiContracts.MobileReports.Eods_Api> salesPerEodResult = receiptsQuery
                         .Select(
                             Projections.Group<StandardDataDb.Entities.Receipts>(r => As_clockin.eod.id).WithAlias(() => dummyEnt.eod_id),
                             Projections.Sum<StandardDataDb.Entities.Receipts>(r => r.total_brutto).WithAlias(() => dummyEnt.total_brutto),
@@ -218,18 +214,18 @@ namespace ePOS.Api
                             Projections.SqlProjection($"sum(CASE WHEN {nameof(StandardDataDb.Entities.Receipts.status)}={255} THEN {nameof(StandardDataDb.Entities.Receipts.guestsqty)} ELSE 0 END) as guestqty_closedXYZ", new[] { "guestqty_closedXYZ" }, new IType[] { NHibernateUtil.Int32 }).WithAlias(() => dummyEnt.total_guest_qty_closed),
                             Projections.Count<StandardDataDb.Entities.Receipts>(r => r.id).WithAlias(() => dummyEnt.total_receipts_qty)
                         )
-                        .TransformUsing(Transformers.AliasToBean<IdealPOS.ApiContracts.MobileReports.Eods_Api>())
-                        .List<IdealPOS.ApiContracts.MobileReports.Eods_Api>();
+                        .TransformUsing(Transformers.AliasToBean<JalsaLix.ApiContracts.MobileReports.Eods_Api>())
+                        .List<JalsaLix.ApiContracts.MobileReports.Eods_Api>();
 
                     Boolean useNetFigures = AppSetts.MobileApp_SalesSummaryReport_UseNetFigures;
-                    List<IdealPOS.ApiContracts.MobileReports.Eods_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.Eods_Api>(eodsResult.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.Eods_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.Eods_Api>(eodsResult.Count);
                     foreach (StandardDataDb.Entities.Eods eod in eodsResult)
                     {
                         // EODs with no matching receipts get no group row from the projection, so
                         // they are still returned here with zero totals instead of being dropped
                         // from the page.
-                        IdealPOS.ApiContracts.MobileReports.Eods_Api salesPerEod = salesPerEodResult?.FirstOrDefault(s => s.eod_id == eod.id);
-                        if (salesPerEod == null) salesPerEod = new IdealPOS.ApiContracts.MobileReports.Eods_Api { eod_id = eod.id };
+                        JalsaLix.ApiContracts.MobileReports.Eods_Api salesPerEod = salesPerEodResult?.FirstOrDefault(s => s.eod_id == eod.id);
+                        if (salesPerEod == null) salesPerEod = new JalsaLix.ApiContracts.MobileReports.Eods_Api { eod_id = eod.id };
 
                         salesPerEod.eod_nr = eod.nr;
                         // An EOD with no end time is still running and is reported as open.
@@ -256,14 +252,14 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Eods_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Eods_Api>)null);
             }
         }
 
         public Stream MobileApp_Reports_Users_GetV1_POST(int pageIdx, int pageSize, string sort, System.Guid eodId, System.Guid cashupId)
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Users_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Users_Api>)null);
 
             try
             {
@@ -272,25 +268,25 @@ namespace ePOS.Api
                     // An empty result returns null rather than an empty list, so clients must
                     // treat null as no data.
                     IList<StandardDataDb.Entities.Users> result = dbScope.GetUsers4Mobile_Query(eodId, cashupId).List();
-                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Users_Api>)null);
+                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Users_Api>)null);
 
-                    List<IdealPOS.ApiContracts.MobileReports.Users_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.Users_Api>(result.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.Users_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.Users_Api>(result.Count);
                     foreach (StandardDataDb.Entities.Users user in result)
                     {
                         // The query can return the same user more than once, so users are merged
                         // by id and each appears once in the result.
-                        IdealPOS.ApiContracts.MobileReports.Users_Api uSum = resultDtos.FirstOrDefault(u => u.user_id == user.id);
+                        JalsaLix.ApiContracts.MobileReports.Users_Api uSum = resultDtos.FirstOrDefault(u => u.user_id == user.id);
                         if (uSum == null)
                         {
                             // Name and surname are joined with '+' and the '+' signs are then
                             // turned into spaces, so a missing part leaves no double or trailing
                             // space. Example: name "Ann" with empty surname gives "Ann".
-                            uSum = new IdealPOS.ApiContracts.MobileReports.Users_Api { user_id = user.id, user_nr = user.nr, user_name = $@"{user.name}+{user.surname}".Replace("++", "+").Replace("+", " ").Trim() };
+                            uSum = new JalsaLix.ApiContracts.MobileReports.Users_Api { user_id = user.id, user_nr = user.nr, user_name = $@"{user.name}+{user.surname}".Replace("++", "+").Replace("+", " ").Trim() };
                             resultDtos.Add(uSum);
                         }
                     }
 
-                    List<IdealPOS.ApiContracts.MobileReports.Users_Api> sorted = resultDtos;
+                    List<JalsaLix.ApiContracts.MobileReports.Users_Api> sorted = resultDtos;
                     List<KeyValuePair<string, bool>> customSortValues = GetCustomSortValues(sort);
                     if(!customSortValues.IsNOE())foreach (KeyValuePair<string, bool> pair in customSortValues)
                     {
@@ -309,26 +305,26 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Users_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Users_Api>)null);
             }
         }
 
         public Stream MobileApp_Reports_VoidsitemsV1_GET(int pageIdx, int pageSize, string sort, System.Guid eodId, System.Guid cashupId)
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.VoidItems_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.VoidItems_Api>)null);
 
             try
             {
                 using (IDbScope dbScope = _persister.OpenReadScope())
                 {
                     IList<StandardDataDb.Entities.VoidItems> result = dbScope.GetVoidItems4Mobile_Query(eodId, cashupId).List();
-                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.VoidItems_Api>)null);
+                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.VoidItems_Api>)null);
 
-                    List<IdealPOS.ApiContracts.MobileReports.VoidItems_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.VoidItems_Api>(result.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.VoidItems_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.VoidItems_Api>(result.Count);
                     foreach (StandardDataDb.Entities.VoidItems voidedItem in result)
                     {
-                        IdealPOS.ApiContracts.MobileReports.VoidItems_Api vItem = new IdealPOS.ApiContracts.MobileReports.VoidItems_Api { voidItemTxt = voidedItem.item };
+                        JalsaLix.ApiContracts.MobileReports.VoidItems_Api vItem = new JalsaLix.ApiContracts.MobileReports.VoidItems_Api { voidItemTxt = voidedItem.item };
 
                         vItem.qty = voidedItem.qty;
                         // Voided items with no creating user or no void reason keep those fields
@@ -352,7 +348,7 @@ namespace ePOS.Api
                         resultDtos.Add(vItem);
                     }
 
-                    List<IdealPOS.ApiContracts.MobileReports.VoidItems_Api> sorted = resultDtos;
+                    List<JalsaLix.ApiContracts.MobileReports.VoidItems_Api> sorted = resultDtos;
                     List<KeyValuePair<String, Boolean>> customSortValues = GetCustomSortValues(sort);
                     if(!customSortValues.IsNOE())foreach (KeyValuePair<string, bool> pair in customSortValues)
                     {
@@ -373,14 +369,14 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.VoidItems_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.VoidItems_Api>)null);
             }
         }
 
         public Stream MobileApp_Reports_Orders_GetV1_POST(int pageIdx, int pageSize, string sort, string mode, System.Guid eodId, System.Guid cashupId)
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Orders_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Orders_Api>)null);
 
             try
             {
@@ -389,12 +385,12 @@ namespace ePOS.Api
                     // The mode string is passed to the query unchanged, and it chooses which
                     // online orders are included.
                     IList<StandardDataDb.Entities.Onlineorders> result = dbScope.GetOrders4Mobile_Query(mode, eodId, cashupId).List();
-                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Orders_Api>)null);
+                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Orders_Api>)null);
 
-                    List<IdealPOS.ApiContracts.MobileReports.Orders_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.Orders_Api>(result.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.Orders_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.Orders_Api>(result.Count);
                     foreach (StandardDataDb.Entities.Onlineorders order in result)
                     {
-                        IdealPOS.ApiContracts.MobileReports.Orders_Api oSum = new IdealPOS.ApiContracts.MobileReports.Orders_Api { order_id = order.id };
+                        JalsaLix.ApiContracts.MobileReports.Orders_Api oSum = new JalsaLix.ApiContracts.MobileReports.Orders_Api { order_id = order.id };
 
                         oSum.order_id = order.id;
                         oSum.order_nr = order.received_nr;
@@ -434,7 +430,7 @@ namespace ePOS.Api
                         resultDtos.Add(oSum);
                     }
 
-                    List<IdealPOS.ApiContracts.MobileReports.Orders_Api> sorted = resultDtos;
+                    List<JalsaLix.ApiContracts.MobileReports.Orders_Api> sorted = resultDtos;
                     List<KeyValuePair<String, Boolean>> customSortValues = GetCustomSortValues(sort);
                     if(!customSortValues.IsNOE()) { 
                         foreach (KeyValuePair<string, bool> pair in customSortValues)
@@ -462,14 +458,14 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Orders_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Orders_Api>)null);
             }
         }
 
         public Stream MobileApp_Reports_GroupItemSales_GetV1_POST(int pageIdx, int pageSize, string sort, System.Guid eodId, System.Guid cashupId)
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
 
             try
             {
@@ -478,12 +474,12 @@ namespace ePOS.Api
                     // Each returned article row stands for one group, with its quantity and net
                     // total.
                     IList<StandardDataDb.Entities.Articles> result = dbScope.GetGroupItemSales4Mobile_Query(eodId, cashupId).List();
-                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
+                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
 
-                    List<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api>(result.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api>(result.Count);
                     foreach (StandardDataDb.Entities.Articles article in result)
                     {
-                        IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api gSum = new IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api { group_nr = article.nr, group_txt = article.name };
+                        JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api gSum = new JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api { group_nr = article.nr, group_txt = article.name };
                         gSum.qty = article.qty;
                         // Group totals are net amounts.
                         gSum.total = article.netto;
@@ -491,7 +487,7 @@ namespace ePOS.Api
                         resultDtos.Add(gSum);
                     }
 
-                    List<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api> sorted = resultDtos;
+                    List<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api> sorted = resultDtos;
                     List<KeyValuePair<String, Boolean>> customSortValues = GetCustomSortValues(sort);
                     if(!customSortValues.IsNOE())foreach (KeyValuePair<string, bool> pair in customSortValues)
                     {
@@ -512,14 +508,14 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Group_ItemSales_Api>)null);
             }
         }
 
         public Stream MobileApp_Reports_ItemSales_GetV1_POST(int pageIdx, int pageSize, string sort, System.Guid eodId, System.Guid cashupId, System.Guid groupId)
         {
             var rrApiAuth = ApiAuthAccess(Users.WebService_SecurLevels.ReadReports);
-            if (rrApiAuth != RR.Ok) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
+            if (rrApiAuth.IsNotOk()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
 
             try
             {
@@ -527,14 +523,14 @@ namespace ePOS.Api
                 {
                     // Items are limited to the chosen group as well as the EOD or cashup.
                     IList<StandardDataDb.Entities.Items> result = dbScope.GetArticleItemSales4Mobile_Query(eodId, cashupId, groupId).List();
-                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
+                    if (result.IsNOE()) return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
 
-                    List<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api> resultDtos = new List<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api>(result.Count);
+                    List<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api> resultDtos = new List<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api>(result.Count);
                     foreach (StandardDataDb.Entities.Items item in result)
                     {
                         // The number comes from the linked article and the text from the item
                         // itself, so the article must be loaded for every item.
-                        IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api iSum = new IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api { item_nr = item.article.nr, item_txt = item.itemname };
+                        JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api iSum = new JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api { item_nr = item.article.nr, item_txt = item.itemname };
                         iSum.qty = item.qty;
                         // Item totals are net amounts, as in the group report.
                         iSum.total = item.netto;
@@ -542,7 +538,7 @@ namespace ePOS.Api
                         resultDtos.Add(iSum);
                     }
 
-                    List<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api> sorted = resultDtos;
+                    List<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api> sorted = resultDtos;
                     List<KeyValuePair<String, Boolean>> customSortValues = GetCustomSortValues(sort);
                     if(!customSortValues.IsNOE())foreach (KeyValuePair<string, bool> pair in customSortValues)
                     {
@@ -562,7 +558,7 @@ namespace ePOS.Api
             catch (Exception ex)
             {
                 OnApiLogEx($@"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse((System.Collections.Generic.IList<IdealPOS.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
+                return WriteJsonResponse((System.Collections.Generic.IList<JalsaLix.ApiContracts.MobileReports.Article_ItemSales_Api>)null);
             }
         }
     }

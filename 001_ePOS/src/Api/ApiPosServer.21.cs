@@ -4,12 +4,9 @@ using JalsaLix.ApiContracts.OnlineOrder;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Linq;
-using ePOS.Forms.Handle;
-using ePOS.Reports;
 using ReportDb;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Xtra;
 using StandardUtilities;
 using System;
 using System.Collections;
@@ -25,14 +22,10 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
-using Utils;
-using static ePOS.Api.OrderApiServerV2_ikh;
 using OrderType = StandardDataDb.Entities.Receipts.OrderType;
-using StandardUtilities.CashDrawers;
-using StandardUtilities.Devices.PaxDaqs;
 using static StandardDataDb.Entities.Receipts;
 using NHibernate.Transform;
-using static JalsaLix.ApiContracts.Api;
+using RR_TextError = StandardUtilities.RR;
 
 namespace ePOS.Api
 {
@@ -42,7 +35,7 @@ namespace ePOS.Api
         {
             // Stays Undef in this method. It is only formatted into the duplicate-customer message
             // and the error log line.
-            RR rrApiAuth = RR.Undef;
+            RR rrApiAuth = null;
 
             #region defs
             // Captured by the lambdas below. Each failure path sets it just before throwing, so

@@ -7,15 +7,13 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Timers;
 using DataDb.Api;
-using DataDb.Provider;
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.MobileReports;
-using IdealPOS.ApiContracts.OnlineOrder;
+using JalsaLix.ApiContracts;
+using JalsaLix.ApiContracts.MobileReports;
+using JalsaLix.ApiContracts.OnlineOrder;
 using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Api;
-using StandardDataDb.Data;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardPure;
@@ -33,13 +31,13 @@ namespace ePOS.Api
     /// status. Returns null both when the auth check fails and when building the payload throws, so
     /// callers cannot tell those apart from the result alone.
     /// </summary>
-    public async Task<Hello_Api> HelloAuth()
+    public async Task<Hello_Api> Hello()
     {
       RR rrApiAuth = null;
       try {
         // Declared outside the try so the catch can still log the caller text; it stays null if
         // CheckLevel itself throws.
-        rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.test, ApiEndpoints.mreports_hello);
+        rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Hello, ApiEndpoints.Hello);
         OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false, null);
         if (RRHelper.IsNotOk(rrApiAuth))
           return null;
@@ -87,7 +85,7 @@ namespace ePOS.Api
       Receipts dbReceipt = null;
       // Never reassigned, so a failing transaction reports the enum's default error code.
       var exErrorCode = default(PostOrder_ApiResponse.PostOrderErrorCode);
-      var rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.online_order, ApiEndpoints.online_order_postorder);
+      var rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.PostOrder);
       OnApiLog(string.Format("In: {0}: ValidateOnly={1}, ExternalId={2}, Items={3}", RRHelper.GetText(rrApiAuth), orderApi?.ValidateOnly, orderApi?.ExternalId, orderApi?.Items?.Count), false, null);
       if (RRHelper.IsNotOk(rrApiAuth))
         return null;
@@ -335,7 +333,7 @@ namespace ePOS.Api
     /// </summary>
     private async Task<GetOrders_ApiResponse> OnlineOrder_GetOrders(string[] extIds, int[] orderIds)
     {
-      var rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.online_order, ApiEndpoints.online_order_getorders);
+      var rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrdersByX);
       OnApiLog(string.Format("In: {0}: Ids={1}, OrderNumbers={2}", RRHelper.GetText(rrApiAuth), extIds?.Join(), orderIds?.Join()), false, null);
       if (RRHelper.IsNotOk(rrApiAuth))
         return null;

@@ -1,4 +1,3 @@
-using ePOS.Api.Modules;
 using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Criterion;
@@ -44,7 +43,7 @@ namespace ePOS.Api
         /// <summary>Update an application setting.</summary>
         public Stream UpdateAppSetting(AppSetting_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Group_System, ApiEndpoints.api_system_updateAppSetting);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateAppSetting);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
 
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<AppSetting_Api>>(null);
@@ -133,7 +132,7 @@ namespace ePOS.Api
         /// <summary>Delete an application setting (only exact scope+name; never falls back to a more general/global value).</summary>
         public Stream DeleteAppSetting(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Group_System, ApiEndpoints.api_system_deleteAppSetting);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteAppSetting);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
 
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<AppSetting_Api>>(null);
@@ -292,7 +291,7 @@ namespace ePOS.Api
         /// <summary>List cash registers (paged).</summary>
         public Stream GetCashRegisters(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Group_System, ApiEndpoints.api_system_getCashRegisters);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetCashRegisters);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<CashRegister_Api>>(null);
             // Listing needs write level, not the debug-read level the settings endpoints use; a
@@ -345,7 +344,7 @@ namespace ePOS.Api
         /// <summary>List device configs / printers used by reports (paged/searchable).</summary>
         public Stream GetDevConfs(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Group_System, ApiEndpoints.api_system_getDevConfs);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetDevConfs);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<DevConf_Api>>(null);
             if (!RequireWriteLevel()) return WriteJsonResponse<PagedResult_Api<DevConf_Api>>(null);
@@ -379,7 +378,7 @@ namespace ePOS.Api
         /// <summary>List user jobs (paged).</summary>
         public Stream GetUserJobs(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Group_System, ApiEndpoints.api_system_getUserJobs);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetUserJobs);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<UserJob_Api>>(null);
             if (!RequireWriteLevel()) return WriteJsonResponse<PagedResult_Api<UserJob_Api>>(null);

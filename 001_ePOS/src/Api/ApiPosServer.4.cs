@@ -95,7 +95,7 @@ namespace ePOS.Api {
         /// failed check returns a null payload rather than an error message.
         /// </summary>
         public Stream GetDesks(JalsaLix.ApiContracts.EntityListRequest_Api request) {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.General, ApiEndpoints.GetPosDesks);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetDesks);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<JalsaLix.ApiContracts.PagedResult_Api<JalsaLix.ApiContracts.Desk_Api>>(null); }
             // Even listing requires write level, so a caller with read-only rights gets the same
@@ -147,7 +147,7 @@ namespace ePOS.Api {
         /// message the client can show.
         /// </summary>
         public Stream CreateDesk(JalsaLix.ApiContracts.Desk_Api request) {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.General, ApiEndpoints.CreatePosDesk);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateDesk);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api>>(null); }
             if (!RequireWriteLevel()) { return WriteJsonResponse(new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api> { IsError = true, Message = "You do not have permission to create tables." }); }
@@ -183,7 +183,7 @@ namespace ePOS.Api {
         /// starts.
         /// </summary>
         public Stream UpdateDesk(JalsaLix.ApiContracts.Desk_Api request) {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.General, ApiEndpoints.UpdatePosDesk);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateDesk);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api>>(null); }
             if (!RequireWriteLevel()) { return WriteJsonResponse(new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api> { IsError = true, Message = "You do not have permission to edit tables." }); }
@@ -218,7 +218,7 @@ namespace ePOS.Api {
         /// Deletes a table by id, inside a transaction.
         /// </summary>
         public Stream DeleteDesk(JalsaLix.ApiContracts.EntityDeleteRequest_Api request) {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.General, ApiEndpoints.DeletePosDesk);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteDesk);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api>>(null); }
             if (!RequireWriteLevel()) { return WriteJsonResponse(new JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Desk_Api> { IsError = true, Message = "You do not have permission to delete tables." }); }

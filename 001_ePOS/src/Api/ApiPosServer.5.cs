@@ -11,7 +11,6 @@ using ReportDb;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using StandardUtilities.MPOS;
 using Devices;
 using System;
 using System.Collections.Concurrent;
@@ -28,7 +27,6 @@ using System.Security.Principal;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
-using StandardUtilities.MPOS;
 using JalsaLix.ApiContracts;
 using StandardUtilities;
 using Newtonsoft.Json.Linq;
@@ -49,7 +47,7 @@ namespace ePOS.Api
 
         public System.IO.Stream DeleteGroup(JalsaLix.ApiContracts.EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_DeleteGroup);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteGroup);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             // An authentication failure writes a null body and skips the permission check and the
             // database.
@@ -116,7 +114,7 @@ namespace ePOS.Api
 
         public System.IO.Stream CreateDepartment(JalsaLix.ApiContracts.Department_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_CreateDepartment);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateDepartment);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Department_Api>>(null);
 
@@ -154,7 +152,7 @@ namespace ePOS.Api
 
         public System.IO.Stream UpdateDepartment(JalsaLix.ApiContracts.Department_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_UpdateDepartment);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateDepartment);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Department_Api>>(null);
 
@@ -194,7 +192,7 @@ namespace ePOS.Api
 
         public System.IO.Stream DeleteDepartment(JalsaLix.ApiContracts.EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_DeleteDepartment);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteDepartment);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.Department_Api>>(null);
 
@@ -250,7 +248,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetSecProfiles(JalsaLix.ApiContracts.EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_GetSecProfiles);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetSecProfiles);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<JalsaLix.ApiContracts.PagedResult_Api<JalsaLix.ApiContracts.SecProfile_Api>>(null);
 
@@ -302,7 +300,7 @@ namespace ePOS.Api
 
         public System.IO.Stream CreateSecProfile(JalsaLix.ApiContracts.SecProfile_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.Api_CreateSecProfile);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateSecProfile);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<JalsaLix.ApiContracts.EntityResult_Api<JalsaLix.ApiContracts.SecProfile_Api>>(null);
             if (!RequireWriteLevel())

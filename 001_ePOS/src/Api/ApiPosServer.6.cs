@@ -7,8 +7,7 @@ using System.ServiceModel.Web;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using StandardUtilities.DataSets;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 
 namespace ePOS.Api
 {
@@ -19,7 +18,7 @@ namespace ePOS.Api
         public System.IO.Stream GetDisplayGroups(EntityListRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Get_Displaygroups);
+                ApiGroups.POS, ApiEndpoints.GetDisplayGroups);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {
@@ -80,7 +79,7 @@ namespace ePOS.Api
         public System.IO.Stream GetDisplayGroup(EntityByIdRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Get_Displaygroup);
+                ApiGroups.POS, ApiEndpoints.GetDisplayGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {
@@ -133,7 +132,7 @@ namespace ePOS.Api
         public System.IO.Stream CreateDisplayGroup(DisplayGroup_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Create_Displaygroup);
+                ApiGroups.POS, ApiEndpoints.CreateDisplayGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {
@@ -202,7 +201,7 @@ namespace ePOS.Api
         public System.IO.Stream UpdateDisplayGroup(DisplayGroup_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Update_Displaygroup);
+                ApiGroups.POS, ApiEndpoints.UpdateDisplayGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {
@@ -276,7 +275,7 @@ namespace ePOS.Api
         public System.IO.Stream DeleteDisplayGroup(EntityDeleteRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Delete_Displaygroup);
+                ApiGroups.POS, ApiEndpoints.DeleteDisplayGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {
@@ -343,7 +342,7 @@ namespace ePOS.Api
         public System.IO.Stream ReorderDisplayGroups(DisplayGroupReorderRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current,
-                ApiGroups.Display_Groups, ApiEndpoints.Reorder_Displaygroups);
+                ApiGroups.POS, ApiEndpoints.ReorderDisplayGroups);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
             {

@@ -1,5 +1,5 @@
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using Newtonsoft.Json;
 using StandardDataDb;
 using StandardDataDb.DbFactory;
@@ -78,7 +78,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetSettings(SettingsRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SS, ApiEndpoints.SS_0009);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetSettings);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             // A failed auth check returns a null body with no message.
@@ -124,7 +124,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream UpdateSettings(SettingsUpdateRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SS, ApiEndpoints.SS_0010);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateSettings);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -250,7 +250,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetApiAuths(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SS, ApiEndpoints.SS_0011);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetApiAuths);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -289,7 +289,7 @@ namespace ePOS.Api
 
         public Stream CreateApiAuth(ApiAuth_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SS, ApiEndpoints.SS_0012);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateApiAuth);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -325,7 +325,7 @@ namespace ePOS.Api
 
         public Stream UpdateApiAuth(ApiAuth_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SS, ApiEndpoints.SS_0013);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateApiAuth);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Buffers;
-using Microsoft.AspNet.SignalR.Client;
 using Microsoft.VisualBasic;
 using NHibernate;
 using System.Collections.Generic;
@@ -13,42 +12,20 @@ using System.Net.Http.Headers;
 using System.Windows.Forms;
 using Utilities;
 using StandardUtilities;
-using StandardUtilities.Helpers;
-using StandardUtilities.Models;
-using StandardUtilities.Models.Customers;
-using StandardUtilities.Models.Services;
-using Devices.IO.SerialPort;
-using Devices.IO.TCPPort;
-using Devices.Scales.Datecs;
-using Devices.Scanner.Opticon;
-using Devices.CardReader.BBPos;
-using Devices.Printers;
-using HtmlAgilityPack;
-using Microsoft.ReportingServices.ReportProcessing.OnDemandReportObjectModel;
 using NHibernate.Criterion;
 using StandardDataDb.Api.ApiUberEats;
 using StandardDataDb;
-using StandardDataDb.DbModels;
-using StandardDataDb.DbModels.GigiPayDocuments;
-using StandardDataDb.Views;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Security.Cryptography;
 using System.Data.Odbc;
-using prod_itg_synd_api_restaurant.DNexChange;
 using StandardDataDb.Entities;
 using StandardDataDb.Api;
-using StandardDataDb.Api.ApiDynamicMenu;
-using StandardDataDb.Api.ApiDynamicMenu.ApiExchange;
-using StandardDataDb.Api.ApiInvoice;
-using StandardDataDb.Api.ApiNetsay;
-using StandardDataDb.Api.ApiPartners;
-using StandardDataDb.Api.ApiPartners.Bookeey;
-using IdealPOS.ApiContracts;
-using static StandardDataDb.Api.EWalletMethods.UnifiedMWalletProcessor.UnifiedEWallet;
+using JalsaLix.ApiContracts;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using RR_TextError = StandardUtilities.RR;
 
 namespace ePOS.Api
 {
@@ -59,7 +36,7 @@ namespace ePOS.Api
         // =====================================================
         public System.IO.Stream DeleteApiAuth(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.DeleteApiAuth);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteApiAuth);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             // An authentication failure returns a null body, not an error object. Clients must
@@ -193,8 +170,8 @@ namespace ePOS.Api
 
         public System.IO.Stream GetUberEatsHours(EntityListRequest_Api request)
         {
-            var rrApiAuth = this.CheckUser(
-                OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.GetUberEatsHours);
+            var rrApiAuth = CheckUser(
+                OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetUberEatsHours);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             if (((RR_TextError)rrApiAuth).IsNotOk())
@@ -238,8 +215,8 @@ namespace ePOS.Api
 
         public System.IO.Stream SetUberEatsHours(UberEatsHours_Api request)
         {
-            var rrApiAuth = this.CheckUser(
-                OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.SetUberEatsHours);
+            var rrApiAuth = CheckUser(
+                OperationContext.Current, ApiGroups.POS, ApiEndpoints.SetUberEatsHours);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             if (((RR_TextError)rrApiAuth).IsNotOk())
@@ -305,7 +282,7 @@ namespace ePOS.Api
 
         public System.IO.Stream GetOrderStates(EntityListRequest_Api request)
         {
-            var rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.GetOrderStates);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetOrderStates);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             if (((RR_TextError)rrApiAuth).IsNotOk())
@@ -394,7 +371,7 @@ namespace ePOS.Api
 
         public System.IO.Stream CreateOrderState(OrderState_Api request)
         {
-            var rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.PostOrderStates);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateOrderState);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             if (((RR_TextError)rrApiAuth).IsNotOk())
@@ -466,7 +443,7 @@ namespace ePOS.Api
 
         public System.IO.Stream UpdateOrderState(OrderState_Api request)
         {
-            var rrApiAuth = this.CheckUser(OperationContext.Current, ApiGroups.Configurations, ApiEndpoints.PutOrderStates);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateOrderState);
             OnApiLog("In: " + ((RR_TextError)rrApiAuth).GetText(), false, null);
 
             if (((RR_TextError)rrApiAuth).IsNotOk())

@@ -1,13 +1,11 @@
 using Equin.ApplicationFramework;
-using IdealPOS.ApiContracts;
-using IdealPOS.ApiContracts.RecoveryFile;
+using JalsaLix.ApiContracts;
 using Newtonsoft.Json;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
 using StandardPure;
 using System;
-using Devices.BusinessDataServers;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -18,8 +16,6 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Web;
 using Utilities;
-using Utilities.Legacy;
-using Utilities.Pure;
 
 
 namespace ePOS.Api
@@ -31,8 +27,8 @@ namespace ePOS.Api
         public Stream CreateLabelGroup(LabelGroup_Api request)
         {
             var rrApiAuth = CheckUser(OperationContext.Current
-                , ApiGroups.GtGtEposApi
-                , ApiEndpoints.GtGtEposCreateLabelGroup);
+                , ApiGroups.POS
+                , ApiEndpoints.CreateLabelGroup);
             OnApiLog(string.Concat("In: ", RRHelper.GetText(rrApiAuth)));
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -90,8 +86,8 @@ namespace ePOS.Api
         public Stream UpdateLabelGroup(LabelGroup_Api request)
         {
             var rrApiAuth = CheckUser(OperationContext.Current
-                , ApiGroups.GtGtEposApi
-                , ApiEndpoints.GtGtEposUpdateLabelGroup);
+                , ApiGroups.POS
+                , ApiEndpoints.UpdateLabelGroup);
             OnApiLog(string.Concat("In: ", RRHelper.GetText(rrApiAuth)));
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -149,8 +145,8 @@ namespace ePOS.Api
         public Stream DeleteLabelGroup(EntityDeleteRequest_Api request)
         {
             var rrApiAuth = CheckUser(OperationContext.Current
-                , ApiGroups.GtGtEposApi
-                , ApiEndpoints.GtGtEposDeleteLabelGroup);
+                , ApiGroups.POS
+                , ApiEndpoints.DeleteLabelGroup);
             OnApiLog(string.Concat("In: ", RRHelper.GetText(rrApiAuth)));
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -232,8 +228,8 @@ namespace ePOS.Api
         public Stream GetClockins(ClockinListRequest_Api request)
         {
             var rrApiAuth = CheckUser(OperationContext.Current
-                , ApiGroups.GtGtEposApi
-                , ApiEndpoints.GtGtEposGetClockins);
+                , ApiGroups.POS
+                , ApiEndpoints.GetClockins);
             OnApiLog(string.Concat("In: ", RRHelper.GetText(rrApiAuth)));
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -349,8 +345,8 @@ namespace ePOS.Api
         public Stream GetLoginHistory(SessionListRequest_Api request)
         {
             var rrApiAuth = CheckUser(OperationContext.Current
-                , ApiGroups.GtGtEposApi
-                , ApiEndpoints.GtGtEposGetLoginHistory);
+                , ApiGroups.POS
+                , ApiEndpoints.GetLoginHistory);
             OnApiLog(string.Concat("In: ", RRHelper.GetText(rrApiAuth)));
             if (RRHelper.IsNotOk(rrApiAuth))
             {

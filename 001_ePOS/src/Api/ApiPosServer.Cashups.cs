@@ -1,4 +1,4 @@
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
@@ -69,7 +69,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream GetCashups(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.CashupsGetList);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetCashups);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))

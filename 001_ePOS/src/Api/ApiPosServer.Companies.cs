@@ -5,7 +5,7 @@ using System.ServiceModel;
 
 using DataDb.Api;
 
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 
 using NHibernate.Criterion;
 
@@ -20,7 +20,7 @@ internal partial class ApiPosServer : IAPIv1
 {
     public Stream GetCompanies(EntityListRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Company_GetList);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.GetCompanies);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         // A failed auth check returns a JSON null body, not an error object. Callers must treat
         // null as "not allowed".
@@ -72,7 +72,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream CreateCompany(Company_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Company_Create);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.CreateCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         // Write level is checked on top of endpoint access, so a user allowed to list may still be
@@ -122,7 +122,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream UpdateCompany(Company_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Company_Update);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.UpdateCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         if (!RequireWriteLevel())
@@ -173,7 +173,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream DeleteCompany(EntityDeleteRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Company_Delete);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.DeleteCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         if (!RequireWriteLevel())
@@ -235,7 +235,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream GetCurrencies(EntityListRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Currency_GetList);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.GetCurrencies);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<Currency_Api>>(null);
 
@@ -294,7 +294,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream CreateCurrency(Currency_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Currency_Create);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.CreateCurrency);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Currency_Api>>(null);
         if (!RequireWriteLevel())
@@ -333,7 +333,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream UpdateCurrency(Currency_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.POSv2_Currency_Update);
+        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.UpdateCurrency);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Currency_Api>>(null);
         if (!RequireWriteLevel())

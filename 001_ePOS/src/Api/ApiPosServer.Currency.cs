@@ -1,4 +1,4 @@
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
@@ -16,7 +16,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream DeleteCurrency(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.CurrencyDelete);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteCurrency);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             // A failed caller check answers with a null JSON body rather than an error object,

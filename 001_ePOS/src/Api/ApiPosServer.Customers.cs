@@ -130,7 +130,7 @@ namespace ePOS.Api
 
         public Stream GetCustomers(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.API_POS_Service, ApiEndpoints.API_POS_Service_GetCustomers);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetCustomers);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -187,7 +187,7 @@ namespace ePOS.Api
 
         public Stream CreateCustomer(Customer_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.API_POS_Service, ApiEndpoints.API_POS_Service_CreateCustomer);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateCustomer);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -239,7 +239,7 @@ namespace ePOS.Api
 
         public Stream UpdateCustomer(Customer_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.API_POS_Service, ApiEndpoints.API_POS_Service_UpdateCustomer);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateCustomer);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -297,7 +297,7 @@ namespace ePOS.Api
 
         public Stream DeleteCustomer(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.API_POS_Service, ApiEndpoints.API_POS_Service_DeleteCustomer);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteCustomer);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -344,7 +344,7 @@ namespace ePOS.Api
 
         public Stream GetCustomer(EntityByIdRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.API_POS_Service, ApiEndpoints.API_POS_Service_GetCustomer);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetCustomer);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
             if (RRHelper.IsNotOk(rrApiAuth))

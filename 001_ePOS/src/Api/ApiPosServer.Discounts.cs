@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
@@ -13,8 +13,8 @@ namespace ePOS.Api
     {
         public Stream GetGratuities(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Gratuities_Get);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.GetGratuities);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
@@ -115,8 +115,8 @@ namespace ePOS.Api
 
         public Stream CreateDiscount(Discount_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Discounts_Create);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.CreateDiscount);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
@@ -167,8 +167,8 @@ namespace ePOS.Api
 
         public Stream UpdateDiscount(Discount_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Discounts_Update);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.UpdateDiscount);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
@@ -226,8 +226,8 @@ namespace ePOS.Api
 
         public Stream DeleteDiscount(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Discounts_Delete);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.DeleteDiscount);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 
@@ -280,8 +280,8 @@ namespace ePOS.Api
 
         public Stream ReorderDiscounts(EntityReorderRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Discounts_Reorder);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.ReorderDiscounts);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 

@@ -7,16 +7,12 @@ using System.Linq;
 using System.ServiceModel;
 using NHibernate;
 using NHibernate.Criterion;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Api;
-using StandardDataDb.AppDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Helpers;
 using StandardDataDb.Provider;
 using StandardUtilities;
-using StandardUtilities.Attributes;
-using StandardUtilities.Helpers;
 using static StandardUtilities.ApiEndpoints;
 using static StandardUtilities.ApiGroups;
 using static StandardDataDb.Entities.EntityHelper;
@@ -44,7 +40,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetTaxes(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_GetTaxes);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetTaxes);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             // An authentication failure returns a null JSON body rather than an error object, so
@@ -101,7 +97,7 @@ namespace ePOS.Api
         /// <summary>Create a tax. Requires write level.</summary>
         public Stream CreateTax(Tax_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_CreateTax);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateTax);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -139,7 +135,7 @@ namespace ePOS.Api
         /// <summary>Edit an existing tax. Requires write level.</summary>
         public Stream UpdateTax(Tax_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_UpdateTax);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateTax);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -181,7 +177,7 @@ namespace ePOS.Api
         /// <summary>Delete a tax. Requires write level. Refuses to delete the configured default tax (would orphan the setting).</summary>
         public Stream DeleteTax(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_DeleteTax);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteTax);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -254,7 +250,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetTerminals(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_GetTerminals);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetTerminals);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -327,7 +323,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream CreateTerminal(Terminal_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Operations, Op_CreateTerminal);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateTerminal);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth))

@@ -1,4 +1,4 @@
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -15,7 +15,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream GetFunctions(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.FunctionsGetList);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetFunctions);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Linq.Expressions;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -31,8 +31,8 @@ namespace ePOS.Api
 
         public Stream CreateGratuity(Gratuity_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.Discounts,
-                ApiEndpoints.Gratuities_Create);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS,
+                ApiEndpoints.CreateGratuity);
 
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
 

@@ -1,5 +1,5 @@
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
@@ -78,7 +78,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetKitchenNotes(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.GetKitchenNotes);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetKitchenNotes);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<KitchenNote_Api>>(null);
 
@@ -130,7 +130,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream CreateKitchenNote(KitchenNote_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.CreateKitchenNote);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateKitchenNote);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<KitchenNote_Api>>(null);
             if (!RequireWriteLevel())
@@ -168,7 +168,7 @@ namespace ePOS.Api
 
         public Stream UpdateKitchenNote(KitchenNote_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.UpdateKitchenNote);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateKitchenNote);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<KitchenNote_Api>>(null);
             if (!RequireWriteLevel())
@@ -213,7 +213,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream DeleteKitchenNote(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.DeleteKitchenNote);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteKitchenNote);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<KitchenNote_Api>>(null);
             if (!RequireWriteLevel())

@@ -1,5 +1,5 @@
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
@@ -56,7 +56,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetLabelGroups(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.GetLabelGroups);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetLabelGroups);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<LabelGroup_Api>>(null);
 

@@ -1,6 +1,6 @@
 using DataDb.Api;
 using Equin.ApplicationFramework;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
@@ -24,7 +24,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream DeleteLabel(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.CONFIGURATION, ApiEndpoints.DeleteLabel);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteLabel);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             // A failed auth check returns a null JSON result, with no error message, unlike the
             // other refusals below.

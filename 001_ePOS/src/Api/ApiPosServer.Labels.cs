@@ -1,4 +1,4 @@
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
@@ -45,7 +45,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream GetLabels(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.LabelsGetList);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetLabels);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -111,7 +111,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream CreateLabel(Label_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.LabelsCreate);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateLabel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -175,7 +175,7 @@ namespace ePOS.Api
         /// </summary>
         public System.IO.Stream UpdateLabel(Label_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.IdealPOS, ApiEndpoints.LabelsUpdate);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateLabel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))

@@ -7,16 +7,12 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using NHibernate.Criterion;
-using ePOS.CloudWorkerAgent;
 using StandardUtilities;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
 using DataDb.Api;
-using DataDb.Entities;
-using ProConfiguration;
 using Devices;
 using Equin.ApplicationFramework;
-using DataDb.Helper;
 using Newtonsoft.Json;
 using StandardDataDb.Entities;
 
@@ -176,7 +172,7 @@ namespace ePOS.Api
 
         public Stream GetArticle(EntityByIdRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Masterdata, ApiEndpoints.Masterdata_Articles_Get);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetArticle);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             // An unauthorized call gets a response with a null body rather than an error object.
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<Article_Api>>(null);
@@ -211,7 +207,7 @@ namespace ePOS.Api
 
         public Stream GetModifierTemplates(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Masterdata, ApiEndpoints.Masterdata_ModifierTemplates_Get);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetModifierTemplates);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<PagedResult_Api<ModifierTemplate_Api>>(null);
             EntityListRequest_Api req = request ?? new EntityListRequest_Api();
@@ -306,7 +302,7 @@ namespace ePOS.Api
 
         public Stream GetPrinterGroups(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Masterdata, ApiEndpoints.Masterdata_PrinterGroups_Get);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPrinterGroups);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<PagedResult_Api<PrinterGroup_Api>>(null);
             EntityListRequest_Api req = request ?? new EntityListRequest_Api();

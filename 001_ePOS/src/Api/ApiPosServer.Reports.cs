@@ -1,6 +1,6 @@
 using DataDb;
 using DataDb.Api;
-using IdealPOS.ApiContracts.MobileReports;
+using JalsaLix.ApiContracts.MobileReports;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -25,7 +25,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetCashupsSummary(int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetCashupsSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             // Callers without the reports access level get a null body instead of an error status,
             // so clients must treat null as "nothing to show".
@@ -275,7 +275,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetUsersSummary(Guid eodId, Guid cashupId, int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups_Users);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetUsersSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<IList<Users_Api>>(null); };
 
@@ -426,7 +426,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetVoidItemsSummary(Guid eodId, Guid cashupId, int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups_Void);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetVoidItemsSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<IList<VoidItems_Api>>(null); };
 
@@ -549,7 +549,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetOrdersSummary(Guid eodId, Guid cashupId, string mode, int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups_Orders);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetOrdersSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<IList<Orders_Api>>(null); };
             return new DbScope().RunBodyTransaction((dbScope) =>
@@ -665,7 +665,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetGroupsSummary(Guid eodId, Guid cashupId, int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups_Groups);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetGroupsSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<IList<Group_ItemSales_Api>>(null); };
 
@@ -835,7 +835,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetItemsSummary(Guid eodId, Guid cashupId, Guid groupId, int pageIdx, int pageSize, string sort)
         {
-            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Reports, ApiEndpoints.Reports_Cashups_Items);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.MobileReports, ApiEndpoints.GetItemsSummary);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<IList<Article_ItemSales_Api>>(null); };
 

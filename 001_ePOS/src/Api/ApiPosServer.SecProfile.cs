@@ -7,7 +7,7 @@ using System.ServiceModel;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate;
 using NHibernate.Criterion;
 using DataDb.Api;
@@ -20,7 +20,7 @@ namespace ePOS.Api
 
         public Stream UpdateSecProfile(SecProfile_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Pos, ApiEndpoints.UpdateSecProfile);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateSecProfile);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             // An auth failure returns a null payload rather than an error object, so callers
@@ -83,7 +83,7 @@ namespace ePOS.Api
 
         public Stream DeleteSecProfile(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Pos, ApiEndpoints.DeleteSecProfile);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteSecProfile);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<SecProfile_Api>>(null);
@@ -138,7 +138,7 @@ namespace ePOS.Api
 
         public Stream GetPermissions(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Pos, ApiEndpoints.GetPermissions);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPermissions);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<PagedResult_Api<Permission_Api>>(null);
@@ -187,7 +187,7 @@ namespace ePOS.Api
 
         public Stream UpdatePermissions(PermissionsUpdateRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Pos, ApiEndpoints.UpdatePermissions);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePermissions);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
 
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<Permission_Api>>(null);
@@ -259,7 +259,7 @@ namespace ePOS.Api
 
         public Stream GetPriceLevels(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Pos, ApiEndpoints.GetPriceLevels);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPriceLevels);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<PagedResult_Api<PriceLevel_Api>>(null);
 

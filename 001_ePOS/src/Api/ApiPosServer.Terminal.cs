@@ -5,7 +5,7 @@ using System.IO;
 using System.ServiceModel.Web;
 using System.ServiceModel;
 using System.Web;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using System;
 using System.Linq;
 
@@ -15,7 +15,7 @@ namespace ePOS.Api
     {
         public Stream UpdateTerminal(Terminal_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ServicePointAdmin, ApiEndpoints.UpdateTerminal);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateTerminal);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             // A failed auth check returns a null body. The check has already set the outcome, so
             // no error object is built here.
@@ -81,7 +81,7 @@ namespace ePOS.Api
 
         public Stream DeleteTerminal(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ServicePointAdmin, ApiEndpoints.DeleteTerminal);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteTerminal);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Terminal_Api>>(null);
 
@@ -181,7 +181,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetTerminalLicense(EntityByIdRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ServicePointAdmin, ApiEndpoints.GetTerminalLicense);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetTerminalLicense);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<TerminalLicense_Api>>(null);
 
@@ -238,7 +238,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream SetTerminalLicense(TerminalLicense_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ServicePointAdmin, ApiEndpoints.SetTerminalLicense);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.SetTerminalLicense);
             OnApiLog($"In: {rrApiAuth.GetText()}");
             if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<TerminalLicense_Api>>(null);
 

@@ -10,7 +10,7 @@ using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using DataDb;
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using ePOS.Api.Core;
@@ -310,8 +310,8 @@ namespace ePOS.Api
             {
                 rrApiAuth = CheckLevel(
                     System.ServiceModel.OperationContext.Current,
-                    ApiGroups.HEALTHLOG,
-                    ApiEndpoints.HEALTHLOG_UP);
+                    ApiGroups.Hello,
+                    ApiEndpoints.Up);
                 OnApiLog("In: " + rrApiAuth.GetText());
 
                 if (rrApiAuth.IsNotOk())
@@ -338,8 +338,8 @@ namespace ePOS.Api
             {
                 rrApiAuth = CheckLevel(
                     System.ServiceModel.OperationContext.Current,
-                    ApiGroups.HEALTHLOG,
-                    ApiEndpoints.HEALTHLOG_WELCOME);
+                    ApiGroups.Hello,
+                    ApiEndpoints.Welcome);
                 OnApiLog("In: " + rrApiAuth.GetText());
 
                 if (rrApiAuth.IsNotOk())
@@ -406,8 +406,8 @@ namespace ePOS.Api
         {
             RR rrApiAuth = CheckLevel(
                 System.ServiceModel.OperationContext.Current,
-                ApiGroups.HEALTHLOG,
-                ApiEndpoints.HEALTHLOG_LOGIN);
+                ApiGroups.Hello,
+                ApiEndpoints.Login);
             OnApiLog("In: " + rrApiAuth.GetText());
 
             if (rrApiAuth.IsNotOk())
@@ -501,8 +501,8 @@ namespace ePOS.Api
         {
             RR rrApiAuth = CheckUser(
                 System.ServiceModel.OperationContext.Current,
-                ApiGroups.PERSON_AUTH,
-                ApiEndpoints.PERSON_AUTH_USERS_GET);
+                ApiGroups.POS,
+                ApiEndpoints.GetUsers);
             OnApiLog("In: " + rrApiAuth.GetText(), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<PagedResult_Api<User_Api>>(null);

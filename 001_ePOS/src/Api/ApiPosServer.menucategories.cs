@@ -29,7 +29,7 @@ namespace ePOS.Api
 
         public Stream GetMenuCategories(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_GetMenuCategories);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetMenuCategories);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {

@@ -19,7 +19,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetRecipes(EntityListRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_GetRecipes);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetRecipes);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -86,7 +86,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream CreateRecipe(Recipe_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_CreateRecipe);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateRecipe);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -137,7 +137,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream UpdateRecipe(Recipe_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_UpdateRecipe);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateRecipe);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {
@@ -192,7 +192,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream DeleteRecipe(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_DeleteRecipe);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteRecipe);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {

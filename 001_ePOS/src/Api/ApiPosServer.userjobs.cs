@@ -17,7 +17,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream DeleteUserJob(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosConfiguration, ApiEndpoints.POS_DeleteUserJob);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteUserJob);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth))
             {

@@ -16,7 +16,7 @@ namespace ePOS.Api {
 
     // -------------------------------------------------------------- Receipts
     public Stream GetReceipts(ReceiptListRequest_Api request) {
-      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.EposNice, ApiEndpoints.receipts_receipts);
+      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetReceipts);
       OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
       // A failed auth check returns a null JSON body, not an error object.
       if (RRHelper.IsNotOk(rrApiAuth))
@@ -177,7 +177,7 @@ namespace ePOS.Api {
 
     // ------------------------------------------------------------ OutOrders
     public Stream GetOutOrders(OutOrderListRequest_Api request) {
-      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.EposNice, ApiEndpoints.orderouts_orderouts);
+      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetOutOrders);
       OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
       if (RRHelper.IsNotOk(rrApiAuth))
         return WriteJsonResponse<PagedResult_Api<OutOrder_Api>>(null);
@@ -238,7 +238,7 @@ namespace ePOS.Api {
     }
 
     public Stream GetOutOrder(EntityByIdRequest_Api request) {
-      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.EposNice, ApiEndpoints.orderouts_orderout);
+      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetOutOrder);
       OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
       if (RRHelper.IsNotOk(rrApiAuth))
         return WriteJsonResponse<EntityResult_Api<OutOrderDetail_Api>>(null);
@@ -270,7 +270,7 @@ namespace ePOS.Api {
 
     // ---------------------------------------------------------- OutPayments
     public Stream GetOutPayments(OutPaymentListRequest_Api request) {
-      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.EposNice, ApiEndpoints.paymentouts_paymentouts);
+      RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetOutPayments);
       OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
       if (RRHelper.IsNotOk(rrApiAuth))
         return WriteJsonResponse<PagedResult_Api<OutPayment_Api>>(null);

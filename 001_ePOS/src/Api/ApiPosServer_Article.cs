@@ -1,8 +1,7 @@
 using DataDb;
 using DataDb.Api;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 using StandardDataDb;
-using StandardDataDb.Data;
 using StandardDataDb.Entities;
 using StandardUtilities;
 using System;
@@ -19,7 +18,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream CreateArticle(Article_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS_Management, ApiEndpoints.Catalog_Article_Create);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateArticle);
             OnApiLog("In: " + rrApiAuth.GetText(), false, null);
             if (rrApiAuth.IsNotOk()) {
                 // A failed authentication returns a null result rather than an error object, so
@@ -90,7 +89,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream UpdateArticle(Article_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS_Management, ApiEndpoints.Catalog_Article_Update);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateArticle);
             OnApiLog("In: " + rrApiAuth.GetText(), false, null);
             if (rrApiAuth.IsNotOk()) {
                 return WriteJsonResponse((EntityResult_Api<Article_Api>)null);
@@ -150,7 +149,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream DeleteArticle(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS_Management, ApiEndpoints.Catalog_Article_Delete);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteArticle);
             OnApiLog("In: " + rrApiAuth.GetText(), false, null);
             if (rrApiAuth.IsNotOk()) {
                 return WriteJsonResponse((EntityResult_Api<Article_Api>)null);
@@ -235,7 +234,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream CreateGroup(Group_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS_Management, ApiEndpoints.Catalog_Group_Create);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false, null);
             if (rrApiAuth.IsNotOk()) {
                 return WriteJsonResponse((EntityResult_Api<Group_Api>)null);
@@ -276,7 +275,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream UpdateGroup(Group_Api request)
         {
-            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS_Management, ApiEndpoints.Catalog_Group_Update);
+            RR rrApiAuth = CheckUser(System.ServiceModel.OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateGroup);
             OnApiLog("In: " + rrApiAuth.GetText(), false, null);
             if (rrApiAuth.IsNotOk()) {
                 return WriteJsonResponse((EntityResult_Api<Group_Api>)null);

@@ -11,15 +11,8 @@ using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Reps;
-using StandardDataDb.Enums;
-using StandardDataDb.Enums.DataDbEnums;
 using StandardPure;
-using StandardPure.Extensions;
 using StandardUtilities;
-using StandardUtilities.HardwareLib;
-using StandardUtilities.HardwareLib.Printing;
-using StandardUtilities.Reporting;
 
 namespace ePOS.Api
 {

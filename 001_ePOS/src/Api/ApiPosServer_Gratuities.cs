@@ -18,7 +18,7 @@ namespace ePOS.Api
         public Stream UpdateGratuity(Gratuity_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.Gratuity_UpdateGratuity_POST);
+                (ApiEndpoints?)ApiEndpoints.UpdateGratuity);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             // A failed access check returns a null JSON body rather than an error message, and
             // nothing else runs.
@@ -58,7 +58,7 @@ namespace ePOS.Api
         public Stream DeleteGratuity(EntityDeleteRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.Gratuity_DeleteGratuity_POST);
+                (ApiEndpoints?)ApiEndpoints.DeleteGratuity);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<Gratuity_Api>>(null);
 
@@ -87,7 +87,7 @@ namespace ePOS.Api
         public Stream ReorderGratuities(EntityReorderRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.Gratuity_ReorderGratuities_POST);
+                (ApiEndpoints?)ApiEndpoints.ReorderGratuities);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<Gratuity_Api>>(null);
 
@@ -159,7 +159,7 @@ namespace ePOS.Api
         public Stream GetRevenueCenters(EntityListRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.RevCenter_GetRevenueCenters_GET);
+                (ApiEndpoints?)ApiEndpoints.GetRevenueCenters);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<PagedResult_Api<RevenueCenter_Api>>(null);
 
@@ -198,7 +198,7 @@ namespace ePOS.Api
         public Stream CreateRevenueCenter(RevenueCenter_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.RevCenter_CreateRevenueCenter_POST);
+                (ApiEndpoints?)ApiEndpoints.CreateRevenueCenter);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<RevenueCenter_Api>>(null);
 
@@ -228,7 +228,7 @@ namespace ePOS.Api
         public Stream UpdateRevenueCenter(RevenueCenter_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, (ApiGroups?)ApiGroups.POS,
-                (ApiEndpoints?)ApiEndpoints.RevCenter_UpdateRevenueCenter_POST);
+                (ApiEndpoints?)ApiEndpoints.UpdateRevenueCenter);
             OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}");
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<RevenueCenter_Api>>(null);
 

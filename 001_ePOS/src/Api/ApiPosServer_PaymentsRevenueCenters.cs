@@ -15,15 +15,8 @@ using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Reps;
-using StandardDataDb.Enums;
-using StandardDataDb.Enums.DataDbEnums;
 using StandardPure;
-using StandardPure.Extensions;
 using StandardUtilities;
-using StandardUtilities.HardwareLib;
-using StandardUtilities.HardwareLib.Printing;
-using StandardUtilities.Reporting;
 
 namespace ePOS.Api
 {
@@ -33,7 +26,7 @@ namespace ePOS.Api
 
 		public Stream DeleteRevenueCenter(EntityDeleteRequest_Api request)
 		{
-			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SystemMaintenance, ApiEndpoints.ePOS_Api_v1_DeleteRevenueCenter);
+			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteRevenueCenter);
 			OnApiLog("In: " + rrApiAuth.GetText(), false);
 			// On a failed auth check the body is a JSON null rather than an error object, so
 			// callers must treat a null result as denied.
@@ -144,7 +137,7 @@ namespace ePOS.Api
 
 		public Stream GetPayments(EntityListRequest_Api request)
 		{
-			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SystemMaintenance, ApiEndpoints.ePOS_Api_v1_GetPayments);
+			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPayments);
 			OnApiLog("In: " + rrApiAuth.GetText(), false);
 			if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<PagedResult_Api<Payment_Api>>(null); }
 
@@ -174,7 +167,7 @@ namespace ePOS.Api
 
 		public Stream CreatePayment(Payment_Api request)
 		{
-			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SystemMaintenance, ApiEndpoints.ePOS_Api_v1_CreatePayment);
+			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreatePayment);
 			OnApiLog("In: " + rrApiAuth.GetText(), false);
 			if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<EntityResult_Api<Payment_Api>>(null); }
 			if (!RequireWriteLevel()) { return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="You do not have permission to create payments." }); }
@@ -197,7 +190,7 @@ namespace ePOS.Api
 
 		public Stream UpdatePayment(Payment_Api request)
 		{
-			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SystemMaintenance, ApiEndpoints.ePOS_Api_v1_UpdatePayment);
+			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePayment);
 			OnApiLog("In: " + rrApiAuth.GetText(), false);
 			if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<EntityResult_Api<Payment_Api>>(null); }
 			if (!RequireWriteLevel()) { return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="You do not have permission to edit payments." }); }
@@ -221,7 +214,7 @@ namespace ePOS.Api
 
 		public Stream DeletePayment(EntityDeleteRequest_Api request)
 		{
-			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.SystemMaintenance, ApiEndpoints.ePOS_Api_v1_DeletePayment);
+			RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeletePayment);
 			OnApiLog("In: " + rrApiAuth.GetText(), false);
 			if (rrApiAuth.IsNotOk()) { return WriteJsonResponse<EntityResult_Api<Payment_Api>>(null); }
 			if (!RequireWriteLevel()) { return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="You do not have permission to delete payments." }); }

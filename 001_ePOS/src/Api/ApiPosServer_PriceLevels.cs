@@ -109,7 +109,7 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetPriceLevel(EntityByIdRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosClient, ApiEndpoints.GetPriceLevel);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPriceLevel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             // An auth failure returns a null body instead of an error result, and so does the
             // exception handler of GetPriceLevel.
@@ -147,7 +147,7 @@ namespace ePOS.Api
 
         public Stream CreatePriceLevel(PriceLevel_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosClient, ApiEndpoints.InsertPriceLevel);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreatePriceLevel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<PriceLevel_Api>>(null);
 
@@ -197,7 +197,7 @@ namespace ePOS.Api
 
         public Stream UpdatePriceLevel(PriceLevel_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosClient, ApiEndpoints.UpdatePriceLevel);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePriceLevel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<PriceLevel_Api>>(null);
 
@@ -247,7 +247,7 @@ namespace ePOS.Api
 
         public Stream DeletePriceLevel(EntityDeleteRequest_Api request)
         {
-            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.PosClient, ApiEndpoints.DeletePriceLevel);
+            RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeletePriceLevel);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse<EntityResult_Api<PriceLevel_Api>>(null);
 

@@ -15,7 +15,7 @@ namespace ePOS.Api
     {
         public Stream DeleteOrderState(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_DeleteOrderState_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteOrderState);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             // When the access check fails the response body is a null result, not an error object,
             // so clients must handle a null payload.
@@ -67,7 +67,7 @@ namespace ePOS.Api
 
         public Stream ReorderOrderStates(EntityReorderRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_ReorderOrderStates_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.ReorderOrderStates);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse(null as EntityResult_Api<OrderState_Api>);
@@ -166,7 +166,7 @@ namespace ePOS.Api
 
         public Stream GetDeleteCodes(EntityListRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_GetDeleteCodes_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetDeleteCodes);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse(null as PagedResult_Api<DeleteCode_Api>);
@@ -238,7 +238,7 @@ namespace ePOS.Api
 
         public Stream CreateDeleteCode(DeleteCode_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_CreateDeleteCode_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateDeleteCode);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse(null as EntityResult_Api<DeleteCode_Api>);
@@ -282,7 +282,7 @@ namespace ePOS.Api
 
         public Stream UpdateDeleteCode(DeleteCode_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_UpdateDeleteCode_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateDeleteCode);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse(null as EntityResult_Api<DeleteCode_Api>);
@@ -331,7 +331,7 @@ namespace ePOS.Api
 
         public Stream DeleteDeleteCode(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.ePOS, ApiEndpoints.ePOS_DeleteDeleteCode_v1);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeleteDeleteCode);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth));
             if (RRHelper.IsNotOk(rrApiAuth))
                 return WriteJsonResponse(null as EntityResult_Api<DeleteCode_Api>);

@@ -7,7 +7,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardUtilities.Pages;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -19,31 +18,18 @@ using System.Security.Policy;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
-using static StandardDataDb.DbHelper;
 using static Krypton.Toolkit.KryptonForm;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using static NHibernate.Criterion.MatchMode;
-using StandardDataDb.SchemaCheckers;
 using System.Text.Json;
-using StandardUtilities.Forms;
-using StandardDataDb.Api.V1;
 using DataDb.Api;
-using static Devices.IDeviceMessageBox;
 using ReportDb;
-using StandardDataDb.Shared;
 using System.Net.Sockets;
-using StandardDataDb.Entities.TransactionHandlers;
 using System.Runtime.ExceptionServices;
-using StandardDataDb.Entities.RptHandlers;
 using DataDb;
-using Microsoft.AspNet.SignalR.Client;
-using DataDb.BSON;
-using static StandardDataDb.Entities.Devices;
-using static ReportDb.ReportDataSets;
 using ePOS.Api;
 using Newtonsoft.Json.Linq;
-using Microsoft.ServiceBus.Notifications;
 using Microsoft.ServiceBus;
 
 namespace ePOS.Api
@@ -74,8 +60,8 @@ namespace ePOS.Api
 
         public Stream GetBanknotes(EntityListRequest_Api request)
         {
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.banknote_get;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.GetBanknotes;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 
@@ -142,8 +128,8 @@ namespace ePOS.Api
 
         public Stream CreateBanknote(Banknote_Api request)
         {
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.banknote_create;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.CreateBanknote;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 
@@ -219,8 +205,8 @@ namespace ePOS.Api
 
         public Stream UpdateBanknote(Banknote_Api request)
         {
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.banknote_update;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.UpdateBanknote;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 
@@ -300,8 +286,8 @@ namespace ePOS.Api
 
         public Stream DeleteBanknote(EntityDeleteRequest_Api request)
         {
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.banknote_delete;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.DeleteBanknote;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 

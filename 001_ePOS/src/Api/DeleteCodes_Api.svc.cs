@@ -7,7 +7,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardUtilities.Pages;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -19,31 +18,18 @@ using System.Security.Policy;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
-using static StandardDataDb.DbHelper;
 using static Krypton.Toolkit.KryptonForm;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using static NHibernate.Criterion.MatchMode;
-using StandardDataDb.SchemaCheckers;
 using System.Text.Json;
-using StandardUtilities.Forms;
-using StandardDataDb.Api.V1;
 using DataDb.Api;
-using static Devices.IDeviceMessageBox;
 using ReportDb;
-using StandardDataDb.Shared;
 using System.Net.Sockets;
-using StandardDataDb.Entities.TransactionHandlers;
 using System.Runtime.ExceptionServices;
-using StandardDataDb.Entities.RptHandlers;
 using DataDb;
-using Microsoft.AspNet.SignalR.Client;
-using DataDb.BSON;
-using static StandardDataDb.Entities.Devices;
-using static ReportDb.ReportDataSets;
 using ePOS.Api;
 using Newtonsoft.Json.Linq;
-using Microsoft.ServiceBus.Notifications;
 using Microsoft.ServiceBus;
 
 namespace ePOS.Api
@@ -59,8 +45,8 @@ namespace ePOS.Api
             // Every endpoint here follows the same order: resolve the group and endpoint, check
             // the caller, log the request, then return early on failure before any database scope
             // is opened.
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.deletecode_reorder;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.ReorderDeleteCodes;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 

@@ -7,7 +7,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardUtilities.Pages;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -19,31 +18,18 @@ using System.Security.Policy;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
-using static StandardDataDb.DbHelper;
 using static Krypton.Toolkit.KryptonForm;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using static NHibernate.Criterion.MatchMode;
-using StandardDataDb.SchemaCheckers;
 using System.Text.Json;
-using StandardUtilities.Forms;
-using StandardDataDb.Api.V1;
 using DataDb.Api;
-using static Devices.IDeviceMessageBox;
 using ReportDb;
-using StandardDataDb.Shared;
 using System.Net.Sockets;
-using StandardDataDb.Entities.TransactionHandlers;
 using System.Runtime.ExceptionServices;
-using StandardDataDb.Entities.RptHandlers;
 using DataDb;
-using Microsoft.AspNet.SignalR.Client;
-using DataDb.BSON;
-using static StandardDataDb.Entities.Devices;
-using static ReportDb.ReportDataSets;
 using ePOS.Api;
 using Newtonsoft.Json.Linq;
-using Microsoft.ServiceBus.Notifications;
 using Microsoft.ServiceBus;
 
 namespace ePOS.Api
@@ -94,8 +80,8 @@ namespace ePOS.Api
         /// </summary>
         public Stream GetDiscounts(EntityListRequest_Api request)
         {
-            ApiGroups apiGroup = ApiGroups.data;
-            ApiEndpoints endpoint = ApiEndpoints.discount_get;
+            ApiGroups apiGroup = ApiGroups.POS;
+            ApiEndpoints endpoint = ApiEndpoints.GetDiscounts;
 
             var rrApiAuth = CheckUser(OperationContext.Current, apiGroup, endpoint);
 

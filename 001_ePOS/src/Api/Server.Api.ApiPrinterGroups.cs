@@ -6,7 +6,7 @@ using System.ServiceModel;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using IdealPOS.ApiContracts;
+using JalsaLix.ApiContracts;
 
 namespace ePOS.Api
 {
@@ -16,7 +16,7 @@ namespace ePOS.Api
 
         public Stream CreatePrinterGroup(PrinterGroup_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_PrinterGroups_Create);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreatePrinterGroup);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -93,7 +93,7 @@ namespace ePOS.Api
 
         public Stream UpdatePrinterGroup(PrinterGroup_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_PrinterGroups_Edit);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePrinterGroup);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -182,7 +182,7 @@ namespace ePOS.Api
 
         public Stream DeletePrinterGroup(EntityDeleteRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_PrinterGroups_Delete);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeletePrinterGroup);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -242,7 +242,7 @@ namespace ePOS.Api
 
         public Stream ReorderPrinterGroups(EntityReorderRequest_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_PrinterGroups_Reorder);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.ReorderPrinterGroups);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -343,7 +343,7 @@ namespace ePOS.Api
 
         public Stream CreateUserJob(UserJob_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_UserJobs_Create);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateUserJob);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))
@@ -415,7 +415,7 @@ namespace ePOS.Api
 
         public Stream UpdateUserJob(UserJob_Api request)
         {
-            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.Setup, ApiEndpoints.Setup_UserJobs_Edit);
+            var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdateUserJob);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
 
             if (RRHelper.IsNotOk(rrApiAuth))

@@ -44,6 +44,14 @@ namespace StandardPure
             return Math.Abs(value);
         }
 
+        /// <summary>
+        /// Rounded to the decimals, halves away from zero (RoundBankers rounds them to even).
+        /// </summary>
+        public static decimal Round(this decimal value, int decimals)
+        {
+            return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
+        }
+
         public static decimal Min(this decimal value, decimal max)
         {
             return Math.Min(value, max);

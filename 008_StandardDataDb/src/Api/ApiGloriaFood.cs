@@ -10,7 +10,7 @@ namespace StandardDataDb.Api
 {
     public static class ApiGloriaFood
     {
-        const string API_HTTPS_URL = "https://pos.globalfoodsoft.com/pos/";
+        static string API_HTTPS_URL => StandardDataDb.Entities.AppSetts.GetCachedStr("gloriafood_apiurl"); // base address from its setting
         const string API_CMD_ORDER = "order/pop";
         const string API_CMD_MENU = "menu";
 

@@ -18,7 +18,7 @@ namespace StandardDataDb.Api {
 	/// </summary>
 	public static class ApiLoop {
 		// Production base API url
-		public const string ApiProdHttpsUrl_NewOrders = "https://api.loop.co.za/v1/orders";
+		public static string ApiProdHttpsUrl_NewOrders => StandardDataDb.Entities.AppSetts.GetCachedStr("loop_apineworders_url"); // base address from its setting
 		// Production base API url
 		public const string ApiProdHttpsUrl = "https://cb-public-api-f5dovyimaq-ew.a.run.app";
 		// Production base API url
@@ -114,7 +114,7 @@ namespace StandardDataDb.Api {
 					// The HTTP status code is not checked here. An error body is parsed into
 					// OrderResponse too, and its status and error fields are left for
 					// IsResponseError to judge.
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -157,7 +157,7 @@ namespace StandardDataDb.Api {
 					var result = await client.PostAsync($"{apiProdUrl}/orders/{orderId}/cancel", null);
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -216,7 +216,7 @@ namespace StandardDataDb.Api {
 
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -241,7 +241,7 @@ namespace StandardDataDb.Api {
 
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -264,7 +264,7 @@ namespace StandardDataDb.Api {
 
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -282,7 +282,7 @@ namespace StandardDataDb.Api {
 					var result = await client.GetAsync($"{apiProdUrl}/orders/{orderId}");
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<OrderResponse>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<OrderResponse>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -302,7 +302,7 @@ namespace StandardDataDb.Api {
 					var result = await client.GetAsync($"{apiProdAdminUrl}/hubs/api");
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<List<Hub>>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<List<Hub>>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -320,7 +320,7 @@ namespace StandardDataDb.Api {
 					var result = await client.GetAsync($"{apiProdAdminUrl}/branches/api");
 					var jsonResp = await result.Content.ReadAsStringAsync();
 
-					return new RR(data: jsonResp.DeserializeFromJson<List<Branch>>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<List<Branch>>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {
@@ -340,7 +340,7 @@ namespace StandardDataDb.Api {
 
 					// The body is expected to be a JSON array. An error object in its place will
 					// not fit List<Driver>.
-					return new RR(data: jsonResp.DeserializeFromJson<List<Driver>>(), JSON: jsonResp);
+					return new RR(tag: jsonResp.DeserializeFromJson<List<Driver>>(), tagJson: jsonResp);
 				}
 			}
 			catch (Exception exc) {

@@ -86,7 +86,7 @@ public static class ApiQ2B
 	private static DateTime? RecvTokenExpires;
 	private static string RecvTokenApiUsername, RecvTokenApiPassword;
 
-	private const string ApiUrl = "https://q2b.co.za/";
+	private static string ApiUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("q2b_apiurl"); // base address from its setting
 	private const string Endpoint_Token = "/Token";
 	private const string Endpoint_GetActiveQuotelines= "/api/pos/GetActiveQuotelines";
 	private const string Endpoint_AddLines = "/api/pos/AddLinesV2";
@@ -226,7 +226,7 @@ public static class ApiQ2B
 
 			// The exchange is always recorded as not an error here, whatever the HTTP status or
 			// messageNr.
-			await new OutPayments(OutPayments.OutPaymentType.HMS_Q2B, OutPayments.OutPaymentStatus.Finished, receipt, rp, responseJson, overrideIsError: false).SetHttp(httpResponse).SetResponseName("Active Quoteline", ClockHelper.ClockSqlUTC).SaveAsync();
+			await new OutPayments(OutPayments.OutPaymentType.HMS_Q2B, OutPayments.OutPaymentStatus.Finished, receipt, rp, responseJson, isExStatusError: false).SetHttp(httpResponse).SetResponseName("Active Quoteline", ClockHelper.ClockSqlUTC).SaveAsync();
 
 			return new RR(null, false, response, responseJson, httpResponse);
 		}
@@ -390,7 +390,7 @@ public static class ApiQ2B
 
 			// The response is recorded separately, and its error flag comes from the parsed body
 			// rather than the HTTP status.
-			await new OutPayments(OutPayments.OutPaymentType.HMS_Q2B, OutPayments.OutPaymentStatus.Finished, receipt, rp, responseJson, overrideIsError: IsError(response, responseJson)).SetHttp(httpResponse).SetResponseName("Add Lines", ClockHelper.ClockSqlUTC).SaveAsync();
+			await new OutPayments(OutPayments.OutPaymentType.HMS_Q2B, OutPayments.OutPaymentStatus.Finished, receipt, rp, responseJson, isExStatusError: IsError(response, responseJson)).SetHttp(httpResponse).SetResponseName("Add Lines", ClockHelper.ClockSqlUTC).SaveAsync();
 
 			return new RR(null, false, response, responseJson, httpResponse);
 		}

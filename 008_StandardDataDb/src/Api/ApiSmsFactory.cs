@@ -65,7 +65,7 @@ namespace StandardDataDb.Api
             public double balance { get; set; }
 
         }
-        const string ApiHttpsUrl = "https://rest.mymobileapi.com";
+        static string ApiHttpsUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("smsfactory_apiurl"); // base address from its setting
         public static Token? MainToken;
         static DateTime? MainTokenReceived;
         static string? MainTokenClientId;
@@ -98,7 +98,7 @@ namespace StandardDataDb.Api
                     (minTimeSinceLastReceived >= MainTokenReceived.Value.AddMinutes(MainToken!.expiresInMinutes)) ||
                     clientId != MainTokenClientId || clientSecret != MainTokenClientSecret)
                 {
-                    var token = (await GetTokenAsync(clientId!, clientSecret!)).GetOkTagT<Token?>();
+                    var token = (await GetTokenAsync(clientId!, clientSecret!)).GetTagAs<Token>();
                     // A failed or empty token response leaves the cached token and its credentials
                     // unchanged, and that older token is still returned below.
                     if (token != null && token.token.IsNotNOE())
@@ -132,7 +132,7 @@ namespace StandardDataDb.Api
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes($"{clientId}:{apiKey}")));
                     var httpResponse = await client.GetAsync($"{ApiHttpsUrl}/v1/Authentication");
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<Token>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<Token>(false), response, null);
                 }
             }
             catch (Exception ex)
@@ -153,7 +153,7 @@ namespace StandardDataDb.Api
                 if (accessToken.IsNOE()) return null;
                 // Unlike the token lookup, the tag is read without an OK check, so an error body
                 // may still come back as a response.
-                var response = (await PostSmsAsync(accessToken!, phoneNo, message)).GetTagT<SmsResponse?>();
+                var response = (await PostSmsAsync(accessToken!, phoneNo, message)).GetTagAs<SmsResponse>();
                 return response;
             }
             catch (Exception ex)
@@ -187,7 +187,7 @@ namespace StandardDataDb.Api
                     var json = sms.SerializeToJsonNone(Newtonsoft.Json.NullValueHandling.Ignore, alsoDecode: false);
                     var httpResponse = await client.PostAsync($"{ApiHttpsUrl}/v1/bulkmessages", new StringContent(json, Encoding.UTF8, "application/json"));
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<SmsResponse>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<SmsResponse>(false), response, null);
                 }
             }
             catch (Exception ex)
@@ -206,7 +206,7 @@ namespace StandardDataDb.Api
             {
                 var accessToken = await GetMainAccessTokenAsync();
                 if (accessToken.IsNOE()) return null;
-                var response = (await GetBalanceAsync(accessToken!)).GetTagT<BalanceResponse?>();
+                var response = (await GetBalanceAsync(accessToken!)).GetTagAs<BalanceResponse>();
                 return response?.balance;
             }
             catch (Exception ex)
@@ -227,7 +227,7 @@ namespace StandardDataDb.Api
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
                     var httpResponse = await client.GetAsync($"{ApiHttpsUrl}/v1/Balance");
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<BalanceResponse>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<BalanceResponse>(false), response, null);
                 }
             }
             catch (Exception ex)

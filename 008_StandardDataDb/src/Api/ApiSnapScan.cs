@@ -56,9 +56,9 @@ namespace StandardDataDb.Api
             public object? extra { get; set; }
         }
 
-        const string ApiHttpsUrl = "https://pos.snapscan.io/merchant/api/v1";
+        static string ApiHttpsUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("snapscan_apiurl"); // base address from its setting
 
-        const string ApiQrCodeHttpsUrl = "https://pos.snapscan.io/qr";
+        static string ApiQrCodeHttpsUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("snapscan_qrcodeurl"); // base address from its setting
         public static string? GeneratePaymentUrl(string merchantId, Receipts? receipt, bool strict = true)
         {
             // No link is built for a missing receipt or one with nothing left to pay, including a
@@ -105,7 +105,7 @@ namespace StandardDataDb.Api
                     if (param.IsNotNOE()) param = $"?{param}";
                     HttpResponseMessage httpResponse = await client.GetAsync($"{ApiHttpsUrl}/payments{param}");
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<List<SnapPayment>>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<List<SnapPayment>>(false), response, null);
                 }
             }
             catch (Exception ex)
@@ -123,7 +123,7 @@ namespace StandardDataDb.Api
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes(apiKey + ":")));
                     HttpResponseMessage httpResponse = await client.GetAsync($"{ApiHttpsUrl}/payments/{paymentId}");
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<SnapPayment>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<SnapPayment>(false), response, null);
                 }
             }
             catch (Exception ex)
@@ -142,7 +142,7 @@ namespace StandardDataDb.Api
                     // The reference is placed in the path as given, without encoding.
                     HttpResponseMessage httpResponse = await client.GetAsync($"{ApiHttpsUrl}/payments/cash_ups/{reference}");
                     var response = await httpResponse.Content.ReadAsStringAsync();
-                    return new RR(null, false, obj: response.DeserializeFromJson<List<SnapPayment>>(false), text: response, null);
+                    return new RR(null, false, response.DeserializeFromJson<List<SnapPayment>>(false), response, null);
                 }
             }
             catch (Exception ex)

@@ -15,8 +15,8 @@ namespace StandardDataDb.Api
     public static class ApiUberEats
     {
         //sources: https://developer.uber.com/docs/restaurants-marketplace/api/rapi/api/v1/eats-orders-id-accept-pos-order https://developer.uber.com/docs/restaurants-marketplace/api/rapi/api/v1/eats-orders-id-deny-pos-order https://developer.uber.com/docs/restaurants-marketplace/api/rapi/api/v1/eats-orders-id-cancel
-        private const string ApiHttpsUrl = "https://api.uber.com";                                 //https://developer.uber.com/docs/restaurants-marketplace/api/rapi/api/v1/eats-orders-id-accept-pos-order
-        private const string LoginHttpsUrl = "https://login.uber.com";
+        private static string ApiHttpsUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("ubereats_apiurl"); // base address from its setting                                 //https://developer.uber.com/docs/restaurants-marketplace/api/rapi/api/v1/eats-orders-id-accept-pos-order
+        private static string LoginHttpsUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("ubereats_loginurl"); // base address from its setting
 
         public static ApiUberEats.Token MainToken;
         private static DateTime? MainTokenReceivedUTC;

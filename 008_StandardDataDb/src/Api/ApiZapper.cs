@@ -376,7 +376,7 @@ public static class ApiZapper
     }
 
 
-    private const string DefaultZapperApiUrl = "https://zapapi.zapzap.mobi/zapperpointofsale/api/v2";
+    private static string DefaultZapperApiUrl => StandardDataDb.Entities.AppSetts.GetCachedStr("zapper_apiurl"); // base address from its setting
     private const string DefaultZapperSupportUrl = "https://pointofsaleadmin.zapzap.mobi/services/monitoringservice.svc";
 
     private static bool _isInitialized;

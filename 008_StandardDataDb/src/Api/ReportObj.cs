@@ -33,7 +33,7 @@ namespace StandardDataDb.Api
             }
         }
 
-        public class ReportResponse_Api : IdealPOS.ApiContracts.BaseApiResponse
+        public class ReportResponse_Api : JalsaLix.ApiContracts.BaseApiResponse
         {
             public List<ReportSection> DataSections { get; set; }
             public string Description { get; set; }

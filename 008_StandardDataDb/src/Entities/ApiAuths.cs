@@ -70,6 +70,10 @@ public partial class ApiAuths : BaseEntity<ApiAuths>
         public virtual int keyvaluetype { get; set; }
         public virtual string keyuser { get; set; }
         public virtual string keypass { get; set; }
+        /// <summary>
+        /// The menu served through this connection; empty when none is assigned.
+        /// </summary>
+        public virtual Guid menuid { get; set; }
         public virtual int keypasstype { get; set; }
         public virtual bool isallow { get; set; }
         public virtual int orgintype { get; set; }

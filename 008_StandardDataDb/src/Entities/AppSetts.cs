@@ -147,6 +147,10 @@ namespace StandardDataDb.Entities
         [System.Text.Json.Serialization.JsonIgnore]
         public virtual bool IsGlobalSetting => cashregister == null && userjob == null && user == null;
 
+        [JsonIgnore]
+        [System.Text.Json.Serialization.JsonIgnore]
+        public virtual bool IsCashRegisterSetting => cashregister != null;
+
         /// <summary>
         /// Rows of an API auth or a report belong to that owner and are left out of the cache.
         /// </summary>
@@ -801,7 +805,11 @@ namespace StandardDataDb.Entities
             set => SetDecimal(null, "cashup_startupfloat_fixedamount", value);
         }
 
-        public static bool? Confirm_Items_Void => GetCachedBoolNullable("confirm_items_void");
+        public static bool Confirm_Items_Void
+        {
+            get => GetCachedBool("confirm_items_void", false);
+            set => SetBool(null, "confirm_items_void", value);
+        }
 
         public static bool CrQRCodePrinting_Disabled
         {
@@ -1540,13 +1548,17 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "restaurantshowpopupwhenloggedout", value);
         }
 
-        public static int RestaurantWarnColorFirst => GetCachedInt("restaurantwarncolorfirst", 0);
+        public static int? RestaurantWarnColorFirst => GetCachedIntNullable("restaurantwarncolorfirst");
 
-        public static int RestaurantWarnColorSecond => GetCachedInt("restaurantwarncolorsecond", 0);
+        public static int? RestaurantWarnColorSecond => GetCachedIntNullable("restaurantwarncolorsecond");
 
-        public static bool? RestaurantWarnColorsEnabled => GetCachedBoolNullable("restaurantwarncolorsenabled");
+        public static bool RestaurantWarnColorsEnabled
+        {
+            get => GetCachedBool("restaurantwarncolorsenabled", false);
+            set => SetBool(null, "restaurantwarncolorsenabled", value);
+        }
 
-        public static int RestaurantWarnColorThird => GetCachedInt("restaurantwarncolorthird", 0);
+        public static int? RestaurantWarnColorThird => GetCachedIntNullable("restaurantwarncolorthird");
 
         public static int? RestaurantWarnMinutesFirst
         {
@@ -1790,16 +1802,16 @@ namespace StandardDataDb.Entities
             set => SetInt(null, "zappermerchantid", value);
         }
 
-        public static string ZapperPosKey
+        public static Guid? ZapperPosKey
         {
-            get => GetCachedStr("zapperposkey");
-            set => SetStr(null, "zapperposkey", value);
+            get => GetCachedIdNullable("zapperposkey");
+            set => SetId(null, "zapperposkey", value);
         }
 
-        public static string ZapperPosToken
+        public static Guid? ZapperPosToken
         {
-            get => GetCachedStr("zapperpostoken");
-            set => SetStr(null, "zapperpostoken", value);
+            get => GetCachedIdNullable("zapperpostoken");
+            set => SetId(null, "zapperpostoken", value);
         }
 
         public static bool ZapperSendLineItemsEnabled
@@ -1826,10 +1838,10 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "zappersplitbillfunctionenabled", value);
         }
 
-        public static string ZapperTaskId
+        public static int? ZapperTaskId
         {
-            get => GetCachedStr("zappertaskid");
-            set => SetStr(null, "zappertaskid", value);
+            get => GetCachedIntNullable("zappertaskid");
+            set => SetInt(null, "zappertaskid", value);
         }
 
         public static decimal? ZapperTipFunctionDefaultPercentage

@@ -1224,7 +1224,7 @@ namespace StandardDataDb.Entities {
                 dbs => {
                     var refreshedArticles =
                         dbs.QueryOver<Articles>().Fetch(a => a.prices).Eager.Where(
-                            Restrictions.IsIn("id", articles.Select(i => i.id).ToList())).
+                            Restrictions.In("id", articles.Select(i => i.id).ToList())).
                             TransformUsing(new DistinctRootEntityResultTransformer()).List();
                         
                     // Somehow the NH query fetching the modified prices isn't updating the prices in the articles (just wants to insert them - with subsequent error "special")

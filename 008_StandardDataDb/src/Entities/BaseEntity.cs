@@ -485,7 +485,7 @@ namespace StandardDataDb.Entities
         /// </summary>
         /// <param name="dbScope"></param>
         /// <param name="eagerProperties">List of lazy properties to EAGER LOAD. * is ALL. Do NOT use nested *</param>
-        public virtual T ReGet(DbScope dbScope, params string[] eagerProperties)
+        public virtual T ReGet(DbScope dbScope = null, params string[] eagerProperties)
         {
             return Get(dbScope, this.id, eagerProperties);
         }
@@ -508,7 +508,7 @@ namespace StandardDataDb.Entities
         /// <param name="eagerProperties">List of lazy properties to EAGER LOAD. * is ALL. Do NOT use nested *</param>
         public static T Get(DbScope dbScope, Guid id, params string[] eagerProperties)
         {
-            return dbScope.RunBody(dbs =>
+            return new DbScope(dbScope).RunBody(dbs =>
             {
                 Guid dbsid = id;
 
@@ -530,7 +530,7 @@ namespace StandardDataDb.Entities
 
         public static T GetIncDeleted(DbScope dbScope, Guid id, params string[] eagerProperties)
         {
-            return dbScope.RunBody(dbs =>
+            return new DbScope(dbScope).RunBody(dbs =>
             {
                 Guid dbsid = id;
 
@@ -1382,11 +1382,11 @@ namespace StandardDataDb.Entities
         }
         #endregion
         #region Statics : Save
-        public virtual DbRR Save(DbScope dbScope, bool ignoreValidation = false, Guid? entId = null)
+        public virtual DbRR Save(DbScope dbScope = null, bool ignoreValidation = false, Guid? entId = null)
         {
             return Save(dbScope, this, ignoreValidation, entId);
         }
-        public virtual async Task<DbRR> SaveAsync(DbScope dbScope, bool ignoreValidation = false, Guid? entId = null)
+        public virtual async Task<DbRR> SaveAsync(DbScope dbScope = null, bool ignoreValidation = false, Guid? entId = null)
         {
             return await SaveAsync(dbScope, this, ignoreValidation, entId);
         }
@@ -1459,7 +1459,7 @@ namespace StandardDataDb.Entities
 
         #endregion
         #region Statics : Update
-        public virtual DbRR Update(DbScope dbScope, bool ignoreValidation = false)
+        public virtual DbRR Update(DbScope dbScope = null, bool ignoreValidation = false)
         {
             return Update(dbScope, this, ignoreValidation);
         }
@@ -1539,7 +1539,7 @@ namespace StandardDataDb.Entities
         #endregion
 
         #region Statics : Delete
-        public virtual DbRR Delete(DbScope dbScope, bool ignoreValidation = false)
+        public virtual DbRR Delete(DbScope dbScope = null, bool ignoreValidation = false)
         {
             return Delete(dbScope, this, ignoreValidation);
         }

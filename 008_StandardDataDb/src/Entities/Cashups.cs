@@ -83,7 +83,7 @@ namespace StandardDataDb.Entities
         /// float log only when a fixed startup float is configured. Otherwise the float is left
         /// null and is later carried over from the previous counted cashup.
         /// </summary>
-        public Cashups(DbScope dbScope, Clockins.DrawerOption drawerOption, CashRegisters drawerCr, Sessions createSession, Clockins createClockin, bool initNr, bool initFloat)
+        public Cashups(DbScope dbScope, Clockins.DrawerOption drawerOption, CashRegisters drawerCr, Sessions createSession, Clockins createClockin, bool initNr = true, bool initFloat = true)
             : this()
         {
 
@@ -651,8 +651,8 @@ namespace StandardDataDb.Entities
                 // only. It includes the float and paid in/out, which were added to the cash entry.
                 cashAmountInDefaultCurrency = expectedPaymentAmounts.Where(d => d.Key.IsTypeCash && d.Key.IsDefaultCurrency).Sum(d => d.Value);
 
-                return new RR(previousDeclaredCash.HasValue ? $"Cash declared from previous cashup {previousDeclaredCash:N2}" : null);//ok
-            }, ex =>
+                return new RR(previousDeclaredCash.HasValue ? $"Cash declared from previous cashup {previousDeclaredCash:N2}" : null, false);//ok
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });
@@ -789,7 +789,7 @@ namespace StandardDataDb.Entities
                 expectedAmounts[Payments.CashId] = dvl + (cashup.FloatCashupLogTotalBrutto ?? previousDeclaredCash ?? 0) + (cashup.PaidInOutCashupLogsTotalBrutto ?? 0);
                 return paymentsRes.ToDictionary(p => p, p => expectedAmounts[p.id]);
 
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return null;
             });
@@ -894,7 +894,7 @@ namespace StandardDataDb.Entities
 
                 // The Cashup_CountOver function is the only path that may recount a cashup that is
                 // already counted. Any other function requires CheckedOut.
-                if (cashup.IsCheckedOutStatus || (fnNr == FnNumbers.Cashup_CountOver && cashup.IsCountedStatus))
+                if (cashup.IsCheckedOutStatus || (fnNr == FnNumbers.CashDrawer_Count_Again && cashup.IsCountedStatus))
                 {
                     cashup.SetCountedStatus(dbs, userSession, userClockin, dbs.CreatedUTC, cashupPayments, previousDeclaredCash, diffComment);
 
@@ -929,7 +929,7 @@ namespace StandardDataDb.Entities
 
                 return rr;
 
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });
@@ -1051,7 +1051,7 @@ namespace StandardDataDb.Entities
                     }
                 }
                 return rr;
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });
@@ -1087,11 +1087,11 @@ namespace StandardDataDb.Entities
                     if (handleAuditTrail)
                     {
                         SecLogs.WriteLog(dbs
-                            , FnNumbers.Cashup_BackToActive
+                            , FnNumbers.CashDrawer_BackTo_Active
                             , null
-                            , userSession: DbVars.session
-                            , userClockin: DbVars.CurrentClockin
-                            , posPluReportInfo: cashup.name
+                            , session: DbVars.session
+                            , clockin: DbVars.CurrentClockin
+                            , avaluestr: cashup.name
                             , exeUser: exeUser
                         );
                     }
@@ -1104,7 +1104,7 @@ namespace StandardDataDb.Entities
                 }
 
                 return rr;
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });
@@ -1129,11 +1129,11 @@ namespace StandardDataDb.Entities
                     if (handleAuditTrail)
                     {
                         SecLogs.WriteLog(dbs
-                            , FnNumbers.Cashup_BackToCheckOut
+                            , FnNumbers.CashDrawer_BackTo_CheckOut
                             , null
-                            , userSession: DbVars.session
-                            , userClockin: DbVars.CurrentClockin
-                            , posPluReportInfo: cashup.name
+                            , session: DbVars.session
+                            , clockin: DbVars.CurrentClockin
+                            , avaluestr: cashup.name
                             , exeUser: exeUser
                         );
                     }
@@ -1150,7 +1150,7 @@ namespace StandardDataDb.Entities
                 }
 
                 return rr;
-            }, ex =>
+            }, exceptionBody: ex =>
             {
                 return new RR(ex);
             });

@@ -750,7 +750,7 @@ namespace StandardDataDb.Entities
 		/// This has the same filters as GetNextNr and returns null when nothing matches. A null
 		/// argument widens the search and does not match rows where that field is null.
 		/// </summary>
-		public static Clockins GetLast(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin, params string[] eagerProperties)
+		public static Clockins GetLast(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin = null, params string[] eagerProperties)
 		{
 			return GetOneWhereX(dbScope: dbScope,
 								whereExpressions:
@@ -765,7 +765,7 @@ namespace StandardDataDb.Entities
 								eagerProperties: eagerProperties);
         }
 
-		public static async Task<Clockins> GetLastAsync(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin, params string[] eagerProperties)
+		public static async Task<Clockins> GetLastAsync(DbScope dbScope, ClockinType clockinType, Eods eod, Users user, Clockins parentClockin = null, params string[] eagerProperties)
         {
             return await GetOneWhereXAsync(dbScope: dbScope,
 								whereExpressions:

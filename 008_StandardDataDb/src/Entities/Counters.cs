@@ -17,6 +17,8 @@ namespace StandardDataDb.Entities;
 public class Counters : BaseEntity<Counters>
 {
     public static string TableName = "counters";
+    public const string IdField = "id";
+    public const string ValueIntField = "valueint";
     public static string[] VidTableNames = [TableName];
     public static string ClassName = nameof(Counters);
 

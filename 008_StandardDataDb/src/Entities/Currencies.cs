@@ -81,7 +81,7 @@ namespace StandardDataDb.Entities
         /// CachedList when applyPreCache is set, so the load and the swap can happen at different
         /// times. Returns false only when an exception was caught and logged.
         /// </summary>
-        public static bool ReloadCache(DbScope dbScope, CacheVid remoteVid, bool applyPreCache)
+        public static bool ReloadCache(DbScope dbScope, CacheVid remoteVid, bool applyPreCache = true)
         {
             try
             {

@@ -600,7 +600,7 @@ namespace StandardDataDb.Entities
                 });
         }
         public static RR BalanceAdjustment(DbScope dbScope, Customers customer, decimal newBalance, string notes,
-            bool handleAuditTrail = false, Users exeUser = null, FnNumbers fnnr = FnNumbers.CustomerBalanceAdjustment
+            bool handleAuditTrail = false, Users exeUser = null, FnNumbers fnnr = FnNumbers.Balance_Adjustment
             )
         {            
             if (!DbVars.IsLoggedIn)
@@ -661,7 +661,7 @@ namespace StandardDataDb.Entities
         /// </summary>
         public static RR BalanceAdjustmentBulk(DbScope dbScope, IList<Customers> customers, decimal newBalance, string notes,
             Func<bool> isStopPressed = null, Action<int, int, Customers, RR> progressAction = null,
-            bool skipUnchanged = true, bool handleAuditTrail = false, Users exeUser = null, FnNumbers fnnr = FnNumbers.CustomerBalanceAdjustmentBulk
+            bool skipUnchanged = true, bool handleAuditTrail = false, Users exeUser = null, FnNumbers fnnr = FnNumbers.Balance_Adjustment_Bulk
             )
         {
             if (!DbVars.IsLoggedIn)

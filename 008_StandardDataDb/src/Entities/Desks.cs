@@ -162,7 +162,7 @@ namespace StandardDataDb.Entities
                     await desk.SaveAsync(dbs, false);
                 }
                 return desk;
-            }, null, null);
+            }, null);
         }
 
         public static IList<Desks> List(DbScope dbScope, System.Data.IsolationLevel? isolationLevel = null, params string[] eagerProperties)

@@ -919,7 +919,7 @@ namespace StandardDataDb.Entities
                 }
 
                 return rr;
-            }, ex => new RR(ex));
+            }, exceptionBody: ex => new RR(ex));
         }
 
         #pragma warning disable CA1416 // Validate platform compatibility

@@ -41,7 +41,7 @@ namespace StandardDataDb.Entities
       this.typeEnum = Eods.EodType.EOD;
     }
 
-    public Eods(DbScope dbScope, Eods.EodType eodType, Sessions createSession, DateTime startedUTC, bool initNr) 
+    public Eods(DbScope dbScope, Eods.EodType eodType, Sessions createSession, DateTime startedUTC, bool initNr = true) 
       : this()
     {
       this.typeEnum = eodType;

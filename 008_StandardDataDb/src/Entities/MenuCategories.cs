@@ -21,6 +21,7 @@ namespace StandardDataDb.Entities
 	public class MenuCategories : BaseEntity<MenuCategories>
 	{
 		public static string TableName = "menucats";
+		public const string MenuIdField = "menuid";
 		public static readonly string[] VidTableNames = [TableName, MenuItems.TableName, DisplayGroups.TableName, DisplayEnts.TableName, Images.TableName];
 
 		public static readonly string ClassName = "MenuCategories";
@@ -221,7 +222,7 @@ namespace StandardDataDb.Entities
 							var newMenuItem = new MenuItems() {
 								article = art,
 								menucat = this,
-								fnnrEnum = isFreeModifier ? FnNumbers.FreeModifier : FnNumbers.Arts_Normal_SVAT_Ex,
+								fnnrEnum = isFreeModifier ? FnNumbers.FreeModif_MenuItem_Buy_ID : FnNumbers.Item_Buy_ID,
 								isaddcost = isFreeModifier,
 								posx = e_currColIdx,
 								posy = d_currRowIdx,
@@ -273,7 +274,7 @@ namespace StandardDataDb.Entities
 				return true;
 			}
 			catch (Exception ex) {
-				TraceHelper.Ex(ex, typeof(MenuCategories));
+				StandardPure.TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}
@@ -303,7 +304,7 @@ namespace StandardDataDb.Entities
 				return isVisible;
 			}
 			catch (Exception ex) {
-				TraceHelper.Ex(ex, typeof(MenuCategories));
+				StandardPure.TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}
@@ -338,7 +339,7 @@ namespace StandardDataDb.Entities
 				return true;
 			}
 			catch (Exception ex) {
-				TraceHelper.Ex(ex, typeof(MenuCategories));
+				StandardPure.TraceHelper.Ex(ex, typeof(MenuCategories));
 				return false;
 			}
 		}

@@ -286,10 +286,10 @@ namespace StandardDataDb.Entities
                 article.ReceiptName;
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
-        public virtual bool fnnrIsItem => fnnrEnum == FnNumbers.Item;
+        public virtual bool fnnrIsItem => fnnrEnum == FnNumbers.Item_Buy_ID;
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
-        public virtual bool fnnrIsModifier => fnnrEnum == FnNumbers.Modifier;
+        public virtual bool fnnrIsModifier => fnnrEnum == FnNumbers.FreeModif_MenuItem_Buy_ID;
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
         public virtual bool fnnrIsItemOrModifier => fnnrIsItem || fnnrIsModifier;

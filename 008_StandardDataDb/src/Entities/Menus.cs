@@ -19,6 +19,9 @@ namespace StandardDataDb.Entities
         public static string TableName;
         public static string[] VidTableNames;
         public static string ClassName;
+        public const string IdField = "id";
+        public const string CtrlModeField = "ctrlmode";
+        public const string TypeField = "type";
         public static DbFactory.EntityValueType EntityType;
         public static bool DataSync;
         public static ObservableRangeCollection<Menus> CachedList;
@@ -522,7 +525,7 @@ namespace StandardDataDb.Entities
         {
             return GetOrCached_Default(dbScope, tryById, cacheOnly, getAny, FlexPanels.CtrlModes.Order, MenuType.ItemsMiddle, eagerProperties);
         }
-        public static Menus GetOrCached_Default_OnlineItemsMiddle(DbScope dbScope, Guid? tryById = null, bool cacheOnly = false, bool getAny = false, params string[] eagerProperties)
+        public static Menus GetOrCached_Default_OnlineItemsMiddle(DbScope dbScope = null, Guid? tryById = null, bool cacheOnly = false, bool getAny = false, params string[] eagerProperties)
         {
             return GetOrCached_Default(dbScope, tryById, cacheOnly, getAny, FlexPanels.CtrlModes.Online, MenuType.ItemsMiddle, eagerProperties);
         }

@@ -55,6 +55,7 @@ namespace StandardDataDb.Entities {
         }
 
         public static new string TableName = "outorders";
+        public const string ReceiptIdColName = "receiptid";
         public static new string[] VidTableNames = new string[] { TableName };
         public static new string ClassName = "OutOrders";
         public static new DbFactory.EntityValueType EntityType = DbFactory.EntityValueType.OutOrders;

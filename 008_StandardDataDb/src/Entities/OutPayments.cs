@@ -19,6 +19,7 @@ public class OutPayments : BaseEntity<OutPayments>
 {
 	#region Properties
 	public static string TableName = "outpayments";
+	public const string ReceiptIdColName = "receiptid";
 	public static string[] VidTableNames = new string[] { TableName };
 	public static string ClassName = typeof(OutPayments).Name;
 	public static DbFactory.EntityValueType EntityType = DbFactory.EntityValueType.OutPayments;
@@ -569,7 +570,7 @@ public class OutPayments : BaseEntity<OutPayments>
 							{
 								// The payment is saved before the totals are recalculated, so the
 								// receipt totals include the new amount.
-								var _rpayment = DbSettle.AddEditPayment_RAW(receipt, FnNumbers.n561, _payment, null, _outPayment.total_brutto.Value, null, _outPayment, null, _outPayment.rawid);
+								var _rpayment = DbSettle.AddEditPayment_RAW(receipt, FnNumbers.Payment_Add, _payment, null, _outPayment.total_brutto.Value, null, _outPayment, null, _outPayment.rawid);
 								_rpayment.Save(dbs);
 
 								receipt.CalculateTotals();

@@ -327,7 +327,7 @@ namespace StandardDataDb.Entities
 
         public const int DefaultCommPriority = 5;
 
-        public static bool ReloadCache(DbScope dbScope, CacheVid remoteVid, bool applyPreCache)
+        public static bool ReloadCache(DbScope dbScope, CacheVid remoteVid, bool applyPreCache = true)
         {
             try
             {
@@ -1038,7 +1038,7 @@ namespace StandardDataDb.Entities
                 // The futures are batched: the list future and the per-id gets all run in one
                 // round trip when the first Value is read. Deleted levels are included so that
                 // deletions can also be synced.
-                PriceLevels.ListFuture(dbs, isActive: null, eagerProperties: Egr.Single);
+                PriceLevels.ListFuture(dbs, null, true, Egr.Single);
 
                 return ids.Select(id => PriceLevels.GetFutureIncDeleted(dbs, id, eagerProperties))
                     .Where(f => f != null)

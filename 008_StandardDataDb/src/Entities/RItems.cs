@@ -214,7 +214,7 @@ namespace StandardDataDb.Entities {
 
     //-------------------------------------------------------------------------
 
-        public virtual RItems ShallowCopy(bool zeroId, bool zeroSharedCollections, bool cloneChilds, bool cloneOnlyActiveChilds,
+        public virtual RItems ShallowCopy(bool zeroId, bool zeroSharedCollections, bool cloneChilds, bool cloneOnlyActiveChilds = false,
             Receipts destReceipt = null) {
             var rt = ShallowCopy();
 
@@ -395,7 +395,7 @@ namespace StandardDataDb.Entities {
         }
 
         public static void ChangeChildsTotalMeasure(DbScope dbScope, decimal oldParentRitemTotalMeasure, decimal newParentRitemTotalMeasure,
-            RItems destRitem, bool saveOrUpdateChildRItems) {
+            RItems destRitem, bool saveOrUpdateChildRItems = false) {
             // Children are scaled in proportion to the parent. Example: a child measure of 2 with
             // the parent going from 1 to 3 becomes 6. A zero old measure gives no ratio, so
             // nothing changes.
@@ -1079,7 +1079,7 @@ namespace StandardDataDb.Entities {
 
         //-------------------------------------------------------------------------
 
-        public virtual bool ChangeTotalMeasure(decimal newTotalMeasure, bool validateOnly, bool forcedChange, bool calculateTotals) {
+        public virtual bool ChangeTotalMeasure(decimal newTotalMeasure, bool validateOnly, bool forcedChange, bool calculateTotals = true) {
             // Changes quantity while keeping the unit measure where possible. With validateOnly
             // set it only reports whether the change would be allowed. A non-whole multiple of a
             // packed or scale measure is refused unless forcedChange is set. In that case the line
@@ -1281,7 +1281,7 @@ namespace StandardDataDb.Entities {
 
         //-------------------------------------------------------------------------
 
-        public virtual void SetVoidedStatus(RItemStatus ritemStatus, DeleteCodes deleteCode, string deleteCodeComment, DateTime voidedUTC, Users voidedUser, Users voidedExeUser) {
+        public virtual void SetVoidedStatus(RItemStatus ritemStatus, DeleteCodes deleteCode, string deleteCodeComment, DateTime voidedUTC, Users voidedUser, Users voidedExeUser = null) {
             statusEnum = ritemStatus;
             deletecode = deleteCode;
             voidedcomment = deleteCodeComment;

@@ -91,7 +91,7 @@ namespace StandardDataDb.Entities {
         /// Takes the next receipt number from the open end-of-day inside one transaction. The
         /// numbering in this method relies on that transaction.
         /// </summary>
-        public virtual bool SetNextNumber(DbScope dbScope, Eods openEod, int? crNr, bool saveOrUpdateReceipt) {
+        public virtual bool SetNextNumber(DbScope dbScope, Eods openEod, int? crNr, bool saveOrUpdateReceipt = false) {
             dbScope = new DbScope(dbScope);
             return dbScope.RunBodyTransaction(dbs => {
                 var eod = Eods.IncreaseReceiptNrByOne(dbs, openEod.id);
@@ -395,7 +395,7 @@ namespace StandardDataDb.Entities {
                     return true;
                 }
 
-                var customers = Customers.ListIsIn(dbScope, receiptCustomers.Select(c => c.id), onlyValid: true);
+                var customers = Customers.ListIsIn(dbScope, receiptCustomers.Select(c => c.id));
                 // Returns false when customers were referenced but none were found valid.
                 if (LinqHelper.IsNOE(customers)) {
                     return false;
@@ -465,7 +465,7 @@ namespace StandardDataDb.Entities {
                     .Where(rp => (As_receipt.type == (int)ReceiptType.Purchase || As_receipt.type == (int)ReceiptType.Refund)
                         && As_receipt.status == (int)ReceiptStatus.Finished
                         && As_receipt.finalized >= clockUTC.AddDays(-1) && As_receipt.finalized < clockUTC.AddDays(1)
-                        && rp.status == (int)RPayments.RPaymentStatus.None && As_payment.type == (int)Payments.PaymentType.Room && rp.hms_selected_posting != null)
+                        && rp.status == (int)RPayments.RPaymentStatus.Active && As_payment.type == (int)Payments.PaymentType.HMS_Hotelier && rp.hms_selected_posting != null)
                     .Select(
                         Projections.Group<RPayments>(rp => rp.hms_selected_posting).WithAlias(() => dummyEnt.hms_selected_posting),
                         Projections.Sum<RPayments>(rp => rp.total_currency_brutto).WithAlias(() => dummyEnt.total_currency_brutto)
@@ -487,7 +487,7 @@ namespace StandardDataDb.Entities {
             dbScope = new DbScope(dbScope);
             return dbScope.RunBodyTransaction(dbs => {
                 if (handleAuditTrail) {
-                    SecLogs.WriteLog(dbs, fnNum: FnNumbers.Rec_Copy, exeUser: exeUser, session: DbVars.session, clockin: DbVars.CurrentClockin, receipt: receipt, qtyTotal: receipt.ri_total_qty, amountTotal: receipt.total_brutto, type: "C");
+                    SecLogs.WriteLog(dbs, fnNr: FnNumbers.Receipt_Copy, exeUser: exeUser, session: DbVars.session, clockin: DbVars.CurrentClockin, receipt: receipt, tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C");
                 }
                 receipt.copied = copiedUTC;
                 receipt.copies_qty++;

@@ -56,7 +56,7 @@ namespace StandardDataDb.Entities
             }, typeof(Receipts), isolationLevel: isolationLevel);
         }
 
-        public static int GetPendingCount(DbScope dbScope, Users user)
+        public static int GetPendingCount(DbScope dbScope, Users user = null)
         {
             return new DbScope(dbScope).RunBody(dbs =>
             {

@@ -20,6 +20,16 @@ namespace StandardDataDb.Entities
         /// Do not use in generic code. For test only.
         /// </summary>        
         public static string TableName = "receipts";
+        public const string IdColName = "id";
+        public const string OutOrderIdColName = "outorderid";
+        public const string LoopCreateOutOrderIdColName = "loop_create_outorderid";
+        public const string LoopCancelOutOrderIdColName = "loop_cancel_outorderid";
+        public const string LoopDeliveryOutOrderIdColName = "loop_delivery_outorderid";
+        public const string LyMemberOutOrderIdColName = "ly_member_outorderid";
+        public const string LySubmitOutOrderIdColName = "ly_submit_outorderid";
+        public const string LyCancelOutOrderIdColName = "ly_cancel_outorderid";
+        public const string LyRedeemOutOrderIdColName = "ly_redeem_outorderid";
+        public const string LyBalanceOutOrderIdColName = "ly_balance_outorderid";
         /// <summary>
         /// Do not use in generic code. Used for live cdc sync.
         /// </summary>        
@@ -115,7 +125,7 @@ namespace StandardDataDb.Entities
         /// Sets next number by invoking SetNextNumber(...) (if <paramref name="setNumber"/> is true)
         /// </summary>
         public Receipts(DbScope dbScope, ReceiptType receiptType, PriceLevels receiptPriceLevel, Sessions currSession, Clockins receiptClockin, 
-            Desks receiptDesk, bool setNumber, int? crNr, DateTime? lastOpenUTC, Sessions lastSession = null, bool saveOrUpdateReceipt = false) : this(receiptType, receiptPriceLevel, currSession,
+            Desks receiptDesk, bool setNumber, int? crNr, DateTime? lastOpenUTC = null, Sessions lastSession = null, bool saveOrUpdateReceipt = false) : this(receiptType, receiptPriceLevel, currSession,
                 receiptClockin, lastSession)
         {
             desk = receiptDesk;

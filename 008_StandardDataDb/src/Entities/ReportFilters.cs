@@ -621,7 +621,7 @@ namespace StandardDataDb.Entities
 		/// </summary>
 		public static string GetStrFromFilterValues(IEnumerable<ReportFilterValues> reportFilterValues)
 		{
-			return StrHelper.JoinNotNOE(";", reportFilterValues?.Select(f => f.ValueStr)).Empty2Null();
+			return StrHelper.JoinNotNOE(";", reportFilterValues?.Select(f => f.ValueStr)).TrimEmpty2Null();
 		}
 
 		/// <summary>

@@ -20,6 +20,7 @@ namespace StandardDataDb.Entities
   {
     public new static string TableName; 
     public new static string[] VidTableNames; 
+    public const string ReceiptIdColName = "receiptid";
     public new static string ClassName;
     public new static DbFactory.EntityValueType EntityType;
 
@@ -577,7 +578,7 @@ namespace StandardDataDb.Entities
     private static Dictionary<FnNumbers, bool> FnAppSettsDefaults =
     new Dictionary<FnNumbers, bool>
     {
-      { FnNumbers.Test_ONLY_4444, false },
+      { FnNumbers.NotSet, false },
     };
 
     /// <summary>

@@ -293,6 +293,13 @@ namespace StandardDataDb.Entities
         }
 
         [IgnoreDataMember]
+        /// <summary>
+        /// Still waiting to be handled: pending, not marked duplicate or finished.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        [System.Text.Json.Serialization.JsonIgnore]
+        public virtual bool isIdle => statusEnum == SyncStatus.Pending;
+
         public virtual bool IsParent
         {
             get
@@ -584,7 +591,7 @@ namespace StandardDataDb.Entities
             return null;
         }
 
-        public static string EntitiesToJsonByTableName(DbScope dbScope, SyncRootType? rootType, string tableName, params Guid[] ids)
+        public static string EntitiesToJsonByTableName(DbScope dbScope = null, SyncRootType? rootType = null, string tableName = null, params Guid[] ids)
         {
             if (ids.IsNOE()) return null;
             var idOne = ids.Length == 1;

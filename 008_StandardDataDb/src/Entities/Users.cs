@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using NHibernate;
+using NHibernate.Criterion;
 using Newtonsoft.Json;
 using StandardDataDb.Provider;
 using StandardPure;
@@ -32,6 +33,15 @@ namespace StandardDataDb.Entities
         public static readonly Guid ZapperUserId = new Guid("5B4C0E6A-3D1F-4A51-9C2E-7E0D11A3B004");
         public static readonly Guid UberEatsUserId = new Guid("5B4C0E6A-3D1F-4A51-9C2E-7E0D11A3B005");
         #endregion
+
+        /// <summary>
+        /// What an API user may do through the web service.
+        /// </summary>
+        public enum WebService_SecurLevels
+        {
+            ReadReports,
+            WritePricesAll,
+        }
 
         #region Static cache
 
@@ -168,6 +178,13 @@ namespace StandardDataDb.Entities
         public virtual int SecurityLevel => GetCurrentSecProfile()?.displayweight ?? 0;
 
         /// <summary>
+        /// The small picture of the user's image, or null without one.
+        /// </summary>
+        [JsonIgnore]
+        [System.Text.Json.Serialization.JsonIgnore]
+        public virtual object ImageBitmap => !EntityHelper.IsInit(image) ? null : image.GetImageBitmapSmall();
+
+        /// <summary>
         /// The start menu category of the user.
         /// </summary>
         [JsonIgnore]
@@ -273,14 +290,18 @@ namespace StandardDataDb.Entities
         /// </summary>
         public static IList<Users> List(DbScope dbScope, bool? isClockedIn, bool? isFinger, params string[] eagerProperties)
         {
+            object[] clockedInIds = isClockedIn == null ? null
+                : Clockins.ListWhere(dbScope, c => c.ended == null && c.type == (int)Clockins.ClockinType.ClockInOut)
+                    .Where(c => c.user != null).Select(c => (object)c.user.id).Distinct().ToArray();
+
             return ListWhereX(dbScope, false, null,
                 new List<Expression<Func<Users, bool>>>
                 {
                     u => u.isactive,
                     isClockedIn == null ? null
                         : isClockedIn.Value
-                            ? (Expression<Func<Users, bool>>)(u => u.clockins.Any(c => c.ended == null && c.type == (int)Clockins.ClockinType.ClockInOut))
-                            : u => !u.clockins.Any(c => c.ended == null && c.type == (int)Clockins.ClockinType.ClockInOut),
+                            ? (Expression<Func<Users, bool>>)(u => u.id.IsIn(clockedInIds))
+                            : u => !u.id.IsIn(clockedInIds),
                     isFinger == null ? null : u => u.isfinger == isFinger.Value,
                 },
                 u => u.nr, null, true, null, null, null, false, eagerProperties);

@@ -48,9 +48,9 @@ namespace StandardDataDb.Provider
         // isbusy filters keep a second caller, or a receipt in use at a terminal, from being
         // activated twice.
         var sql = "UPDATE " + Receipts.TableName + " SET status = :rnewstat, modified = :utc OUTPUT INSERTED.id WHERE status = :roldstat AND isbusy = :busy AND preordered is not null AND preordered <= :predate AND orgintype = :orgtype";
-        var ipids = dbs.CreateSQLQuery(sql).SetParameter("rnewstat", (int)RecDocStatuses.PendingOpen)
+        var ipids = dbs.CreateSQLQuery(sql).SetParameter("rnewstat", (int)ReceiptStatus.Pending)
                                           .SetParameter("utc", dbs.CreatedUTC)
-                                          .SetParameter("roldstat", (int)RecDocStatuses.PendingPreOrder)
+                                          .SetParameter("roldstat", (int)ReceiptStatus.PreOrder)
                                           .SetParameter("busy", false)
                                           .SetParameter("predate", bringTimeUTC)
                                           .SetParameter("orgtype", (int)receiptOrginType)
@@ -87,7 +87,7 @@ namespace StandardDataDb.Provider
             // has been resolved.
             rec.SetNextNumber(dbs, iu_clkinout.eod, DbVars.CRNR, true);
           }
-          ret = new RR($"{recs.Count} pre-orders have been activated");
+          ret = new RR($"{recs.Count} pre-orders have been activated", false);
         }
         return ret;
       }, typeof(DbApi), true, null, ex => new RR(ex));
@@ -105,7 +105,7 @@ namespace StandardDataDb.Provider
       var ret = dbScope.RunBody(dbs =>
       {
         var recs = dbs.QueryOver<Receipts>()
-                      .Where(r => r.type == (int)recTypes.StndReceipt && (r.status == (int)RecDocStatuses.PendingOpen || r.status == (int)RecDocStatuses.COMPLETED || r.status == (int)RecDocStatuses.Refund || r.status == (int)RecDocStatuses.Layby) && r.isbusy == false && r.orgintype == (int)receiptOrginType && r.orginid != null && r.orginstatus == (int)ReceiptOrginStatus.NOTACK)
+                      .Where(r => r.type == (int)ReceiptType.Purchase && (r.status == (int)ReceiptStatus.Pending || r.status == (int)ReceiptStatus.Finished) && r.isbusy == false && r.orgintype == (int)receiptOrginType && r.orginid != null && r.orginstatus == (int)ReceiptOrginStatus.NotAcknowledged)
                       .List();
 
         return recs;
@@ -130,7 +130,7 @@ namespace StandardDataDb.Provider
         // This is an HQL bulk update on the mapped class, not SQL on the table, so it goes through
         // NHibernate's mapping for the property names.
         var sql = "UPDATE " + Receipts.ClassName + " a SET a.orginstatus = :rstat, a.modified = :utc WHERE a.orginid in (:roids)";
-        dbs.CreateQuery(sql).SetParameter("rstat", (int)ReceiptOrginStatus.ACK)
+        dbs.CreateQuery(sql).SetParameter("rstat", (int)ReceiptOrginStatus.Acknowledged)
                             .SetParameter("utc", dbs.CreatedUTC)
                             .SetParameterList("roids", orginIdsToPut)
                             .ExecuteUpdate();
@@ -151,7 +151,7 @@ namespace StandardDataDb.Provider
       return dbScope.RunBodyTransaction(dbs =>
       {
         var sql = "UPDATE " + Receipts.ClassName + " a SET a.orginstatus = :rstat, a.modified = :utc WHERE a.orginguid in (:roids)";
-        dbs.CreateQuery(sql).SetParameter("rstat", (int)ReceiptOrginStatus.ACK)
+        dbs.CreateQuery(sql).SetParameter("rstat", (int)ReceiptOrginStatus.Acknowledged)
                             .SetParameter("utc", dbs.CreatedUTC)
                             .SetParameterList("roids", orginGuidsToPut)
                             .ExecuteUpdate();

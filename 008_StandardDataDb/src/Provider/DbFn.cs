@@ -41,11 +41,11 @@ namespace StandardDataDb.Provider
             // On KDS and ODS screens the menus are available without a login.
             ret = u != null || cm == CtrlModes.KDS || cm == CtrlModes.ODS;
             break;
-          case FnNumbers.BTN_MAINMENU_LOGOUT:
+          case FnNumbers.Logout:
             ret = u != null;
             break;
-          case FnNumbers.BTN_LOGINMENU_LOGIN:
-          case FnNumbers.BTN_LOGINMENU_QUIT:
+          case FnNumbers.Login:
+          case FnNumbers.Exit_Application:
             // Login and quit are offered only while nobody is logged in.
             ret = u == null;
             break;
@@ -55,7 +55,7 @@ namespace StandardDataDb.Provider
             break;
           // arg1 should parse to a tab order id. If it is not a Guid, or the tab is unknown, ret
           // stays false unless the user may open all tabs.
-          case FnNumbers.BTN_TAB_INDEX:
+          case FnNumbers.Tab_OpenBy_ID:
             if (u != null)
             {
               if (u.isallowalltabs) ret = true;
@@ -72,7 +72,7 @@ namespace StandardDataDb.Provider
             }
             else ret = false;
             break;
-          case FnNumbers.BTN_DESK_INDEX:
+          case FnNumbers.Table_OpenBy_ID:
             if (u != null)
             {
               if (u.isallowalldesks) ret = true;
@@ -104,21 +104,21 @@ namespace StandardDataDb.Provider
           case FnNumbers.BTN_COMMON_PRINTFASTCHOPSBATCH:
           case FnNumbers.BTN_COMMON_BUMPFASTCHOPSBATCH:
           case FnNumbers.BTN_COMMON_UNBUMPFASTCHOPSBATCH:
-          case FnNumbers.BTN_COMMON_BUMP:
-          case FnNumbers.BTN_COMMON_UNBUMP:
+          case FnNumbers.KDS_Bump_Ticket:
+          case FnNumbers.KDS_Recall_Last_Ticket:
           case FnNumbers.BTN_COMMON_CLEANFASTCHOPSLST:
             ret = u != null;
             break;
-          case FnNumbers.BTN_CLOCKIN_CLOCKOUT:
+          case FnNumbers.Clock_Out:
             // Clock-out is offered only when IsClockedOut is true.
             ret = (u != null && u.IsClockedOut);
             break;
-          case FnNumbers.BTN_CLOCKIN_STARTBREAK:
+          case FnNumbers.Clock_Break_Start:
           case FnNumbers.BTN_CLOCKIN_STARTBREAKOPEN:
             // A break can start only while the user is clocked in and not already on break.
             ret = (u != null && u.IsClockedIn && !u.IsOnBreak);
             break;
-          case FnNumbers.BTN_CLOCKIN_ENDBREAK:
+          case FnNumbers.Clock_Break_End:
             ret = (u != null && u.IsOnBreak);
             break;
           case FnNumbers.BTN_RECBO_TKPERSREAD:
@@ -131,19 +131,19 @@ namespace StandardDataDb.Provider
           case FnNumbers.BTN_TABMENU_CLTABORDERS:
             ret = u != null;
             break;
-          case FnNumbers.BTN_MAINMENU_COMPLETE:
+          case FnNumbers.Finalize:
           case FnNumbers.BTN_MAINMENU_FULLOFINV:
-          case FnNumbers.BTN_MAINMENU_MAN_DISC:
+          case FnNumbers.Item_Discount_Value:
           case FnNumbers.BTN_MAINMENU_SER_BRK:
           case FnNumbers.BTN_MAINMENU_SER_COM:
           case FnNumbers.BTN_MAINMENU_SER_COURS:
           case FnNumbers.BTN_MAINMENU_SER_TABLE:
-          case FnNumbers.BTN_MAINMENU_VOID:
+          case FnNumbers.Order_Void:
           case FnNumbers.BTN_MAINMENU_SER_DINE:
           case FnNumbers.BTN_MAINMENU_SER_BACK:
-          case FnNumbers.BTN_MAINMENU_PRINT:
+          case FnNumbers.Order_GuestCheckPrint:
           case FnNumbers.BTN_MAINMENU_SERVICES:
-          case FnNumbers.BTN_MAINMENU_DISCOUNTCHANGE:
+          case FnNumbers.Receipt_Discount_Predefined:
           case FnNumbers.BTN_MAINMENU_LAYBY:
           case FnNumbers.BTN_MAINMENU_COMP:
           case FnNumbers.BTN_COMMON_PREVPAGE:
@@ -164,7 +164,7 @@ namespace StandardDataDb.Provider
 	          case FnNumbers.BTN_MAINMENU_RPCHDIST_PRC:
           case FnNumbers.BTN_MAINMENU_RPCHDIST_WHO:
           case FnNumbers.BTN_MAINMENU_SERVEDITEMS:
-          case FnNumbers.BTN_MAINMENU_BTSPLITPAY:
+          case FnNumbers.Split_Check:
           case FnNumbers.BTN_MAINMENU_204BTSPLITPAY:
           case FnNumbers.BTN_MAINMENU_SERVEDITEMSPLIT:
           case FnNumbers.BTN_MAINMENU_CHANGETYPE:
@@ -172,11 +172,11 @@ namespace StandardDataDb.Provider
           case FnNumbers.BTN_MAINMENU_CTLNUM:
           case FnNumbers.BTN_MAINMENU_CRNR:
           case FnNumbers.BTN_MAINMENU_SERVEDITEMSFREE:
-          case FnNumbers.BTN_MAINMENU_SER_FIRE:
-          case FnNumbers.BTN_MAINMENU_SER_HOLD:
+          case FnNumbers.Order_KitchenSend:
+          case FnNumbers.Hold_Order:
           case FnNumbers.BTN_MAINMENU_SER_RUSH:
           case FnNumbers.BTN_MAINMENU_SER_SEAT:
-          case FnNumbers.BTN_MAINMENU_SER_TAKEAWAY:
+          case FnNumbers.TakeAway_Set:
           case FnNumbers.BTN_MAINMENU_SER_DELIVERY:
           case FnNumbers.BTN_MAINMENU_SER_PICKUP:
           case FnNumbers.BTN_MAINMENU_RPCHDIST_SEAT:
@@ -185,38 +185,38 @@ namespace StandardDataDb.Provider
           case FnNumbers.BTN_MAINMENU_SERVEDITEMSCOMP:
           case FnNumbers.BTN_MAINMENU_SERVEDITEMSVOID:
           case FnNumbers.BTN_MAINMENU_SERVEDITEMSALL:
-          case FnNumbers.BTN_MAINMENU_GUESTS:
-          case FnNumbers.BTN_MAINMENU_NOTE:
+          case FnNumbers.Guest_Qty:
+          case FnNumbers.Kitchen_Note_Search:
           case FnNumbers.BTN_MAINMENU_MEMO:
-          case FnNumbers.BTN_MAINMENU_QTY:
-          case FnNumbers.BTN_MAINMENU_PRICEOVR:
-          case FnNumbers.BTN_MAINMENU_REPEAT:
-          case FnNumbers.BTN_MAINMENU_SPLITITEM:
+          case FnNumbers.Item_Qty_Edit:
+          case FnNumbers.Item_Edit_Price:
+          case FnNumbers.Item_Increase:
+          case FnNumbers.Flag_Split_SplitItem:
           case FnNumbers.BTN_MAINMENU_TAXEXEMPT:
-          case FnNumbers.BTN_MAINMENU_SURCHARGE:
-          case FnNumbers.BTN_MAINMENU_CUSTOMER:
-          case FnNumbers.BTN_MAINMENU_LOYALTY:
+          case FnNumbers.Surcharge_Amount:
+          case FnNumbers.Customer_Lookup:
+          case FnNumbers.LoyaltyBox_Set_Member:
           case FnNumbers.BTN_MAINMENU_COUPON:
           case FnNumbers.BTN_MAINMENU_RENAME:
           case FnNumbers.BTN_MAINMENU_ITEMINFO:
-          case FnNumbers.BTN_MAINMENU_MODIFY:
+          case FnNumbers.Item_Edit_Modifiers:
             // Order-editing buttons need a logged-in user and an open receipt that is not
             // finalized.
             ret = u != null && DbVars.IsNotNullAndNotFinalized(DbVars.receipt);
             break;
-          case FnNumbers.BTN_MAINMENU_SWITCHTAB:
+          case FnNumbers.Tab_Move:
           case FnNumbers.BTN_MAINMENU_INDIV:
-          case FnNumbers.BTN_MAINMENU_TRANSFER_ITEM:
+          case FnNumbers.Item_Transfer:
           case FnNumbers.BTN_MAINMENU_TRANSFERALL_ITEM:
           case FnNumbers.BTN_MAINMENU_AUTOPRINT:
-          case FnNumbers.BTN_MAINMENU_SAVE:
+          case FnNumbers.Order_Add:
           case FnNumbers.BTN_MAINMENU_SWAPDESK:
-          case FnNumbers.BTN_MAINMENU_TRANSFER_DESK:
+          case FnNumbers.Table_Move:
             // These buttons also work with no receipt open, but not on a finalized one.
             ret = u != null && (DbVars.receipt == null || DbVars.IsNotNullAndNotFinalized(DbVars.receipt));
             break;
           case FnNumbers.BTN_MAINMENU_CHANGE:
-          case FnNumbers.BTN_MAINMENU_CHANGEPAY:
+          case FnNumbers.Receipt_PaymentChange:
           case FnNumbers.BTN_MAINMENU_PAYDISC:
           case FnNumbers.BTN_MAINMENU_PAYCOUPONNUM:
 	          case FnNumbers.BTN_MAINMENU_PAYLMORETENDER:
@@ -226,49 +226,49 @@ namespace StandardDataDb.Provider
 	            // still be changed when the terminal was started for a payment change.
 	            ret = u != null && DbVars.IsNotNullAndNotFinalized(DbVars.receipt, DbVars.StartupIsPaymentChange);
             break;
-          case FnNumbers.BTN_SETT_BO_ITEMS_PRODS:
-          case FnNumbers.BTN_SETT_BO_ITEMS_MODS:
+          case FnNumbers.GoTo_Admin_Items:
+          case FnNumbers.GoTo_Admin_Modifiers:
           case FnNumbers.BTN_SETT_BO_ITEMS_LINK:
-          case FnNumbers.BTN_SETT_BO_ITEMS_IMG:
+          case FnNumbers.GoTo_Admin_Images:
           case FnNumbers.BTN_SETT_BO_ITEMS_SORTORDER:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_ITEMS);
             break;
-          case FnNumbers.BTN_SETT_BO_CUST_GROUPS:
-          case FnNumbers.BTN_SETT_BO_CUST_CUST:
+          case FnNumbers.GoTo_Admin_Companies:
+          case FnNumbers.GoTo_Admin_Customers:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_CUSTOMERS);
             break;
           case FnNumbers.BTN_SETT_BO_IMAGES:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_IMAGES);
             break;
-          case FnNumbers.BTN_SETT_BO_REP_VIEW:
+          case FnNumbers.GoTo_Admin_Reports:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_REPORTS_VIEW);
             break;
-          case FnNumbers.BTN_SETT_BO_AUDT_ORD:
+          case FnNumbers.GoTo_Admin_AuditTrail:
           case FnNumbers.BTN_SETT_BO_AUDT_CMB:
           case FnNumbers.BTN_SETT_BO_AUDT_HFL:
-          case FnNumbers.BTN_SETT_BO_AUDT_CLKS:
+          case FnNumbers.GoTo_Admin_Clockins:
           case FnNumbers.BTN_SETT_BO_AUDT_MSK:
           case FnNumbers.BTN_SETT_BO_AUDT_WEB:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_AUDITTRIAL);
             break;
-          case FnNumbers.BTN_SETT_BO_SUPUSR_USR:
-          case FnNumbers.BTN_SETT_BO_SUPUSR_USR_GRPS:
+          case FnNumbers.GoTo_Admin_Users:
+          case FnNumbers.GoTo_Admin_SecProfiles:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_USERS);
             break;
-	          case FnNumbers.BTN_SETT_BO_SUPUSR_TERM:
+	          case FnNumbers.GoTo_Admin_POS:
 	            ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_POSTERMINALS);
             break;
-          case FnNumbers.BTN_SETT_BO_PAYMENTS_PAYMETH:
+          case FnNumbers.GoTo_Admin_Payments:
           case FnNumbers.BTN_SETT_BO_PAYMENTS_GIFTCARD:
           case FnNumbers.BTN_SETT_BO_PAYMENTS_WALLET:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_PAYMENTS);
             break;
-          case FnNumbers.BTN_SETT_BO_PAYMENTS_GRAT:
+          case FnNumbers.GoTo_Admin_Gratuities:
           case FnNumbers.BTN_SETT_BO_PAYMENTS_GRAT_EXPORT:
           case FnNumbers.BTN_SETT_BO_PAYMENTS_GRAT_IMPORT:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_GRATUITY);
             break;
-          case FnNumbers.BTN_SETT_BO_STORE_DETAILS:
+          case FnNumbers.GoTo_Admin_TerminalSettings:
             // Store details also need a cash register to be loaded.
             ret = u != null && DbVars.cashregister != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_STORESETTINGS);
             break;
@@ -276,14 +276,14 @@ namespace StandardDataDb.Provider
           case FnNumbers.BTN_SETT_BO_STORE_STOREINFO_HFVIEW:
           case FnNumbers.BTN_SETT_BO_STORE_PRINT206:
           case FnNumbers.BTN_SETT_BO_STORE_PRINT38:
-          case FnNumbers.BTN_SETT_BO_STORE_GENERAL:
+          case FnNumbers.GoTo_Admin_StoreSettings:
           case FnNumbers.BTN_SETT_BO_STORE_HOURS:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_STORESETTINGS);
             break;
-          case FnNumbers.BTN_SETT_BO_FLDSGN_DESKS:
+          case FnNumbers.GoTo_Admin_Tables:
           case FnNumbers.BTN_SETT_BO_FLDSGN_GRDSEL:
           case FnNumbers.BTN_SETT_BO_FLDSGN_BTNPICK:
-          case FnNumbers.BTN_SETT_BO_FLDSGN_POTSDESIGN:
+          case FnNumbers.GoTo_Admin_RDesigner:
           case FnNumbers.BTN_SETT_BO_FLDSGN_FLTR:
           case FnNumbers.BTN_SETT_BO_FLDSGN_FRCSRNG:
           case FnNumbers.BTN_SETT_BO_FLDSGN_OUTPCALLRT:
@@ -293,15 +293,15 @@ namespace StandardDataDb.Provider
             break;
           case FnNumbers.BTN_SETT_BO_SUPP_CLOGDRCT:
           case FnNumbers.BTN_SETT_BO_SUPP_CLOGDRCT_EXLE:
-          case FnNumbers.BTN_SETT_BO_SUPP_CLOGDRCT_IMP:
+          case FnNumbers.GoTo_Admin_Syncs_Import:
           case FnNumbers.BTN_SETT_BO_SUPP_VREG:
           case FnNumbers.BTN_SETT_BO_SUPP_VREGDET:
           case FnNumbers.BTN_SETT_BO_SUPP_VREGDET_EXLE:
           case FnNumbers.BTN_SETT_BO_SUPP_VREGDET_IMP:
           case FnNumbers.BTN_SETT_BO_SUPP_REQCLBO:
-          case FnNumbers.BTN_SETT_BO_SUPP_WIPECONF:
-          case FnNumbers.BTN_SETT_BO_SUPP_DBSYNCSTATS:
-          case FnNumbers.BTN_SETT_BO_SUPP_UPDATE:
+          case FnNumbers.GoTo_Admin_WipeOut:
+          case FnNumbers.GoTo_Admin_Syncs_Multisite:
+          case FnNumbers.GoTo_Admin_SupportSettings:
             ret = u != null && AppSetts.HasLevelCurrents(AppSetts.SECPRO_BO_SUPPORTSETTINGS);
             break;
 

@@ -189,12 +189,12 @@ namespace StandardDataDb.Provider {
 						// status New. An order of neither kind gets a null clockin, because only
 						// those two kinds created one above.
 						Clockins orderClockin = gfo.IsRequestedTimeType_PreOrder ? preOrderClockin : clockin;
-						ReceiptStatus receiptStatus = gfo.IsRequestedTimeType_PreOrder ? ReceiptStatus.Ordered : ReceiptStatus.New;
+						ReceiptStatus receiptStatus = gfo.IsRequestedTimeType_PreOrder ? ReceiptStatus.PreOrder : ReceiptStatus.Pending;
 						Guid priceLevelId = gfo.IsType_pickup ? PriceLevels.TakeawayId : PriceLevels.DeliveryId;
 						PriceLevels priceLevel = PriceLevels.GetCachedOrGet(dbs, priceLevelId);
 
 						string rawJson = JsonV1Helper.SerializeToJsonNone(gfo);
-						OutOrders outOrder = new OutOrders(ReceiptOrginType.GloriaFood, OutOrderStatus.Verified, null, rawJson, "JSON", gfo.id).SetResponseName("Create", gfo.updated_at);
+						OutOrders outOrder = new OutOrders(ReceiptOrginType.GloriaFood, OutOrderStatus.Finished, null, rawJson, "JSON", gfo.id).SetResponseName("Create", gfo.updated_at);
 						outOrder.Save(dbs);
 
 						Receipts receipt = new Receipts(dbs, ReceiptType.Purchase, priceLevel, session, orderClockin, null, true, DbVars.CRNR) {
@@ -280,7 +280,7 @@ namespace StandardDataDb.Provider {
 							// Totals are recalculated again so the receipt reflects the added
 							// payment before it is saved.
 							decimal amount = AppSetts.GloriaFood_Orders_FullyPaid == 1 ? gfo.total_price : 0;
-							DbSettle.AddEditPayment_RAW(receipt, FnNumbers.PaymentOnline, paymentType, null, amount, null, null, null, gfo.id);
+							DbSettle.AddEditPayment_RAW(receipt, FnNumbers.Payment_Add, paymentType, null, amount, null, null, null, gfo.id);
 							receipt.CalculateTotals();
 						}
 						receipt.Save(dbs);
@@ -314,7 +314,7 @@ namespace StandardDataDb.Provider {
 			};
 			// New articles get one price only, at the eat-in level, using the order's price and
 			// the configured tax.
-			dbArticle.prices.Add(new Prices(dbArticle, dbScope.Load<PriceLevels>(PriceLevels.EatInId), one_tax, one_brutto));
+			dbArticle.prices.Add(new Prices(dbArticle, dbScope.Load<PriceLevels>(PriceLevels.EatInId), one_tax, brutto: one_brutto));
 			if (devGroups.IsNotNOE()) {
 				for (int del_i = 0; del_i < devGroups.Count; del_i++) {
 					// The loop index is stored with each device group link and preserves the

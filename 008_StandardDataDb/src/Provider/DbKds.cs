@@ -191,7 +191,7 @@ namespace StandardDataDb.Provider
                         {
                             foreach (KRItems i in ktItemsToSet)
                             {
-                                if (setStatus == KRItems.KRItemStatus.Recalled)
+                                if (setStatus == KRItems.KRItemStatus.Sent)
                                 {
                                     i.statusEnum = setStatus;
                                     i.recalledsent = dbs.CreatedUTC;

@@ -1,5 +1,6 @@
 using StandardDataDb.Entities;
 using StandardUtilities;
+using RR_TextError = StandardUtilities.RR;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -433,8 +434,8 @@ namespace StandardDataDb.Provider
                         //AUDIT TRAIL
                         if (DbVars.user.id != clockInUser.id & handleAuditTrail)
                         {
-                            SecLogs.WriteLog(dbs, FnNumbers.UserClockInOut_ClockIn, null, DbVars.session, DbVars.CurrentClockin, null,
-                                stringvalue: clockInUser.name, exeUser: exeUser);
+                            SecLogs.WriteLog(dbs, FnNumbers.Clock_In, null, DbVars.session, DbVars.CurrentClockin, null,
+                                avaluestr: clockInUser.name, exeUser: exeUser);
                         }
 
                         rr = new RR(clockInUser.name + " has been clocked in", false, clockInOut);
@@ -471,7 +472,7 @@ namespace StandardDataDb.Provider
         /// one is opened and this clock-in becomes number 1.
         /// </summary>
         public static Clockins CreateUserClockin_RAW(DbScope dbScope, Eods openEod, Eods.EodType eodType, Clockins.ClockinType clockinType,
-            Sessions userSession, Users clockInUser, UserJobs clockInUserJob, bool updateUserActiveClockins, bool createClosedClockin = false)
+            Sessions userSession, Users clockInUser, UserJobs clockInUserJob, bool updateUserActiveClockins = true, bool createClosedClockin = false)
         {
             //EOD
             if (openEod == null) openEod = Eods.GetLast(dbScope, eodType, true);
@@ -604,8 +605,8 @@ namespace StandardDataDb.Provider
                             //AUDIT TRAIL
                             if (DbVars.user.id != clockOutUser.id & handleAuditTrail)
                             {
-                                SecLogs.WriteLog(dbs, FnNumbers.UserClockInOut_ClockOut, null, DbVars.session, DbVars.CurrentClockin, null,
-                                    stringvalue: clockOutUser.name, exeUser: exeUser);
+                                SecLogs.WriteLog(dbs, FnNumbers.Clock_Out, null, DbVars.session, DbVars.CurrentClockin, null,
+                                    avaluestr: clockOutUser.name, exeUser: exeUser);
                             }
 
                             rr = new RR(clockOutUser.name + " has been clocked out", false, userClockInOut);
@@ -692,8 +693,8 @@ namespace StandardDataDb.Provider
                         //AUDIT TRAIL
                         if (DbVars.user.id != breakStartUser.id & handleAuditTrail)
                         {
-                            SecLogs.WriteLog(dbs, FnNumbers.UserClockInOut_BreakStart, null, DbVars.session, DbVars.CurrentClockin, null,
-                                stringvalue: breakStartUser.name, exeUser: exeUser);
+                            SecLogs.WriteLog(dbs, FnNumbers.Clock_Break_Start, null, DbVars.session, DbVars.CurrentClockin, null,
+                                avaluestr: breakStartUser.name, exeUser: exeUser);
                         }
 
                         rr = new RR(breakStartUser.name + " has started break");
@@ -777,8 +778,8 @@ namespace StandardDataDb.Provider
                         //AUDIT TRAIL
                         if (DbVars.user.id != breakEndUser.id & handleAuditTrail)
                         {
-                            SecLogs.WriteLog(dbs, FnNumbers.UserClockInOut_BreakEnd, null, DbVars.session, DbVars.CurrentClockin, null,
-                                stringvalue: breakEndUser.name, exeUser: exeUser);
+                            SecLogs.WriteLog(dbs, FnNumbers.Clock_Break_End, null, DbVars.session, DbVars.CurrentClockin, null,
+                                avaluestr: breakEndUser.name, exeUser: exeUser);
                         }
 
                         rr = new RR(breakEndUser.name + " has ended break");
@@ -844,7 +845,7 @@ namespace StandardDataDb.Provider
                         //AUDIT TRAIL
                         if (handleAuditTrail)
                         {
-                            new SecLogs(FnNumbers.UserClockInOut_StartEdit, DbVars.session, DbVars.CurrentClockin, null, exeUser)
+                            new SecLogs(FnNumbers.Clock_ChangeTime_Start, DbVars.session, DbVars.CurrentClockin, null, exeUser)
                             {
                                 avaluestr = log.TypeNumberUserDisplay + " (" + log.StartedToEndedDisplay + ")",
                                 avaluedate = log.started,
@@ -867,7 +868,7 @@ namespace StandardDataDb.Provider
                         //AUDIT TRAIL
                         if (handleAuditTrail)
                         {
-                            new SecLogs(FnNumbers.UserClockInOut_EndEdit, DbVars.session, DbVars.CurrentClockin, null, exeUser)
+                            new SecLogs(FnNumbers.Clock_ChangeTime_End, DbVars.session, DbVars.CurrentClockin, null, exeUser)
                             {
                                 avaluestr = log.TypeNumberUserDisplay + " (" + log.StartedToEndedDisplay + ")",
                                 avaluedate = log.ended,
@@ -1150,7 +1151,7 @@ namespace StandardDataDb.Provider
                             // the payment.
                             if (r.total_rest_brutto != 0)
                             {
-                                var pay = DbSettle.AddEditPayment_RAW(r, FnNumbers.FinalizeOrderAutoSettlePendingTo, settlePendingTo, null, r.total_rest_brutto);
+                                var pay = DbSettle.AddEditPayment_RAW(r, FnNumbers.Payment_Add, settlePendingTo, null, r.total_rest_brutto);
                                 pay.Save(dbs);
                                 // Totals are recalculated after the payment so FinalizeReceipt
                                 // sees a zero remainder.

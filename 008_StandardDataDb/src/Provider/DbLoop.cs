@@ -40,9 +40,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoop),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -76,9 +75,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoop),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -110,9 +108,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoop),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }

@@ -40,9 +40,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoyaltyBox),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -67,9 +66,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoyaltyBox),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -109,9 +107,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoyaltyBox),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -168,9 +165,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoyaltyBox),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }
@@ -200,9 +196,8 @@ namespace StandardDataDb.Provider
                    return null;
                },
                 typeof(DbLoyaltyBox),
-                pauseOnTimeout: true,
-                failureDelegate: ex => new RR(ex),
-                DbTranFailCrashDelegates: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
+                exceptionBody: ex => new RR(ex),
+                rollbackActions: new[] { () => { DbVars.TryReloadAfterCrash(null, false, true); } });
 
             return result;
         }

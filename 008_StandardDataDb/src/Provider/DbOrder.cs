@@ -44,7 +44,7 @@ namespace StandardDataDb.Provider
             {
                 // The audit entry is written before the change, so it records the state as it was.
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, setRefund ? FnNumbers.ReceiptChanged_SetRefund : FnNumbers.ReceiptChanged_SetPurchase, null, DbVars.session, DbVars.CurrentClockin,
+                    SecLogs.WriteLog(dbs, setRefund ? FnNumbers.Receipt_Refund : FnNumbers.Receipt_Purchase, null, DbVars.session, DbVars.CurrentClockin,
                         receipt: receipt,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -390,7 +390,7 @@ namespace StandardDataDb.Provider
             {
                 foreach (var r in outRitems)
                 {
-                    var seclog = new SecLogs(FnNumbers.ReceiptChanged_RingupArticle, DbVars.session, DbVars.CurrentClockin, r.receipt, exeUser)
+                    var seclog = new SecLogs(FnNumbers.Item_Buy_ID, DbVars.session, DbVars.CurrentClockin, r.receipt, exeUser)
                     {
                         ritem = r,
                         article = r.article,
@@ -541,7 +541,7 @@ namespace StandardDataDb.Provider
                 {
                     var avalue = string.Format("{0:0.00} -> {1:0.00}", ritem.OneAndChildBruttoNoDiscount, newOneBrutto);
 
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_Item_EditPrice, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, FnNumbers.Item_Edit_Price, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         ritem: ritem, article: ritem.article, avaluestr: ritem.articlename, avalueint: ritem.total_qty, avaluedec: ritem.total_brutto, avaluedecformat: "C",
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser,
@@ -727,7 +727,7 @@ namespace StandardDataDb.Provider
                 foreach (var rc in childRItemsToTag.Where(i => i.IsActiveStatus && i.IsModifierType))
                 {
                     if (handleAuditTrail)
-                        SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_ItemModifiers_Tag, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                        SecLogs.WriteLog(dbs, FnNumbers.Modif_Tag, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                             ritem: rc, article: rc.article, avaluestr: rc.articlename, avalueint: rc.total_qty, avaluedec: rc.total_brutto, avaluedecformat: "C",
                             bvaluestr: ritem.articlename, bvalueint: ritem.total_qty, bvaluedec: ritem.total_brutto, bvaluedecformat: "C",
                             tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
@@ -921,7 +921,7 @@ namespace StandardDataDb.Provider
                         continue;
 
                     if (handleAuditTrail)
-                        SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_MultipleOperations_ReceiptReplaced_Item, seclog, DbVars.session, DbVars.CurrentClockin,
+                        SecLogs.WriteLog(dbs, FnNumbers.Item_ReOrder, seclog, DbVars.session, DbVars.CurrentClockin,
                             receipt: receipt,
                             ritem: oldritem, article: oldritem.article, avaluestr: oldritem.articlename, avalueint: oldritem.total_qty, avaluedec: oldritem.total_brutto, avaluedecformat: "C",
                             tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
@@ -1003,7 +1003,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, customer != null ? FnNumbers.ReceiptChanged_Customer_Set : FnNumbers.ReceiptChanged_Customer_Remove, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, customer != null ? FnNumbers.Customer_Lookup : FnNumbers.Customer_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: customer?.name, avalueint: customer?.nr,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -1090,7 +1090,7 @@ namespace StandardDataDb.Provider
             {
                 // A null value logs a Remove entry. An empty string counts as Set.
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, deliveryAddress != null ? FnNumbers.ReceiptChanged_DeliveryAddress_Set : FnNumbers.ReceiptChanged_DeliveryAddress_Remove, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, deliveryAddress != null ? FnNumbers.Delivery_Address_Set : FnNumbers.Delivery_Address_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: deliveryAddress,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -1120,7 +1120,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, deliveryInstructions != null ? FnNumbers.ReceiptChanged_DeliveryInstructions_Set : FnNumbers.ReceiptChanged_DeliveryInstructions_Remove, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, deliveryInstructions != null ? FnNumbers.Delivery_Instructions_Set : FnNumbers.Delivery_Instructions_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: deliveryInstructions,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -1150,7 +1150,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, deliveryMobile != null ? FnNumbers.ReceiptChanged_DeliveryMobile_Set : FnNumbers.ReceiptChanged_DeliveryMobile_Remove, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, deliveryMobile != null ? FnNumbers.Delivery_Mobile_Set : FnNumbers.Delivery_Mobile_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: deliveryMobile,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -1180,7 +1180,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, deliveryCustomerName != null ? FnNumbers.ReceiptChanged_DeliveryCustomerName_Set : FnNumbers.ReceiptChanged_DeliveryCustomerName_Remove, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, deliveryCustomerName != null ? FnNumbers.Delivery_CustomerName_Set : FnNumbers.Delivery_CustomerName_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: deliveryCustomerName,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -1207,8 +1207,8 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_PaymentLinkSms_Set, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
-                        avaluestr: telClean, avaluetime: sentUTC,
+                    SecLogs.WriteLog(dbs, FnNumbers.SmsFactory_SendPaymentLink, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                        avaluestr: telClean, avaluedate: sentUTC,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
 
@@ -1358,10 +1358,10 @@ namespace StandardDataDb.Provider
         }
 
         public static RR DiscountItems(DbScope dbScope, Receipts receipt, IList<RItems> ritems,
-            decimal discountBrutto, decimal discountPercentage, Discounts discount,
-            bool setCustomerAndAddress, Customers customer, Addresses address,
-            bool handleAuditTrail, Users exeUser, FnNumbers fnnr,
-            string comment)
+            decimal discountBrutto, decimal discountPercentage, Discounts discount = null,
+            bool setCustomerAndAddress = false, Customers customer = null, Addresses address = null,
+            bool handleAuditTrail = false, Users exeUser = null, FnNumbers fnnr = FnNumbers.NotSet,
+            string comment = null)
         {
             dbScope = new DbScope(dbScope);
 
@@ -1388,8 +1388,8 @@ namespace StandardDataDb.Provider
                 {
                     // These two audit codes describe a receipt-wide action. They are logged once
                     // here, and the per-item logging below is switched off.
-                    if (fnnr == FnNumbers.ReceiptChanged_Discount_Old
-                  || fnnr == FnNumbers.ReceiptChanged_Discount_Previous)
+                    if (fnnr == FnNumbers.Receipt_Discount_Predefined
+                  || fnnr == FnNumbers.Item_Discount_PercentageAll)
                     {
                         var avalue = string.Format("{0:0.###}%, {1:N2}", discountPercentage, discountBrutto);
 
@@ -1625,7 +1625,7 @@ namespace StandardDataDb.Provider
                 {
                     var avalue = string.Format("{0:0.###}%, {1:N2}", discountPercentage, discountBrutto);
 
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_Discount, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, FnNumbers.Item_Discount_Percentage, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avaluestr: avalue,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser,
@@ -1791,7 +1791,7 @@ namespace StandardDataDb.Provider
 
                 // Only the percentage code treats value as a percentage. Every other code uses it
                 // as a fixed gross amount.
-                if (fnnr == FnNumbers.ReceiptChanged_Surcharge_Percentage)
+                if (fnnr == FnNumbers.Surcharge_Percentage)
                 {
                     // The rate is rounded to five decimals and applied to total_rest_brutto, the
                     // amount still open. For example, 3% of 80.00 gives 2.40.
@@ -1870,7 +1870,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_Surchage_Clear, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, FnNumbers.Surcharge_ClearAll, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
 
@@ -1914,8 +1914,8 @@ namespace StandardDataDb.Provider
                 // Per-line and per-payment audit entries are only written for a reprint, meaning
                 // the receipt was already printed before.
                 if (receipt.printed != null)
-                    seclog = SecLogs.WriteLog(dbs, FnNumbers.ReceiptReceipt_Printed, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
-                        tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C", tvaluetime: printedUTC,
+                    seclog = SecLogs.WriteLog(dbs, FnNumbers.Order_RePrint, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                        tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C", tvaluedate: printedUTC,
                         exeUser: exeUser);
 
                 foreach (var ritem in receipt.ritems.Where(i => i.isprint && i.IsActiveStatus))
@@ -1929,11 +1929,11 @@ namespace StandardDataDb.Provider
                     ritem.Update(dbs);
 
                     if (seclog != null)
-                        SecLogs.WriteLog(dbs, FnNumbers.ReceiptReceipt_Printed_RItem, seclog, DbVars.session, DbVars.CurrentClockin,
+                        SecLogs.WriteLog(dbs, FnNumbers.Order_RePrint_Item, seclog, DbVars.session, DbVars.CurrentClockin,
                                     receipt: receipt,
                                     ritem: ritem, avaluedec: ritem.total_measure, avaluedecformat: "0.###",
                                     bvaluedec: ritem.total_brutto, bvaluedecformat: "C",
-                                    tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C", tvaluetime: printedUTC,
+                                    tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C", tvaluedate: printedUTC,
                             exeUser: exeUser);
                 }
 
@@ -1946,7 +1946,7 @@ namespace StandardDataDb.Provider
                     payment.Update(dbs);
 
                     if (seclog != null)
-                        SecLogs.WriteLog(dbs, FnNumbers.ReceiptReceipt_Printed_Payment, seclog, DbVars.session, DbVars.CurrentClockin,
+                        SecLogs.WriteLog(dbs, FnNumbers.Order_RePrint_Payment, seclog, DbVars.session, DbVars.CurrentClockin,
                                     receipt, null, payment, null,
                                     payment.StatusDisplay, null, payment.ReceivedBrutto, "C", null,
                                     "TIP", null, payment.tip_brutto, "C", null,
@@ -2005,9 +2005,9 @@ namespace StandardDataDb.Provider
                 {
                     // These codes describe the receipt as a whole. They are logged once and the
                     // per-item entries are switched off.
-                    if (fnnr == FnNumbers.ReceiptChanged_TableDescr
-                        || fnnr == FnNumbers.ReceiptChanged_Tag
-                        || fnnr == FnNumbers.ReceiptChanged_Item_Tag)
+                    if (fnnr == FnNumbers.Tag_Order_Set
+                        || fnnr == FnNumbers.Tag_Order_Set
+                        || fnnr == FnNumbers.Tag_Item_Set)
                     {
                         SecLogs.WriteLog(dbs, fnnr, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                             tvaluestr: descr,
@@ -2077,7 +2077,7 @@ namespace StandardDataDb.Provider
             dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_GuestQty, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, FnNumbers.Guest_Qty, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         avalueint: receipt.guestsqty, avaluedec: guestQty,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
@@ -2119,7 +2119,7 @@ namespace StandardDataDb.Provider
                 if (holdReceipt != null)
                 {
                     if (handleAuditTrail)
-                        SecLogs.WriteLog(dbs, holdReceipt == true ? FnNumbers.ReceiptChanged_HoldOrder : FnNumbers.ReceiptChanged_UnHoldOrder, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                        SecLogs.WriteLog(dbs, holdReceipt == true ? FnNumbers.Hold_Order : FnNumbers.Unhold_Order, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                             tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                             exeUser: exeUser);
 
@@ -2132,7 +2132,7 @@ namespace StandardDataDb.Provider
                     foreach (var ritem in ritemsToHold)
                     {
                         if (handleAuditTrail)
-                            SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_HoldOrderItem, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                            SecLogs.WriteLog(dbs, FnNumbers.Hold_Items, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                                 ritem: ritem,
                                 tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                                 exeUser: exeUser);
@@ -2147,7 +2147,7 @@ namespace StandardDataDb.Provider
                     foreach (var ritem in ritemsToUnhold)
                     {
                         if (handleAuditTrail)
-                            SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_UnHoldOrderItem, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                            SecLogs.WriteLog(dbs, FnNumbers.Unhold_Items, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                                 ritem: ritem,
                                 tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                                 exeUser: exeUser);
@@ -2383,7 +2383,7 @@ namespace StandardDataDb.Provider
             var rr = dbScope.RunBodyTransaction<RR>(dbs =>
             {
                 if (handleAuditTrail)
-                    SecLogs.WriteLog(dbs, FnNumbers.ReceiptChanged_Void, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
+                    SecLogs.WriteLog(dbs, FnNumbers.Order_Void, null, DbVars.session, DbVars.CurrentClockin, receipt: receipt,
                         tvalueint: receipt.ri_total_qty, tvaluedec: receipt.total_brutto, tvaluedecformat: "C",
                         exeUser: exeUser);
 

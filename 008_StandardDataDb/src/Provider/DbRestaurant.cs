@@ -110,7 +110,7 @@ namespace StandardDataDb.Provider
 
                 return retObj1;
             },
-            exceptionRethrow: (ex) => new RR(ex)
+            exceptionBody: (ex) => new RR(ex)
             );
 
             return retObj;
@@ -198,7 +198,7 @@ namespace StandardDataDb.Provider
 
                 return retObj1;
             },
-            exceptionRethrow: (ex) => new RR(ex)
+            exceptionBody: (ex) => new RR(ex)
             );
 
             return retObj;
@@ -293,11 +293,11 @@ namespace StandardDataDb.Provider
 
                                 // The tab function number is logged only when transferTablesOnly
                                 // is explicitly false. A null flag is logged as a table transfer.
-                                SecLogs.WriteLog(dbs, (transferTablesOnly.HasValue && transferTablesOnly.Value == false) ? FnNumbers.Transfer_Tabs : FnNumbers.Transfer_Tables, null, DbVars.session, DbVars.CurrentClockin, rec, null, null, null, fieldContains, null, null, null, null, null, null, null, null, null, null, rec.ri_total_qty, rec.total_brutto, "C", null, exeUser);
+                                SecLogs.WriteLog(dbs, (transferTablesOnly.HasValue && transferTablesOnly.Value == false) ? FnNumbers.Tab_Transfer_Empl : FnNumbers.Table_Transfer_Empl, null, DbVars.session, DbVars.CurrentClockin, rec, null, null, null, fieldContains, null, null, null, null, null, null, null, null, null, null, rec.ri_total_qty, rec.total_brutto, "C", null, exeUser);
                             }
                         }
 
-                        retObj1 = new RR($"{recs.Count} orders have been transferred");
+                        retObj1 = new RR($"{recs.Count} orders have been transferred", false);
                     }
                     else
                     {
@@ -311,7 +311,7 @@ namespace StandardDataDb.Provider
 
                 return retObj1;
             },
-            exceptionRethrow: ex => new RR(ex)
+            exceptionBody: ex => new RR(ex)
             );
 
             return retObj;
@@ -352,7 +352,7 @@ namespace StandardDataDb.Provider
             {
                 RR retObj1 = null;
 
-                var qo = dbs.QueryOver<Receipts>().Where(r => (r.type == (int)Receipts.ReceiptType.DineIn || r.type == (int)Receipts.ReceiptType.Takeaway) && r.status == (int)Receipts.ReceiptStatus.Pending);
+                var qo = dbs.QueryOver<Receipts>().Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund) && r.status == (int)Receipts.ReceiptStatus.Pending);
                 
                 if (deskFrom != null)
                 {
@@ -386,7 +386,7 @@ namespace StandardDataDb.Provider
                 {
                     if (deskTo != null)
                     {
-                        IList<Receipts> recs_2 = dbs.QueryOver<Receipts>().Where(r => (r.type == (int)Receipts.ReceiptType.DineIn || r.type == (int)Receipts.ReceiptType.Takeaway) && r.status == (int)Receipts.ReceiptStatus.Pending && r.desk == deskTo).Fetch(SelectMode.Fetch, r => r.session).Fetch(SelectMode.Fetch, r => r.session.user).List<Receipts>();
+                        IList<Receipts> recs_2 = dbs.QueryOver<Receipts>().Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund) && r.status == (int)Receipts.ReceiptStatus.Pending && r.desk == deskTo).Fetch(SelectMode.Fetch, r => r.session).Fetch(SelectMode.Fetch, r => r.session.user).List<Receipts>();
 
                         if (recs_2.IsNotNOE())
                         {
@@ -462,7 +462,7 @@ namespace StandardDataDb.Provider
                             rec.Update(dbs);
                         }
 
-                        retObj1 = new RR($"Success: {recs.Count} orders have been moved");
+                        retObj1 = new RR($"Success: {recs.Count} orders have been moved", false);
                     }
                     else //Tab
                     {
@@ -480,7 +480,7 @@ namespace StandardDataDb.Provider
                             rec.Update(dbs);
                         }
 
-                        retObj1 = new RR($"Success: {recs.Count} orders have been moved");
+                        retObj1 = new RR($"Success: {recs.Count} orders have been moved", false);
                     }
                 }
                 else
@@ -490,7 +490,7 @@ namespace StandardDataDb.Provider
 
                 return retObj1;
             },
-            exceptionRethrow: ex => new RR(ex)
+            exceptionBody: ex => new RR(ex)
             );
 
             return retObj;
@@ -616,7 +616,7 @@ namespace StandardDataDb.Provider
                 }
                 return null;
             },
-            exceptionRethrow: (ex) => new RR(ex)
+            exceptionBody: (ex) => new RR(ex)
             );
 
             List<Receipts> finalReceipts = null;
@@ -645,7 +645,7 @@ namespace StandardDataDb.Provider
         /// Releases busy receipts, swaps their session fields and finalizes the listed empty
         /// pending ones. An empty or null list returns true without touching the database.
         /// </summary>
-        public static bool DeactivateReceipts(DbScope dbScope, IList<Receipts> allreceipts, bool setLastOpen, List<Receipts> emptyReceiptsToDelete, Users voidedUser, bool clearSalesVars)
+        public static bool DeactivateReceipts(DbScope dbScope, IList<Receipts> allreceipts, bool setLastOpen = false, List<Receipts> emptyReceiptsToDelete = null, Users voidedUser = null, bool clearSalesVars = false)
         {
             dbScope = new DbScope(dbScope);
 
@@ -702,17 +702,17 @@ namespace StandardDataDb.Provider
                     return true;
 
                 },
-                exceptionRethrow: ex =>
+                exceptionBody: ex =>
                 {
                     return false;
                 },
-                exceptionSpecificActions: exceptionSpecificActions
+                rollbackActions: exceptionSpecificActions
             );
 
             // This runs whether or not the transaction succeeded.
             if (clearSalesVars)
             {
-                DbVars.ClearAll(clearReceipt: false); //clear Language, Printer names, etc.
+                DbVars.ClearAll(false, false); //clear Language, Printer names, etc.
             }
 
             return retObj;
@@ -890,11 +890,11 @@ namespace StandardDataDb.Provider
 
                     return true;
                 },
-                exceptionRethrow: (ex) =>
+                exceptionBody: (ex) =>
                 {
                     return false;
                 },
-                exceptionSpecificActions: new Action[]
+                rollbackActions: new Action[]
                 {
                     delegate
                     {
@@ -949,7 +949,7 @@ namespace StandardDataDb.Provider
                     {
                         Clockins clk = user.ActiveClockInOut;
 
-                        if ((int)fnNr == (int)FnNumbers.Assign_CashDrawer)
+                        if ((int)fnNr == (int)FnNumbers.CashDrawer_Assign)
                         {
                             if (drawerOption == null)
                             {
@@ -967,7 +967,7 @@ namespace StandardDataDb.Provider
                                     // Another active clock-in holding the same drawer option on
                                     // the same register blocks this assignment. Without a register
                                     // this check is skipped.
-                                    clkOfSelectedDrawer = dbs.QueryOver<Clockins>().Where(c => c.type == (int)Clockins.ClockInType.Active && c.ended == null && c.draweroption == (int)drawerOption.Value && c.drawercr == drawerCR).Fetch(SelectMode.Fetch, c => c.user).Take(1).SingleOrDefault();
+                                    clkOfSelectedDrawer = dbs.QueryOver<Clockins>().Where(c => c.type == (int)Clockins.ClockinType.ClockInOut && c.ended == null && c.draweroption == (int)drawerOption.Value && c.drawercr == drawerCR).Fetch(SelectMode.Fetch, c => c.user).Take(1).SingleOrDefault();
                                 }
 
                                 string drawerOptionDescrAfter = drawerOption.ToString().SpaceULcase();
@@ -994,7 +994,7 @@ namespace StandardDataDb.Provider
                                 }
                             }
                         }
-                        else if ((int)fnNr == (int)FnNumbers.UnAssign_CashDrawer)
+                        else if ((int)fnNr == (int)FnNumbers.CashDrawer_Unassign)
                         {
                             if (clk.draweroptionEnum == null)
                             {
@@ -1030,7 +1030,7 @@ namespace StandardDataDb.Provider
 
                 return retObj1;
             },
-            exceptionRethrow: (ex) => new RR(ex.ToString(), true)
+            exceptionBody: (ex) => new RR(ex.ToString(), true)
             );
 
             if (RRHelper.IsOk(retObj))
@@ -1091,11 +1091,11 @@ namespace StandardDataDb.Provider
 
                     newReceipt.Save(dbs);
 
-                    DbOrder.ReOrderItems(dbs, newReceipt, oldReceipt, oldReceipt.ritems.ToList(), refreshPrices, FnNumbers.Re_OrderReceipt, handleAuditTrail, exeUser);
+                    DbOrder.ReOrderItems(dbs, newReceipt, oldReceipt, oldReceipt.ritems.ToList(), refreshPrices, FnNumbers.Receipt_ReOrder, handleAuditTrail, exeUser);
 
                     return new RR(null, false, newReceipt);
                 },
-                exceptionRethrow: ex => new RR(ex)
+                exceptionBody: ex => new RR(ex)
             );
         }
 
@@ -1124,7 +1124,7 @@ namespace StandardDataDb.Provider
                     {
                         if (handleAuditTrail)
                         {
-                            new SecLogs(FnNumbers.Change_Article_QtySum, DbVars.session, DbVars.CurrentClockin, null, exeUser)
+                            new SecLogs(FnNumbers.Item_Qty_Edit, DbVars.session, DbVars.CurrentClockin, null, exeUser)
                             {
                                 article = article,
 
@@ -1150,7 +1150,7 @@ namespace StandardDataDb.Provider
                             article.isstock = articleQtySum != null; //if() needed for Eager-Preload
 
                             article.QtySum = articleQtySum;
-                            article.Update(dbs, updateConcurrency: true); //because we can get new value from article.QtyInStock immediately after
+                            article.Update(dbs); //because we can get new value from article.QtyInStock immediately after
                         }
                     }
                 }
@@ -1158,8 +1158,8 @@ namespace StandardDataDb.Provider
                 return null;
 
             },
-            exceptionRethrow: ex => new RR(ex),
-            exceptionSpecificActions: new Action[]
+            exceptionBody: ex => new RR(ex),
+            rollbackActions: new Action[]
             {
                 delegate
                 {
@@ -1184,14 +1184,14 @@ namespace StandardDataDb.Provider
 
                 if (handleAuditTrail)
                 {
-                    new SecLogs(FnNumbers.Clear_All_Stock_Qty_In_Articles, DbVars.session, DbVars.CurrentClockin, null, exeUser, StrHelper.JoinNotNOE("; ", itemNames?.OrderBy(s => s))) { tvalueint = itemNames.Count, tvaluestr = "Items Count" }.Save(dbs);
+                    new SecLogs(FnNumbers.Item_Qty_ClearAll, DbVars.session, DbVars.CurrentClockin, null, exeUser, StrHelper.JoinNotNOE("; ", itemNames?.OrderBy(s => s))) { tvalueint = itemNames.Count, tvaluestr = "Items Count" }.Save(dbs);
                 }
 
                 return null;
 
             },
-            exceptionRethrow: ex => new RR(ex),
-            exceptionSpecificActions: new Action[]
+            exceptionBody: ex => new RR(ex),
+            rollbackActions: new Action[]
             {
                 delegate
                 {
@@ -1219,7 +1219,7 @@ namespace StandardDataDb.Provider
             {
                 if (handleAuditTrail)
                 {
-                    new SecLogs(FnNumbers.Change_MenuItem_IsOutOfStock, DbVars.session, DbVars.CurrentClockin, null, exeUser)
+                    new SecLogs(FnNumbers.MenuItem_OutOfStock_Edit, DbVars.session, DbVars.CurrentClockin, null, exeUser)
                     {
                         article = menuItem.article,
 
@@ -1235,8 +1235,8 @@ namespace StandardDataDb.Provider
 
                 return null;
             },
-            exceptionRethrow: ex => new RR(ex),
-            exceptionSpecificActions: new Action[]
+            exceptionBody: ex => new RR(ex),
+            rollbackActions: new Action[]
             {
                 delegate
                 {
@@ -1258,14 +1258,14 @@ namespace StandardDataDb.Provider
 
                 if (handleAuditTrail)
                 {
-                    new SecLogs(FnNumbers.Clear_All_OutOfStock_Flag_In_MenuItems, DbVars.session, DbVars.CurrentClockin, null, exeUser, StrHelper.JoinNotNOE("; ", itemNames?.OrderBy(s => s))) { tvalueint = itemNames.Count, tvaluestr = "Menu Items Count" }.Save(dbs);
+                    new SecLogs(FnNumbers.MenuItem_OutOfStock_ClearAll, DbVars.session, DbVars.CurrentClockin, null, exeUser, StrHelper.JoinNotNOE("; ", itemNames?.OrderBy(s => s))) { tvalueint = itemNames.Count, tvaluestr = "Menu Items Count" }.Save(dbs);
                 }
 
                 return null;
 
             },
-            exceptionRethrow: ex => new RR(ex),
-            exceptionSpecificActions: new Action[]
+            exceptionBody: ex => new RR(ex),
+            rollbackActions: new Action[]
             {
                 delegate
                 {

@@ -109,12 +109,12 @@ namespace StandardDataDb.Provider
 
                 // A gratuity call may pass no existing payment and will then create one. All other
                 // calls must edit an existing payment.
-                if (payment == null || (fnnr != FnNumbers.Gratuity && rpayment == null))
+                if (payment == null || (fnnr != FnNumbers.Receipt_Tip_Predefined && rpayment == null))
                 {
                     return new RR("Payment is not set!");
                 }
 
-                if (fnnr == FnNumbers.Gratuity && payment != null && receipt.IsBalancePaymentType && payment.IsTypeOnAccount)
+                if (fnnr == FnNumbers.Receipt_Tip_Predefined && payment != null && receipt.IsBalancePaymentType && payment.IsTypeOnAccount)
                 {
                     return new RR($"{payment.typeDisplay} payment not allowed for {receipt.TypeDisplay}!");
                 }
@@ -127,7 +127,7 @@ namespace StandardDataDb.Provider
                 // In payment-change mode only gratuity adds are allowed on stored payments. A
                 // payment that already has an id cannot be edited and must be removed and
                 // re-added.
-                if (isPaymentChange && fnnr != FnNumbers.Gratuity && rpayment != null)
+                if (isPaymentChange && fnnr != FnNumbers.Receipt_Tip_Predefined && rpayment != null)
                 {
                     if (rpayment.id != Guid.Empty)
                     {
@@ -162,7 +162,7 @@ namespace StandardDataDb.Provider
                     }
                 }
 
-                if (fnnr == FnNumbers.Gratuity)
+                if (fnnr == FnNumbers.Receipt_Tip_Predefined)
                 {
                     if (surchargeRItem != null)
                     {
@@ -180,7 +180,7 @@ namespace StandardDataDb.Provider
                         {
                             paymentChange_ChildLogsToLaterSave.Add(new SecLogs()
                             {
-                                fnnrEnum = FnNumbers.PaymentAdd,
+                                fnnrEnum = FnNumbers.Payment_Add,
                                 receipt = receipt,
                                 rpayment = rpayment,
                                 avaluedec = rpayment.total_brutto,
@@ -207,7 +207,7 @@ namespace StandardDataDb.Provider
                     {
                         paymentChange_ChildLogsToLaterSave.Add(new SecLogs()
                         {
-                            fnnrEnum = FnNumbers.PaymentEdit,
+                            fnnrEnum = FnNumbers.Payment_Edit_Total,
                             receipt = receipt,
                             rpayment = rpayment,
                             avaluedec = rpayment.total_brutto,
@@ -311,7 +311,7 @@ namespace StandardDataDb.Provider
             out_cashback_brutto = 0;
             out_base_brutto = 0;
 
-            if (fnnr == FnNumbers.PaymentTotal || fnnr == FnNumbers.Gratuity)
+            if (fnnr == FnNumbers.Payment_Edit_Total || fnnr == FnNumbers.Receipt_Tip_Predefined)
             {
                 // When an existing payment is being edited, its old total is added back to the
                 // open rest so the new amount is measured against what was owed before that
@@ -352,7 +352,7 @@ namespace StandardDataDb.Provider
                 // tip is 5.00) and base is 10.00.
                 if ((receipt.IsPurchaseOrRefundType && ((receipt.IsRefundType && change > 0) || (receipt.IsPurchaseType && change < 0))))
                 {
-                    if (payment.IsCashBackAllowed && payment.ExcessModeAllowed == Payments.ExcessMode.Cashback)
+                    if (payment.IsCashBackAllowed && payment.ExcessModeAllowed == Payments.ExcessMode.Change)
                     {
                         out_cashback_brutto = -change;
                     }
@@ -367,7 +367,7 @@ namespace StandardDataDb.Provider
             }
             else
             {
-                if (fnnr == FnNumbers.PaymentCashback)
+                if (fnnr == FnNumbers.Payment_Edit_Cashback)
                 {
                     // Setting cashback moves value between cashback and tip only. The old cashback
                     // plus tip pool is kept, and the tip takes the rest. Example: old cashback 2
@@ -391,7 +391,7 @@ namespace StandardDataDb.Provider
 
                     out_total_brutto = out_cashback_brutto + out_tip_brutto + out_base_brutto;
                 }
-                else if (fnnr == FnNumbers.PaymentTip)
+                else if (fnnr == FnNumbers.Payment_Edit_Tip)
                 {
                     out_tip_brutto = amountBrutto;
                     // Setting the tip trades against cashback only, and base stays as it was.
@@ -406,7 +406,7 @@ namespace StandardDataDb.Provider
                     out_total_brutto = out_cashback_brutto + out_tip_brutto + rpayment.base_brutto;
                     out_base_brutto = out_total_brutto - out_cashback_brutto - out_tip_brutto;
                 }
-                else if (fnnr == FnNumbers.PaymentBase)
+                else if (fnnr == FnNumbers.Payment_Edit_Base)
                 {
                     out_base_brutto = amountBrutto;
                     // Setting base trades against cashback first. Cashback is zeroed if it is not
@@ -468,7 +468,7 @@ namespace StandardDataDb.Provider
                     {
                         paymentChangeChildLogs.Add(new SecLogs
                         {
-                            fnnrEnum = FnNumbers.PaymentUnpayment,
+                            fnnrEnum = FnNumbers.Payment_Remove,
                             receipt = receipt,
                             rpayment = rpayment,
                             avaluedec = rpayment.total_brutto,
@@ -490,7 +490,7 @@ namespace StandardDataDb.Provider
                     {
                         SecLogs.WriteLog(
                             dbScope,
-                            FnNumbers.PaymentUnpaymentSum,
+                            FnNumbers.Payment_Remove,
                             session: DbVars.session,
                             clockin: DbVars.CurrentClockin,
                             receipt: receipt,
@@ -636,7 +636,7 @@ namespace StandardDataDb.Provider
                         {
                             // A drawer set to NoCashup is still linked to a cashup unless the
                             // publicdrawer_notcashup_notcount setting is on.
-                            if (clockin.draweroptionEnum != Cashups.CashupOptions.NoCashup || !AppSetts.GetCachedBool("publicdrawer_notcashup_notcount", false, currentCR))
+                            if (clockin.draweroptionEnum != Clockins.DrawerOption.PublicCashDrawer || !AppSetts.GetCachedBool("publicdrawer_notcashup_notcount", false, currentCR))
                             {
                                 // A public drawer uses the register doing the finalizing;
                                 // otherwise the drawer's own register is used. A cashup is created
@@ -670,7 +670,7 @@ namespace StandardDataDb.Provider
 
                     var parentLog = SecLogs.WriteLog(
                         dbScope,
-                        FnNumbers.PaymentChange,
+                        FnNumbers.Receipt_PaymentChange,
                         session: userSession,
                         clockin: userClockin,
 
@@ -797,9 +797,9 @@ namespace StandardDataDb.Provider
 
             },
 
-            maintype: typeof(DbSettle),
-            onEx: ex => new RR(ex),
-            beforeReload: new Action(() => {
+            callerType: typeof(DbSettle),
+            exceptionBody: ex => new RR(ex),
+            rollbackActions: new Action(() => {
                 DbVars.TryReloadAfterCrash();
             })
             );

@@ -468,7 +468,7 @@ namespace StandardDataDb.Provider
                             allMessageText
                             );
 
-                        SupportHelper.SendSupportTrace("dbcccheckdb", eExtraMsg, sendEmail: true, isSendEmailOnError: true);
+                        SupportHelper.SendSupportTrace("dbcccheckdb", eExtraMsg);
 
                         // send email
 

@@ -131,7 +131,7 @@ public static class DbUberEats
 
                 // The raw order JSON is stored next to the receipt; when the caller gives no JSON
                 // text, the parsed order is serialized again in its place.
-                var ueOutOrder = new OutOrders(Receipts.ReceiptOrginType.UberEats, OutOrders.OutOrderStatus.Created, null,
+                var ueOutOrder = new OutOrders(Receipts.ReceiptOrginType.UberEats, OutOrders.OutOrderStatus.Pending, null,
                                                 apiOrderJSON ?? JsonConvert.SerializeObject(apiOrder, Formatting.Indented),
                                                 "JSON", apiOrder.id).SetResponseName("Create", apiOrder.placed_at.ToUniversalTime());
                 ueOutOrder.Save(dbs);
@@ -206,7 +206,7 @@ public static class DbUberEats
                             ueReceiptItems = new List<RItems>();
                             foreach (var apiModGr in apiItem.selected_modifier_groups)
                             {
-                                foreach (var apiAdd in apiModGr.selected_items.EmptyIfNull())
+                                foreach (var apiAdd in apiModGr.selected_items.AsNotNull())
                                 {
                                     var posAdd = apiItemArticles?.FirstOrDefault(a => a.id.ToString() == apiAdd.external_data);
                                     decimal? addTaxRate = posAdd?.GetPrice(ueReceipt.pricelvl, true)?.TaxRate ?? AppSetts.DefaultTax?.rate ?? decimal.Zero;
@@ -224,7 +224,7 @@ public static class DbUberEats
                                     // own; for example two burgers with one cheese each give a
                                     // cheese row of quantity 2. Their own quantity only lowers
                                     // stock.
-                                    var addItem = new RItems(RItems.RItemType.Purchase, null, ueReceipt, null, ueFakeShift,
+                                    var addItem = new RItems(RItems.RItemType.Item, null, ueReceipt, null, ueFakeShift,
                                                                 posAdd, apiAdd.title, apiAdd.special_instructions, false,
                                                                 apiAdd.BaseUnitPriceDecimal ?? 0, addTaxRate ?? decimal.Zero,
                                                                 itemFinalQty);
@@ -232,7 +232,7 @@ public static class DbUberEats
                                     ueReceiptItems.Add(addItem);
                                 }
 
-                                foreach (var apiVoid in apiModGr.removed_items.EmptyIfNull())
+                                foreach (var apiVoid in apiModGr.removed_items.AsNotNull())
                                 {
                                     var posVoid = apiItemArticles?.FirstOrDefault(a => a.id.ToString() == apiVoid.external_data);
                                     decimal? voidTaxRate = posVoid?.GetPrice(ueReceipt.pricelvl, true)?.TaxRate ?? AppSetts.DefaultTax?.rate ?? decimal.Zero;
@@ -241,7 +241,7 @@ public static class DbUberEats
                                     // Removed options are booked as voided rows under the item, so
                                     // the removal shows on the receipt without adding to its
                                     // total.
-                                    var voidItem = new RItems(RItems.RItemType.Purchase, null, ueReceipt, null, ueFakeShift,
+                                    var voidItem = new RItems(RItems.RItemType.Item, null, ueReceipt, null, ueFakeShift,
                                                                 posVoid, apiVoid.title, apiVoid.special_instructions, false,
                                                                 apiVoid.BaseUnitPriceDecimal ?? 0, voidTaxRate ?? decimal.Zero,
                                                                 itemFinalQty);
@@ -334,7 +334,7 @@ public static class DbUberEats
                 // paid; totals are then worked out again with that payment included.
                 if (handleFullyPaidEnabled && ueReceipt.total_due_brutto >= decimal.Zero)
                 {
-                    DbSettle.AddEditPayment_RAW(ueReceipt, FnNumbers.n0_5_6_1_5_6_5, uePayment, null, ueReceipt.total_due_brutto);
+                    DbSettle.AddEditPayment_RAW(ueReceipt, FnNumbers.Payment_Add, uePayment, null, ueReceipt.total_due_brutto);
                     ueReceipt.CalculateTotals();
                 }
 

@@ -156,7 +156,7 @@ namespace StandardDataDb.Provider
         /// This is has to be called externally because the standard implies cashier it was started with.
         /// If DB crashes - reconnect
         /// </summary>
-        public static void TryReloadAfterCrash(DbScope dbScope, bool reloadUserSession = false, bool reloadSales = true)
+        public static void TryReloadAfterCrash(DbScope dbScope = null, bool reloadUserSession = false, bool reloadSales = true)
         {
             // The caller's scope is wrapped rather than used directly, so the reload runs in its
             // own transaction body. If anything throws, the error handler clears both the user
@@ -369,7 +369,7 @@ namespace StandardDataDb.Provider
             }
         }
 
-        public static RR ValidateCurrent(DbScope dbScope, bool runCurrentDatabaseCheckConnection = false, bool runReloadOpenEod = false, Clockins checkClockin = null)
+        public static RR ValidateCurrent(DbScope dbScope = null, bool runCurrentDatabaseCheckConnection = false, bool runReloadOpenEod = false, Clockins checkClockin = null)
         {
             try
             {

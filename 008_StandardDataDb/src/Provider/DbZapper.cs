@@ -83,7 +83,7 @@ namespace StandardDataDb.Provider
             return dbScope.RunBodyTransaction(
                 (dbs) =>
                 {
-                    var rpayment = DbSettle.AddEditPayment_RAW(receipt, FnNumbers._561_SALES_FINISH_SAVE, zapperPayment, null, paymentDetails.TotalBrutto, null, notifyOutPayment, paymentDetails.ZapperId, paymentDetails.Id);
+                    var rpayment = DbSettle.AddEditPayment_RAW(receipt, FnNumbers.Finalize, zapperPayment, null, paymentDetails.TotalBrutto, null, notifyOutPayment, paymentDetails.ZapperId, paymentDetails.Id);
                     rpayment.descr = $"{paymentDetails.PaymentDate}";
                     receipt.rpayments.Add(rpayment);
 
@@ -143,7 +143,7 @@ namespace StandardDataDb.Provider
                     // amount of the same size. Example: an adjustment of 5 gives brutto 5 and line
                     // −5.
                     var adjPmt = new RPayments(receipt, payment,
-                        brutto: adjustmentValue, tip: 0, lineBrutto: -adjustmentValue, pmtBrutto: adjustmentValue, currency: payment.currency, adjBrutto: adjustmentValue, null, null, "ADJUSTMENT", "ADJUSTMENT", null);
+                        adjustmentValue, 0, 0, adjustmentValue, payment.currency, adjustmentValue, null, null, "ADJUSTMENT", "ADJUSTMENT", null);
                     receipt.rpayments.Add(adjPmt);
 
                     //Recalculate new totals for Zapper

@@ -14,7 +14,7 @@ CREATE TABLE sites (
   descr text,
   azurenamespace text,
   azuresubscription text,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE apiauths (
@@ -42,7 +42,7 @@ CREATE TABLE apiauths (
   keypasstype integer NOT NULL DEFAULT 0,
   isallow boolean NOT NULL DEFAULT false,
   orgintype integer NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE syncs (
@@ -101,7 +101,7 @@ CREATE TABLE periods (
   day6 boolean NOT NULL DEFAULT false,
   hourfrom timestamp,
   hourto timestamp,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE pricelvls (
@@ -155,7 +155,7 @@ CREATE TABLE pricelvls (
   hms_nr integer,
   grid_idx integer,
   loop_autocreate boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   parentid uuid,
   secprofileid uuid
 );
@@ -169,7 +169,7 @@ CREATE TABLE pricelvl2displaygroups (
   created timestamp NOT NULL DEFAULT (now() AT TIME ZONE 'utc'),
   isdeleted boolean NOT NULL DEFAULT false,
   idx serial,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   pricelvlid uuid,
   displaygroupid uuid
 );
@@ -184,7 +184,7 @@ CREATE TABLE revcenters (
   isdeleted boolean NOT NULL DEFAULT false,
   idx serial,
   descr text,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE departments (
@@ -197,7 +197,7 @@ CREATE TABLE departments (
   isdeleted boolean NOT NULL DEFAULT false,
   idx serial,
   descr text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   hms_nr integer NOT NULL DEFAULT 0,
   hms_column integer NOT NULL DEFAULT 0
 );
@@ -232,7 +232,7 @@ CREATE TABLE reportsets (
   runat_clockout boolean NOT NULL DEFAULT false,
   run_visible boolean NOT NULL DEFAULT false,
   iseditmodeonly boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   secprofileid uuid
 );
 
@@ -254,7 +254,7 @@ CREATE TABLE reports (
   runat_cashup boolean,
   runat_clockout boolean,
   run_visible boolean,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   reportsetid uuid,
   secprofileid uuid
 );
@@ -270,7 +270,7 @@ CREATE TABLE reportfilters (
   idx serial,
   type integer NOT NULL DEFAULT 0,
   valuestr text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   reportid uuid
 );
 
@@ -298,7 +298,7 @@ CREATE TABLE discounts (
   vipcard_required boolean NOT NULL DEFAULT false,
   isaskcustomer boolean NOT NULL DEFAULT false,
   iscustomerrequired boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   secprofileid uuid
 );
 
@@ -318,7 +318,7 @@ CREATE TABLE gratuities (
   maxvalue numeric,
   isprintsuggested boolean NOT NULL DEFAULT false,
   receiptname text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   secprofileid uuid
 );
 
@@ -337,7 +337,7 @@ CREATE TABLE deletecodes (
   iscomment boolean NOT NULL DEFAULT false,
   isprintcomment boolean NOT NULL DEFAULT false,
   backcolor integer,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE imagelibs (
@@ -392,7 +392,7 @@ CREATE TABLE desks (
   location text,
   guestsqty integer,
   tag text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   parentid uuid
 );
 
@@ -406,7 +406,7 @@ CREATE TABLE userjobs (
   isdeleted boolean NOT NULL DEFAULT false,
   idx serial,
   descr text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   menucatid uuid
 );
 
@@ -426,14 +426,14 @@ CREATE TABLE users (
   pass text,
   passtype integer NOT NULL DEFAULT 0,
   ispass boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   isfinger boolean NOT NULL DEFAULT false,
   fingerdata bytea,
   isalldesks boolean NOT NULL DEFAULT false,
   isallowalldesks boolean NOT NULL DEFAULT false,
   isallowalltabs boolean NOT NULL DEFAULT false,
   comm_rate numeric,
-  comm_prio integer,
+  comm_prio integer NOT NULL DEFAULT 0,
   isapi boolean NOT NULL DEFAULT false,
   api_username text,
   api_password text,
@@ -526,7 +526,7 @@ CREATE TABLE cash_registers (
   lastlogin timestamp,
   apiservicehttpport integer,
   apiposhttpport integer,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   revcenterid uuid
 );
 
@@ -587,7 +587,7 @@ CREATE TABLE flexpanels (
   ctrltype text,
   ctrldata bytea,
   ctrlmode integer NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE devconfs (
@@ -627,7 +627,7 @@ CREATE TABLE devgroups (
   idx serial,
   descr text,
   printqty integer NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE devconf2devgroups (
@@ -725,7 +725,7 @@ CREATE TABLE modiftemps (
   descr text,
   isdefaultsonly boolean NOT NULL DEFAULT false,
   maxqty numeric,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE modifacts (
@@ -739,7 +739,7 @@ CREATE TABLE modifacts (
   idx serial,
   descr text,
   qty numeric NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE modifcats (
@@ -763,7 +763,7 @@ CREATE TABLE modifcats (
   isgotonext_ifall boolean NOT NULL DEFAULT false,
   isaddno_ifunselected boolean NOT NULL DEFAULT false,
   maxqty numeric,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   modiftempid uuid,
   defmodiftactionid uuid,
   imageid uuid
@@ -791,7 +791,7 @@ CREATE TABLE modifitems (
   ismodifcat_total_brutto_min boolean NOT NULL DEFAULT false,
   freeweight integer,
   usefreeweight boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   backcolor integer,
   bordercolor integer,
   borderwidth integer,
@@ -825,7 +825,7 @@ CREATE TABLE modifitemacts (
   isselected boolean NOT NULL DEFAULT false,
   useitemname boolean NOT NULL DEFAULT false,
   isopenqty boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   modifitemid uuid,
   modifactionid uuid
 );
@@ -908,7 +908,7 @@ CREATE TABLE articles (
   freemodif_maxqty integer,
   onlyreceipttype integer,
   isalcohol boolean,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   groupid uuid,
   departmentid uuid,
   recipeid uuid,
@@ -929,7 +929,7 @@ CREATE TABLE prices (
   netto numeric,
   taxamount numeric,
   isopenprice boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   articleid uuid,
   pricelvlid uuid,
   taxid uuid
@@ -960,7 +960,7 @@ CREATE TABLE menus (
   descr text,
   ctrlmode integer NOT NULL DEFAULT 0,
   type integer NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   secprofileid uuid
 );
 
@@ -979,7 +979,7 @@ CREATE TABLE menucats (
   pages integer NOT NULL DEFAULT 0,
   backcolor integer,
   isvisible boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   menuid uuid,
   secprofileid uuid,
   displaygroupid uuid,
@@ -1018,7 +1018,7 @@ CREATE TABLE menuitems (
   colspan integer NOT NULL DEFAULT 0,
   page integer NOT NULL DEFAULT 0,
   ismodiftemp boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   backcolor integer,
   bordercolor integer,
   borderwidth integer,
@@ -1048,7 +1048,7 @@ CREATE TABLE banknotes (
   idx serial,
   rate numeric NOT NULL DEFAULT 0,
   iscoin boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE currencies (
@@ -1102,7 +1102,7 @@ CREATE TABLE payments (
   integrationtype integer,
   vipcard_required boolean NOT NULL DEFAULT false,
   isvisible boolean NOT NULL DEFAULT false,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   currencyid uuid,
   secprofileid uuid,
   surcharge_articleid uuid,
@@ -1121,7 +1121,7 @@ CREATE TABLE companies (
   descr text,
   creditmax numeric,
   creditmax_daily numeric,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE customers (
@@ -1145,7 +1145,7 @@ CREATE TABLE customers (
   orgintype integer NOT NULL DEFAULT 0,
   orginid integer,
   orginapiauthid uuid,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   companyid uuid,
   addressid uuid
 );
@@ -1184,7 +1184,7 @@ CREATE TABLE addresses (
   email text,
   website text,
   extrainfo text,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   customerid uuid
 );
 
@@ -1325,7 +1325,7 @@ CREATE TABLE orderstates (
   name_delivery text,
   backcolor integer,
   valueint integer NOT NULL DEFAULT 0,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   secprofileid uuid
 );
 
@@ -1723,7 +1723,7 @@ CREATE TABLE displaygroups (
   isdeleted boolean NOT NULL DEFAULT false,
   idx serial,
   descr text,
-  isactive boolean NOT NULL DEFAULT false
+  isactive boolean NOT NULL DEFAULT true
 );
 
 CREATE TABLE displayents (
@@ -1737,7 +1737,7 @@ CREATE TABLE displayents (
   idx serial,
   showmode integer,
   crnr integer,
-  isactive boolean NOT NULL DEFAULT false,
+  isactive boolean NOT NULL DEFAULT true,
   displaygroupid uuid,
   pricelvlid uuid,
   userjobid uuid,
@@ -1758,3 +1758,6 @@ INSERT INTO payments (id, name, type, isopencash, allowcashback, isround, isvisi
   VALUES ('D687710E-D99D-4938-BFC6-D4712552A95B', 'Cash', 0, true, true, true, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6');
 INSERT INTO pricelvls (id, name, type, isasknewtab, isprintguestcheck, isprintsalesreceipt, isprintkitchen, isasktag_tab, comm_prio, isactive)
   VALUES ('61fdef3a-0f33-4986-b6d6-2f9fd7e0aab4', 'Eat In', 10, true, true, true, true, true, 5, true);
+INSERT INTO devconfs (id, devname, devtype, devdrivertype, apptarget1, apptarget2, conntype, baudrate, databits, parity, stopbits, cashregisterid)
+  VALUES ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b11', 'PosPrinter stand-in', 0, 2, 1, 0, 0, 9600, 8, 0, 1, 'a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01'),
+         ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b12', 'CashDrawer stand-in', 2, 2, 0, 1, 0, 9600, 8, 0, 1, 'a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01');

@@ -1039,7 +1039,7 @@ namespace StandardDataDb.Translate
         /// </summary>
         public static String String2QRCodeEsc(String qrText)
         {
-            return ESC.GenerateQRCode(qrText, AppSetts.ReceiptPrinterCodePage);
+            return ESC.GenerateQRCode(qrText, (ESC.SupportedCodePages)AppSetts.ReceiptPrinterCodePage);
         }
 
         /// <summary>
@@ -1494,7 +1494,7 @@ namespace StandardDataDb.Translate
                 {
                     // The price level prints on guest checks when flagged for guest checks. It
                     // prints on sales receipts and invoices when flagged for sales receipts.
-                    if ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.GuestCheck && receipt.pricelvl.isprintguestcheck) || ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SaleReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice) && receipt.pricelvl.isprintsalesreceipt))
+                    if ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.GuestCheck && receipt.pricelvl.isprintguestcheck) || ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SalesReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice) && receipt.pricelvl.isprintsalesreceipt))
                     {
                         var plv = ReceiptHeaderLine.Get("PRICELEVEL", dbFields);
                         if (plv.visible)
@@ -1618,7 +1618,7 @@ namespace StandardDataDb.Translate
                     // Without a finalized time, the print time counts as closing only for sales
                     // receipts and invoices. A guest check shows no Closed line.
                     var recClosed = receipt.finalized ??
-                                    ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SaleReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice)
+                                    ((receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SalesReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice)
                                         ? receipt.Ex_PrintedUTC
                                         : null);
                     if (recClosed.HasValue)

@@ -2,6 +2,7 @@ namespace GUIs.Common.Order
 {
   using System;
   using System.Collections.Generic;
+  using System.Drawing;
   using System.Linq;
   using System.Windows.Forms;
 
@@ -74,7 +75,10 @@ namespace GUIs.Common.Order
                     : (row.Index % 2 == 0 ? EvenColor : OddColor);
       row.DefaultCellStyle.BackColor = color;
       row.DefaultCellStyle.SelectionBackColor = color;
-      row.DefaultCellStyle.SelectionForeColor = row.DefaultCellStyle.ForeColor;
+      // The selected row keeps its colours, so only the highlight marks rows.
+      var foreColor = !row.DefaultCellStyle.ForeColor.IsEmpty ? row.DefaultCellStyle.ForeColor
+                        : (!this.DefaultCellStyle.ForeColor.IsEmpty ? this.DefaultCellStyle.ForeColor : SystemColors.ControlText);
+      row.DefaultCellStyle.SelectionForeColor = foreColor;
     }
 
     #endregion

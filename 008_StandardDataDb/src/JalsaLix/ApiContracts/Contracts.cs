@@ -1200,7 +1200,7 @@ namespace JalsaLix.ApiContracts
         public string company_vat { get; set; }
         public bool has_license { get; set; }
         public string license_base64 { get; set; }
-        public string license_crno { get; set; }
+        public int? license_crno { get; set; }
         public string license_expire { get; set; }
         public string license_status { get; set; }
         public bool license_valid { get; set; }
@@ -1279,36 +1279,36 @@ namespace JalsaLix.ApiContracts
 
     public class UserJob_Api
     {
-        public string userjob_allow_anyuser_open { get; set; }
-        public string userjob_allow_drawer_abcd { get; set; }
-        public string userjob_allow_float { get; set; }
-        public string userjob_allow_public_drawer { get; set; }
-        public string userjob_allow_transfer_neword_to { get; set; }
-        public string userjob_assign_drawer_on_clockin { get; set; }
-        public string userjob_auto_login_after_dbswitch { get; set; }
-        public string userjob_breakage_fixed { get; set; }
-        public string userjob_breakage_min_duration { get; set; }
-        public string userjob_breakage_min_sales { get; set; }
-        public decimal userjob_breakage_percent { get; set; }
+        public bool userjob_allow_anyuser_open { get; set; }
+        public bool userjob_allow_drawer_abcd { get; set; }
+        public bool userjob_allow_float { get; set; }
+        public bool userjob_allow_public_drawer { get; set; }
+        public bool userjob_allow_transfer_neword_to { get; set; }
+        public bool userjob_assign_drawer_on_clockin { get; set; }
+        public bool userjob_auto_login_after_dbswitch { get; set; }
+        public decimal? userjob_breakage_fixed { get; set; }
+        public int? userjob_breakage_min_duration { get; set; }
+        public decimal? userjob_breakage_min_sales { get; set; }
+        public decimal? userjob_breakage_percent { get; set; }
         public string userjob_descr { get; set; }
-        public string userjob_drawer_autoassign { get; set; }
+        public int? userjob_drawer_autoassign { get; set; }
         public Guid userjob_id { get; set; }
         public bool userjob_is_active { get; set; }
         public Guid? userjob_menucat_id { get; set; }
         public string userjob_menucat_name { get; set; }
         public string userjob_name { get; set; }
-        public string userjob_print_clockin_slip { get; set; }
-        public string userjob_print_clockout_slip { get; set; }
-        public string userjob_prompt_revenue_report { get; set; }
-        public int userjob_take_to_order_after_logon { get; set; }
-        public string userjob_transfer_neword_to_seluser { get; set; }
+        public bool userjob_print_clockin_slip { get; set; }
+        public bool userjob_print_clockout_slip { get; set; }
+        public bool userjob_prompt_revenue_report { get; set; }
+        public bool userjob_take_to_order_after_logon { get; set; }
+        public bool userjob_transfer_neword_to_seluser { get; set; }
     }
 
     public class User_Api
     {
-        public string user_access_any_tab { get; set; }
-        public string user_access_any_table { get; set; }
-        public string user_all_tables { get; set; }
+        public bool user_access_any_tab { get; set; }
+        public bool user_access_any_table { get; set; }
+        public bool user_all_tables { get; set; }
         public string user_api_username { get; set; }
         public int user_comm_prio { get; set; }
         public decimal? user_comm_rate { get; set; }

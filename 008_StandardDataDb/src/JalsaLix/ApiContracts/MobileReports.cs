@@ -101,11 +101,11 @@ namespace JalsaLix.ApiContracts.MobileReports
         public string app_name { get; set; }
         public string app_version { get; set; }
         public bool autoupdate_enabled { get; set; }
-        public DateTime autoupdate_groupname { get; set; }
+        public string autoupdate_groupname { get; set; }
         public string company_name { get; set; }
         public string db_checkdb_last_messagetext { get; set; }
-        public int db_checkdb_max_level { get; set; }
-        public string db_checkdb_max_state { get; set; }
+        public int? db_checkdb_max_level { get; set; }
+        public int? db_checkdb_max_state { get; set; }
         public string db_connection_error { get; set; }
         public string db_connection_status { get; set; }
         public bool db_isconnected { get; set; }
