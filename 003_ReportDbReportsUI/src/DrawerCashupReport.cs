@@ -1564,7 +1564,7 @@ namespace ReportDb.ReportsUI
                     // Enumerating the first future runs all three queued queries together.
                     return queryApframe.ToList();
 
-                }, typeof(DrawerCashupReport), ex => { FailureException = ex; IsFailure = true; return null; });
+                }, typeof(DrawerCashupReport), exceptionBody: ex => { FailureException = ex; IsFailure = true; return null; });
         }
 
 

@@ -348,6 +348,9 @@ namespace StandardDataDb
 
         public ISQLQuery CreateSQLQuery(string queryString, int? timeoutSeconds = null)
         {
+            // On PostgreSQL the SQL Server-only statements run in their PostgreSQL form.
+            if (SqlHelper.IsPostgreSql(DbVars.CurrentCfgConnectionString))
+                queryString = DbUtils.ToPostgreSql(queryString);
             ISQLQuery ret = NhSession.CreateSQLQuery(queryString);
             // Unlike QueryOver, any value is passed on here, negatives included.
             if (timeoutSeconds != null)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using StandardDataDb.Entities;
 using StandardPure;
@@ -42,6 +43,48 @@ namespace StandardDataDb
                 TraceHelper.Ex(ex, typeof(DbUtils));
                 return new RR(ex);
             }
+        }
+
+        /// <summary>
+        /// The PostgreSQL form of the SQL Server-only statements the jobs run: "SET
+        /// DEADLOCK_PRIORITY ..." has no counterpart and becomes a no-op; "UPDATE ... OUTPUT
+        /// INSERTED.a, INSERTED.b ... WHERE ..." returns its values with "RETURNING a, b" at the
+        /// end; and "UPDATE r SET r.x = ... FROM t AS r [INNER JOIN u AS s ON c] WHERE w" becomes
+        /// "UPDATE t AS r SET x = ... [FROM u AS s] WHERE [c AND] w". Any other statement is
+        /// returned as it is.
+        /// </summary>
+        public static string ToPostgreSql(string sql)
+        {
+            if (sql == null)
+                return null;
+
+            if (Regex.IsMatch(sql, @"^\s*SET\s+DEADLOCK_PRIORITY\b", RegexOptions.IgnoreCase))
+                return "SELECT 1";
+
+            if (!Regex.IsMatch(sql, @"^\s*UPDATE\b", RegexOptions.IgnoreCase))
+                return sql;
+
+            string returning = null;
+            Match output = Regex.Match(sql, @"\s+OUTPUT\s+(INSERTED\.\w+(?:\s*,\s*INSERTED\.\w+)*)\s*", RegexOptions.IgnoreCase);
+            if (output.Success)
+            {
+                returning = Regex.Replace(output.Groups[1].Value, @"INSERTED\.", "", RegexOptions.IgnoreCase);
+                sql = sql.Remove(output.Index, output.Length).Insert(output.Index, " ");
+            }
+
+            // UPDATE alias SET ... FROM table AS alias [INNER JOIN other AS o ON cond] WHERE ...
+            Match aliased = Regex.Match(sql, @"^\s*UPDATE\s+(\w+)\s+SET\s+(.*?)\s+FROM\s+(\w+)\s+AS\s+\1\b(?:\s+INNER\s+JOIN\s+(\w+\s+AS\s+\w+)\s+ON\s+(.*?))?\s+WHERE\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (aliased.Success)
+            {
+                string alias = aliased.Groups[1].Value;
+                string set = Regex.Replace(aliased.Groups[2].Value, @"(^|,\s*)" + alias + @"\.(\w+)\s*=", "$1$2 =");
+                sql = $"UPDATE {aliased.Groups[3].Value} AS {alias} SET {set}"
+                    + (aliased.Groups[4].Success ? $" FROM {aliased.Groups[4].Value} WHERE ({aliased.Groups[5].Value}) AND {aliased.Groups[6].Value}" : $" WHERE {aliased.Groups[6].Value}");
+                if (returning != null)
+                    returning = Regex.Replace(returning, @"(\w+)", alias + ".$1");
+            }
+
+            return returning == null ? sql : sql.TrimEnd() + " RETURNING " + returning;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace ePOS.Api
             }
 
             DbScope dbScopeParent = null;
-            var response = (new DbScope(dbScopeParent, false, null)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
+            var response = (new DbScope(dbScopeParent, false)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
             {
                 OutPayments ent = BaseEntity<OutPayments>.Get(dbScope, request.Id, "*");
                 if (ent == null)
@@ -66,10 +66,10 @@ namespace ePOS.Api
                     Item = data,
                 });
             },
-            trans_type: typeof(ePOS.Api.ApiPosServer),
-            makeWritable: false,
-            transIsolationLevel: IsolationLevel.ReadUncommitted,
-            onExceptionReturns: (exp) =>
+            callerType: typeof(ePOS.Api.ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: IsolationLevel.ReadUncommitted,
+            exceptionBody: (exp) =>
             {
                 OnApiLogEx($"In: {rr_api_auth.GetText()}: {exp}", typeof(ePOS.Api.ApiPosServer));
                 return WriteJsonResponse<EntityResult_Api<OutPaymentDetail_Api>>(null);
@@ -107,7 +107,7 @@ namespace ePOS.Api
             });
 
             DbScope dbScopeParent = null;
-            var response = (new DbScope(dbScopeParent, false, null)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
+            var response = (new DbScope(dbScopeParent, false)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
             {
                 var result = EntityListHelper.RunList<Users, EmployeeLookup_Api>(dbScope,
                     q =>
@@ -126,10 +126,10 @@ namespace ePOS.Api
                 OnApiLog($"Out: {rr_api_auth.GetText()}: employees={result.Items.Count}/{result.TotalCount}", false);
                 return WriteJsonResponse(result);
             },
-            trans_type: typeof(ePOS.Api.ApiPosServer),
-            makeWritable: false,
-            transIsolationLevel: IsolationLevel.ReadUncommitted,
-            onExceptionReturns: (exp) =>
+            callerType: typeof(ePOS.Api.ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: IsolationLevel.ReadUncommitted,
+            exceptionBody: (exp) =>
             {
                 OnApiLogEx($"In: {rr_api_auth.GetText()}: {exp}", typeof(ePOS.Api.ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<EmployeeLookup_Api>>(null);
@@ -185,7 +185,7 @@ namespace ePOS.Api
             bool includeAvailable = req.IncludeAvailable && availableUserId != Guid.Empty && availableUserId != me;
 
             DbScope dbScopeParent = null;
-            var response = (new DbScope(dbScopeParent, false, null)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
+            var response = (new DbScope(dbScopeParent, false)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
             {
                 var result = EntityListHelper.RunList<Receipts, PendingOrder_Api>(dbScope,
                     q =>
@@ -208,10 +208,10 @@ namespace ePOS.Api
                 OnApiLog($"Out: {rr_api_auth.GetText()}: pending orders={result.Items.Count}/{result.TotalCount} (user {me})", false);
                 return WriteJsonResponse(result);
             },
-            trans_type: typeof(ePOS.Api.ApiPosServer),
-            makeWritable: false,
-            transIsolationLevel: IsolationLevel.ReadUncommitted,
-            onExceptionReturns: (exp) =>
+            callerType: typeof(ePOS.Api.ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: IsolationLevel.ReadUncommitted,
+            exceptionBody: (exp) =>
             {
                 OnApiLogEx($"In: {rr_api_auth.GetText()}: {exp}", typeof(ePOS.Api.ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<PendingOrder_Api>>(null);
@@ -242,7 +242,7 @@ namespace ePOS.Api
             Guid availableUserId = AppSetts.OOApi_Orders_User.IsInit() ? AppSetts.OOApi_Orders_User.GetId() : Guid.Empty;
 
             DbScope dbScopeParent = null;
-            var response = (new DbScope(dbScopeParent, false, null)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
+            var response = (new DbScope(dbScopeParent, false)).RunBodyTransaction<System.IO.Stream>((DbScope dbScope) =>
             {
                 Receipts ent = Receipts.Get(dbScope, request.Id, "ritems", "clockin");
                 if (ent == null)
@@ -286,10 +286,10 @@ namespace ePOS.Api
                     Item = data,
                 });
             },
-            trans_type: typeof(ePOS.Api.ApiPosServer),
-            makeWritable: false,
-            transIsolationLevel: IsolationLevel.ReadUncommitted,
-            onExceptionReturns: (exp) =>
+            callerType: typeof(ePOS.Api.ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: IsolationLevel.ReadUncommitted,
+            exceptionBody: (exp) =>
             {
                 OnApiLogEx($"In: {rr_api_auth.GetText()}: {exp}", typeof(ePOS.Api.ApiPosServer));
                 return WriteJsonResponse<EntityResult_Api<PendingOrder_Api>>(null);

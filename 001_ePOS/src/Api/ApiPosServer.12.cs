@@ -20,7 +20,7 @@ namespace ePOS.Api
         public System.IO.Stream GetPeriods(EntityListRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetPeriods);
-            this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
+            OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             // A failed access check returns a null JSON body with no message, unlike the
             // permission and validation failures below, which return an error result.
             if (rrApiAuth.IsNotOk())
@@ -61,11 +61,11 @@ namespace ePOS.Api
                     maxPageSize: 1000,
                     map: MapPeriod);
 
-                this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: periods={result.Items.Count}/{result.TotalCount}", false);
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: periods={result.Items.Count}/{result.TotalCount}", false);
                 return WriteJsonResponse(result);
             }, typeof(ApiPosServer), false, IsolationLevel.ReadUncommitted, ex =>
             {
-                this.OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<Period_Api>>(null);
             });
         }
@@ -73,7 +73,7 @@ namespace ePOS.Api
         public System.IO.Stream CreatePeriod(Period_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreatePeriod);
-            this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
+            OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
 
@@ -107,7 +107,7 @@ namespace ePOS.Api
                 DbRR createResult = entity.Save(dbScope);
                 if (DbRRHelper.IsNotOk(createResult))
                 {
-                    this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: create period FAILED ({DbRRHelper.GetResult(createResult)}): {DbRRHelper.GetMessage(createResult)}", false);
+                    OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: create period FAILED ({DbRRHelper.GetResult(createResult)}): {DbRRHelper.GetMessage(createResult)}", false);
                     return WriteJsonResponse(new EntityResult_Api<Period_Api>
                     {
                         IsError = true,
@@ -115,14 +115,14 @@ namespace ePOS.Api
                     });
                 }
 
-                this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     Item = MapPeriod(entity)
                 });
             }, typeof(ApiPosServer), false, null, ex =>
             {
-                this.OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     IsError = true,
@@ -134,7 +134,7 @@ namespace ePOS.Api
         public System.IO.Stream UpdatePeriod(Period_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.UpdatePeriod);
-            this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
+            OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
 
@@ -177,7 +177,7 @@ namespace ePOS.Api
                 DbRR updateResult = entity.Update(dbScope);
                 if (DbRRHelper.IsNotOk(updateResult))
                 {
-                    this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: update period {EntityHelper.GetId(entity)} FAILED ({DbRRHelper.GetResult(updateResult)}): {DbRRHelper.GetMessage(updateResult)}", false);
+                    OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: update period {EntityHelper.GetId(entity)} FAILED ({DbRRHelper.GetResult(updateResult)}): {DbRRHelper.GetMessage(updateResult)}", false);
                     return WriteJsonResponse(new EntityResult_Api<Period_Api>
                     {
                         IsError = true,
@@ -185,14 +185,14 @@ namespace ePOS.Api
                     });
                 }
 
-                this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     Item = MapPeriod(entity)
                 });
             }, typeof(ApiPosServer), false, null, ex =>
             {
-                this.OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     IsError = true,
@@ -204,7 +204,7 @@ namespace ePOS.Api
         public System.IO.Stream DeletePeriod(EntityDeleteRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.DeletePeriod);
-            this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
+            OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
 
@@ -237,7 +237,7 @@ namespace ePOS.Api
                 DbRR deleteResult = entity.Delete(dbScope);
                 if (DbRRHelper.IsNotOk(deleteResult))
                 {
-                    this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: delete period {EntityHelper.GetId(entity)} FAILED ({DbRRHelper.GetResult(deleteResult)}): {DbRRHelper.GetMessage(deleteResult)}", false);
+                    OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: delete period {EntityHelper.GetId(entity)} FAILED ({DbRRHelper.GetResult(deleteResult)}): {DbRRHelper.GetMessage(deleteResult)}", false);
                     return WriteJsonResponse(new EntityResult_Api<Period_Api>
                     {
                         IsError = true,
@@ -245,13 +245,13 @@ namespace ePOS.Api
                     });
                 }
 
-                this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: deleted period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: deleted period {EntityHelper.GetId(entity)} by user {CurrentUser?.UserId}", false);
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                 });
             }, typeof(ApiPosServer), false, null, ex =>
             {
-                this.OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     IsError = true,
@@ -263,7 +263,7 @@ namespace ePOS.Api
         public System.IO.Stream ReorderPeriods(PeriodReorderRequest_Api request)
         {
             RR rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.ReorderPeriods);
-            this.OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
+            OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             if (rrApiAuth.IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<Period_Api>>(null);
 
@@ -336,7 +336,7 @@ namespace ePOS.Api
                         // transaction.
                         if (DbRRHelper.IsNotOk(updateResult))
                         {
-                            this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: reorder period {EntityHelper.GetId(entities[i])} FAILED ({DbRRHelper.GetResult(updateResult)}): {DbRRHelper.GetMessage(updateResult)}", false);
+                            OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: reorder period {EntityHelper.GetId(entities[i])} FAILED ({DbRRHelper.GetResult(updateResult)}): {DbRRHelper.GetMessage(updateResult)}", false);
                             return WriteJsonResponse(new EntityResult_Api<Period_Api>
                             {
                                 IsError = true,
@@ -346,13 +346,13 @@ namespace ePOS.Api
                     }
                 }
 
-                this.OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: reordered {entities.Count} periods by user {CurrentUser?.UserId}", false);
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: reordered {entities.Count} periods by user {CurrentUser?.UserId}", false);
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                 });
             }, typeof(ApiPosServer), false, null, ex =>
             {
-                this.OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Period_Api>
                 {
                     IsError = true,

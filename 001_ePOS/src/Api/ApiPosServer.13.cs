@@ -25,7 +25,7 @@ namespace ePOS.Api
          // A null request is treated as a default request, so inactive rows are left out.
          EntityListRequest_Api req = request ?? new EntityListRequest_Api();
          bool inclInactive = req.IncludeInactive;
-         // Read-uncommitted isolation: the three lists are read without locking, so a report set,
+         // Read-uncommitted isolationLevel: the three lists are read without locking, so a report set,
          // report or filter changed mid-request may appear in one list and not another.
          return new DbScope().RunBodyTransaction<Stream>(
             (dbScope) =>
@@ -95,7 +95,7 @@ namespace ePOS.Api
                return WriteJsonResponse(new ReportSetsResult_Api { Items = setsApi });
             },
             typeof(ApiPosServer), false, System.Data.IsolationLevel.ReadUncommitted,
-            exFn: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(ReportSetsResult_Api)); });
+            exceptionBody: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(ReportSetsResult_Api)); });
       }
       public Stream GetAdminNavigation(EntityListRequest_Api request)
       {
@@ -147,7 +147,7 @@ namespace ePOS.Api
                return WriteJsonResponse(new AdminNav_Api { Categories = resCats });
             },
             typeof(ApiPosServer), false, System.Data.IsolationLevel.ReadUncommitted,
-            exFn: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(AdminNav_Api)); });
+            exceptionBody: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(AdminNav_Api)); });
       }
       /// <summary>
       /// Returns the text of the latest-version file, or null when the check fails, the file is
@@ -236,7 +236,7 @@ namespace ePOS.Api
                OnApiLog(string.Format("Out: {0}: eodsSummary={1}", RRHelper.GetText(rrApiAuth), eodsApi.Count));
                return WriteJsonResponse(eodsApi);
             }, typeof(ApiPosServer), false, System.Data.IsolationLevel.ReadUncommitted,
-            exFn: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(IList<Eods_Api>)); });
+            exceptionBody: (ex) => { OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(default(IList<Eods_Api>)); });
       }
     }
 }

@@ -50,7 +50,7 @@ namespace ePOS.Api
 
             return new DbScope()
                 .RunBodyTransaction(
-                bodyFunc: dbScope =>
+                body: dbScope =>
                     {
                     // A default menuId means the caller named no menu, so the per-auth setting
                     // picks it.
@@ -322,10 +322,10 @@ namespace ePOS.Api
                     OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: Name={r?.Name}, MenuCategories={r?.MenuCategories?.Count}, ModifierTemplates={r?.ModifierTemplates?.Count}");
                     return WriteJsonResponse(r);
                     },
-                serviceName: typeof(ApiPosServer),
-                stopEvent: false,
+                callerType: typeof(ApiPosServer),
+                useNoCascadeFactory: false,
                 isolationLevel: IsolationLevel.ReadUncommitted,
-                ex2ReturnFunc: ex =>
+                exceptionBody: ex =>
                     {
                     // Any exception in the body is logged and turned into a null JSON body,
                     // matching the auth-failure reply.

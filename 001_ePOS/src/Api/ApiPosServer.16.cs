@@ -54,7 +54,7 @@ namespace ePOS.Api
                 typeof(ApiPosServer),
                 false,
                 System.Data.IsolationLevel.ReadUncommitted,
-                exCode: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
 
@@ -123,7 +123,7 @@ namespace ePOS.Api
                 typeof(ApiPosServer),
                 false,
                 System.Data.IsolationLevel.ReadUncommitted,
-                exCode: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
 
@@ -490,7 +490,7 @@ namespace ePOS.Api
                 typeof(ApiPosServer),
                 false,
                 false,
-                exCode: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
 

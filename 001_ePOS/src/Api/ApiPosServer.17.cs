@@ -44,8 +44,7 @@ namespace ePOS.Api
                     return query.List<object>();
                 }, typeof(ApiPosServer)
 
-                , addAllFlushCachesEspecially: false
-                , addClearCache: false
+                , useNoCascadeFactory: false
                 , isolationLevel: null
                 
                 , (ex) =>
@@ -88,7 +87,7 @@ namespace ePOS.Api
 
             if (allPOS)
             {
-                foreach (CashRegisters cashRegister in CashRegisters.List4Api().AsNotNull())
+                foreach (CashRegisters cashRegister in CashRegisters.List4Api(null).AsNotNull())
                 {
                     var apiPos = ApiPosClient.NewHttpSoap_ForPos(cashRegister);
                     bool okPos = apiPos.RunTry(() => apiPos.SendTrace(allPOS: false, allLogs: allLogs));
@@ -143,7 +142,7 @@ namespace ePOS.Api
                 File.Copy(pack.Value.local, masterCopy);
             }
 
-            foreach (CashRegisters cashRegister in CashRegisters.List4Api().AsNotNull())
+            foreach (CashRegisters cashRegister in CashRegisters.List4Api(null).AsNotNull())
             {
                 var apiPos = ApiPosClient.NewHttpSoap_ForPos(cashRegister, isList: true);
 

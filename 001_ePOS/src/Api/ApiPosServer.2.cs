@@ -25,7 +25,7 @@ namespace ePOS.Api
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
             // On failed authorisation the method returns a null payload rather than an error
             // object. No database work is done.
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (PagedResult_Api<Article_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (PagedResult_Api<Article_Api>)null);
 
             // A null request is replaced by defaults, so the paging and search fields below can be
             // read without null checks.
@@ -62,7 +62,7 @@ namespace ePOS.Api
             ex =>
             {
                 OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + $": {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse(resp: (PagedResult_Api<Article_Api>)null);
+                return WriteJsonResponse(value: (PagedResult_Api<Article_Api>)null);
             });
         }
 
@@ -70,7 +70,7 @@ namespace ePOS.Api
         {
             var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetEods);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (PagedResult_Api<Eod_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (PagedResult_Api<Eod_Api>)null);
 
             var req = request ?? new EntityListRequest_Api();
             var sort = EntityListHelper.ResolveSort(req.SortBy, "nr", new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -116,7 +116,7 @@ namespace ePOS.Api
             ex =>
             {
                 OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + $": {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse(resp: (PagedResult_Api<Eod_Api>)null);
+                return WriteJsonResponse(value: (PagedResult_Api<Eod_Api>)null);
             });
         }
 
@@ -124,7 +124,7 @@ namespace ePOS.Api
         {
             var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetGroups);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (PagedResult_Api<Group_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (PagedResult_Api<Group_Api>)null);
 
             var req = request ?? new EntityListRequest_Api();
             var sort = EntityListHelper.ResolveSort(req.SortBy, "name", new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -151,7 +151,7 @@ namespace ePOS.Api
             ex =>
             {
                 OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + $": {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse(resp: (PagedResult_Api<Group_Api>)null);
+                return WriteJsonResponse(value: (PagedResult_Api<Group_Api>)null);
             });
         }
 
@@ -159,7 +159,7 @@ namespace ePOS.Api
         {
             var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetDepartments);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (PagedResult_Api<Department_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (PagedResult_Api<Department_Api>)null);
 
             var req = request ?? new EntityListRequest_Api();
             var sort = EntityListHelper.ResolveSort(req.SortBy, "name", new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -184,7 +184,7 @@ namespace ePOS.Api
             ex =>
             {
                 OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + $": {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse(resp: (PagedResult_Api<Department_Api>)null);
+                return WriteJsonResponse(value: (PagedResult_Api<Department_Api>)null);
             });
         }
 
@@ -196,11 +196,11 @@ namespace ePOS.Api
         {
             var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.GetAppSettings);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (PagedResult_Api<AppSetting_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (PagedResult_Api<AppSetting_Api>)null);
 
             // This is a second gate after CheckUser. A caller who passes the endpoint check but
             // not this one gets the same null response as an unauthorised caller.
-            if (!RequireDebugReadLevel()) return WriteJsonResponse(resp: (PagedResult_Api<AppSetting_Api>)null);
+            if (!RequireDebugReadLevel()) return WriteJsonResponse(value: (PagedResult_Api<AppSetting_Api>)null);
 
             var req = request ?? new EntityListRequest_Api();
             var sort = EntityListHelper.ResolveSort(req.SortBy, "name", new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -223,7 +223,7 @@ namespace ePOS.Api
             ex =>
             {
                 OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + $": {ex}", typeof(ApiPosServer));
-                return WriteJsonResponse(resp: (PagedResult_Api<AppSetting_Api>)null);
+                return WriteJsonResponse(value: (PagedResult_Api<AppSetting_Api>)null);
             });
         }
 
@@ -236,7 +236,7 @@ namespace ePOS.Api
             // error message.
             var rrApiAuth = CheckUser(OperationContext.Current, ApiGroups.POS, ApiEndpoints.CreateAppSetting);
             OnApiLog("In: " + RRHelper.GetText(rrApiAuth), false);
-            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(resp: (EntityResult_Api<AppSetting_Api>)null);
+            if (RRHelper.IsNotOk(rrApiAuth)) return WriteJsonResponse(value: (EntityResult_Api<AppSetting_Api>)null);
 
             if (!RequireDebugReadLevel()) return WriteJsonResponse(new EntityResult_Api<AppSetting_Api>{ IsError = true, Message = "You do not have permission to manage settings."});
 

@@ -106,7 +106,7 @@ namespace ePOS.Api
                         JalsaLix.ApiContracts.Eod_Api
                     >(
                         dbScope: dbScope,
-                        configure: q =>
+                        filter: q =>
                         {
                             // Only EODs of type 0 are listed; other types never appear in this
                             // list or its count.
@@ -117,12 +117,12 @@ namespace ePOS.Api
                             if (int.TryParse(req.Search, out var nr))  // search by number
                                 q.Where(e => e.nr == nr);
                         },
-                        sortColumn: sort,
-                        sortAscending: desc,
-                        page: req.PageIndex,
+                        sort: sort,
+                        sortDesc: desc,
+                        pageIndex: req.PageIndex,
                         pageSize: req.PageSize,
-                        unpagedLimit: 1000,
-                        toDto: e => e.MapToApi()
+                        maxPageSize: 1000,
+                        map: e => e.MapToApi()
                     );
 
                     OnApiLog($@"Out: {RRHelper.GetText(rrApiAuth)}: eods={res.Items.Count}/{res.TotalCount}");

@@ -122,7 +122,7 @@ namespace ePOS.Api
                 return WriteJsonResponse(new EntityResult_Api<AppSetting_Api> { Item = updated != null ? MapAppSetting(updated) : null });
             },
             typeof(ApiPosServer), isolationLevel: null,
-            exHandler: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<AppSetting_Api> { IsError = true, Message = "Update failed." });
@@ -160,7 +160,7 @@ namespace ePOS.Api
                 return WriteJsonResponse(new EntityResult_Api<AppSetting_Api> { IsError = false });
             },
             typeof(ApiPosServer), isolationLevel: null,
-            exHandler: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<AppSetting_Api> { IsError = true, Message = "Delete failed." });
@@ -312,7 +312,7 @@ namespace ePOS.Api
                 return WriteJsonResponse<PagedResult_Api<CashRegister_Api>>(result);
             },
             typeof(ApiPosServer), isolationLevel: IsolationLevel.ReadUncommitted,
-            exHandler: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<CashRegister_Api>>(null);
@@ -368,7 +368,7 @@ namespace ePOS.Api
                 return WriteJsonResponse<PagedResult_Api<DevConf_Api>>(result);
             },
             typeof(ApiPosServer), isolationLevel: IsolationLevel.ReadUncommitted,
-            exHandler: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<DevConf_Api>>(null);
@@ -396,7 +396,7 @@ namespace ePOS.Api
                 return WriteJsonResponse<PagedResult_Api<UserJob_Api>>(result);
             },
             typeof(ApiPosServer), isolationLevel: IsolationLevel.ReadUncommitted,
-            exHandler: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<UserJob_Api>>(null);

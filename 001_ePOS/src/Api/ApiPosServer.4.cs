@@ -1,4 +1,5 @@
 using StandardUtilities;
+using StandardDataDb.Entities;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -111,11 +111,11 @@ namespace ePOS.Api
                     Item = new SettingsGroup_Api { settings_group = group, settings_group_title = title, items = items }
                 });
             }, typeof(ApiPosServer),
-            whenError: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<SettingsGroup_Api> { IsError = true, Message = "Couldn't load settings." });
-            }, isolation: IsolationLevel.ReadUncommitted);
+            }, isolationLevel: IsolationLevel.ReadUncommitted);
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace ePOS.Api
                     Item = new SettingsGroup_Api { settings_group = group, settings_group_title = title, items = items }
                 });
             }, typeof(ApiPosServer),
-            whenError: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<SettingsGroup_Api> { IsError = true, Message = "Save failed." });
@@ -280,11 +280,11 @@ namespace ePOS.Api
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: apiauths={result.Items.Count}/{result.TotalCount}");
                 return WriteJsonResponse(result);
             }, typeof(ApiPosServer),
-            whenError: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<ApiAuth_Api>>(null);
-            }, isolation: IsolationLevel.ReadUncommitted);
+            }, isolationLevel: IsolationLevel.ReadUncommitted);
         }
 
         public Stream CreateApiAuth(ApiAuth_Api request)
@@ -316,7 +316,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created apiauth {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api> { Item = MapApiAuth(ent) });
             }, typeof(ApiPosServer),
-            whenError: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api> { IsError = true, Message = "Create failed." });
@@ -356,7 +356,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated apiauth {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api> { Item = MapApiAuth(ent) });
             }, typeof(ApiPosServer),
-            whenError: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api> { IsError = true, Message = "Update failed." });

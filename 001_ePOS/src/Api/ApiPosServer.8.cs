@@ -99,7 +99,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api>());
                 },
                 typeof(ApiPosServer),
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     // The exception is logged with the caller text. The client gets only a fixed
                     // message, so exception details stay in the log.
@@ -202,7 +202,7 @@ namespace ePOS.Api
                 typeof(ApiPosServer),
                 false,
                 IsolationLevel.ReadUncommitted,
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {((RR_TextError)rrApiAuth).GetText()}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<UberEatsHours_Api>
@@ -242,7 +242,7 @@ namespace ePOS.Api
                     });
                 },
                 typeof(ApiPosServer),
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {((RR_TextError)rrApiAuth).GetText()}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<UberEatsHours_Api>
@@ -340,7 +340,7 @@ namespace ePOS.Api
                 typeof(ApiPosServer),
                 false,
                 IsolationLevel.ReadUncommitted,
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {((RR_TextError)rrApiAuth).GetText()}: {ex}", typeof(ApiPosServer));
                     // On error the list returns null, the same as an authentication failure.
@@ -430,7 +430,7 @@ namespace ePOS.Api
                     });
                 },
                 typeof(ApiPosServer),
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {((RR_TextError)rrApiAuth).GetText()}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<OrderState_Api>
@@ -518,7 +518,7 @@ namespace ePOS.Api
                     });
                 },
                 typeof(ApiPosServer),
-                onError: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {((RR_TextError)rrApiAuth).GetText()}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<OrderState_Api>

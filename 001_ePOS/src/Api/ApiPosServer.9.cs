@@ -74,7 +74,7 @@ namespace ePOS.Api
                         Item = MapLabelGroup(entity)
                     });
                 }, typeof(ApiPosServer)
-                    , onErrorContinue: ex =>
+                    , exceptionBody: ex =>
                     {
                         OnApiLogEx(string.Concat("In: ", RRHelper.GetText(rrApiAuth), ": ", ex), typeof(ApiPosServer));
                         return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api> { IsError = true, Message = "Create failed." });
@@ -133,7 +133,7 @@ namespace ePOS.Api
                         Item = MapLabelGroup(entity)
                     });
                 }, typeof(ApiPosServer)
-                    , onErrorContinue: ex =>
+                    , exceptionBody: ex =>
                     {
                         OnApiLogEx(string.Concat("In: ", RRHelper.GetText(rrApiAuth), ": ", ex), typeof(ApiPosServer));
                         return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api> { IsError = true, Message = "Update failed." });
@@ -187,7 +187,7 @@ namespace ePOS.Api
                         ));
                     return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api>());
                 }, typeof(ApiPosServer)
-                    , onErrorContinue: ex =>
+                    , exceptionBody: ex =>
                     {
                         OnApiLogEx(string.Concat("In: ", RRHelper.GetText(rrApiAuth), ": ", ex), typeof(ApiPosServer));
                         return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api> { IsError = true, Message = "Delete failed." });
@@ -305,7 +305,7 @@ namespace ePOS.Api
                 // the whole list.
                 return WriteJsonResponse(result);
             }, typeof(ApiPosServer), false, IsolationLevel.ReadUncommitted
-                , onErrorContinue: ex =>
+                , exceptionBody: ex =>
                 {
                     OnApiLogEx(string.Concat("In: ", RRHelper.GetText(rrApiAuth), ": ", ex), typeof(ApiPosServer));
                     // On failure the client gets a serialised null instead of a partial page.
@@ -409,7 +409,7 @@ namespace ePOS.Api
                     ));
                 return WriteJsonResponse(result);
             }, typeof(ApiPosServer), false, IsolationLevel.ReadUncommitted
-                , onErrorContinue: ex =>
+                , exceptionBody: ex =>
                 {
                     OnApiLogEx(string.Concat("In: ", RRHelper.GetText(rrApiAuth), ": ", ex), typeof(ApiPosServer));
                     return WriteJsonResponse(null as PagedResult_Api<Session_Api>);

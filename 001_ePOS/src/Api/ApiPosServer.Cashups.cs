@@ -99,20 +99,20 @@ namespace ePOS.Api
                     dbScope,
                     (q) => { },
                     sort: sort,
-                    desc: desc,
+                    sortDesc: desc,
                     pageIndex: req.PageIndex,
                     pageSize: req.PageSize,
                     maxPageSize: 1000,
-                    mapper: MapCashup);
+                    map: MapCashup);
 
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: cashups={page.Items.Count}/{page.TotalCount}", false);
 
                 return WriteJsonResponse(page);
             },
             typeof(ApiPosServer),
-            isSelect: false,
+            useNoCascadeFactory: false,
             isolationLevel: IsolationLevel.ReadUncommitted,
-            onException: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<Cashup_Api>>(null);

@@ -20,7 +20,7 @@ internal partial class ApiPosServer : IAPIv1
 {
     public Stream GetCompanies(EntityListRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.GetCompanies);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.GetCompanies);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         // A failed auth check returns a JSON null body, not an error object. Callers must treat
         // null as "not allowed".
@@ -41,7 +41,7 @@ internal partial class ApiPosServer : IAPIv1
             {
                 // maxPageSize caps whatever page size the client sends at 1000 rows.
                 var page = EntityListHelper.RunList<Companies, Company_Api>(dbScope,
-                    applyFilter: q =>
+                    filter: q =>
                     {
                         // Inactive companies are hidden unless the caller asks for them.
                         if (!req.IncludeInactive) q.Where(x => x.isactive);
@@ -52,16 +52,16 @@ internal partial class ApiPosServer : IAPIv1
                     sort: sort, sortDesc: req.SortDesc,
                     pageIndex: req.PageIndex, pageSize: req.PageSize,
                     maxPageSize: 1000,
-                    mapper: MapCompany);
+                    map: MapCompany);
 
                 // Logs the returned count against the total match count, e.g. "companies=50/1234".
                 OnApiLog($"Out: {rrApiAuth.GetText()}: companies={page.Items.Count}/{page.TotalCount}");
                 return WriteJsonResponse(page);
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: System.Data.IsolationLevel.ReadUncommitted,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: System.Data.IsolationLevel.ReadUncommitted,
+            exceptionBody: ex =>
             {
                 // The full exception goes only to the server log. The client gets the same null
                 // body as an auth failure.
@@ -72,7 +72,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream CreateCompany(Company_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.CreateCompany);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.CreateCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         // Write level is checked on top of endpoint access, so a user allowed to list may still be
@@ -110,10 +110,10 @@ internal partial class ApiPosServer : IAPIv1
                 OnApiLog($"Out: {rrApiAuth.GetText()}: created company {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Company_Api> { Item = MapCompany(ent) });
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: null,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: null,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Company_Api> { IsError = true, Message = "Create failed." });
@@ -122,7 +122,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream UpdateCompany(Company_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.UpdateCompany);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.UpdateCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         if (!RequireWriteLevel())
@@ -161,10 +161,10 @@ internal partial class ApiPosServer : IAPIv1
                 OnApiLog($"Out: {rrApiAuth.GetText()}: updated company {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Company_Api> { Item = MapCompany(ent) });
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: null,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: null,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Company_Api> { IsError = true, Message = "Update failed." });
@@ -173,7 +173,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream DeleteCompany(EntityDeleteRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.DeleteCompany);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.DeleteCompany);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Company_Api>>(null);
         if (!RequireWriteLevel())
@@ -205,10 +205,10 @@ internal partial class ApiPosServer : IAPIv1
                 // see the outcome.
                 return WriteJsonResponse(new EntityResult_Api<Company_Api>());
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: null,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: null,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 // Exceptions end the transaction through handleEx. The client gets only the
@@ -235,7 +235,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream GetCurrencies(EntityListRequest_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.GetCurrencies);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.GetCurrencies);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<PagedResult_Api<Currency_Api>>(null);
 
@@ -253,7 +253,7 @@ internal partial class ApiPosServer : IAPIv1
             body: dbScope =>
             {
                 var page = EntityListHelper.RunList<Currencies, Currency_Api>(dbScope,
-                    applyFilter: q =>
+                    filter: q =>
                     {
                         // There is no active filter here, so IncludeInactive has no effect on this
                         // list.
@@ -262,15 +262,15 @@ internal partial class ApiPosServer : IAPIv1
                     sort: sort, sortDesc: req.SortDesc,
                     pageIndex: req.PageIndex, pageSize: req.PageSize,
                     maxPageSize: 1000,
-                    mapper: MapCurrency);
+                    map: MapCurrency);
 
                 OnApiLog($"Out: {rrApiAuth.GetText()}: currencies={page.Items.Count}/{page.TotalCount}");
                 return WriteJsonResponse(page);
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: System.Data.IsolationLevel.ReadUncommitted,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: System.Data.IsolationLevel.ReadUncommitted,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<Currency_Api>>(null);
@@ -294,7 +294,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream CreateCurrency(Currency_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.CreateCurrency);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.CreateCurrency);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Currency_Api>>(null);
         if (!RequireWriteLevel())
@@ -321,10 +321,10 @@ internal partial class ApiPosServer : IAPIv1
                 OnApiLog($"Out: {rrApiAuth.GetText()}: created currency {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Currency_Api> { Item = MapCurrency(ent) });
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: null,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: null,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Currency_Api> { IsError = true, Message = "Create failed." });
@@ -333,7 +333,7 @@ internal partial class ApiPosServer : IAPIv1
 
     public Stream UpdateCurrency(Currency_Api request)
     {
-        var rrApiAuth = CheckUser(OperationContext.Current, apiGroup: ApiGroups.POS, apiEndpoint: ApiEndpoints.UpdateCurrency);
+        var rrApiAuth = CheckUser(OperationContext.Current, reqApiGroup: ApiGroups.POS, reqApiEndpoint: ApiEndpoints.UpdateCurrency);
         OnApiLog($"In: {rrApiAuth.GetText()}");
         if (rrApiAuth.IsNotOk()) return WriteJsonResponse<EntityResult_Api<Currency_Api>>(null);
         if (!RequireWriteLevel())
@@ -366,10 +366,10 @@ internal partial class ApiPosServer : IAPIv1
                 // including the default flag it could not change.
                 return WriteJsonResponse(new EntityResult_Api<Currency_Api> { Item = MapCurrency(ent) });
             },
-            handleIn: typeof(ApiPosServer),
-            created: false,
-            isolation: null,
-            handleEx: ex =>
+            callerType: typeof(ApiPosServer),
+            useNoCascadeFactory: false,
+            isolationLevel: null,
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Currency_Api> { IsError = true, Message = "Update failed." });

@@ -69,8 +69,8 @@ namespace ePOS.Api
                 return WriteJsonResponse(new EntityResult_Api<Currency_Api>());
             },
             typeof(ApiPosServer),
-            isSelect: false,
-            onException: (ex) =>
+            useNoCascadeFactory: false,
+            exceptionBody: (ex) =>
             {
                 // The full exception is logged here only; it is never written into the response.
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));

@@ -230,7 +230,7 @@ namespace ePOS.Api
                 // The response carries only the base mapping, without addresses.
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { Item = MapCustomer(ent) });
             }, typeof(ApiPosServer), false, isolationLevel: null,
-            onDbException: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { IsError = true, Message = "Create failed." });
@@ -288,7 +288,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated customer {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { Item = MapCustomer(ent) });
             }, typeof(ApiPosServer), false, isolationLevel: null,
-            onDbException: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { IsError = true, Message = "Update failed." });
@@ -335,7 +335,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: deleted customer {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api>());
             }, typeof(ApiPosServer), false, isolationLevel: null,
-            onDbException: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { IsError = true, Message = "Delete failed." });
@@ -378,7 +378,7 @@ namespace ePOS.Api
                 // responses omit it.
                 return WriteJsonResponse(new EntityResult_Api<Customer_Api> { Item = MapCustomerFull(ent) });
             }, typeof(ApiPosServer), false, isolationLevel: IsolationLevel.ReadUncommitted,
-            onDbException: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<EntityResult_Api<Customer_Api>>(null);

@@ -118,11 +118,11 @@ namespace ePOS.Api
                 // Save reports failure through its result as well as by throwing. Both paths end
                 // in an error response, the first with the database message if one exists.
                 DbRR rrBody = ent.Save(dbScope);
-                if (IsNotOk(rrBody))
-                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = GetMessage(rrBody) ?? "Create failed." });
+                if (DbRRHelper.IsNotOk(rrBody))
+                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = DbRRHelper.GetMessage(rrBody) ?? "Create failed." });
 
                 // Logged only after a successful save, so the id in the log is the stored one.
-                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created tax {GetId(ent)} by user {CurrentUser?.UserId}");
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created tax {EntityHelper.GetId(ent)} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Tax_Api> { Item = MapTax(ent) });
             }, typeof(ApiPosServer), false, default(IsolationLevel?),
                 ex =>
@@ -161,10 +161,10 @@ namespace ePOS.Api
                 ent.descr = request.tax_descr;
 
                 DbRR rrBody = ent.Update(dbScope);
-                if (IsNotOk(rrBody))
-                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = GetMessage(rrBody) ?? "Update failed." });
+                if (DbRRHelper.IsNotOk(rrBody))
+                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = DbRRHelper.GetMessage(rrBody) ?? "Update failed." });
 
-                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated tax {GetId(ent)} by user {CurrentUser?.UserId}");
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: updated tax {EntityHelper.GetId(ent)} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Tax_Api> { Item = MapTax(ent) });
             }, typeof(ApiPosServer), false, default(IsolationLevel?),
                 ex =>
@@ -190,7 +190,7 @@ namespace ePOS.Api
             // The default tax is compared by id before any transaction opens, so a delete of the
             // default is refused without loading the row. The check is skipped when no default is
             // configured.
-            if (AppSetts.DefaultTax != null && request.Id == GetId(AppSetts.DefaultTax))
+            if (AppSetts.DefaultTax != null && request.Id == EntityHelper.GetId(AppSetts.DefaultTax))
                 return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = "Can't delete the default tax. Set a different default first." });
 
             return new DbScope().RunBodyTransaction(dbScope =>
@@ -202,10 +202,10 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<Tax_Api>()); // idempotent — already gone
 
                 DbRR rrBody = ent.Delete(dbScope);
-                if (IsNotOk(rrBody))
-                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = GetMessage(rrBody) ?? "Delete failed." });
+                if (DbRRHelper.IsNotOk(rrBody))
+                    return WriteJsonResponse(new EntityResult_Api<Tax_Api> { IsError = true, Message = DbRRHelper.GetMessage(rrBody) ?? "Delete failed." });
 
-                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: deleted tax {GetId(ent)} by user {CurrentUser?.UserId}");
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: deleted tax {EntityHelper.GetId(ent)} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Tax_Api>());
             }, typeof(ApiPosServer), false, default(IsolationLevel?),
                 ex =>
@@ -225,14 +225,14 @@ namespace ePOS.Api
         {
             return new Terminal_Api
             {
-                terminal_id = GetId(c),
+                terminal_id = EntityHelper.GetId(c),
                 terminal_nr = c.nr,
                 terminal_type = c.type,
                 terminal_type_name = c.TypeDisplay,
                 terminal_descr = c.descr,
                 terminal_kitchen_name = c.kitchenname,
                 terminal_receipt_name = c.receiptname,
-                terminal_revcenter_id = c.revcenter == null ? (Guid?)null : GetId(c.revcenter),
+                terminal_revcenter_id = c.revcenter == null ? (Guid?)null : EntityHelper.GetId(c.revcenter),
                 terminal_revcenter_name = c.revcenter?.name,
                 terminal_is_active = c.isactive,
                 terminal_hostname = c.hostname,
@@ -352,10 +352,10 @@ namespace ePOS.Api
                 ApplyTerminalEditable(ent, request, ResolveRevCenter(dbScope, request.terminal_revcenter_id));
 
                 DbRR rrBody = ent.Save(dbScope);
-                if (IsNotOk(rrBody))
-                    return WriteJsonResponse(new EntityResult_Api<Terminal_Api> { IsError = true, Message = GetMessage(rrBody) ?? "Create failed." });
+                if (DbRRHelper.IsNotOk(rrBody))
+                    return WriteJsonResponse(new EntityResult_Api<Terminal_Api> { IsError = true, Message = DbRRHelper.GetMessage(rrBody) ?? "Create failed." });
 
-                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created terminal {GetId(ent)} by user {CurrentUser?.UserId}");
+                OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: created terminal {EntityHelper.GetId(ent)} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Terminal_Api> { Item = MapTerminal(ent) });
             }, typeof(ApiPosServer), false, default(IsolationLevel?),
                 ex =>

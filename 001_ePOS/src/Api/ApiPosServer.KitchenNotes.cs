@@ -106,7 +106,7 @@ namespace ePOS.Api
                     req.SortDesc,
                     req.PageIndex,
                     req.PageSize,
-                    defaultPageSize: 1000,
+                    maxPageSize: 1000,
                     MapKitchenNote);
 
                 // Logs the page count against the total match count, for example 50 of 320.
@@ -114,9 +114,9 @@ namespace ePOS.Api
                 return WriteJsonResponse(paged);
             },
             typeof(ApiPosServer),
-            readOnly: false,
+            useNoCascadeFactory: false,
             isolationLevel: IsolationLevel.ReadUncommitted,
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<KitchenNote_Api>>(null);
@@ -158,7 +158,7 @@ namespace ePOS.Api
                 // dropped do not appear in it.
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { Item = MapKitchenNote(ent) });
             }, typeof(ApiPosServer),
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { IsError = true, Message = "Create failed." });
@@ -199,7 +199,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {rrApiAuth.GetText()}: updated kitchennote {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { Item = MapKitchenNote(ent) });
             }, typeof(ApiPosServer),
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { IsError = true, Message = "Update failed." });
@@ -234,7 +234,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {rrApiAuth.GetText()}: deleted kitchennote {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api>());
             }, typeof(ApiPosServer),
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { IsError = true, Message = "Delete failed." });

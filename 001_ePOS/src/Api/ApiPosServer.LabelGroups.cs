@@ -83,16 +83,16 @@ namespace ePOS.Api
                     req.SortDesc,
                     req.PageIndex,
                     req.PageSize,
-                    defaultPageSize: 1000,
+                    maxPageSize: 1000,
                     MapLabelGroup);
 
                 OnApiLog($"Out: {rrApiAuth.GetText()}: labelgroups={paged.Items.Count}/{paged.TotalCount}");
                 return WriteJsonResponse(paged);
             },
             typeof(ApiPosServer),
-            readOnly: false,
+            useNoCascadeFactory: false,
             isolationLevel: IsolationLevel.ReadUncommitted,
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 // The exception is logged, and the caller receives a null result instead of an
                 // error message.

@@ -52,7 +52,7 @@ namespace ePOS.Api
                 OnApiLog($"Out: {rrApiAuth.GetText()}: deleted label {ent.GetId()} by user {CurrentUser?.UserId}");
                 return WriteJsonResponse(new EntityResult_Api<Label_Api>());
             }, typeof(ApiPosServer),
-            catchEx: ex =>
+            exceptionBody: ex =>
             {
                 // Any exception inside the body is logged in full but reported to the caller only
                 // as a generic failure.

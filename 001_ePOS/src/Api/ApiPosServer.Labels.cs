@@ -85,20 +85,20 @@ namespace ePOS.Api
                         }
                     },
                     sort: sort,
-                    desc: req.SortDesc,
+                    sortDesc: req.SortDesc,
                     pageIndex: req.PageIndex,
                     pageSize: req.PageSize,
                     maxPageSize: 1000,
-                    mapper: MapLabel);
+                    map: MapLabel);
 
                 OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: labels={page.Items.Count}/{page.TotalCount}", false);
 
                 return WriteJsonResponse(page);
             },
             typeof(ApiPosServer),
-            isSelect: false,
+            useNoCascadeFactory: false,
             isolationLevel: IsolationLevel.ReadUncommitted,
-            onException: (ex) =>
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse<PagedResult_Api<Label_Api>>(null);
@@ -161,8 +161,8 @@ namespace ePOS.Api
                 return WriteJsonResponse(new EntityResult_Api<Label_Api> { Item = MapLabel(article) });
             },
             typeof(ApiPosServer),
-            isSelect: false,
-            onException: (ex) =>
+            useNoCascadeFactory: false,
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Label_Api> { IsError = true, Message = "Create failed." });
@@ -228,8 +228,8 @@ namespace ePOS.Api
                 return WriteJsonResponse(new EntityResult_Api<Label_Api> { Item = MapLabel(article) });
             },
             typeof(ApiPosServer),
-            isSelect: false,
-            onException: (ex) =>
+            useNoCascadeFactory: false,
+            exceptionBody: (ex) =>
             {
                 OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                 return WriteJsonResponse(new EntityResult_Api<Label_Api> { IsError = true, Message = "Update failed." });

@@ -196,7 +196,7 @@ namespace ePOS.Api
                 },
                 typeof(ApiPosServer),
                 isolationLevel: IsolationLevel.ReadUncommitted,
-                onException: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse<EntityResult_Api<Article_Api>>(null);
@@ -232,7 +232,7 @@ namespace ePOS.Api
                 },
                 typeof(ApiPosServer),
                 isolationLevel: IsolationLevel.ReadUncommitted,
-                onException: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse<PagedResult_Api<ModifierTemplate_Api>>(null);
@@ -323,7 +323,7 @@ namespace ePOS.Api
                 },
                 typeof(ApiPosServer),
                 isolationLevel: IsolationLevel.ReadUncommitted,
-                onException: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse<PagedResult_Api<PrinterGroup_Api>>(null);

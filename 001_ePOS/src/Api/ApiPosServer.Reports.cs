@@ -244,9 +244,9 @@ namespace ePOS.Api
                 #endregion
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse<IList<Cashups_Api>>(null);
@@ -410,9 +410,9 @@ namespace ePOS.Api
                 #endregion
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<Users_Api>>(null);
@@ -534,9 +534,9 @@ namespace ePOS.Api
                 return WriteJsonResponse(result);
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<VoidItems_Api>>(null);
@@ -650,9 +650,9 @@ namespace ePOS.Api
                 #endregion
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<Orders_Api>>(null);
@@ -819,9 +819,9 @@ namespace ePOS.Api
                 #endregion
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<Group_ItemSales_Api>>(null);
@@ -928,9 +928,9 @@ namespace ePOS.Api
                 return WriteJsonResponse(result);
             }
                 , typeof(ApiPosServer)
-                , readOnly: false
+                , useNoCascadeFactory: false
                 , isolationLevel: IsolationLevel.ReadUncommitted
-                , onHandleExceptionFunc: (ex) =>
+                , exceptionBody: (ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<Article_ItemSales_Api>>(null);

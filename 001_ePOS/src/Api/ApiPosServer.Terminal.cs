@@ -67,7 +67,7 @@ namespace ePOS.Api
                         Item = MapTerminal(cr)
                     });
                 },
-                onEx: (Exception ex) =>
+                exceptionBody: (Exception ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse(new EntityResult_Api<Terminal_Api>
@@ -127,7 +127,7 @@ namespace ePOS.Api
                     OnApiLog($"Out: {rrApiAuth.GetText()}: deleted terminal {EntityHelper.GetId(cr)} by user {CurrentUser?.UserId}");
                     return WriteJsonResponse(new EntityResult_Api<Terminal_Api> { });
                 },
-                onEx: (Exception ex) =>
+                exceptionBody: (Exception ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse(new EntityResult_Api<Terminal_Api> { IsError = true, Message = "Delete failed." });
@@ -219,7 +219,7 @@ namespace ePOS.Api
                         Item = MapTerminalLicense(cr)
                     });
                 },
-                onEx: (Exception ex) =>
+                exceptionBody: (Exception ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse(new EntityResult_Api<TerminalLicense_Api>
@@ -338,7 +338,7 @@ namespace ePOS.Api
                         Item = MapTerminalLicense(cr)
                     });
                 },
-                onEx: (Exception ex) =>
+                exceptionBody: (Exception ex) =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse(new EntityResult_Api<TerminalLicense_Api>

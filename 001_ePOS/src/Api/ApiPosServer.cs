@@ -14,7 +14,6 @@ using JalsaLix.ApiContracts;
 using NHibernate.Criterion;
 using NHibernate.Criterion.Lambda;
 using ePOS.Api.Core;
-using ePOS.Api.Helpers;
 using ePOS.Api.Infrastructure;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -46,10 +45,10 @@ namespace ePOS.Api
             "nexodata_verification_base_address",
         };
 
-        private static readonly (string code, string name, string category)[] PermissionCatalog
+        private static readonly (string Key, string Label, string Section)[] PermissionCatalog
             = SecurityProfileAudit.Actions;
 
-        private static readonly (string code, string label)[] StoreSettingsGroups
+        private static readonly (string Key, string Title)[] StoreSettingsGroups
             = StoreSettingsHelper.Groups;
         private static readonly SettingDef[] StoreSettingsCatalog
             = StoreSettingsHelper.CatalogRows;
@@ -91,8 +90,8 @@ namespace ePOS.Api
                         + " - OperationContext address not set!", true);
 
                 ApiAuths.ConnType connType = ocUri.IsLoopback
-                    ? ApiAuths.ConnType.AxiomLOCALHOST_PLAINTEXT_Axiom
-                    : ApiAuths.ConnType.NetworkTCP_CipherTLS1_CredentialSOAPmessage;
+                    ? ApiAuths.ConnType.Local
+                    : ApiAuths.ConnType.Remote;
                 string reqPath = ApiHelper.CleanEndpointPath(ocUri.LocalPath);
                 System.Collections.Specialized.NameValueCollection
                     reqQueryDict = System.Web.HttpUtility.ParseQueryString(ocReqUri.Query);
@@ -352,7 +351,7 @@ namespace ePOS.Api
 
                 if (allPOS)
                 {
-                    foreach (CashRegisters crObj in CashRegisters.List4Api()
+                    foreach (CashRegisters crObj in CashRegisters.List4Api(null)
                         .AsNotNull())
                     {
                         DataDb.Api.ApiPosClient apiPos = DataDb.Api.ApiPosClient
@@ -488,7 +487,7 @@ namespace ePOS.Api
                         TokenExpiryUnix = jwtExpUnix,
                     };
                 }, typeof(ApiPosServer),
-                catchFunc: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return new LoginResponse_Api()
@@ -542,13 +541,13 @@ namespace ePOS.Api
                         sort: sort, sortDesc: req.SortDesc,
                         pageIndex: req.PageIndex, pageSize: req.PageSize,
                         maxPageSize: 1000,
-                        mapper: MapUser);
+                        map: MapUser);
 
                 OnApiLog($"Out: {rrApiAuth.GetText()}: users={res.Items.Count}/{res.TotalCount}"
                     , false);
                 return WriteJsonResponse(res);
             }, typeof(ApiPosServer), false, IsolationLevel.ReadUncommitted
-            , catchFunc: ex =>
+            , exceptionBody: ex =>
             {
                 OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                 return WriteJsonResponse<PagedResult_Api<User_Api>>(null);

@@ -51,7 +51,7 @@ namespace ePOS.Api
 				OnApiLog($"Out: {rrApiAuth.GetText()}: deleted revcenter {ent.GetId()} by user {CurrentUser?.UserId}", false);
 				return WriteJsonResponse(new EntityResult_Api<RevenueCenter_Api>());
 			}, callerType: typeof(ApiPosServer),
-			catchExAction: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<RevenueCenter_Api>{ IsError=true, Message="Delete failed." }); });
+			exceptionBody: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<RevenueCenter_Api>{ IsError=true, Message="Delete failed." }); });
 		}
 
 		#endregion
@@ -162,7 +162,7 @@ namespace ePOS.Api
 					return WriteJsonResponse(page);
 				},
 				callerType: typeof(ApiPosServer), isolationLevel: IsolationLevel.ReadUncommitted,
-				catchExAction: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse<PagedResult_Api<Payment_Api>>(null); });
+				exceptionBody: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse<PagedResult_Api<Payment_Api>>(null); });
 		}
 
 		public Stream CreatePayment(Payment_Api request)
@@ -185,7 +185,7 @@ namespace ePOS.Api
 				OnApiLog($"Out: {rrApiAuth.GetText()}: created payment {ent.GetId()} by user {CurrentUser?.UserId}", false);
 				return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ Item = MapPayment(ent) });
 			}, callerType: typeof(ApiPosServer),
-			catchExAction: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Create failed." }); });
+			exceptionBody: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Create failed." }); });
 		}
 
 		public Stream UpdatePayment(Payment_Api request)
@@ -209,7 +209,7 @@ namespace ePOS.Api
 				OnApiLog($"Out: {rrApiAuth.GetText()}: updated payment {ent.GetId()} by user {CurrentUser?.UserId}", false);
 				return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ Item = MapPayment(ent) });
 			}, callerType: typeof(ApiPosServer),
-			catchExAction: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Update failed." }); });
+			exceptionBody: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Update failed." }); });
 		}
 
 		public Stream DeletePayment(EntityDeleteRequest_Api request)
@@ -232,7 +232,7 @@ namespace ePOS.Api
 				OnApiLog($"Out: {rrApiAuth.GetText()}: deleted payment {ent.GetId()} by user {CurrentUser?.UserId}", false);
 				return WriteJsonResponse(new EntityResult_Api<Payment_Api>());
 			}, callerType: typeof(ApiPosServer),
-			catchExAction: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Delete failed." }); });
+			exceptionBody: ex => { OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}", typeof(ApiPosServer)); return WriteJsonResponse(new EntityResult_Api<Payment_Api>{ IsError=true, Message="Delete failed." }); });
 		}
 
 		#endregion

@@ -51,7 +51,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<OrderState_Api>());
                 },
                 typeof(ApiPosServer),
-                exceptionHandler: ex =>
+                exceptionBody: ex =>
                 {
                     // Exceptions are logged in full but the caller only gets a generic message.
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
@@ -130,7 +130,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<OrderState_Api>());
                 },
                 typeof(ApiPosServer),
-                exceptionHandler: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<OrderState_Api>
@@ -207,8 +207,8 @@ namespace ePOS.Api
                     return WriteJsonResponse(paged);
                 },
                 typeof(ApiPosServer),
-                isolationLevelOverride: System.Data.IsolationLevel.ReadUncommitted,
-                exceptionHandler: ex =>
+                isolationLevel: System.Data.IsolationLevel.ReadUncommitted,
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     // On an exception the list call returns a null result rather than an error
@@ -267,7 +267,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api> { Item = MapDeleteCode(ent) });
                 },
                 typeof(ApiPosServer),
-                exceptionHandler: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api>
@@ -316,7 +316,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api> { Item = MapDeleteCode(ent) });
                 },
                 typeof(ApiPosServer),
-                exceptionHandler: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api>
@@ -362,7 +362,7 @@ namespace ePOS.Api
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api>());
                 },
                 typeof(ApiPosServer),
-                exceptionHandler: ex =>
+                exceptionBody: ex =>
                 {
                     OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                     return WriteJsonResponse(new EntityResult_Api<DeleteCode_Api>

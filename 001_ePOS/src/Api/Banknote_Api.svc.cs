@@ -79,7 +79,7 @@ namespace ePOS.Api
             string sort = EntityListHelper.ResolveSort(
                 req.SortBy,
                 defaultSort: "rate",
-                allowed: new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+                map: new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
                 {
                     ["banknote_name"] = "name",
                     ["banknote_rate"] = "rate",
@@ -94,7 +94,7 @@ namespace ePOS.Api
                     // whole table.
                     var paged = EntityListHelper.RunList<Banknotes, Banknote_Api>(
                         dbScope,
-                        extra: q =>
+                        filter: q =>
                         {
                             // Inactive denominations are left out unless the caller asks for them.
                             if (!req.IncludeInactive) q.Where(x => x.isactive);
@@ -107,7 +107,7 @@ namespace ePOS.Api
                         sortDesc: req.SortDesc,
                         pageIndex: req.PageIndex,
                         pageSize: req.PageSize,
-                        maxPage: 1000,
+                        maxPageSize: 1000,
                         map: MapBanknote);
 
                     OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: banknotes={paged.Items.Count}/{paged.TotalCount}");

@@ -96,7 +96,7 @@ namespace ePOS.Api
             string sort = EntityListHelper.ResolveSort(
                 req.SortBy,
                 defaultSort: "displayweight",
-                allowed: new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+                map: new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
                 {
                     ["discount_name"] = "name",
                     ["discount_display_weight"] = "displayweight",
@@ -109,7 +109,7 @@ namespace ePOS.Api
                 {
                     var paged = EntityListHelper.RunList<Discounts, Discount_Api>(
                         dbScope,
-                        extra: q =>
+                        filter: q =>
                         {
                             // The filtering matches the banknote list: active rows only unless
                             // asked, and a search matches any part of the name.
@@ -121,7 +121,7 @@ namespace ePOS.Api
                         sortDesc: req.SortDesc,
                         pageIndex: req.PageIndex,
                         pageSize: req.PageSize,
-                        maxPage: 1000,
+                        maxPageSize: 1000,
                         map: MapDiscount);
 
                     OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: discounts={paged.Items.Count}/{paged.TotalCount}");

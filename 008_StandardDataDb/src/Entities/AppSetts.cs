@@ -609,6 +609,24 @@ namespace StandardDataDb.Entities
         }
 
         /// <summary>
+        /// "@" fetches the security profile value and the register, job and user the row is set
+        /// for, so the cached rows can be read after their session is closed.
+        /// </summary>
+        public override bool EagerLoad(IQueryOver<AppSetts, AppSetts> cri, bool isTransformToRoot, params string[] eagerProperties)
+        {
+            if (eagerProperties.IsEagerProperty(Egr.Single, Properties.valuesecprofile))
+                cri.Fetch(SelectMode.Fetch, s => s.valuesecprofile);
+            if (eagerProperties.IsEagerProperty(Egr.Single, Properties.cashregister))
+                cri.Fetch(SelectMode.Fetch, s => s.cashregister);
+            if (eagerProperties.IsEagerProperty(Egr.Single, Properties.userjob))
+                cri.Fetch(SelectMode.Fetch, s => s.userjob);
+            if (eagerProperties.IsEagerProperty(Egr.Single, Properties.user))
+                cri.Fetch(SelectMode.Fetch, s => s.user);
+
+            return base.EagerLoad(cri, isTransformToRoot, eagerProperties);
+        }
+
+        /// <summary>
         /// Trims the name to 128 characters, valueidtable to 64, and rounds the date to SQL
         /// precision, before the base class writes the fields.
         /// </summary>
@@ -699,7 +717,7 @@ namespace StandardDataDb.Entities
 
         public static int? ApiServiceHttpPort
         {
-            get => GetCachedIntNullable("apiservicehttpport");
+            get => GetCachedIntNullable("apiservicehttpport") ?? 3928;
             set => SetInt(null, "apiservicehttpport", value);
         }
 

@@ -133,10 +133,10 @@ namespace StandardDataDb.Provider
 
             return dbScope.RunBody(dbs =>
             {
-                dbs.CreateQuery($"delete from {OutOrders.ClassName}", commandTimeout: 300).ExecuteUpdate();
-                dbs.CreateQuery($"delete from {OutPayments.ClassName}", commandTimeout: 300).ExecuteUpdate();
-                dbs.CreateQuery($"delete from {SecLogs.ClassName}", commandTimeout: 300).ExecuteUpdate();
-                dbs.CreateQuery($"delete from {Sessions.ClassName} s where s.id != :p1", commandTimeout: 300)
+                dbs.CreateQuery($"delete from {OutOrders.ClassName}", timeoutSeconds: 300).ExecuteUpdate();
+                dbs.CreateQuery($"delete from {OutPayments.ClassName}", timeoutSeconds: 300).ExecuteUpdate();
+                dbs.CreateQuery($"delete from {SecLogs.ClassName}", timeoutSeconds: 300).ExecuteUpdate();
+                dbs.CreateQuery($"delete from {Sessions.ClassName} s where s.id != :p1", timeoutSeconds: 300)
                     .SetParameter("p1", DbVars.session.GetId()).ExecuteUpdate();
                 dbs.CreateSQLQuery($"UPDATE {Counters.TableName} SET {Counters.ValueIntField}=0 WHERE {Counters.IdField}='{Counters.EodNumberId}'")
                     .ExecuteUpdate();
@@ -158,7 +158,7 @@ namespace StandardDataDb.Provider
             {
                 dbs.CreateQuery($"delete from {Customers.ClassName} c").ExecuteUpdate();
 
-                dbs.CreateSQLQuery($"DELETE c FROM {MenuCategories.TableName} c INNER JOIN {Menus.TableName} m ON c.{MenuCategories.MenuIdField}=m.{Menus.IdField} WHERE m.{Menus.CtrlModeField}={(int)Menus.CtrlModes.Assiting} AND m.{Menus.TypeField}={(int)Menus.Types.Items}")
+                dbs.CreateSQLQuery($"DELETE c FROM {MenuCategories.TableName} c INNER JOIN {Menus.TableName} m ON c.{MenuCategories.MenuIdField}=m.{Menus.IdField} WHERE m.{Menus.CtrlModeField}={(int)FlexPanels.CtrlModes.Order} AND m.{Menus.TypeField}={(int)Menus.MenuType.ItemsMiddle}")
                     .ExecuteUpdate();
 
                 dbs.CreateQuery($"delete from {Articles.ClassName} g where g.id != :p1 and g.id != :p2")
@@ -257,12 +257,12 @@ namespace StandardDataDb.Provider
                 // list clockins and receipts
                 Clockins As_clockin = null;
                 RPayments As_rpayment = null;
-                IList<Guid> ecRlist = dbs.QueryOver<Receipts>(commandTimeout: timeoutSeconds)
-                    .Where(r => (r.status == (int)Receipts.Statuses.Cancelled || r.status == (int)Receipts.Statuses.Voided2 || r.status == (int)Receipts.Statuses.Voided1)
-                            && (r.type == (int)Receipts.Types.Receipt || r.type == (int)Receipts.Types.DroveOff))
+                IList<Guid> ecRlist = dbs.QueryOver<Receipts>(timeoutSeconds: timeoutSeconds)
+                    .Where(r => (r.status == (int)Receipts.ReceiptStatus.Deleted || r.status == (int)Receipts.ReceiptStatus.Voided)
+                            && (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund))
                     .Inner.JoinAlias(r => r.clockin, () => As_clockin, c => c.eod == eod)
                     .Left.JoinQueryOver(r => r.rpayments, () => As_rpayment, rp => rp.payment != dbs.Load<Payments>(Payments.OnAccountId)
-                            && rp.status == (int)RPayments.Statuses.Open)
+                            && rp.status == (int)RPayments.RPaymentStatus.Active)
                     .Select(r => r.id).List<Guid>();
 
                 if (!isGenSqlOnly)
@@ -287,9 +287,9 @@ namespace StandardDataDb.Provider
                     Stopwatch stopwatchEcR = Stopwatch.StartNew();
 
                     // get ids for ritems and rpayments
-                    IList<Guid> eiRlist = dbs.QueryOver<RItems>(commandTimeout: timeoutSeconds)
+                    IList<Guid> eiRlist = dbs.QueryOver<RItems>(timeoutSeconds: timeoutSeconds)
                         .Where(i => i.receipt.id == receiptId).Select(i => i.id).List<Guid>();
-                    IList<Guid> epRlist = dbs.QueryOver<RPayments>(commandTimeout: timeoutSeconds)
+                    IList<Guid> epRlist = dbs.QueryOver<RPayments>(timeoutSeconds: timeoutSeconds)
                         .Where(i => i.receipt.id == receiptId).Select(i => i.id).List<Guid>();
 
                     if (!isGenSqlOnly)

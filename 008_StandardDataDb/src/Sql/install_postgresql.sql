@@ -39,6 +39,7 @@ CREATE TABLE apiauths (
   keyvaluetype integer NOT NULL DEFAULT 0,
   keyuser text,
   keypass text,
+  menuid uuid NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
   keypasstype integer NOT NULL DEFAULT 0,
   isallow boolean NOT NULL DEFAULT false,
   orgintype integer NOT NULL DEFAULT 0,

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using StandardUtilities;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The data layer against the PostgreSQL on localhost (postgres/postgres): one database, made
+    /// once from the shipped install script through DbSupport.CreateDatabase.
+    /// </summary>
+    public class DataTests
+    {
+        const string DbName = "epos_datatests";
+        const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+        const string Cs = Server + DbName;
+
+        static readonly Lazy<string> Created = new Lazy<string>(() =>
+        {
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS " + DbName, conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+                return DbSupport.CreateDatabase(Cs, new StreamReader(s).ReadToEnd());
+        });
+
+        [Fact]
+        public void CreateDatabase_runs_the_install_script_and_the_check_reads_it()
+        {
+            Assert.Null(Created.Value);
+            var cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
+            Assert.Null(cfg.CheckConnection());
+            Assert.Equal(DbName, cfg.CpSqlDbName);
+            Assert.True(cfg.IsDbVersionValid);
+        }
+
+        [Fact]
+        public void CheckConnection_reports_a_bad_password_and_a_missing_database()
+        {
+            Assert.NotNull(CfgFactory.CheckConnection(Cs.Replace("Password=postgres", "Password=wrong")));
+            Assert.NotNull(CfgFactory.CheckConnection(Server + "epos_no_such_db"));
+        }
+
+        [Fact]
+        public void Every_mapped_entity_saves_and_loads_and_receipts_cascade_their_items()
+        {
+            Assert.Null(Created.Value);
+            var sf = DbFactory.CreateSessionFactory(Cs);
+            Assert.NotNull(sf);
+            var failed = new List<string>();
+            foreach (var type in sf.GetAllClassMetadata().Values.Select(m => m.MappedClass))
+            {
+                try
+                {
+                    object id;
+                    using (var s = sf.OpenSession())
+                    using (var tx = s.BeginTransaction())
+                    {
+                        id = s.Save(Activator.CreateInstance(type, true));
+                        tx.Commit();
+                    }
+                    using (var s = sf.OpenSession())
+                        if (s.Get(type, id) == null)
+                            failed.Add(type.Name + ": not loaded");
+                }
+                catch (Exception ex)
+                {
+                    failed.Add(type.Name + ": " + ex.GetBaseException().Message);
+                }
+            }
+            Assert.Empty(failed);
+
+            using (var s = sf.OpenSession())
+                Assert.True((DateTime.Now - s.GetNamedQuery(DbFactory.CurrentDateNameQuery).UniqueResult<DateTime>()).Duration() < TimeSpan.FromMinutes(5));
+
+            // The cascading factory saves a receipt's items with it; the one without does not.
+            foreach (var noCascade in new[] { false, true })
+            {
+                var f = DbFactory.CreateSessionFactory(Cs, noCascade);
+                var receipt = new Receipts();
+                receipt.ritems.Add(new RItems { receipt = receipt });
+                using (var s = f.OpenSession())
+                using (var tx = s.BeginTransaction())
+                {
+                    s.Save(receipt);
+                    tx.Commit();
+                }
+                using (var s = f.OpenSession())
+                    Assert.Equal(noCascade ? 0 : 1, s.Get<Receipts>(receipt.id).ritems.Count);
+            }
+        }
+    }
+}
