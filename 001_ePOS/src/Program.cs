@@ -21,6 +21,8 @@ namespace ePOS
         public static Form CreateMainWindow(string[] args)
         {
             ArgsHelper.InitializeArgs(args, ArgsHelper.AppMode.restaurant);
+            TelHelper.PhoneNumberToNationalMethod = Utilities.PhoneHelper.PhoneNumberToNational;
+            TelHelper.PhoneNumberToInternationalMethod = Utilities.PhoneHelper.PhoneNumberToInternational;
             if (ArgsHelper.IsMode_Service)
                 return new FormService();
             return new FormMain();

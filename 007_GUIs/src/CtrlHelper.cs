@@ -37,7 +37,7 @@ namespace GUIs
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(CtrlHelper));
+                TraceHelper.Ex(ex, typeof(CtrlHelper), false);
             }
         }
 
@@ -67,13 +67,13 @@ namespace GUIs
                     run = () =>
                     {
                         try { action(); }
-                        catch (Exception ex) { TraceHelper.Ex(ex, typeof(CtrlHelper)); }
+                        catch (Exception ex) { TraceHelper.Ex(ex, typeof(CtrlHelper), false); }
                     };
                 BeginInvokeIfRequired(ctrl, run);
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(CtrlHelper));
+                TraceHelper.Ex(ex, typeof(CtrlHelper), false);
             }
         }
 

@@ -59,7 +59,7 @@ namespace GUIs
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(GUIsHelper));
+                TraceHelper.Ex(ex, typeof(GUIsHelper), false);
                 return DialogResult.Abort;
             }
         }
@@ -86,7 +86,7 @@ namespace GUIs
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(GUIsHelper));
+                TraceHelper.Ex(ex, typeof(GUIsHelper), false);
             }
         }
     }

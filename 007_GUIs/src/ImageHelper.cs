@@ -97,7 +97,7 @@ namespace GUIs
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(ImageHelper));
+                TraceHelper.Ex(ex, typeof(ImageHelper), false);
                 return null;
             }
         }
@@ -174,7 +174,7 @@ namespace GUIs
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(ImageHelper));
+                TraceHelper.Ex(ex, typeof(ImageHelper), false);
                 return null;
             }
         }

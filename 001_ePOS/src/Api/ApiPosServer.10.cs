@@ -333,11 +333,11 @@ namespace ePOS.Api
         private static User_Api MapUserFull(Users u)
         {
             User_Api data = MapUser(u);
-            data.user_job_ids = (u.userjobs ?? new UserJobs[0])
+            data.user_job_ids = (u.userjobs ?? (IEnumerable<UserJobs>)new UserJobs[0])
                 .Where(j => j.IsInit())
                 .Select(j => EntityHelper.GetId(j))
                 .ToList();
-            data.user_desk_ids = (u.desks ?? new Desks[0])
+            data.user_desk_ids = (u.desks ?? (IEnumerable<Desks>)new Desks[0])
                 .Where(d => d.IsInit())
                 .Select(d => EntityHelper.GetId(d))
                 .ToList();

@@ -186,7 +186,7 @@ namespace ePOS.Api
                         return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
                             new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) { IsError = true, Message = "User not found." });
                     // The counts guard against null collections and fall back to 0.
-                    OnApiLog( $"Out: {global::StandardUtilities.RRHelper.GetText( rrApiAuth )}: user {global::StandardDataDb.Entities.EntityHelper.GetId( user )} jobs={user.userjobs?.Count ?? 0} desks={user.desks?.Count ?? 0}",
+                    OnApiLog( $"Out: {(global::StandardUtilities.RRHelper.GetText( rrApiAuth ))}: user {(global::StandardDataDb.Entities.EntityHelper.GetId( user ))} jobs={user.userjobs?.Count ?? 0} desks={user.desks?.Count ?? 0}",
                         false );
                     return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>(
                         new global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>( ) { Item = MapUserFull( user )  });
@@ -194,7 +194,7 @@ namespace ePOS.Api
                 typeof( ApiPosServer ), false, IsolationLevel.ReadUncommitted,
                 e =>
                 {
-                    OnApiLogEx( $"In: {global::StandardUtilities.RRHelper.GetText( rrApiAuth )}: {e}", typeof( ApiPosServer ) );
+                    OnApiLogEx( $"In: {(global::StandardUtilities.RRHelper.GetText( rrApiAuth ))}: {e}", typeof( ApiPosServer ) );
                     // Read failures return a null body, unlike the write endpoints, which return
                     // an error message.
                     return WriteJsonResponse<global::JalsaLix.ApiContracts.EntityResult_Api<global::JalsaLix.ApiContracts.User_Api>>( null );
@@ -399,7 +399,7 @@ namespace ePOS.Api
             {
                 // The import is wrapped as an incoming sync record. The description names the
                 // table and the calling user id, and the JSON is carried in EntityJSON.
-                Syncs sync = new Syncs( Syncs.SyncRootType.SETTING, Syncs.SyncType.IN_POS_DEVICE, Syncs.SyncStatus.DEVICE_WAIT,
+                Syncs sync = new Syncs( Syncs.SyncRootType.Import, Syncs.SyncType.CreateEntity, Syncs.SyncStatus.Pending,
                     request.table_name, System.Guid.Empty, $"Waiter import ({request.table_name}) by user {CurrentUser?.UserId}" )
                     { EntityJSON = json };
                 // A null result is treated as an entity type that the importer cannot map, even

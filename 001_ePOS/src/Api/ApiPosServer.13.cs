@@ -25,7 +25,7 @@ namespace ePOS.Api
          // A null request is treated as a default request, so inactive rows are left out.
          EntityListRequest_Api req = request ?? new EntityListRequest_Api();
          bool inclInactive = req.IncludeInactive;
-         // Read-uncommitted isolationLevel: the three lists are read without locking, so a report set,
+         // Read-uncommitted isolation: the three lists are read without locking, so a report set,
          // report or filter changed mid-request may appear in one list and not another.
          return new DbScope().RunBodyTransaction<Stream>(
             (dbScope) =>

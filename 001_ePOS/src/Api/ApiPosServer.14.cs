@@ -1,6 +1,7 @@
 using DataDb.Api;
 using ReportDb;
-using StandardDataDb.Api.ReportObj;
+using ReportsUI = ReportDb.ReportsUI;
+using static StandardDataDb.Api.ReportObj;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -89,8 +90,8 @@ namespace ePOS.Api
 
                 // Create report from report info (doesn't need to be saved)
                 reportUI = ReportsUI.BaseReportUIHelper.CreateCustomReportUI(report,
-                                                                             forceSaveReport: false,
-                                                                             dynamicColumns: false,
+                                                                             false,
+                                                                             false,
                                                                              apiRequest.Filters?.ToArray());
                 // Computed once and reused in the success description, so the logged and returned
                 // filter text match.

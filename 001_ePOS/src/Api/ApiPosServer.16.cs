@@ -38,12 +38,12 @@ namespace ePOS.Api
             }
 
             var apiAuth = RRHelper.GetTag(RRRApiAuth) as ApiAuths;
-            Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OLO;
+            Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OnlineOrder;
 
             return new DbScope().RunBodyTransaction<GetOrder_ApiResponse>(
                 dbScope =>
                 {
-                    var receipt = Receipts.GetOneWhere(dbScope, eo => eo.orgintype == (int)endpOrgintypeEnum && eo.orginid == externalId && eo.status != (int)Receipts.ReceiptStatus.cancelled, null, true, null, true, false, "@");
+                    var receipt = Receipts.GetOneWhere(dbScope, eo => eo.orgintype == (int)endpOrgintypeEnum && eo.orginid == externalId && eo.status != (int)Receipts.ReceiptStatus.Voided, null, true, null, true, false, "@");
 
                     var response = Create_GetOrderApiResponse(receipt);
 
@@ -78,7 +78,7 @@ namespace ePOS.Api
             }
 
             var apiAuth = RRHelper.GetTag(RRRApiAuth) as ApiAuths;
-            Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OLO;
+            Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OnlineOrder;
 
             var idsUq = ordersApi?.Orders
                 ?.Where(o => o.Id.HasValue)
@@ -106,7 +106,7 @@ namespace ePOS.Api
                     if (LinqHelper.IsNotNOE(orginIdsUq))
                         criterias.Add(Restrictions.On<Receipts>(r => r.orginid).IsIn(orginIdsUq));
 
-                    var receipts = dbScope.QueryOver<Receipts>().Where(r => r.orgintype == (int)endpOrgintypeEnum && r.status != (int)Receipts.ReceiptStatus.cancelled)
+                    var receipts = dbScope.QueryOver<Receipts>().Where(r => r.orgintype == (int)endpOrgintypeEnum && r.status != (int)Receipts.ReceiptStatus.Voided)
                         .Where(criterias)
                         .EagerLoad("@")
                         .OrderBy(r => r.orginid).Asc.List();
@@ -188,17 +188,17 @@ namespace ePOS.Api
                     return new BaseApiResponse($"No receipt printer configured", true);
                 }
 
-                var eodFilter = new ReportFilters(ReportFilters.ReportFilterType.Eod,
-                    new[] { new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Eod, eod, null) });
+                var eodFilter = new ReportFilters(ReportFilters.ReportFilterType.EOD,
+                    new[] { new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, eod, null) });
 
-                foreach (var rui in ReportDb.ReportsUI.BaseReportUI.CreateRunAt((DbScope)null, true, false, false, Reports.ReportType.SALES_SUMMARY, "Sales Summary", $"for EOD #{eod.nr}", true, eodFilter).Where(r => r.IsReceiptPreviewAvailable))
+                foreach (var rui in ReportDb.ReportsUI.BaseReportUI.CreateRunAt((DbScope)null, true, false, false, Reports.ReportType.Sales_Summary, "Sales Summary", $"for EOD #{eod.nr}", true, eodFilter).Where(r => r.IsReceiptPreviewAvailable))
                 {
                     rui.Generate();
 
                     if (!rui.IsCompletedWithSuccess)
                         continue;
 
-                    var printData = rui.Report2String(receiptPrinter?.SupportedLType ?? LType.LASER);
+                    var printData = rui.Report2String(receiptPrinter?.SupportedLType ?? LType.NONE);
 
                     if (StrHelper.IsNOE(printData))
                         continue;

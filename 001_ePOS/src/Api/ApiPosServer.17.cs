@@ -47,7 +47,7 @@ namespace ePOS.Api
                 , useNoCascadeFactory: false
                 , isolationLevel: null
                 
-                , (ex) =>
+                , exceptionBody: (ex) =>
                     {
                         OnApiLogEx(string.Format("In: {0}: {1}", rrApiAuth.GetText(), ex), typeof(ApiPosServer));
                         return new List<object>() { ex.Message, ex.ToString() };
@@ -82,12 +82,12 @@ namespace ePOS.Api
         private IList<string> SendTracePack(bool allPOS, bool allLogs)
         {
             var result = new List<string>();
-            bool ok = SupportHelper.SendSupportTrace("ondemand", allPOS ? "MASTER" : null, null, deleteAfter: true, allLogs: allLogs);
+            bool ok = SupportHelper.SendSupportTrace("ondemand", allPOS ? "MASTER" : null, null, includeAllTraceFiles: allLogs);
             result.Add("MASTER (hostname: " + Environment.MachineName + "): " + (ok ? "SENT" : "ERROR"));
 
             if (allPOS)
             {
-                foreach (CashRegisters cashRegister in CashRegisters.List4Api(null).AsNotNull())
+                foreach (CashRegisters cashRegister in CashRegisters.List4Api(null, CashRegisters.CashRegisterType.POS).AsNotNull())
                 {
                     var apiPos = ApiPosClient.NewHttpSoap_ForPos(cashRegister);
                     bool okPos = apiPos.RunTry(() => apiPos.SendTrace(allPOS: false, allLogs: allLogs));
@@ -120,7 +120,7 @@ namespace ePOS.Api
 
         private Stream? BuildTraceZip(bool allPOS, bool allLogs)
         {
-            (string local, string name, string upload)? pack = SupportHelper.PrepareSupportZipFile(null, allPOS ? "MASTER" : null, null, deleteAfter: true, allLogs: allLogs);
+            (string local, string name, string upload)? pack = SupportHelper.PrepareSupportZipFile(null, allPOS ? "MASTER" : null, null, includeAllTraceFiles: allLogs);
             if (pack is null)
             {
                 return null;
@@ -142,9 +142,9 @@ namespace ePOS.Api
                 File.Copy(pack.Value.local, masterCopy);
             }
 
-            foreach (CashRegisters cashRegister in CashRegisters.List4Api(null).AsNotNull())
+            foreach (CashRegisters cashRegister in CashRegisters.List4Api(null, CashRegisters.CashRegisterType.POS).AsNotNull())
             {
-                var apiPos = ApiPosClient.NewHttpSoap_ForPos(cashRegister, isList: true);
+                var apiPos = ApiPosClient.NewHttpSoap_ForPos(cashRegister, isLargeData: true);
 
                 Exception? exceptionPos = null;
                 apiPos.RunTryCatch(delegate ()

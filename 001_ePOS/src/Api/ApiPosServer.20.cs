@@ -17,7 +17,7 @@ using StandardDataDb.Api;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
-using StandardDataDb.Api.ApiUberEats;
+using static StandardDataDb.Api.ApiUberEats;
 
 namespace ePOS.Api
 {

@@ -104,7 +104,7 @@ namespace ePOS.Api
       ApiAuths endp = RRHelper.GetTag(rrApiAuth) as ApiAuths;
       // Caller endpoints without an ApiAuths tag fall back to the generic origin type; this value
       // both stamps the receipt and scopes GetOrders.
-      var endpOrgintypeEnum = ReceiptOrginType.OO_Generic;
+      var endpOrgintypeEnum = ReceiptOrginType.OnlineOrder;
       if (endp != null)
         endpOrgintypeEnum = endp.orgintypeEnum;
 
@@ -334,12 +334,12 @@ namespace ePOS.Api
     private async Task<GetOrders_ApiResponse> OnlineOrder_GetOrders(string[] extIds, int[] orderIds)
     {
       var rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrdersByX);
-      OnApiLog(string.Format("In: {0}: Ids={1}, OrderNumbers={2}", RRHelper.GetText(rrApiAuth), extIds?.Join(), orderIds?.Join()), false, null);
+      OnApiLog(string.Format("In: {0}: Ids={1}, OrderNumbers={2}", RRHelper.GetText(rrApiAuth), extIds == null ? null : string.Join(",", extIds), orderIds == null ? null : string.Join(",", orderIds)), false, null);
       if (RRHelper.IsNotOk(rrApiAuth))
         return null;
 
       ApiAuths endp = RRHelper.GetTag(rrApiAuth) as ApiAuths;
-      var endpOrgintypeEnum = ReceiptOrginType.OO_Generic;
+      var endpOrgintypeEnum = ReceiptOrginType.OnlineOrder;
       if (endp != null)
         endpOrgintypeEnum = endp.orgintypeEnum;
       // Strings that are not GUIDs are dropped without notice; duplicates are removed.
@@ -351,7 +351,7 @@ namespace ePOS.Api
       var orginIdsUq = (orderIds ?? Enumerable.Empty<int>()).Distinct().ToList();
       var respres = await Task.Run(() => new DbScope(null).RunBodyTransaction(dbScope => {
         // Limited to the caller's origin type, so one platform never sees another's orders.
-        var queryEnabledOrgintypes = dbScope.QueryOver<Receipts>().Where(r => r.orgintype == (int)endpOrgintypeEnum && r.status != (int)IPosDocStatus.Cancelled);
+        var queryEnabledOrgintypes = dbScope.QueryOver<Receipts>().Where(r => r.orgintype == (int)endpOrgintypeEnum && r.status != (int)ReceiptStatus.Voided);
         // Ids and origin ids are OR-ed. With both lists empty the disjunction has no terms.
         var disj = Restrictions.Disjunction();
         if (idsUq.IsNotNOE())

@@ -357,7 +357,7 @@ namespace ePOS.Api
                     q =>
                     {
                         // Only printer devices are listed; the search matches any part of devname.
-                        q.Where(d => d.devtype == DeviceTypes.Printer);
+                        q.Where(d => d.devtype == (int)DevConfs.DevType.Printer);
                         if (!string.IsNullOrWhiteSpace(req.Search))
                             q.WhereRestrictionOn(d => d.devname).IsLike(req.Search, MatchMode.Anywhere);
                     },

@@ -2,7 +2,6 @@ using DataDb.Api;
 using JalsaLix.ApiContracts;
 using Newtonsoft.Json;
 using StandardDataDb;
-using StandardDataDb.DbFactory;
 using StandardDataDb.Entities;
 using StandardUtilities;
 using System;

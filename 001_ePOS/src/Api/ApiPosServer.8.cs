@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using Utilities;
 using StandardUtilities;
 using NHibernate.Criterion;
-using StandardDataDb.Api.ApiUberEats;
+using static StandardDataDb.Api.ApiUberEats;
 using StandardDataDb;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.Json;

@@ -53,7 +53,7 @@ namespace ePOS.Api
                 // generic "Create failed." message.
                 return new DbScope().RunBodyTransaction(dbScope =>
                 {
-                    Groups entity = new Groups(dbScope, Groups.GroupType.LabelGroup, true);
+                    Groups entity = new Groups(dbScope, Groups.GroupType.Label, true);
                     ApplyLabelGroupEditable(entity, request);
 
                     var saveRR = entity.Save(dbScope);
@@ -111,7 +111,7 @@ namespace ePOS.Api
                     var entity = Groups.Get(dbScope, request.labelgroup_id);
                     // An id that belongs to a group of another type is treated as not found, so
                     // this endpoint only edits label groups.
-                    if (entity == null || entity.type != (int)Groups.GroupType.LabelGroup)
+                    if (entity == null || entity.type != (int)Groups.GroupType.Label)
                     {
                         return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api> { IsError = true, Message = "Label group not found." });
                     }
@@ -169,7 +169,7 @@ namespace ePOS.Api
                     var entity = Groups.Get(dbScope, request.Id);
                     // If the id is missing or belongs to another group type, the reply is an empty
                     // result with no error, the same as after a successful delete.
-                    if (entity == null || entity.type != (int)Groups.GroupType.LabelGroup)
+                    if (entity == null || entity.type != (int)Groups.GroupType.Label)
                     {
                         // Nothing is deleted here and nothing is logged as deleted.
                         return WriteJsonResponse(new EntityResult_Api<LabelGroup_Api>());
@@ -247,7 +247,7 @@ namespace ePOS.Api
             });
             // Only clock-in and clock-out rows count as attendance. Other clock types are filtered
             // out in the query below.
-            int[] attendanceTypes = { (int)Clockins.ClockType.Clockin, (int)Clockins.ClockType.Clockout };
+            int[] attendanceTypes = { (int)Clockins.ClockinType.ClockInOut, (int)Clockins.ClockinType.ClockInOut };
             // FromDate is taken as local midnight of that day and converted to UTC, because
             // started is stored in UTC. At UTC+2, local midnight of day D becomes 22:00 UTC on the
             // day before D.
@@ -381,7 +381,7 @@ namespace ePOS.Api
                     q =>
                     {
                         // Only sessions of type AllowPOS count as till logins.
-                        q.Where(s => s.type == (int)Sessions.SessionType.AllowPOS);
+                        q.Where(s => s.type == (int)Sessions.SessionType.Normal);
                         if (fromUtc.HasValue)
                         {
                             q.Where(s => s.created >= fromUtc.Value);

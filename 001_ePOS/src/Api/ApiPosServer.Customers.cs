@@ -45,7 +45,7 @@ namespace ePOS.Api
             var dto = MapCustomer(c);
             // A missing collection gives an empty list, not null. Ordering matches the weights
             // written by ApplyCustomerAddresses, with name breaking ties.
-            dto.customer_addresses = (c.addresses ?? Array.Empty<Addresses>())
+            dto.customer_addresses = (c.addresses ?? (IEnumerable<Addresses>)Array.Empty<Addresses>())
                 .Where(a => a != null)
                 .OrderBy(a => ((RawBaseEntity)(object)a).displayweight)
                 .ThenBy(a => ((RawBaseEntity)(object)a).name)
@@ -71,7 +71,7 @@ namespace ePOS.Api
 
             // Duplicate ids in the loaded collection collapse to the first entry, so ToDictionary
             // cannot throw on a repeated key.
-            var existingById = (ent.addresses ?? Array.Empty<Addresses>())
+            var existingById = (ent.addresses ?? (IEnumerable<Addresses>)Array.Empty<Addresses>())
                 .Where(a => a != null)
                 .GroupBy(a => ((RawBaseEntity)(object)a).GetId())
                 .ToDictionary(g => g.Key, g => g.First());

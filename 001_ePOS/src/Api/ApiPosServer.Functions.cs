@@ -51,7 +51,7 @@ namespace ePOS.Api
 
                 var rows = list.OrderBy(f => f.function_name).ToList();
 
-                // Everything comes back as one pageIndex: page 0 with PageSize equal to the row count,
+                // Everything comes back as one page: page 0 with PageSize equal to the row count,
                 // so paging fields in the request are ignored. An empty match gives a page with
                 // size 0.
                 var page = new PagedResult_Api<Function_Api>

@@ -95,7 +95,7 @@ namespace ePOS.Api
                     dbScope,
                     q =>
                     {
-                        q.Where(a => a.type == (int)ArticleType.MODIFIER);
+                        q.Where(a => a.type == (int)ArticleType.KitchenNote);
                         if (!req.IncludeInactive) q.Where(a => a.isactive);
                         // The search is a substring match on the name. Blank or whitespace-only
                         // text adds no filter.
@@ -140,7 +140,7 @@ namespace ePOS.Api
 
             return (new DbScope(null)).RunBodyTransaction<Stream>(dbScope =>
             {
-                var ent = new Articles(dbScope, ArticleType.MODIFIER);
+                var ent = new Articles(dbScope, ArticleType.KitchenNote, false, true);
                 ent.name = request.kitchennote_name;
                 ent.isopenname = request.kitchennote_is_open_name;
                 ent.receiptname = request.kitchennote_receiptname;
@@ -181,7 +181,7 @@ namespace ePOS.Api
             {
                 var ent = BaseEntity<Articles>.Get(dbScope, request.kitchennote_id);
                 // Unlike delete, a missing note or a wrong article type counts as an error here.
-                if (ent == null || ent.type != (int)ArticleType.MODIFIER)
+                if (ent == null || ent.type != (int)ArticleType.KitchenNote)
                     return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api> { IsError = true, Message = "Kitchen note not found." });
 
                 // Every editable field is overwritten, so omitted fields become null or false.
@@ -224,7 +224,7 @@ namespace ePOS.Api
             return (new DbScope(null)).RunBodyTransaction<Stream>(dbScope =>
             {
                 var ent = BaseEntity<Articles>.Get(dbScope, request.Id);
-                if (ent == null || ent.type != (int)ArticleType.MODIFIER)
+                if (ent == null || ent.type != (int)ArticleType.KitchenNote)
                     return WriteJsonResponse(new EntityResult_Api<KitchenNote_Api>());
 
                 var drr = ent.Delete(dbScope);

@@ -73,7 +73,7 @@ namespace ePOS.Api
                     dbScope,
                     q =>
                     {
-                        q.Where(g => g.type == (int)GroupType.LABEL);
+                        q.Where(g => g.type == (int)GroupType.Label);
                         // The search matches the group name only, as a substring, and is skipped
                         // when the text is blank.
                         if (!string.IsNullOrWhiteSpace(req.Search))

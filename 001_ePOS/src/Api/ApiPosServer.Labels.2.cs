@@ -42,7 +42,7 @@ namespace ePOS.Api
                 // A missing row or an article of another type gives an empty success result.
                 // Deleting twice is therefore not an error, and this endpoint cannot remove other
                 // article kinds.
-                if (ent == null || ent.type != (int)Articles.ArticleType.LABEL)
+                if (ent == null || ent.type != (int)Articles.ArticleType.Label)
                     return WriteJsonResponse(new EntityResult_Api<Label_Api>());
 
                 var drr = ent.Delete(dbScope);

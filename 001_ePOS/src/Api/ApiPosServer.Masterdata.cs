@@ -27,7 +27,7 @@ namespace ePOS.Api
             Article_Api dto = MapArticle(a);
             // A null price collection yields an empty list. Prices without a price level are left
             // out, and the rest are ordered by display weight, then name.
-            dto.article_prices = (a.prices ?? Array.Empty<Prices>())
+            dto.article_prices = (a.prices ?? (IEnumerable<Prices>)Array.Empty<Prices>())
                 .Where(p => p != null && EntityHelper.IsInit(p.pricelvl))
                 .OrderBy(p => p.PriceLevelDisplayWeight)
                 .ThenBy(p => p.PriceLevelName)

@@ -45,9 +45,9 @@ namespace ePOS.Api
                 // Paging runs on this id-only query and the full query is then restricted to those
                 // ids. Every sort order is added to both queries because the IN filter on the
                 // outer query does not keep the inner order.
-                var cashupsIdQo = DbScope.DetachedQueryOver<Cashups>(excludeDeps: false).Select(c => c.id);
+                var cashupsIdQo = DbScope.DetachedQueryOver<Cashups>().Select(c => c.id);
 
-                var cashupsQo = dbScope.QueryOver<Cashups>(excludeDeps: false);
+                var cashupsQo = dbScope.QueryOver<Cashups>();
                 var isSortApplied = false;
                 var customSortList = GetCustomSortValues(sort);
                 if (!LinqHelper.IsNOE(customSortList))
@@ -104,9 +104,9 @@ namespace ePOS.Api
                 // One aggregated row per cash-up, counting only closed receipts of the normal,
                 // balance and group-void types. The same type and status filter is repeated in the
                 // payments query so the two sets of totals cover the same receipts.
-                var cashupsReceiptsQ = dbScope.QueryOver<Receipts>(excludeDeps: false)
-                    .Where(r => (r.type == (int)ReceiptTypes.Normal || r.type == (int)ReceiptTypes.Balance || r.type == (int)ReceiptTypes.GroupVoid))
-                    .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                var cashupsReceiptsQ = dbScope.QueryOver<Receipts>()
+                    .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.BalancePayment || r.type == (int)Receipts.ReceiptType.Refund))
+                    .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .WhereRestrictionOn(r => r.cashup).IsIn(cups)//do not use c => c.Contains(r.cashup)) because it will reevaluate c for each r
                     .SelectList(select => select
                         .SelectGroup(r => r.cashup.id).WithAlias(() => dummyC.cashup_id)
@@ -173,12 +173,12 @@ namespace ePOS.Api
                 Receipts receipt_01_c01_01 = null;
                 // Reads individual receipt payments rather than sums, because cashback has to be
                 // moved between payment entries per row.
-                var cashupsPaymentsQ = dbScope.QueryOver<RPayments>(excludeDeps: false)
-                    .Where(rp => rp.status == (int)RPaymentStatus.Normal)
+                var cashupsPaymentsQ = dbScope.QueryOver<RPayments>()
+                    .Where(rp => rp.status == (int)RPayments.RPaymentStatus.Active)
                     .JoinAlias(rp => rp.receipt, () => receipt_01_c01_01)
                 .WhereRestrictionOn(rp => receipt_01_c01_01.cashup).IsIn(cups)
-                .Where(rp => (receipt_01_c01_01.type == (int)ReceiptTypes.Normal || receipt_01_c01_01.type == (int)ReceiptTypes.Balance || receipt_01_c01_01.type == (int)ReceiptTypes.GroupVoid))
-                .Where(rp => receipt_01_c01_01.status == (int)ReceiptStates.WasClosed)
+                .Where(rp => (receipt_01_c01_01.type == (int)Receipts.ReceiptType.Purchase || receipt_01_c01_01.type == (int)Receipts.ReceiptType.BalancePayment || receipt_01_c01_01.type == (int)Receipts.ReceiptType.Refund))
+                .Where(rp => receipt_01_c01_01.status == (int)Receipts.ReceiptStatus.Finished)
                 ;
                 foreach (var rPayment in cashupsPaymentsQ.List())
                 {
@@ -289,8 +289,8 @@ namespace ePOS.Api
 
                 #region Receipts Query
                 var receiptsQ = dbScope.QueryOver<Receipts>()
-                   .Where(r => (r.type == (int)ReceiptTypes.Normal || r.type == (int)ReceiptTypes.Balance || r.type == (int)ReceiptTypes.GroupVoid))
-                   .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                   .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.BalancePayment || r.type == (int)Receipts.ReceiptType.Refund))
+                   .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                    .Where(r => r.cashup.id == cashupId)                   
                 ;
                 Users_Api dummyU = null;
@@ -330,13 +330,13 @@ namespace ePOS.Api
                 var cashupsPayments = new Dictionary<Guid, UserPayments_Api>();
                 Receipts receipt_01_c01_01 = null;
                 var paymentsQ = dbScope.QueryOver<RPayments>();
-                    paymentsQ = paymentsQ.Where(rp => rp.status == (int)RPaymentStatus.Normal);
+                    paymentsQ = paymentsQ.Where(rp => rp.status == (int)RPayments.RPaymentStatus.Active);
                     paymentsQ=paymentsQ.JoinAlias(rp => rp.receipt, () => receipt_01_c01_01);                
                     // The cash-up entity is loaded through the cache and used in a one-element IN
                     // list, so the filter has the same form as the one used for cash-ups.
                     paymentsQ=paymentsQ.WhereRestrictionOn(rp => receipt_01_c01_01.cashup).IsIn(new List<Cashups> { Cashups.GetOrCachedById(dbScope: null, cashupId) })
-                    .Where(rp => (receipt_01_c01_01.type == (int)ReceiptTypes.Normal || receipt_01_c01_01.type == (int)ReceiptTypes.Balance || receipt_01_c01_01.type == (int)ReceiptTypes.GroupVoid))
-                    .Where(rp => receipt_01_c01_01.status == (int)ReceiptStates.WasClosed)
+                    .Where(rp => (receipt_01_c01_01.type == (int)Receipts.ReceiptType.Purchase || receipt_01_c01_01.type == (int)Receipts.ReceiptType.BalancePayment || receipt_01_c01_01.type == (int)Receipts.ReceiptType.Refund))
+                    .Where(rp => receipt_01_c01_01.status == (int)Receipts.ReceiptStatus.Finished)
                 ;
                 
                 #endregion
@@ -437,12 +437,12 @@ namespace ePOS.Api
                 #endregion
 
                 #region Receipts Query
-                var receiptsIdQ = DbScope.DetachedQueryOver<Receipts>(excludeDeps: false)
-                    .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                var receiptsIdQ = DbScope.DetachedQueryOver<Receipts>()
+                    .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .Where(r => r.cashup.id == cashupId)
                     .Select(r => r.id)
                 ;
-                var receiptsQ = dbScope.QueryOver<Receipts>(excludeDeps: false)
+                var receiptsQ = dbScope.QueryOver<Receipts>()
                     ;
                 bool sortIsApplied = false;
                 var customSortList = GetCustomSortValues(sort);
@@ -572,13 +572,13 @@ namespace ePOS.Api
                 #region Receipts Query
                 // Despite its name, this query holds the paged ids used by the IN filter below,
                 // not a count.
-                var receiptsCountQ = DbScope.DetachedQueryOver<Receipts>(excludeDeps: false)
+                var receiptsCountQ = DbScope.DetachedQueryOver<Receipts>()
                         .Where(r => r.printtype == selectedDestOrder)
-                        .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                        .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                         .Where(r => r.cashup.id == cashupId)
                         .Select(r => r.id)
                         ;
-                var receiptsQ = dbScope.QueryOver<Receipts>(excludeDeps: false)
+                var receiptsQ = dbScope.QueryOver<Receipts>()
                     ;
                 var isSortApplied = false;
                 var customSortList = GetCustomSortValues(sort);
@@ -691,15 +691,15 @@ namespace ePOS.Api
                 #region Receipts Query
                 Articles ri_Article = null;
                 var receiptsQ = dbScope.QueryOver<Receipts>()
-                    .Where(r => (r.type == (int)ReceiptTypes.Normal || r.type == (int)ReceiptTypes.GroupVoid))
-                    .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                    .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund))
+                    .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .Where(r => r.cashup.id == cashupId)
                     .Where(r => r.IsEmptyReceiptNr == false)//to exclude "cancelled" in database
                 ;
                 // The left outer join keeps items whose article has no group, so that their totals
                 // can form the unassigned row.
                 var receiptsItemsQ = dbScope.QueryOver<RItems>()
-                    .Where(ri => ri.status == (int)RItemStatus.Normal)
+                    .Where(ri => ri.status == (int)RItems.RItemStatus.Active)
                     .WithSubquery.WhereProperty(x => x.receipt).In(receiptsQ)                    
                     .WithSubquery.WhereProperty(x => x.article).NotIn(specialItemArticleQ)
                     .JoinAlias(ri => ri.article, () => ri_Article, NHibernate.SqlCommand.JoinType.LeftOuterJoin)
@@ -858,13 +858,13 @@ namespace ePOS.Api
                 #region Receipts Query
                 Articles ri_Article = null;
                 var receiptsQ = dbScope.QueryOver<Receipts>()
-                    .Where(r => (r.type == (int)ReceiptTypes.Normal || r.type == (int)ReceiptTypes.GroupVoid))
-                    .Where(r => r.status == (int)ReceiptStates.WasClosed)
+                    .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund))
+                    .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .Where(r => r.cashup.id == cashupId)
                     .Where(r => r.IsEmptyReceiptNr == false)//to exclude "cancelled" in database
                 ;
                 var receiptsItemsQ = dbScope.QueryOver<RItems>()
-                    .Where(ri => ri.status == (int)RItemStatus.Normal)
+                    .Where(ri => ri.status == (int)RItems.RItemStatus.Active)
                     .WithSubquery.WhereProperty(x => x.receipt).In(receiptsQ)
                     .JoinAlias(ri => ri.article, () => ri_Article, NHibernate.SqlCommand.JoinType.LeftOuterJoin)
                 ;

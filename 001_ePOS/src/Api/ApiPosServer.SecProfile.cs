@@ -166,7 +166,7 @@ namespace ePOS.Api
                     })
                     .ToList();
 
-                // The whole catalog is returned as a single pageIndex: page index 0, with page size
+                // The whole catalog is returned as a single page: page index 0, with page size
                 // equal to the item count. An empty catalog gives a page size of 0.
                 var result = new PagedResult_Api<Permission_Api>();
                 result.Items = items;

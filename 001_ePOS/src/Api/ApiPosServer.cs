@@ -351,7 +351,7 @@ namespace ePOS.Api
 
                 if (allPOS)
                 {
-                    foreach (CashRegisters crObj in CashRegisters.List4Api(null)
+                    foreach (CashRegisters crObj in CashRegisters.List4Api(null, CashRegisters.CashRegisterType.POS)
                         .AsNotNull())
                     {
                         DataDb.Api.ApiPosClient apiPos = DataDb.Api.ApiPosClient

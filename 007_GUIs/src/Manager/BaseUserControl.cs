@@ -69,7 +69,7 @@ namespace GUIs.Manager
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(BaseUserControl));
+				TraceHelper.Ex(ex, typeof(BaseUserControl), false);
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace GUIs.Manager
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(BaseUserControl));
+				TraceHelper.Ex(ex, typeof(BaseUserControl), false);
 			}
 		}
 	}

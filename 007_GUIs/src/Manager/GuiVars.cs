@@ -33,7 +33,7 @@ namespace GUIs.Manager
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(GuiVars));
+				TraceHelper.Ex(ex, typeof(GuiVars), false);
 			}
 		}
 

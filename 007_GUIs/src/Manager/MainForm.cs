@@ -60,7 +60,7 @@ namespace GUIs.Manager
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(MainForm));
+				TraceHelper.Ex(ex, typeof(MainForm), false);
 				return false;
 			}
 		}
@@ -88,7 +88,7 @@ namespace GUIs.Manager
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(MainForm));
+				TraceHelper.Ex(ex, typeof(MainForm), false);
 				return DialogResult.Yes;
 			}
 		}

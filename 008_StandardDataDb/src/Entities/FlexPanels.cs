@@ -130,6 +130,7 @@ namespace StandardDataDb.Entities
       KDS = 20,
       ODS = 30,
       Online = 50,
+      TouchResolutionNoButtons = 60,
     }
     #endregion
 

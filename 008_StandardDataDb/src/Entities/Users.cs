@@ -126,18 +126,19 @@ namespace StandardDataDb.Entities
         #region Not stored
 
         /// <summary>
-        /// The open clock-in row, set by ReloadActiveClockins.
+        /// The open clock-in row among the user's clockins (the clock-in/out jobs keep that set to
+        /// the open rows).
         /// </summary>
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
-        public virtual Clockins ActiveClockInOut { get; set; }
+        public virtual Clockins ActiveClockInOut => !EntityHelper.IsInit(clockins) ? null : clockins.FirstOrDefault(c => c.IsClockInOutType && c.ended == null);
 
         /// <summary>
-        /// The open break row, set by ReloadActiveClockins.
+        /// The open break row among the user's clockins.
         /// </summary>
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
-        public virtual Clockins ActiveBreakStartEnd { get; set; }
+        public virtual Clockins ActiveBreakStartEnd => !EntityHelper.IsInit(clockins) ? null : clockins.FirstOrDefault(c => c.IsBreakType && c.ended == null);
 
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
@@ -200,14 +201,12 @@ namespace StandardDataDb.Entities
         }
 
         /// <summary>
-        /// Reads the user's open clock-in and break rows from the database. Returns true when the
-        /// user is clocked in.
+        /// Reads the user's open clock-in and break rows from the database into clockins. Returns
+        /// true when the user is clocked in.
         /// </summary>
         public virtual bool ReloadActiveClockins(DbScope dbScope)
         {
-            var notEnded = Clockins.ListNotEndedForUser(dbScope, this, "@");
-            ActiveClockInOut = notEnded?.LastOrDefault(c => c.typeEnum == Clockins.ClockinType.ClockInOut);
-            ActiveBreakStartEnd = notEnded?.LastOrDefault(c => c.typeEnum == Clockins.ClockinType.Break);
+            clockins = new HashSet<Clockins>(Clockins.ListNotEndedForUser(dbScope, this, "@") ?? new List<Clockins>());
             return ActiveClockInOut != null;
         }
         #endregion

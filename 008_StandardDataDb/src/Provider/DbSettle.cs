@@ -109,12 +109,12 @@ namespace StandardDataDb.Provider
 
                 // A gratuity call may pass no existing payment and will then create one. All other
                 // calls must edit an existing payment.
-                if (payment == null || (fnnr != FnNumbers.Receipt_Tip_Predefined && rpayment == null))
+                if (payment == null || (fnnr != FnNumbers.Payment_Add && rpayment == null))
                 {
                     return new RR("Payment is not set!");
                 }
 
-                if (fnnr == FnNumbers.Receipt_Tip_Predefined && payment != null && receipt.IsBalancePaymentType && payment.IsTypeOnAccount)
+                if (fnnr == FnNumbers.Payment_Add && payment != null && receipt.IsBalancePaymentType && payment.IsTypeOnAccount)
                 {
                     return new RR($"{payment.typeDisplay} payment not allowed for {receipt.TypeDisplay}!");
                 }
@@ -127,7 +127,7 @@ namespace StandardDataDb.Provider
                 // In payment-change mode only gratuity adds are allowed on stored payments. A
                 // payment that already has an id cannot be edited and must be removed and
                 // re-added.
-                if (isPaymentChange && fnnr != FnNumbers.Receipt_Tip_Predefined && rpayment != null)
+                if (isPaymentChange && fnnr != FnNumbers.Payment_Add && rpayment != null)
                 {
                     if (rpayment.id != Guid.Empty)
                     {
@@ -162,7 +162,7 @@ namespace StandardDataDb.Provider
                     }
                 }
 
-                if (fnnr == FnNumbers.Receipt_Tip_Predefined)
+                if (fnnr == FnNumbers.Payment_Add)
                 {
                     if (surchargeRItem != null)
                     {
@@ -311,7 +311,7 @@ namespace StandardDataDb.Provider
             out_cashback_brutto = 0;
             out_base_brutto = 0;
 
-            if (fnnr == FnNumbers.Payment_Edit_Total || fnnr == FnNumbers.Receipt_Tip_Predefined)
+            if (fnnr == FnNumbers.Payment_Edit_Total || fnnr == FnNumbers.Payment_Add)
             {
                 // When an existing payment is being edited, its old total is added back to the
                 // open rest so the new amount is measured against what was owed before that

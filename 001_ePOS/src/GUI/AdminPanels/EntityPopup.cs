@@ -1,7 +1,6 @@
 using Krypton.Toolkit;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using StandardUtilities.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -216,6 +215,27 @@ namespace ePOS.GUI.AdminPanels
         this.btnOk.Text = string.Format(this.ButtonOkTextFormat, (object) text1);
         this.btnOk.Enabled = flag;
         this.btnCancel.Text = string.Format(this.ButtonCancelTextFormat, (object) text1);
+      }
+      catch (Exception ex)
+      {
+        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+      }
+    }
+
+    private void ucContent_Bs_ListChanged_OnlyFirstLoad(object sender, ListChangedEventArgs e)
+    {
+      try
+      {
+        // Only the first load of the list positions the grid on the entity (or checks the entities)
+        // handed in as selectObj; the handler then detaches itself.
+        if (e.ListChangedType != ListChangedType.Reset || this.ucContent.mainlist.Count == 0)
+          return;
+        this.ucContent.Bs.ListChanged -= new ListChangedEventHandler(this.ucContent_Bs_ListChanged_OnlyFirstLoad);
+        if (this.SelectObj is T selectEnt)
+          this.ucContent.SelectBsById(selectEnt.id);
+        else if (this.SelectObj is IEnumerable<T> selectEnts)
+          this.ucContent.SetCheckedEntities(selectEnts);
+        this.ucContent_Dgv_CurrentCellChanged(sender, (EventArgs) e);
       }
       catch (Exception ex)
       {

@@ -494,7 +494,7 @@ namespace ePOS.GUI.AdminPanels
                     // the loop is still running.
                     foreach (var ent in Dgv.SelectedRows.Cast<DataGridViewRow>().Select(row => GUIs.BlvHelper.GetByIndex<T>(Bs, row.Index)).Where(ent => ent != null).ToList())
                     {
-                        var rr = ent.ValidateDelete();
+                        var rr = ent.ValidateDelete(null);
                         if (rr.IsNotOk())
                             MessageBox.Show("Error: " + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         else
@@ -678,6 +678,18 @@ namespace ePOS.GUI.AdminPanels
             catch (Exception ex) { TraceHelper.Ex(ex); }
         }
 
+        private void CmsMenuItem_ConfigColumns_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The user picks the columns (saved under ColumnsConfigSuffix); the screen then
+                // applies them through its own ShowHideDgvColumns.
+                if (Dgv != null && GUIs.Common.Admin.DgvColumnsForm.ConfigColumns(Dgv, ColumnsConfigSuffix) != null)
+                    ShowHideDgvColumns();
+            }
+            catch (Exception ex) { TraceHelper.Ex(ex); }
+        }
+
         protected virtual string ColumnsConfigSuffix { get { return BaseEntity<T>.TableName; } }
 
         protected virtual string ExportConfigSuffix { get { return BaseEntity<T>.ClassName; } }
@@ -700,14 +712,14 @@ namespace ePOS.GUI.AdminPanels
                 // security log entry, the entity type and section name are recorded on that entry
                 // before the dialog opens.
                 if (!MainPanels.MainHelper.CheckLevel("secpro_printexport", StrHelper.IsNotNOE(Text) ? $"Print / Export for {secName}" : null, out Users user, out SecLogs secLog,
-                    FnNumbers.AC_011_PrintExport, true, true, true)) return;
+                    FnNumbers.PrintExport, true, true, true)) return;
 
                 // now log the action -- performing an export or print to pdf action!!
                 if (secLog != null)
                 {
                     secLog.avalueint = (int)edVal;
                     secLog.avaluestr = secName;
-                    secLog.Save();
+                    secLog.Save(null);
                 }
 
                 // The ids of the selected rows are collected here, and cells that do not hold a
@@ -860,7 +872,7 @@ namespace ePOS.GUI.AdminPanels
                 var rr = ent.Update();
                 if (rr.IsNotOk())
                 {
-                    if (rr.GetResult() == DbRR.DbResult.notexists)
+                    if (rr.GetResult() == DbRR.DbResult.ERROR_NOT_FOUND)
                     {
                         MessageBox.Show("'" + ent.name + "' does not exist in database\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         RemoveByIdInMainlist(ent);  // kaya ka pinagerror eh, kasi di mo to kini-click remove 
@@ -961,7 +973,7 @@ namespace ePOS.GUI.AdminPanels
                     rr = ent.Update(dbScope);
                     if (rr.IsNotOk())
                     {
-                        if (rr.GetResult() == DbRR.DbResult.notexists)
+                        if (rr.GetResult() == DbRR.DbResult.ERROR_NOT_FOUND)
                         {
                             MessageBox.Show("'" + ent.name + "' does not exist in database\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             RemoveByIdInMainlist(ent);  // kaya ka pinagerror eh, kasi di mo to kini-click remove 

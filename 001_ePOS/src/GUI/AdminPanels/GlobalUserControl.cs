@@ -2,7 +2,6 @@ using Equin.ApplicationFramework;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Extensions;
 using System.Windows.Forms;
 using GUIsHelper = GUIs.GUIsHelper;
 using GUIs;

@@ -549,28 +549,28 @@ namespace ePOS.GUI.MainPanels
 					{
 					var u = f.ResultUser;
 					var fnr = f.ResultFn;
-					if (fnr == FnNumbers.EmployeesListClockOut)
+					if (fnr == FnNumbers.Clock_Out)
 						{
 						if (YesNoForm.ShowPopup($"Clock OUT {u.name}?") == true)
 							{
 							MainHelper.Func_Clock_Out(u);
 							}
 						}
-					else if (fnr == FnNumbers.EmployeesListClockIn)
+					else if (fnr == FnNumbers.Clock_In)
 						{
 						if (YesNoForm.ShowPopup($"Clock IN {u.name}?") == true)
 							{
 							Func_Clock_In(u, false);
 							}
 						}
-					else if (fnr == FnNumbers.EmployeesListClockBreakStart)
+					else if (fnr == FnNumbers.Clock_Break_Start)
 						{
 						if (YesNoForm.ShowPopup($"Go on break {u.name}?") == true)
 							{
 							Func_Clock_Break_Start(u);
 							}
 						}
-					else if (fnr == FnNumbers.EmployeesListClockBreakEnd)
+					else if (fnr == FnNumbers.Clock_Break_End)
 						{
 						if (YesNoForm.ShowPopup($"End break {u.name}?") == true)
 							{

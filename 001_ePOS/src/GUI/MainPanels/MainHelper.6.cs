@@ -193,7 +193,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (int.TryParse(menuIdOrCtrlModeStr, out int menuCtrlModeInt))
                     {
-                        CtrlModes menuCtrlMode = menuCtrlModeInt.ToEnum(CtrlModes.RestaurantMenu);
+                        CtrlModes menuCtrlMode = menuCtrlModeInt.ToEnum(CtrlModes.Restaurant);
                         Menus? menu = Menus.GetOrCached_Default(null, ctrlMode: menuCtrlMode);
                         if (menu == null)
                         {

@@ -99,10 +99,10 @@ namespace ePOS.GUI.MainPanels
                             // The kitchen ticket number is incremented once per device group that
                             // had matching items. The increment happens even when no printer
                             // accepted the slip, so the ticket can end up with no kritems.
-                            KTickets kticketVoid = new KTickets(KTickets.KTicketType.Void, KTickets.KTicketStatus.Pending, r, ++r.kticketnr, clockSql, cashRegister);
+                            KTickets kticketVoid = new KTickets(KTickets.KTicketType.Void, KTickets.KTicketStatus.Sent, r, ++r.kticketnr, clockSql, cashRegister);
                             foreach (RItems voidRitem in printedVoids)
                             {
-                                KRItems kritemVoid = new KRItems(null, KRItems.KRItemType.Void, KRItems.KRItemStatus.Pending, kticketVoid, voidRitem);
+                                KRItems kritemVoid = new KRItems(null, KRItems.KRItemType.Void, KRItems.KRItemStatus.Sent, kticketVoid, voidRitem);
                                 kticketVoid.kritems.Add(kritemVoid);
                             }
                             kticketsToSave.Add(kticketVoid);
@@ -128,14 +128,14 @@ namespace ePOS.GUI.MainPanels
                             if (changes2DevGroup.Count == 0) continue;
 
                             List<Printer> devGroupPrinters = devGroups[devGroup];
-                            List<RItems> printedChanges = SendToKitchen_Print_RAW(r, changes2DevGroup, KTickets.KTicketType.ChangeMod, devGroup, devGroupPrinters, clockSql);
+                            List<RItems> printedChanges = SendToKitchen_Print_RAW(r, changes2DevGroup, KTickets.KTicketType.Change, devGroup, devGroupPrinters, clockSql);
 
                             kticketsChangedRItems.AddRange(printedChanges);
 
-                            KTickets kticketChange = new KTickets(KTickets.KTicketType.ChangeMod, KTickets.KTicketStatus.Pending, r, ++r.kticketnr, clockSql, cashRegister);
+                            KTickets kticketChange = new KTickets(KTickets.KTicketType.Change, KTickets.KTicketStatus.Sent, r, ++r.kticketnr, clockSql, cashRegister);
                             foreach (RItems changeRitem in printedChanges)
                             {
-                                KRItems kritemChange = new KRItems(null, KRItems.KRItemType.ChangeMod, KRItems.KRItemStatus.Pending, kticketChange, changeRitem);
+                                KRItems kritemChange = new KRItems(null, KRItems.KRItemType.Change, KRItems.KRItemStatus.Sent, kticketChange, changeRitem);
                                 kticketChange.kritems.Add(kritemChange);
                             }
                             kticketsToSave.Add(kticketChange);
@@ -162,16 +162,16 @@ namespace ePOS.GUI.MainPanels
                             List<Printer> devGroupPrinters = devGroups[devGroup];
                             // On a resend the new-items tickets take the Resend type. Their
                             // kritems are still Normal.
-                            KTickets.KTicketType kTicketType = reSendKitchen ? KTickets.KTicketType.Resend : KTickets.KTicketType.PrintNew;
+                            KTickets.KTicketType kTicketType = reSendKitchen ? KTickets.KTicketType.ReSent : KTickets.KTicketType.Sent;
 
                             List<RItems> printedNews = SendToKitchen_Print_RAW(r, news2DevGroup, kTicketType, devGroup, devGroupPrinters, clockSql);
 
                             kticketsSentRItems.AddRange(printedNews);
 
-                            KTickets kticketNews = new KTickets(kTicketType, KTickets.KTicketStatus.Pending, r, ++r.kticketnr, clockSql, cashRegister);
+                            KTickets kticketNews = new KTickets(kTicketType, KTickets.KTicketStatus.Sent, r, ++r.kticketnr, clockSql, cashRegister);
                             foreach (RItems printedNewRItem in printedNews)
                             {
-                                KRItems kritemNews = new KRItems(null, KRItems.KRItemType.Normal, KRItems.KRItemStatus.Pending, kticketNews, printedNewRItem);
+                                KRItems kritemNews = new KRItems(null, KRItems.KRItemType.Sent, KRItems.KRItemStatus.Sent, kticketNews, printedNewRItem);
                                 kticketNews.kritems.Add(kritemNews);
                             }
                             kticketsToSave.Add(kticketNews);
@@ -226,7 +226,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (AppSetts.VirtualKitchenPrinterEnabled)
                 {
-                    string virtualSlipStr = Print2String.KitchenReceipt2String(receipt: receipt, itemsToPrint: ritemsToPrint, slipType: slipType, devGroup: devGroup, printedUTC: printedUTC, printquantity: 1, lineType: LType.GUI);
+                    string virtualSlipStr = Print2String.KitchenReceipt2String(receipt: receipt, itemsToPrint: ritemsToPrint, slipType: slipType, devGroup: devGroup, printedUTC: printedUTC, printquantity: 1, lineType: LType.NONE);
                     ReceiptPreviewForm.ShowPopup(devGroup.name, virtualSlipStr);
                 }
 
@@ -286,7 +286,7 @@ namespace ePOS.GUI.MainPanels
                 MainUserControl oldMainPanel = GuiVars.NewMainPanel;
                 // Cleanup only runs when leaving the welcome panel or a dining panel. From any
                 // other panel, or with no panel at all, the switch goes ahead.
-                if (oldMainPanel == null || (!oldMainPanel.IsWelcomeMainPanel && oldMainPanel.CtrlMode != FlexPanels.CtrlModes.Dining)) return true;
+                if (oldMainPanel == null || (!oldMainPanel.IsWelcomeMainPanel && oldMainPanel.CtrlMode != FlexPanels.CtrlModes.Restaurant)) return true;
 
 
                 // With no database connection the switch is still allowed. Empty orders are not
@@ -317,7 +317,7 @@ namespace ePOS.GUI.MainPanels
                     // Nothing is sent to the kitchen during a payment-change startup.
                     if (!DbVars.StartupIsPaymentChange)
                     {
-                        if (oldMainPanel.CtrlMode == FlexPanels.CtrlModes.Dining)
+                        if (oldMainPanel.CtrlMode == FlexPanels.CtrlModes.Restaurant)
                         {
                             LoyaltyBox_CheckAndRedeemDiscount(DbVars.allreceipts);
                         }

@@ -247,7 +247,7 @@ namespace ePOS.GUI.MainPanels
                     // test that follows sees CheckedOut.
                     if (checkoutResult.IsNotOk() || checkoutResult.GetTag() is not Cashups)
                         return null;
-                    cashup = checkoutResult.GetTag<Cashups>();
+                    cashup = checkoutResult.GetTagAs<Cashups>();
                 }
 
                 if (cashup.IsCheckedOutStatus || (fnNr == FnNumbers.CashupDrawerView && cashup.IsCountedStatus))
@@ -332,18 +332,17 @@ namespace ePOS.GUI.MainPanels
                         DbVars.CurrentClockin, f.ResultCachupPayments, previousDrawerFloat, resultComment, fnNr == FnNumbers.CashupDrawerView, user);
                     if (r.IsNotOk() || r.GetTag() is not Cashups)
                         return null;
-                    cashup = r.GetTag<Cashups>();
+                    cashup = r.GetTagAs<Cashups>();
                 }
 
                 // This also runs for a cashup that is already Counted and was not recounted. In
                 // that case r stays null, so only the print prompt happens.
                 if (cashup.IsCountedStatus)
                 {
-                    var reports = BaseReportUI.CreateRunAt(null, reportType: Reports.ReportType.Cashups,
-                    reportName: "Drawer Cashup", reportHeader: "#" + cashup.name,
-                    reportFilters: new[] { new ReportFilters(ReportFilters.ReportFilterType.Cashups_Filter, new[]{
-                    new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashups_Filter, cashup), }) },
-                       allow_inactive_or_missing_report: true, allow_invalid_filters: true);
+                    var reports = BaseReportUI.CreateRunAt(null, false, false, true, Reports.ReportType.Drawer_Cashup,
+                    "Drawer Cashup", "#" + cashup.name, false,
+                    new ReportFilters(ReportFilters.ReportFilterType.Cashup, new[]{
+                    new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashup, cashup), }));
 
                     if (reports.Any(r => r.RunVisible))
                     {

@@ -43,6 +43,36 @@ namespace JalsaLix.ApiContracts
 
     public class SettingAssignment_Api
     {
+        public string setting_name { get; set; }
+        public string setting_value { get; set; }
+    }
+
+    public class PermissionAssignment_Api
+    {
+        public string permission_key { get; set; }
+        public Guid? secprofile_id { get; set; }
+    }
+
+    /// <summary>
+    /// The entity tables whose rows can be imported through the API.
+    /// </summary>
+    public static class ImportEntityTypes
+    {
+        public static bool IsKnown(string tableName)
+        {
+            return tableName != null && StandardDataDb.DbFactory.AllEntityValueTypes.ContainsValue(tableName);
+        }
+    }
+
+    public static class BaseApiResponseHelper
+    {
+        /// <summary>
+        /// A response that came back and is not an error.
+        /// </summary>
+        public static bool IsOk(BaseApiResponse response)
+        {
+            return response != null && !response.IsError;
+        }
     }
 
     public class AdminNavButton_Api
@@ -68,7 +98,7 @@ namespace JalsaLix.ApiContracts
 
     public class ApiAuth_Api
     {
-        public bool apiauth_azure_key_set { get; set; }
+        public string apiauth_azure_key_set { get; set; }
         public string apiauth_azure_namespace { get; set; }
         public int apiauth_connmode { get; set; }
         public string apiauth_connmode_name { get; set; }
@@ -87,10 +117,10 @@ namespace JalsaLix.ApiContracts
         public bool apiauth_is_soap_wsdl { get; set; }
         public bool apiauth_is_system { get; set; }
         public string apiauth_key_name { get; set; }
-        public bool apiauth_key_pass_set { get; set; }
+        public string apiauth_key_pass_set { get; set; }
         public int apiauth_key_pass_type { get; set; }
         public string apiauth_key_user { get; set; }
-        public bool apiauth_key_value_set { get; set; }
+        public string apiauth_key_value_set { get; set; }
         public int apiauth_key_value_type { get; set; }
         public string apiauth_name { get; set; }
     }
@@ -217,14 +247,14 @@ namespace JalsaLix.ApiContracts
 
     public class ClockinListRequest_Api
     {
-        public string EodId { get; set; }
+        public Guid? EodId { get; set; }
         public DateTime? FromDate { get; set; }
         public int PageIndex { get; set; }
         public int PageSize { get; set; }
         public string SortBy { get; set; }
         public bool SortDesc { get; set; }
         public DateTime? ToDate { get; set; }
-        public string UserId { get; set; }
+        public Guid? UserId { get; set; }
     }
 
     public class Clockin_Api
@@ -565,7 +595,7 @@ namespace JalsaLix.ApiContracts
         public long TokenExpiryUnix { get; set; }
         public Guid UserId { get; set; }
         public string UserName { get; set; }
-        public string UserNr { get; set; }
+        public int UserNr { get; set; }
     }
 
     public class MenuCategory_Api
@@ -719,15 +749,15 @@ namespace JalsaLix.ApiContracts
     {
         public bool ErrorsOnly { get; set; }
         public DateTime? FromDate { get; set; }
-        public string FromEodNr { get; set; }
-        public string MsgType { get; set; }
-        public string OrginType { get; set; }
+        public int? FromEodNr { get; set; }
+        public int? MsgType { get; set; }
+        public int? OrginType { get; set; }
         public int PageIndex { get; set; }
         public int PageSize { get; set; }
         public string SortBy { get; set; }
         public bool SortDesc { get; set; }
         public DateTime? ToDate { get; set; }
-        public string ToEodNr { get; set; }
+        public int? ToEodNr { get; set; }
     }
 
     public class OutOrder_Api
@@ -786,15 +816,15 @@ namespace JalsaLix.ApiContracts
     {
         public bool ErrorsOnly { get; set; }
         public DateTime? FromDate { get; set; }
-        public string FromEodNr { get; set; }
-        public string MsgType { get; set; }
+        public int? FromEodNr { get; set; }
+        public int? MsgType { get; set; }
         public int PageIndex { get; set; }
         public int PageSize { get; set; }
-        public string PaymentType { get; set; }
+        public int? PaymentType { get; set; }
         public string SortBy { get; set; }
         public bool SortDesc { get; set; }
         public DateTime? ToDate { get; set; }
-        public string ToEodNr { get; set; }
+        public int? ToEodNr { get; set; }
     }
 
     public class OutPayment_Api
@@ -925,7 +955,7 @@ namespace JalsaLix.ApiContracts
 
     public class PermissionsUpdateRequest_Api
     {
-        public string items { get; set; }
+        public List<PermissionAssignment_Api> items { get; set; }
     }
 
     public class PriceLevel_Api
@@ -994,7 +1024,7 @@ namespace JalsaLix.ApiContracts
         public Guid DevConfId { get; set; }
         public bool IsCheckHealth { get; set; }
         public string ObjectName { get; set; }
-        public string PrintLogoIdx { get; set; }
+        public int? PrintLogoIdx { get; set; }
         public string RawData { get; set; }
         public string RawDataFormat { get; set; }
 
@@ -1033,18 +1063,18 @@ namespace JalsaLix.ApiContracts
 
     public class ReceiptListRequest_Api
     {
-        public string ClockinId { get; set; }
-        public string EodId { get; set; }
+        public Guid? ClockinId { get; set; }
+        public Guid? EodId { get; set; }
         public DateTime? FromDate { get; set; }
-        public string FromEodNr { get; set; }
+        public int? FromEodNr { get; set; }
         public int PageIndex { get; set; }
         public int PageSize { get; set; }
-        public decimal? PriceLevelId { get; set; }
+        public Guid? PriceLevelId { get; set; }
         public string SortBy { get; set; }
         public bool SortDesc { get; set; }
         public DateTime? ToDate { get; set; }
-        public string ToEodNr { get; set; }
-        public string UserId { get; set; }
+        public int? ToEodNr { get; set; }
+        public Guid? UserId { get; set; }
     }
 
     public class Receipt_Api
@@ -1130,7 +1160,7 @@ namespace JalsaLix.ApiContracts
         public string SortBy { get; set; }
         public bool SortDesc { get; set; }
         public DateTime? ToDate { get; set; }
-        public string UserId { get; set; }
+        public Guid? UserId { get; set; }
     }
 
     public class Session_Api
@@ -1237,7 +1267,7 @@ namespace JalsaLix.ApiContracts
     public class TraceLogRequest_Api
     {
         public bool errors { get; set; }
-        public sbyte max_lines { get; set; }
+        public int max_lines { get; set; }
     }
 
     public class TraceLog_Api

@@ -52,7 +52,7 @@ namespace JalsaLix.ApiContracts.MobileReports
         public Guid cashup_id { get; set; }
         public string cashup_name { get; set; }
         public int cashup_nr { get; set; }
-        public string cashup_payments { get; set; }
+        public List<CashupPayments_Api> cashup_payments { get; set; }
         public string cashup_status { get; set; }
         public decimal total_brutto { get; set; }
         public decimal total_guest_qty { get; set; }
@@ -156,7 +156,7 @@ namespace JalsaLix.ApiContracts.MobileReports
 
     public class UserPayments_Api
     {
-        public string payments { get; set; }
+        public Dictionary<Guid, CashupPayments_Api> payments { get; set; }
         public Guid user_id { get; set; }
         public string user_name { get; set; }
     }

@@ -3,8 +3,6 @@ using GUIs.Raw;
 using Krypton.Toolkit;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Exceptions;
-using StandardDataDb.Exceptions.Generic;
 using StandardPure;
 using StandardUtilities;
 using ePOS.Properties;
@@ -89,11 +87,11 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
         /// </summary>
         protected override bool TemplateReloadMainlist(bool forceReload)
         {
-            var vidNow = Desks.RefreshLastRemoteVid();
+            var vidNow = Desks.RefreshLastRemoteVid(null);
 
             if (forceReload || GlobalMainlistVid.IsInitVidOrNotEqDbId(vidNow) || GlobalMainlistVid.NotEq(vidNow))
             {
-                mainlist.ResetRange(Desks.List(selectColumns: new[]{"*"}));
+                mainlist.ResetRange(Desks.List(null, eagerProperties: new[]{"*"}));
                 // Update the stamp only after the reset succeeds, so a failed fetch leaves the
                 // cache marked stale.
                 GlobalMainlistVid.Update(vidNow);

@@ -65,7 +65,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
         protected override bool TemplateReloadMainlist(bool forceReload)
         {
             // Fetched before the check so the version stored below matches what was compared.
-            var rvid = DisplayGroups.RefreshLastRemoteVid();
+            var rvid = DisplayGroups.RefreshLastRemoteVid(null);
 
             // Reloads when forced, when the cache was never filled or came from another database,
             // or when the remote version differs.

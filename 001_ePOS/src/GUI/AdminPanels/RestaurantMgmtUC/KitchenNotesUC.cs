@@ -1,4 +1,3 @@
-using ePOS.Utilities;
 using GUIs;
 using GUIs.Common.Admin;
 using GUIs.Raw;
@@ -13,7 +12,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static StandardUtilities.Debug2;
 using ePOS.GUI.AdminPanels.RestaurantMgmtUC.VS;
 using ePOS.GUI.AdminPanels.SettingsMgmtUC;
 
@@ -558,7 +556,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 					DataGridViewRow row = dgvMain.SelectedRows [i];
 					// row.Index is used as a position in bsMain, so grid rows and binding source
 					// items must stay in the same order. Rows whose item is not found are skipped.
-					Articles ent = bsMain.GetByIndex<Articles> (row.Index);
+					Articles ent = GUIs.BlvHelper.GetByIndex<Articles> (bsMain, row.Index);
 					if (ent != null) {
                         if (setDevGroups)
                         {

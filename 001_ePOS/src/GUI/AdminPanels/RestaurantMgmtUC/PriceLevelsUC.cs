@@ -289,9 +289,8 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
                 // cost-price levels. This keeps the source from becoming its own target, and a
                 // cost-price level from becoming a destination.
                 PriceLevels plDest = EntityPopup<PriceLevels>.Popup(
-                        text: "Copy To",
-                        searchTmpl: new PriceLevelsUC(){searchOpt = new PriceLevels.SearchOptions { exclPriceLevels = new List<PriceLevels> {plSrc}, exclCostPrice = true }},
-                        newableDefMngFormMode: null) as PriceLevels;
+                        title: "Copy To",
+                        uc: new PriceLevelsUC(){searchOpt = new PriceLevels.SearchOptions { exclPriceLevels = new List<PriceLevels> {plSrc}, exclCostPrice = true }}) as PriceLevels;
                 
                 // A closed picker with nothing chosen ends the action without any prompt.
                 if (plDest == null) return;

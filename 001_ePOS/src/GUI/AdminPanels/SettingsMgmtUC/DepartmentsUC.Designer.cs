@@ -6,12 +6,8 @@ using GUIs;
 using GUIs.Common;
 using GUIs.Common.Admin;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.Conditions;
-using StandardDataDb.Generator;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.Extensions;
-using StandardUtilities.Forms;
 
 namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 {
@@ -179,7 +175,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             catch (Exception e)
             {
                 StandardPure.TraceHelper.Ex(e, typeof(DepartmentsUC), false, false);
-                return new(null, e.ToString(), DbRR.DbResult.Error, null);
+                return new(null, e.ToString(), DbRR.DbResult.ERROR_DB, null);
             }
         }
 

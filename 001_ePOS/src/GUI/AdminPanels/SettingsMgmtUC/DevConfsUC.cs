@@ -18,8 +18,7 @@ using GUIs.Raw;
 using GUIs.Common.Admin;
 using ePOS.GUI.AdminPanels.SystemMgmtUC;
 using DataDb.Api;
-using Devices.Extensions;
-using JalsaLix;
+using ApiContracts = JalsaLix.ApiContracts;
 
 namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 {
@@ -103,7 +102,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             {
                 // Checking a radio button raises CheckedChanged and reloads the list, so the
                 // filter is applied before base.OnLoad runs.
-                if (startupConnType == DevConfs.ConnType.LOCAL)
+                if (startupConnType == DevConfs.ConnType.Local)
                     rbConnTypeLocal.Checked = true;
                 else if (startupConnType == DevConfs.ConnType.API)
                     rbConnTypeApi.Checked = true;
@@ -144,7 +143,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             col_CheckHealth.Visible = (crNr != null) && EntityHelper.IsInit(searchCashRegister) && (crNr == searchCashRegister.nr);
 
             // spec (RBs - local/api)
-            DevConfs.ConnType connType = (rbConnTypeLocal.Checked) ? DevConfs.ConnType.LOCAL : DevConfs.ConnType.API;
+            DevConfs.ConnType connType = (rbConnTypeLocal.Checked) ? DevConfs.ConnType.Local : DevConfs.ConnType.API;
 
             // load mainlist data
             this.mainlist.ResetRange(DevConfs.List(null, searchQuery, searchCashRegister, connType, new string[] { "@" }));
@@ -270,7 +269,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
                 if (e.ColumnIndex == col_CheckHealth.Index)
                 {
                     //
-                    Devices.DeviceBase d = Devices.DeviceManager.CreateDeviceByType(newdeviceType ?? ent.devtypeEnum, ent, startImmediately: true);
+                    DevConfs d = Devices.DeviceManager.CreateDeviceByType(newdeviceType ?? ent.devtypeEnum, ent);
 
                     //
                     if (d != null)

@@ -374,7 +374,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             col_devconfsDisplay.Visible = showPrinters;
             // Passing "*" asks DevGroups.List for the member devices too, so the printer column
             // has data to show. Passing null skips that work whenever the column is hidden.
-            mainlist.ResetRange(DevGroups.List(scope: null,(showPrinters ? "*" : null)));
+            mainlist.ResetRange(DevGroups.List(null,(showPrinters ? "*" : null)));
 
             return base.TemplateReloadMainlist(forceReload);
         }

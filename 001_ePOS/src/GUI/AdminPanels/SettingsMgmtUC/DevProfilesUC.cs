@@ -111,7 +111,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 		/// </summary>
 		protected override bool TemplateReloadMainlist(bool forceReload)
 		{
-			var currVid = DevProfiles.RefreshLastRemoteVid();
+			var currVid = DevProfiles.RefreshLastRemoteVid(null);
 			if
 			(
 				forceReload ||
@@ -121,7 +121,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 			{
 				// Replaces the contents of the same collection rather than assigning a new one, so
 				// existing bindings to mainlist stay attached.
-				mainlist.ResetRange(DevProfiles.List());
+				mainlist.ResetRange(DevProfiles.List(null));
 				// Recorded only after the list is refilled, so if List() throws, the old stamp
 				// stays and the next call tries again.
 				GlobalMainlistVid.Update(currVid);
@@ -141,7 +141,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 		{
 			try
 			{
-				DevProfileForm frmChild = new DevProfileForm(GUIs.Common.GlobalUserControl.FormMode.NEW, null, this);
+				DevProfileForm frmChild = new DevProfileForm(GlobalUserControl.FormMode.NEW, null, this);
 				GUIs.GUIsHelper.ShowDialogFormMainAndDispose(frmChild, this);
 				// A cancelled or failed dialog returns null, which is also what any exception
 				// gives.
@@ -157,7 +157,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 		{
 			try
 			{
-				DevProfileForm frmChild = new DevProfileForm(GUIs.Common.GlobalUserControl.FormMode.EDIT, ent, this);
+				DevProfileForm frmChild = new DevProfileForm(GlobalUserControl.FormMode.EDIT, ent, this);
 				GUIs.GUIsHelper.ShowDialogFormMainAndDispose(frmChild, this);
 				return frmChild.IsSuccess ? frmChild.DevProfile : null;
 			}

@@ -1,5 +1,5 @@
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.OutPayments;
+using static StandardDataDb.Entities.OutPayments;
 using StandardPure;
 using System;
 using System.Collections.Generic;

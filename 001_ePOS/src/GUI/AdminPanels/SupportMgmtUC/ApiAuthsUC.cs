@@ -101,7 +101,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
         {
             // Queried on every call, even a forced reload, so the cached version can be brought up
             // to date after the list is refilled.
-            var maxvid = ApiAuths.RefreshLastRemoteVid();
+            var maxvid = ApiAuths.RefreshLastRemoteVid(null);
             // Reloads when forced, when the cached version is still at its initial value or tied
             // to another database, or when it differs from the latest remote version; otherwise
             // the shared list is reused as is.
@@ -109,7 +109,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             {
                 // The list is refilled before the version is stored; if List() throws, the old
                 // version stays in place and the next call tries the reload again.
-                mainlist.ResetRange(ApiAuths.List());
+                mainlist.ResetRange(ApiAuths.List(null, null, null));
                 GlobalMainlistVid.Update(maxvid);
             }
             return base.TemplateReloadMainlist(forceReload);

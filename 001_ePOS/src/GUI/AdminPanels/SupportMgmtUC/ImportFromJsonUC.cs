@@ -86,7 +86,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                         var dbRR = await Task.Run(() =>
                         {
                             var json = File.ReadAllText(filePath);
-                            if (json.IsNOE()) { return new DbRR(null, $"{fileName} - no JSON data", DbRR.DbResult.Failed); }
+                            if (json.IsNOE()) { return new DbRR(null, $"{fileName} - no JSON data", DbRR.DbResult.ERROR_INVALID); }
 
                             // Compression is read from any dot-separated part of the file name,
                             // not only the extension, so "X.base64gzip.json" is decompressed and
@@ -94,16 +94,16 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                             if (fileNameParts.Contains("base64gzip"))
                             {
                                 json = CompressionHelper.TryDecompressStringGZipInBase64(json);
-                                if (json.IsNOE()) { return new DbRR(null, $"{fileName} - no JSON data after decompression from GZipInBase64", DbRR.DbResult.Failed); }
+                                if (json.IsNOE()) { return new DbRR(null, $"{fileName} - no JSON data after decompression from GZipInBase64", DbRR.DbResult.ERROR_INVALID); }
                             }
 
-                            return JsonToEntitiesByTableName(new Syncs(SyncRootType.EPOS, SyncType.Created, default(SyncStatus), entTableName, Guid.Empty,
+                            return JsonToEntitiesByTableName(new Syncs(SyncRootType.Import, SyncType.CreateEntity, default(SyncStatus), entTableName, Guid.Empty,
                                         $"[{entType}] import from file {fileName}")
                             { EntityJSON = json });
                         });
                         // The await resumes on the UI thread; if the control was disposed
                         // meanwhile, stop before touching tbOutput or the rest of the files.
-                        if (!this.IsControlValid(true)) { return; }
+                        if (!GUIs.CtrlHelper.IsControlValid(this, true)) { return; }
 
                         // The per-entity results ride in the tag; when it is absent, for example
                         // on an empty file, both counts are zero.
@@ -120,7 +120,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                 tbOutput.AppendText($"IMPORT from {JsonEntityFilePaths.Count} files COMPLETED ({ClockHelper.Clock:G})");
             }
             catch (Exception ex) { TraceHelper.Ex(ex, typeof(ImportFromJsonUC), false, false); }
-            finally { if (this.IsControlValid(true)) { tableStart.Enabled = true; } }
+            finally { if (GUIs.CtrlHelper.IsControlValid(this, true)) { tableStart.Enabled = true; } }
         }
     }
 }

@@ -1,7 +1,6 @@
 using StandardPure;
 using StandardDataDb.Provider;
 using StandardUtilities;
-using StandardDataDb.Core;
 using Devices;
 using System;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using ePOS.GUI.Controls.Settings;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using System;

@@ -143,7 +143,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             {
                 // ResetRange replaces the contents in place rather than assigning a new
                 // collection, so existing bindings to the shared list stay attached.
-                mainlist.ResetRange(Taxes.List());
+                mainlist.ResetRange(Taxes.List(null));
                 // The version is recorded only after the list loaded; if Taxes.List throws, the
                 // stale version stays and the next call tries again.
                 GlobalMainlistVid.Update(vidRemote);

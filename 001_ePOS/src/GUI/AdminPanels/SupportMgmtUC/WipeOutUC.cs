@@ -2,7 +2,7 @@ using GUIs;
 using GUIs.Raw;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using GUIs.Keyboard;
 using ePOS.GUI.AdminPanels.SupportMgmtUC.VS;
 using ePOS.GUI.Controls.Report;
-using GUIs.CwkForms;
 
 namespace ePOS.GUI.AdminPanels.SupportMgmtUC
 {

@@ -4,24 +4,16 @@ using System.Collections.Generic;
 using System.Text;
 using StandardUtilities;
 using StandardPure;
-using StandardDbInMemoryUtilities;
-using StandardDbInMemoryUtilities.Enums;
 using StandardDataDb;
-using StandardDataDb.Enums;
 using StandardDataDb.Entities;
-using StandardDataDb.ApiContracts;
 using DataDb;
-using DataDb.Enums;
 using GUIs;
 using GUIs.Raw;
 using GUIs.Common;
 using GUIs.Common.Admin;
 using ePOS.GUI;
-using SharedUtilities;
 using ePOS.GUI.MainPanels;
 using ePOS.GUI.AdminPanels.SystemMgmtUC.VS;
-using ePOSOne.Globals;
-using SharedGUIs.ThreadSafeObjects;
 
 namespace ePOS.GUI.AdminPanels.SystemMgmtUC
 {

@@ -86,7 +86,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         }
         internal static void GlobalTemplateReloadMainlist(bool forceReload)
         {
-            var db_lreb = CashRegisters.RefreshLastRemoteVid();
+            var db_lreb = CashRegisters.RefreshLastRemoteVid(null);
             // The list is static and shared by every instance of this control, so it is refetched
             // only when forced or when the stored version no longer matches the database;
             // otherwise the cached rows are reused.
@@ -94,7 +94,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
             {
                 // ResetRange replaces the whole shared list in one step, so every view bound to it
                 // sees the new terminals together rather than row by row.
-                GlobalMainlist.ResetRange(CashRegisters.List(null, null, null, CashRegisters.CashRegisterType.All, new[] { "*" }));
+                GlobalMainlist.ResetRange(CashRegisters.List(null, null, null, null, new[] { "*" }));
                 // The version is stored only after the list has been replaced, so if the fetch
                 // throws, the next reload still sees a mismatch and tries again.
                 GlobalMainlistVid.Update(db_lreb);
@@ -175,7 +175,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
                     };
                     // The device configuration popup is locked to this terminal because the user
                     // control has changing the cash register disabled.
-                    GUI.AdminPanels.SettingsMgmtUC.DevConfsUC.Popup(null, uc, null, false, true, true, false, true);
+                    EntityPopup<DevConfs>.Popup(null, uc, null, false, true, true, false, true);
                 }
 
                 return entityModified;

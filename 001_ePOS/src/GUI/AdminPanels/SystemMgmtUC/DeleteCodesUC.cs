@@ -85,7 +85,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         {
             try
             {
-                DeleteCodeForm form = new DeleteCodeForm(GUIs.Common.Admin.GlobalUserControl.FormMode.NEW, null, this);
+                DeleteCodeForm form = new DeleteCodeForm(GlobalUserControl.FormMode.NEW, null, this);
 
                 GUIs.GUIsHelper.ShowDialogFormMainAndDispose(form, this);
 
@@ -106,7 +106,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
             try
             {
                 // The form receives the selected entity together with this panel.
-                DeleteCodeForm form = new DeleteCodeForm(GUIs.Common.Admin.GlobalUserControl.FormMode.EDIT, ent, this);
+                DeleteCodeForm form = new DeleteCodeForm(GlobalUserControl.FormMode.EDIT, ent, this);
 
                 GUIs.GUIsHelper.ShowDialogFormMainAndDispose(form, this);
 

@@ -1,4 +1,3 @@
-using ePOS.GUI.AdminPanels.SystemMgmtUC.DG;
 using ePOS.GUI.AdminPanels.SystemMgmtUC.VS;
 using GUIs;
 using GUIs.Common;
@@ -9,7 +8,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using StandardDataDb.Entities;
-using GUIs.Common.Admin.VS;
 using StandardPure;
 using StandardUtilities;
 using System.Text.Json;
@@ -113,13 +111,13 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         /// </summary>
         protected override bool TemplateReloadMainlist(bool forceReload)
         {
-            CacheVid remoteDbVid = Discounts.RefreshLastRemoteVid();
+            CacheVid remoteDbVid = Discounts.RefreshLastRemoteVid(null);
             if (forceReload || GlobalMainlistVid.IsInitVidOrNotEqDbId(remoteDbVid) || GlobalMainlistVid.NotEq(remoteDbVid))
             {
                 // ResetRange replaces the contents of the existing collection rather than the
                 // collection itself, so bindings already attached to mainlist stay valid.
-                this.mainlist.ResetRange(Discounts.List());
-                // The version is stored only after the list has loaded, so if Discounts.List()
+                this.mainlist.ResetRange(Discounts.List(null, false, false, false));
+                // The version is stored only after the list has loaded, so if Discounts.List(null, false, false, false)
                 // throws, the stale stamp keeps the next call trying again.
                 GlobalMainlistVid.Update(remoteDbVid);
             }

@@ -6,10 +6,8 @@ using System.Text;
 using StandardUtilities;
 using StandardPure;
 using StandardDataDb;
-using StandardDataDb.Enums;
 using StandardDataDb.Entities;
 using DataDb;
-using DataDb.Enums;
 using GUIs;
 using GUIs.Raw;
 using GUIs.Common;
@@ -17,8 +15,6 @@ using GUIs.Common.Admin;
 using ePOS.GUI;
 using ePOS.GUI.MainPanels;
 using ePOS.GUI.AdminPanels.SystemMgmtUC.VS;
-using ePOSOne.Globals;
-using SharedGUIs.ThreadSafeObjects;
 
 
 namespace ePOS.GUI.AdminPanels.SystemMgmtUC

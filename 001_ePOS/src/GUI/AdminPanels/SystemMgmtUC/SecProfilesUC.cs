@@ -4,7 +4,6 @@ using StandardUtilities;
 using StandardDataDb.Entities;
 using GUIs.Common.Admin;
 using GUIs.Common;
-using ePOS.Code.BL;
 
 namespace ePOS.GUI.AdminPanels.SystemMgmtUC
 {
@@ -109,7 +108,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
             } catch(Exception ex) {
                 // Errors become an ERROR result instead of propagating, so the caller sees them
                 // like any other failed delete.
-                StandardPure.TraceHelper.Ex(ex, typeof(SecProfilesUC)); return new DbRR(null, ex.ToString(), DbRR.DbResult.ERROR, null);
+                StandardPure.TraceHelper.Ex(ex, typeof(SecProfilesUC)); return new DbRR(null, ex.ToString(), DbRR.DbResult.ERROR_DB, null);
             }
         }
         #endregion

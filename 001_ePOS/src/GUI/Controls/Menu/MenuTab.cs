@@ -1011,7 +1011,7 @@ namespace ePOS.GUI.Controls.Menu
             this.btnPrev.FunctionArg1 = null;
             this.btnPrev.FunctionArg2 = null;
             this.btnPrev.FunctionArg3 = null;
-            this.btnPrev.FunctionNumber = StandardUtilities.FnNumbers.None;
+            this.btnPrev.FunctionNumber = StandardUtilities.FnNumbers.NotSet;
             this.btnPrev.FunctionYesOrNo = false;
             this.btnPrev.ImageName = null;
             this.btnPrev.LastArticleIsStock = false;
@@ -1061,7 +1061,7 @@ namespace ePOS.GUI.Controls.Menu
             this.btnNext.FunctionArg1 = null;
             this.btnNext.FunctionArg2 = null;
             this.btnNext.FunctionArg3 = null;
-            this.btnNext.FunctionNumber = StandardUtilities.FnNumbers.None;
+            this.btnNext.FunctionNumber = StandardUtilities.FnNumbers.NotSet;
             this.btnNext.FunctionYesOrNo = false;
             this.btnNext.ImageName = null;
             this.btnNext.LastArticleIsStock = false;

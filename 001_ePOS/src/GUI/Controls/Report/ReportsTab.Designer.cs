@@ -40,16 +40,16 @@ partial class ReportsTab
         this.kryptonPage2});
         this.tabControl.SelectedIndex = 0;
         this.tabControl.Stack.CheckButtonStyle = Krypton.Toolkit.ButtonStyle.Standalone;
-        this.tabControl.Stack.StackMapExtraText = Krypton.Navigator.MapKryptonPageText.TextTitle_Text_TextDescription;
+        this.tabControl.Stack.StackMapExtraText = Krypton.Navigator.MapKryptonPageText.TextTitle;
         this.tabControl.Stack.StackMapImage = ((Krypton.Navigator.MapKryptonPageImage)(resources.GetObject("tabControl.Stack.StackMapImage")));
-        this.tabControl.Stack.StackMapText = Krypton.Navigator.MapKryptonPageText.Text_TextTitle_TextDescription;
+        this.tabControl.Stack.StackMapText = Krypton.Navigator.MapKryptonPageText.TextTitle;
         this.tabControl.StateCommon.CheckButton.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
-        this.tabControl.StateCommon.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.TopBottomLeftRight;
+        this.tabControl.StateCommon.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.All;
         this.tabControl.StateCommon.CheckButton.Content.Padding = new System.Windows.Forms.Padding(-1, 4, -1, 4);
         this.tabControl.StateCommon.CheckButton.Content.ShortText.Font = new System.Drawing.Font("Segoe UI", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
         this.tabControl.StateSelected.CheckButton.Border.Color1 = System.Drawing.Color.DarkOrange;
         this.tabControl.StateSelected.CheckButton.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
-        this.tabControl.StateSelected.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.TopBottomLeftRight;
+        this.tabControl.StateSelected.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.All;
         this.tabControl.StateSelected.CheckButton.Border.Width = 2;
         this.tabControl.SelectedPageChanged += new System.EventHandler(this.tabControl_SelectedPageChanged);
         this.tabControl.TabMoved += new System.EventHandler<Krypton.Navigator.TabMovedEventArgs>(this.tabControl_TabMoved);
@@ -62,7 +62,7 @@ partial class ReportsTab
         this.kryptonPage3.LastVisibleSet = true;
         resources.ApplyResources(this.kryptonPage3, "kryptonPage3");
         this.kryptonPage3.Name = "kryptonPage3";
-        this.kryptonPage3.StateSelected.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.TopBottomLeftRight;
+        this.kryptonPage3.StateSelected.CheckButton.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.All;
         this.kryptonPage3.StateSelected.CheckButton.Border.Width = 2;
         this.kryptonPage3.UniqueName = "7FDAC213DD3F4EB8C68A3861CB31E736";
         // 
@@ -102,7 +102,7 @@ partial class ReportsTab
         this.btnSample.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
         this.btnSample.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.TopRight;
         this.btnSample.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
-        this.btnSample.StateCommon.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.TopBottomLeftRight;
+        this.btnSample.StateCommon.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.All;
         this.btnSample.StateCommon.Content.LongText.Font = new System.Drawing.Font("Segoe UI", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.btnSample.StateCommon.Content.LongText.MultiLine = Krypton.Toolkit.InheritBool.True;
         this.btnSample.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -148,7 +148,7 @@ partial class ReportsTab
         this.functionCheckButton2.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
         this.functionCheckButton2.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.TopRight;
         this.functionCheckButton2.StateCommon.Border.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Dashed;
-        this.functionCheckButton2.StateCommon.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.TopBottomLeftRight;
+        this.functionCheckButton2.StateCommon.Border.DrawBorders = Krypton.Toolkit.PaletteDrawBorders.All;
         this.functionCheckButton2.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
         this.functionCheckButton2.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
         this.functionCheckButton2.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;

@@ -85,7 +85,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     MinimumSize = this.cbtnGroupBySample.MinimumSize,
                     TextWrapping = this.cbtnGroupBySample.TextWrapping,
                     AutoSize = this.cbtnGroupBySample.AutoSize,
-                    FunctionNumber = FnNumbers.None,
+                    FunctionNumber = FnNumbers.NotSet,
                     BgColorChecked = this.cbtnGroupBySample.BgColorChecked,
                     OriginalExtraText = null,
                     OriginalText = groupByEntity?.name ?? "<Unknown>"
@@ -142,7 +142,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     MinimumSize = this.cbtnOsSample.MinimumSize,
                     TextWrapping = this.cbtnOsSample.TextWrapping,
                     AutoSize = this.cbtnOsSample.AutoSize,
-                    FunctionNumber = FnNumbers.None,
+                    FunctionNumber = FnNumbers.NotSet,
                     BgColorChecked = this.cbtnOsSample.BgColorChecked,
                     OriginalExtraText = null,
                     OriginalText = groupByEntity?.name ?? "<Not Set>"

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using StandardUtilities;
 using GUIs.Raw;
-using GUIs.PosControls;
-using GUIs.PosKeys;
 using Krypton.Toolkit;
 using System.Collections;
 using GUIs.Manager;
@@ -13,9 +11,7 @@ using ePOS.Properties;
 using StandardDataDb.Entities;
 using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb;
-using StandardDataDb.DataServices;
 using StandardPure;
-using GUIs.Common.Menu;
 using StandardDataDb.Provider;
 
 namespace ePOS.GUI.Controls.Restaurant

@@ -523,7 +523,7 @@ internal class OdsUC : MasterUserControl
             // restarts in finally.
             StopLogoutTimer();
 
-            if ((fnnr == StandardUtilities.FnNumbers.NoFun) || (fnnr == StandardUtilities.FnNumbers.NoFunMP))
+            if ((fnnr == StandardUtilities.FnNumbers.NotSet) || (fnnr == StandardUtilities.FnNumbers.NotSetNonFocus))
                 return null;
 
             // Functions flagged with yesno need explicit confirmation; any answer but Yes cancels
@@ -535,25 +535,25 @@ internal class OdsUC : MasterUserControl
 
             switch (fnnr)
             {
-                case StandardUtilities.FnNumbers.LoginPopup:                    Func_LoginPopup(); break;//95005
+                case StandardUtilities.FnNumbers.Login_Popup:                    Func_LoginPopup(); break;//95005
                 case StandardUtilities.FnNumbers.Login:                         Func_Login(arg1, arg2); break;//95001
                 case StandardUtilities.FnNumbers.Logout:                        Func_Logout(); break;//95002
-                case StandardUtilities.FnNumbers.ClockIn:                       MainHelper.Func_Clock_In(null); break;//94001
-                case StandardUtilities.FnNumbers.ClockOut:                      MainHelper.Func_Clock_Out(null); break;//94002
-                case StandardUtilities.FnNumbers.ClockBreakStart:               MainHelper.Func_Clock_Break_Start(null); break;//94005
-                case StandardUtilities.FnNumbers.ClockBreakEnd:                 MainHelper.Func_Clock_Break_End(null); break;//94006
-                case StandardUtilities.FnNumbers.PickingEmployee:               MainHelper.Func_Empl(); break;//15505
-                case StandardUtilities.FnNumbers.Misc:                          MainHelper.Func_Misc(); break;//15500
-                case StandardUtilities.FnNumbers.goto_ADMIN:                    MainHelper.Func_GoTo_Admin(); break;//95100
-                case StandardUtilities.FnNumbers.goto_RESTAURANT:               MainHelper.Func_GoTo_Restaurant(); break;//95102
-                case StandardUtilities.FnNumbers.goto_KDS:                      MainHelper.Func_GoTo_KDS(); break;//95111
-                case StandardUtilities.FnNumbers.ExitApplication:               MainHelper.Func_ExitApp(); break;//9999
-                case StandardUtilities.FnNumbers.MinimizeApplication:           MainHelper.Func_MinimizeApp(); break;//9997
-                case StandardUtilities.FnNumbers.SwitchDatbase:                 MainHelper.Func_Switch_Database(arg1, arg2, arg3); break;//7255
-                case StandardUtilities.FnNumbers.FnFromStr:                     MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); break;//8555
-                case StandardUtilities.FnNumbers.Trace_SendTraceFiles:          MainHelper.Func_Trace_SendFiles(displayMessageBox: true); break;//85005
+                case StandardUtilities.FnNumbers.Clock_In:                       MainHelper.Func_Clock_In(null); break;//94001
+                case StandardUtilities.FnNumbers.Clock_Out:                      MainHelper.Func_Clock_Out(null); break;//94002
+                case StandardUtilities.FnNumbers.Clock_Break_Start:               MainHelper.Func_Clock_Break_Start(null); break;//94005
+                case StandardUtilities.FnNumbers.Clock_Break_End:                 MainHelper.Func_Clock_Break_End(null); break;//94006
+                case StandardUtilities.FnNumbers.Employess_Popup:               MainHelper.Func_Empl(); break;//15505
+                case StandardUtilities.FnNumbers.Miscellaneous_Popup:                          MainHelper.Func_Misc(); break;//15500
+                case StandardUtilities.FnNumbers.GoTo_Admin:                    MainHelper.Func_GoTo_Admin(); break;//95100
+                case StandardUtilities.FnNumbers.GoTo_Restaurant:               MainHelper.Func_GoTo_Restaurant(); break;//95102
+                case StandardUtilities.FnNumbers.GoTo_KDS:                      MainHelper.Func_GoTo_KDS(); break;//95111
+                case StandardUtilities.FnNumbers.Exit_Application:               MainHelper.Func_ExitApp(); break;//9999
+                case StandardUtilities.FnNumbers.Minimize_Application:           MainHelper.Func_MinimizeApp(); break;//9997
+                case StandardUtilities.FnNumbers.Switch_Database:                 MainHelper.Func_Switch_Database(arg1, arg2, arg3); break;//7255
+                case StandardUtilities.FnNumbers.Function_FromText:                     MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); break;//8555
+                case StandardUtilities.FnNumbers.Trace_SendFiles:          MainHelper.Func_Trace_SendFiles(displayMessageBox: true); break;//85005
                 case StandardUtilities.FnNumbers.Trace_SwitchMode:              MainHelper.Func_Trace_SwitchMode(); break;//85006
-                case StandardUtilities.FnNumbers.NoFun:                                  break;//0
+                case StandardUtilities.FnNumbers.NotSet:                                  break;//0
                 default: SetStatus($"'{fnnr}' function not implemented..."); break;
             }
 
@@ -574,7 +574,7 @@ internal class OdsUC : MasterUserControl
                 StartLogoutTimer();
 
             // NoFunMP skips the focus reset so focus stays where the caller put it.
-            if (fnnr != StandardUtilities.FnNumbers.NoFunMP)
+            if (fnnr != StandardUtilities.FnNumbers.NotSetNonFocus)
                 SetFocus();
         }
     }

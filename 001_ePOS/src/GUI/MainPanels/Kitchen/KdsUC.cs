@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -39,7 +39,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         private ePOS.GUI.Controls.Menu.MenuTab clientMenuTab7;
         private ePOS.GUI.Controls.Menu.MenuTab menuTab1;
 
-        public KdsUC() : base(CtrlModes.Kds)
+        public KdsUC() : base(CtrlModes.KDS)
         {
             // Set as the current main panel only while the designer controls are built, then
             // cleared; SetFocus acts only when this panel is current.
@@ -355,7 +355,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
 
                 LineDisplay.PrintReceipt(DbVars.receipt, null);
                 DeviceManager.MySecondaryDisplay?.DisplayPopupForm(this, FormMain.me.EPOS_LOGO);
-                DbVars.ReloadKDSVars();
+                DbVars.ReloadKDSVars(null);
 
                 OnActivate(this, new EventArgs());
                 return base.Activate();
@@ -497,7 +497,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
 
                 // Nr01 and NotSet return before the confirmation prompt; Nr01 also skips the
                 // refocus in finally.
-                if (fnnr == FnNumbers.NotSet || fnnr == FnNumbers.Nr01)
+                if (fnnr == FnNumbers.NotSet || fnnr == FnNumbers.NotSetNonFocus)
                     return null;
 
                 // When yesno is set, anything other than an explicit Yes cancels the function.
@@ -507,10 +507,10 @@ namespace ePOS.GUI.MainPanels.Kitchen
                 switch (fnnr)
                 {
                     //LOGIN
-                    case FnNumbers.Login:
+                    case FnNumbers.Login_Popup:
                         Func_LoginPopup();
                         break;
-                    case FnNumbers.Login_Do:
+                    case FnNumbers.Login:
                         Func_Login(arg1, arg2);
                         break;
                     case FnNumbers.Logout:
@@ -518,110 +518,110 @@ namespace ePOS.GUI.MainPanels.Kitchen
                         break;
 
                     //TIME RELATED
-                    case FnNumbers.Tme_ClockIn:
+                    case FnNumbers.Clock_In:
                         MainHelper.Func_Clock_In(null, false);
                         break;
-                    case FnNumbers.Tme_ClockOut:
+                    case FnNumbers.Clock_Out:
                         MainHelper.Func_Clock_Out(null);
                         break;
-                    case FnNumbers.Tme_StartBreak:
+                    case FnNumbers.Clock_Break_Start:
                         MainHelper.Func_Clock_Break_Start(null);
                         break;
-                    case FnNumbers.Tme_EndBreak:
+                    case FnNumbers.Clock_Break_End:
                         MainHelper.Func_Clock_Break_End(null, false);
                         break;
 
 
                     //APP
-                    case FnNumbers.AppMisc_Empl:
+                    case FnNumbers.Employess_Popup:
                         MainHelper.Func_Empl();
                         break;
 
                     //TICKET LINES
-                    case FnNumbers.Tlines_BMv_Up:
+                    case FnNumbers.Basket_Up:
                         MainHelper.Func_TicketLines_BasketMoveUp(this);
                         break;
-                    case FnNumbers.Tlines_BMv_Down:
+                    case FnNumbers.Basket_Down:
                         MainHelper.Func_TicketLines_BasketMoveDown(this);
                         break;
-                    case FnNumbers.Tlines_BMv_KeepAdd_Up:
+                    case FnNumbers.Basket_Up_End:
                         MainHelper.Func_TicketLines_BasketMoveUpEnd(this);
                         break;
-                    case FnNumbers.Tlines_BMv_KeepAdd_Down:
+                    case FnNumbers.Basket_Down_End:
                         MainHelper.Func_TicketLines_BasketMoveDownEnd(this);
                         break;
-                    case FnNumbers.Tlines_Basket_Select_All:
+                    case FnNumbers.Basket_Select_All:
                         MainHelper.Func_TicketLines_Basket_Select_All(this);
                         break;
-                    case FnNumbers.Tlines_Basket_Select_None:
+                    case FnNumbers.Basket_Select_None:
                         MainHelper.Func_TicketLines_Basket_Select_None(this);
                         break;
 
                     //KDS
-                    case FnNumbers.KDS_Bump:
+                    case FnNumbers.KDS_Bump_Ticket:
                         Func_KDS_Bump_Ticket();
                         break;
-                    case FnNumbers.KDS_Recall:
+                    case FnNumbers.KDS_Recall_Tickets:
                         Func_KDS_Recall_Tickets();
                         break;
-                    case FnNumbers.KDS_Recall_Last:
+                    case FnNumbers.KDS_Recall_Last_Ticket:
                         Func_KDS_Recall_Last_Ticket();
                         break;
-                    case FnNumbers.Tlines_Prep_Cooking:
+                    case FnNumbers.KDS_SetItem_Cooking:
                         Func_KDS_SetItem_Cooking();
                         break;
-                    case FnNumbers.Tlines_Prep_Prepared:
+                    case FnNumbers.KDS_SetItem_Prepared:
                         Func_KDS_SetItem_Prepared();
                         break;
-                    case FnNumbers.KDS_Recall_ToCooking:
+                    case FnNumbers.KDS_SetItem_RecallToCooking:
                         Func_KDS_SetItem_RecallToCooking();
                         break;
-                    case FnNumbers.KDS_Recall_ToNew:
+                    case FnNumbers.KDS_SetItem_RecallToSent:
                         Func_KKDS_SetItem_RecallToSent();
                         break;
-                    case FnNumbers.Settings_KDS:
+                    case FnNumbers.KDS_Settings:
                         Func_Bump_Settings();
                         break;
-                    case FnNumbers.Function_PopSeat:
+                    case FnNumbers.Order_Popup:
                         Func_Seat_Popup(sender);
                         break;
-                    case FnNumbers.KDS_Bump_TicketsAll:
+                    case FnNumbers.Flag_Bump_ShowAllTickets:
                         MainHelper.Func_Flag_Bump_ShowAllTickets(this);
                         break;
-                    case FnNumbers.KDS_Bump_ItemsAll:
+                    case FnNumbers.Flag_Bump_ShowAllTicketItems:
                         MainHelper.Func_Flag_Bump_ShowAllTicketItems(this);
                         break;
 
 
                     //MISC FUNCTIONS
-                    case FnNumbers.AppMisc_Misc:
+                    case FnNumbers.Miscellaneous_Popup:
                         MainHelper.Func_Misc();
                         break;
-                    case FnNumbers.Function_GoTo_Admin:
+                    case FnNumbers.GoTo_Admin:
                         MainHelper.Func_GoTo_Admin(false);
                         break;
-                    case FnNumbers.Function_GoTo_Restaurant:
+                    case FnNumbers.GoTo_Restaurant:
                         MainHelper.Func_GoTo_Restaurant();
                         break;
-                    case FnNumbers.Function_Exit:
+                    case FnNumbers.Exit_Application:
                         MainHelper.Func_ExitApp();
                         break;
-                    case FnNumbers.Function_Notepad:
+                    case FnNumbers.Minimize_Application:
                         MainHelper.Func_MinimizeApp();
                         break;
 
-                    case FnNumbers.AppMisc_SwitchDb:
+                    case FnNumbers.Switch_Database:
                         MainHelper.Func_Switch_Database(arg1, arg2, arg3); // server, db, profile
                         break;
-                    case FnNumbers.Function_FunctionFromText:
+                    case FnNumbers.Function_FromText:
                         MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); // force "%" check?
                         break;
 
-                    case FnNumbers.AppMisc_TraceReports:
+                    case FnNumbers.Trace_SendFiles:
                         MainHelper.Func_Trace_SendFiles(true);
                         break;
 
-                    case FnNumbers.AppMisc_TraceFlags:
+                    case FnNumbers.Trace_SwitchMode:
                         MainHelper.Func_Trace_SwitchMode();
                         break;
 
@@ -648,7 +648,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
 
                 // Refocusing returns keyboard input to the password box after every function
                 // except Nr01.
-                if (fnnr != FnNumbers.Nr01)
+                if (fnnr != FnNumbers.NotSetNonFocus)
                     SetFocus();
             }
         }
@@ -673,7 +673,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
 
                 // Permission is checked before the database call; userApproval carries any
                 // authorizing user into the bump.
-                if (!MainHelper.CheckLevel("secpro_kds_bump_ticket", $"Bump Ticket #{ticket.Number}", out var userApproval, normalPolicy: true, authorizationPolicy: true, appSettsRelatedToPolicy: true))
+                if (!MainHelper.CheckLevel("secpro_kds_bump_ticket", $"Bump Ticket #{ticket.Number}", out var userApproval, true, true, true))
                     return;
 
                 RR rr;
@@ -706,7 +706,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
                 if (ticket == null)
                     return;
 
-                if (!MainHelper.CheckLevel("secpro_kds_recall_ticket", $"Recall Ticket #{ticket.Number}", out var userApproval, normalPolicy: true, authorizationPolicy: true, appSettsRelatedToPolicy: true))
+                if (!MainHelper.CheckLevel("secpro_kds_recall_ticket", $"Recall Ticket #{ticket.Number}", out var userApproval, true, true, true))
                     return;
 
                 RR rr = DbKds.RecallTicket(null, ticket, DbVars.cashregister, DbVars.user, userApproval);
@@ -728,7 +728,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         {
             try
             {
-                if (!MainHelper.CheckLevel("secpro_kds_recall_ticket", $"Recall Last Ticket for KDS #{DbVars.CRNR}", out var userApproval, normalPolicy: true, authorizationPolicy: true, appSettsRelatedToPolicy: true))
+                if (!MainHelper.CheckLevel("secpro_kds_recall_ticket", $"Recall Last Ticket for KDS #{DbVars.CRNR}", out var userApproval, true, true, true))
                     return;
 
                 // The cash register is passed twice, so the last ticket is looked up for this same
@@ -750,7 +750,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         {
             try
             {
-                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.COOKING, false);
+                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.Cooking, false);
             }
             catch (Exception ex)
             {
@@ -762,7 +762,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         {
             try
             {
-                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.PREPARED, false);
+                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.Prepared, false);
             }
             catch (Exception ex)
             {
@@ -774,7 +774,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         {
             try
             {
-                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.COOKING, true);
+                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.Cooking, true);
             }
             catch (Exception ex)
             {
@@ -786,7 +786,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
         {
             try
             {
-                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.SENT, true);
+                Func_KDS_SetItem_RAW(KRItems.KRItemStatus.Sent, true);
             }
             catch (Exception ex)
             {
@@ -817,7 +817,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             if (!MainHelper.CheckLevel(
                 isRecall ? "secpro_kds_recall_item" : "secpro_kds_cooking_item",
                 isRecall ? $"Recall Ticket #{ticket.Number} Items to {setStatus}" : $"Change Ticket #{ticket.Number} Items status to {setStatus}",
-                out var userApproval, normalPolicy: true, authorizationPolicy: true, appSettsRelatedToPolicy: true))
+                out var userApproval, true, true, true))
                 return;
 
             // isRecall selects both the permission key and the recall behaviour; the same target
@@ -873,7 +873,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
                 if (!DbVars.CurrentCfgIsConnected)
                     return;
 
-                DbVars.ReloadKDSVars();
+                DbVars.ReloadKDSVars(null);
                 // The sender becomes the object to select after refresh: a recalled ticket, or
                 // this panel when no particular ticket is wanted.
                 OnRefreshTables(this, new RefreshTables_Args { selectedObject = sender });
@@ -925,7 +925,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
                     if (user == null)
                         CtrlHelper.BeginInvoke(this, () => { SetStatus("Fingerprint reader: user not found...", true); });
                     else
-                        CtrlHelper.BeginInvoke(this, () => { CallFunction(null, FnNumbers.Login_Do, null, user.id.ToString(), null, false); });
+                        CtrlHelper.BeginInvoke(this, () => { CallFunction(null, FnNumbers.Login, null, user.id.ToString(), null, false); });
                 }
             }
             catch (Exception ex)

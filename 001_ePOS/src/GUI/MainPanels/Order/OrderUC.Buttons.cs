@@ -72,7 +72,7 @@ namespace ePOS.GUI.MainPanels.Order
                 } else strFrModToAddValid = strFrModToAdd;
 
                 //Get Free Modifier qty to add
-                decimal qtyToAdd = strQuantity.TryParseNullAs(decimal.TryParse) ?? Multiplication;
+                decimal qtyToAdd = strQuantity.TryParseNullAs<decimal>(decimal.TryParse) ?? Multiplication;
                 // The stock prompt runs once for the whole selection with a single quantity, not
                 // once per item.
                 if (!PromptOutOfStock_SingleArticle(receipt, articleToAdd, menuItemToAdd, qtyToAdd, out bool actionWasCancelled, out Users usrOutStockHandler))

@@ -121,7 +121,7 @@ namespace ePOS.GUI.MainPanels.Order
                 }
                 CtrlHelper.BeginInvoke(this, delegate
                 {
-                    CallFunction(customer, FnNumbers._800_TEST);
+                    CallFunction(customer, FnNumbers.Customer_Lookup);
                 });
             }
             catch (Exception ex)
@@ -161,7 +161,7 @@ namespace ePOS.GUI.MainPanels.Order
                     descr = txt;
                 }
 
-                var rr = DbOrder.Tag(null, receipt, true, currItems, descr, FnNumbers._735_ITEM_TAG);
+                var rr = DbOrder.Tag(null, receipt, true, currItems, descr, FnNumbers.Tag_Item_Set);
                 if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });
@@ -192,7 +192,7 @@ namespace ePOS.GUI.MainPanels.Order
                     return;
                 }
 
-                var rr = DbOrder.Tag(null, receipt, true, currItems, null, FnNumbers._736_ITEM_TAG_CLEAR);
+                var rr = DbOrder.Tag(null, receipt, true, currItems, null, FnNumbers.Tag_Item_Clear);
                 if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });
@@ -223,7 +223,7 @@ namespace ePOS.GUI.MainPanels.Order
                     return;
                 }
 
-                var rr = DbOrder.Tag(null, DbVars.receipt, true, list, null, FnNumbers._737_ITEM_TAG_CLEAR_ALL);
+                var rr = DbOrder.Tag(null, DbVars.receipt, true, list, null, FnNumbers.Tag_Item_Clear_All);
                 if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });
@@ -312,7 +312,7 @@ namespace ePOS.GUI.MainPanels.Order
                     // database.
                     if (currItems.Count > 0)
                     {
-                        var rr = DbOrder.SetSeat(null, receipt, currItems, CurrentGuestNr, FnNumbers._231_SEAT_NEXT);
+                        var rr = DbOrder.SetSeat(null, receipt, currItems, CurrentGuestNr, FnNumbers.Order_Next);
                         if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
                     }
                 }
@@ -356,7 +356,7 @@ namespace ePOS.GUI.MainPanels.Order
                     }
                     if (currItems.Count > 0)
                     {
-                        var rr = DbOrder.SetSeat(null, receipt, currItems, CurrentGuestNr, FnNumbers._232_SEAT_PREV);
+                        var rr = DbOrder.SetSeat(null, receipt, currItems, CurrentGuestNr, FnNumbers.Order_Prev);
                         if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
                     }
                 }

@@ -568,7 +568,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     return;
                 }
                 CtrlHelper.BeginInvoke(this, () => {
-                    CallFunction(null, FnNumbers.Restaurant_Login, null, user.id.ToString(), null, false);
+                    CallFunction(null, FnNumbers.Login, null, user.id.ToString(), null, false);
                 });
             }
             catch (Exception ex) {
@@ -768,7 +768,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_MoveTableTab) { //mode is move table
+                else if (CurrentRestaurantMode == FnNumbers.Move_SelectSource) { //mode is move table
                     // In move mode, clicking a tab sets it as the source only when the move form
                     // was opened for tabs; clicks on tabs are ignored while moving a table.
                     if ((tab != null) && (CurrentMoveTableTabForm != null) && !CurrentMoveTableTabForm.IsMoveTable) {
@@ -825,7 +825,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     GuiVars.FormMain.ActivateMain(FormMain.me.ucOrder);
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_MergeTables) { //mode is merge tables
+                else if (CurrentRestaurantMode == FnNumbers.Table_Merge) { //mode is merge tables
                     // The first table clicked becomes the master, and only a table that is not
                     // itself merged into another can be the master. Clicking the master again ends
                     // merge mode.
@@ -839,7 +839,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         SetRestaurantMode(null, true);
                     }
                     else {
-                        RR rr = DbRestaurant.MergeUnmergeTable(null, RestaurantModeMasterDesk, desk, FnNumbers.Restaurant_MergeTables, true, RestaurantModeExeUser);
+                        RR rr = DbRestaurant.MergeUnmergeTable(null, RestaurantModeMasterDesk, desk, FnNumbers.Table_Merge, true, RestaurantModeExeUser);
                         OnRestaurantModeChanged(null, null);
                         if (rr != null) {
                             MsgForm.ShowPopup(rr.Text, rr.IsError);
@@ -847,13 +847,13 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_UnmergeTables) { //mode is unmerge tables
+                else if (CurrentRestaurantMode == FnNumbers.Table_Unmerge) { //mode is unmerge tables
                     // Clicking a table that is not merged ends unmerge mode.
                     if (desk.parentdesk == null) {
                         SetRestaurantMode(null, true);
                     }
                     else {
-                        RR rr = DbRestaurant.MergeUnmergeTable(null, null, desk, FnNumbers.Restaurant_UnmergeTables, true, RestaurantModeExeUser);
+                        RR rr = DbRestaurant.MergeUnmergeTable(null, null, desk, FnNumbers.Table_Unmerge, true, RestaurantModeExeUser);
                         OnRestaurantModeChanged(null, null);
                         if (rr != null) {
                             MsgForm.ShowPopup(rr.Text, rr.IsError);
@@ -861,9 +861,9 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_WaiterArea_Link) { //waiter area
+                else if (CurrentRestaurantMode == FnNumbers.Table_LinkUser) { //waiter area
                     if (RestaurantModeMasterUser != null) {
-                        RR rr = DbRestaurant.SetWaiterArea(null, RestaurantModeMasterUser, null, desk, FnNumbers.Restaurant_WaiterArea_Link, true, RestaurantModeExeUser);
+                        RR rr = DbRestaurant.SetWaiterArea(null, RestaurantModeMasterUser, null, desk, FnNumbers.Table_LinkUser, true, RestaurantModeExeUser);
                         OnRestaurantModeChanged(null, null);
                         if (rr != null) {
                             MsgForm.ShowPopup(rr.Text, rr.IsError);
@@ -871,7 +871,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_MoveTableTab) { //mode is move table
+                else if (CurrentRestaurantMode == FnNumbers.Move_SelectSource) { //mode is move table
                     // The source receipt is found through the executive desk id, so clicking any
                     // part of a merged group finds its single order.
                     Receipts receiptFrom = DbVars.PendingDictDeskReceipts?.TryGetValueOrDefault(desk.ExecutiveDeskId);
@@ -882,7 +882,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                 }
                 //
-                else if (CurrentRestaurantMode == FnNumbers.Restaurant_MoveTableTabDrag) { //mode is move table
+                else if (CurrentRestaurantMode == FnNumbers.Move_SelectDestination) { //mode is move table
                     Receipts receiptTo = DbVars.PendingDictDeskReceipts?.TryGetValueOrDefault(desk.ExecutiveDeskId);
                     if (CurrentMoveTableTabForm != null) {
                         SetRestaurantMode(null, true);
@@ -922,7 +922,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
 
         private void Func_Table_Merge() {
             try {
-                if (CurrentRestaurantMode == FnNumbers.Restaurant_MergeTables) {
+                if (CurrentRestaurantMode == FnNumbers.Table_Merge) {
                     SetRestaurantMode(null, true);
                 }
                 else {
@@ -932,7 +932,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                     SetStatus("Select master table");
                     RestaurantModeExeUser = mergeExeUser;
-                    SetRestaurantMode(FnNumbers.Restaurant_MergeTables);
+                    SetRestaurantMode(FnNumbers.Table_Merge);
                 }
             }
             catch (Exception ex) {
@@ -941,7 +941,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
         }
         private void Func_Table_Unmerge() {
             try {
-                if (CurrentRestaurantMode == FnNumbers.Restaurant_UnmergeTables) {
+                if (CurrentRestaurantMode == FnNumbers.Table_Unmerge) {
                     SetRestaurantMode(null, true);
                 }
                 else {
@@ -951,7 +951,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     }
                     SetStatus("Select table to unmerge.\nClick any unmerged table to finish");
                     RestaurantModeExeUser = unmergeExeUser;
-                    SetRestaurantMode(FnNumbers.Restaurant_UnmergeTables);
+                    SetRestaurantMode(FnNumbers.Table_Unmerge);
                 }
             }
             catch (Exception ex) {
@@ -966,7 +966,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
         /// </summary>
         private void Func_Table_LinkUser(string modeStr) {
             try {
-                if (CurrentRestaurantMode == FnNumbers.Restaurant_WaiterArea_Link) {
+                if (CurrentRestaurantMode == FnNumbers.Table_LinkUser) {
                     SetRestaurantMode(null, true);
                 }
                 else {
@@ -995,10 +995,10 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     RestaurantModeExeUser = levelExeUser;
                     if (string.IsNullOrEmpty(modeStr)) {
                         SetStatus(string.Concat("Select tables to link with ", userSelected.name, ".\nClick 'MISC' button to finish"));
-                        SetRestaurantMode(FnNumbers.Restaurant_WaiterArea_Link);
+                        SetRestaurantMode(FnNumbers.Table_LinkUser);
                     }
                     else if ((modeStr == "ALL") || (modeStr == "NONE")) {
-                        RR rr = DbRestaurant.SetWaiterArea(null, RestaurantModeMasterUser, modeStr, null, FnNumbers.Restaurant_WaiterArea_Link, true, RestaurantModeExeUser);
+                        RR rr = DbRestaurant.SetWaiterArea(null, RestaurantModeMasterUser, modeStr, null, FnNumbers.Table_LinkUser, true, RestaurantModeExeUser);
                         SetRestaurantMode(null, true);
                         OnRestaurantModeChanged(null, null);
                         if (rr != null) {
@@ -1037,11 +1037,11 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     CurrentMoveTableTabForm.ResultEnableMoveMode = false;
                     if ((CurrentMoveTableTabForm.ResultDeskFrom != null) || (CurrentMoveTableTabForm.ResultReceiptFrom != null)) {
                         SetStatus("Select destination TABLE.\nClick 'MISC' button to cancel");
-                        SetRestaurantMode(FnNumbers.Restaurant_MoveTableTabDrag);
+                        SetRestaurantMode(FnNumbers.Move_SelectDestination);
                     }
                     else {
                         SetStatus("Select source TABLE.\nClick 'MISC' button to cancel");
-                        SetRestaurantMode(FnNumbers.Restaurant_MoveTableTab);
+                        SetRestaurantMode(FnNumbers.Move_SelectSource);
                     }
                     return;
                 }
@@ -1067,7 +1067,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         RR rr = DbRestaurant.MoveTableOrTab(null,
                                                                                CurrentMoveTableTabForm.ResultDeskFrom, CurrentMoveTableTabForm.ResultDeskReceiptsFrom, CurrentMoveTableTabForm.ResultReceiptFrom,
                                                                                CurrentMoveTableTabForm.ResultDeskTo, CurrentMoveTableTabForm.ResultReceiptDescrTo,
-                                                                               CurrentMoveTableTabForm.IsMoveTable ? FnNumbers.Restaurant_MoveTable : FnNumbers.Restaurant_MoveTab, true,
+                                                                               CurrentMoveTableTabForm.IsMoveTable ? FnNumbers.Table_Move : FnNumbers.Tab_Move, true,
                                                                                moveExeUser ?? CurrentMoveTableTabForm.ResultAuditTrailExeUser
                         );
                         if (rr != null) {
@@ -1249,11 +1249,11 @@ namespace ePOS.GUI.MainPanels.Restaurant
             try {
                 StopLogoutTimer();
                 //
-                if ((fnnr == FnNumbers.noaction) || (fnnr == FnNumbers.FingerprintCaptured)) {
+                if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.FingerprintCaptured)) {
                     return null;
                 }
                 //special cases
-                if (CurrentRestaurantMode.HasValue && (fnnr != FnNumbers.Restaurant_OpenTableOrTab) && (fnnr != FnNumbers.Restaurant_MergeTables) && (fnnr != FnNumbers.Restaurant_UnmergeTables) && (fnnr != FnNumbers.Restaurant_WaiterArea_Link) && (fnnr != FnNumbers.Restaurant_MoveTableTab) && (fnnr != FnNumbers.Restaurant_MoveTableTabDrag)) {
+                if (CurrentRestaurantMode.HasValue && (fnnr != FnNumbers.Restaurant_OpenTableOrTab) && (fnnr != FnNumbers.Table_Merge) && (fnnr != FnNumbers.Table_Unmerge) && (fnnr != FnNumbers.Table_LinkUser) && (fnnr != FnNumbers.Move_SelectSource) && (fnnr != FnNumbers.Move_SelectDestination)) {
                     SetRestaurantMode(null, true);
                     return null;
                 }
@@ -1264,29 +1264,29 @@ namespace ePOS.GUI.MainPanels.Restaurant
                 //
                 switch (fnnr) {
                     //login/logout
-                    case FnNumbers.Restaurant_LoginPopup:
+                    case FnNumbers.Login_Popup:
                         Func_LoginPopup();
                         break;
-                    case FnNumbers.Restaurant_Login:
+                    case FnNumbers.Login:
                         Func_Login(arg1, arg2);
                         break;
-                    case FnNumbers.Restaurant_Logout:
+                    case FnNumbers.Logout:
                         Func_Logout();
                         break;
                     //clockin/out
-                    case FnNumbers.Restaurant_ClockIn:
+                    case FnNumbers.Clock_In:
                         MainHelper.Func_Clock_In();
                         break;
-                    case FnNumbers.Restaurant_ClockOut:
+                    case FnNumbers.Clock_Out:
                         MainHelper.Func_Clock_Out();
                         break;
-                    case FnNumbers.Restaurant_BreakStart:
+                    case FnNumbers.Clock_Break_Start:
                         MainHelper.Func_Clock_Break_Start();
                         break;
-                    case FnNumbers.Restaurant_BreakEnd:
+                    case FnNumbers.Clock_Break_End:
                         MainHelper.Func_Clock_Break_End();
                         break;
-                    case FnNumbers.EmployeeInfo:
+                    case FnNumbers.Employess_Popup:
                         MainHelper.Func_Empl();
                         break;
 
@@ -1294,10 +1294,10 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     case FnNumbers.Restaurant_OpenTableOrTab:
                         Func_Table_OpenBy_ID(sender);
                         break;
-                    case FnNumbers.Restaurant_OpenTab:
+                    case FnNumbers.Tab_OpenBy_ID:
                         Func_Tab_OpenBy_ID(sender);
                         break;
-                    case FnNumbers.Restaurant_OpenTableByNo:
+                    case FnNumbers.Table_OpenBy_No:
                         Func_Table_OpenBy_No(arg1);
                         break;
                     //tables: new
@@ -1307,317 +1307,317 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     case FnNumbers.Restaurant_NewReturn:
                         Func_Tab_New(Receipts.ReceiptType.ReturnedOrder);
                         break;
-                    case FnNumbers.Restaurant_MergeTables:
+                    case FnNumbers.Table_Merge:
                         Func_Table_Merge();
                         break;
-                    case FnNumbers.Restaurant_UnmergeTables:
+                    case FnNumbers.Table_Unmerge:
                         Func_Table_Unmerge();
                         break;
-                    case FnNumbers.Restaurant_WaiterArea_Link:
+                    case FnNumbers.Table_LinkUser:
                         Func_Table_LinkUser(arg1);
                         break;
                     //move tables/tab
-                    case FnNumbers.Restaurant_MoveTable:
+                    case FnNumbers.Table_Move:
                         Func_Table_Move(true, false);
                         break;
-                    case FnNumbers.Restaurant_MoveTab:
+                    case FnNumbers.Tab_Move:
                         Func_Table_Move(false, false);
                         break;
                     //reassign table/tab
-                    case FnNumbers.Restaurant_TransferTablesToUser:
+                    case FnNumbers.Table_Transfer_Empl:
                         Func_Table_Transfer_Empl();
                         break;
-                    case FnNumbers.Restaurant_TransferTabsToUser:
+                    case FnNumbers.Tab_Transfer_Empl:
                         Func_Tab_Transfer_Empl();
                         break;
                     //reports
-                    case FnNumbers.Restaurant_ReportFlash:
+                    case FnNumbers.Report_Flash:
                         Func_Report_Flash();
                         break;
                     //end of day
-                    case FnNumbers.Restaurant_EOD:
+                    case FnNumbers.End_Of_Day:
                         Func_End_Of_Day();
                         break;
                     //cash related
-                    case FnNumbers.Restaurant_CashDrawerFloat:
+                    case FnNumbers.Float_Enter:
                         MainHelper.Func_CashDrawer_Float(arg1);
                         break;
-                    case FnNumbers.Restaurant_PaidIn:
+                    case FnNumbers.PaidIn_Enter:
                         MainHelper.Func_PaidIn(arg1);
                         break;
-                    case FnNumbers.Restaurant_PaidOut:
+                    case FnNumbers.PaidOut_Enter:
                         MainHelper.Func_PaidOut(arg1);
                         break;
-                    case FnNumbers.Restaurant_PaidIn_Out_Reprint:
+                    case FnNumbers.PaidInOut_Reprint:
                         MainHelper.Func_PaidInOut_Reprint(arg1);
                         break;
                     //misc
-                    case FnNumbers.Restaurant_InvoicePrint:
+                    case FnNumbers.Receipt_Invoice:
                         MainHelper.Func_Receipt_Invoice(null, arg1, arg2);
                         break;
-                    case FnNumbers.Restaurant_CopyPrint:
+                    case FnNumbers.Receipt_Copy:
                         MainHelper.Func_Receipt_Copy(null, arg1, arg2);
                         break;
-                    case FnNumbers.Restaurant_ReceiptLookup:
+                    case FnNumbers.Receipt_Search:
                         Func_Receipt_Search();
                         break;
-                    case FnNumbers.Restaurant_DuplicateReceipt:
+                    case FnNumbers.Receipt_ReOrder:
                         Func_Receipt_ReOrder(null, false, arg1, arg2);
                         break;
-                    case FnNumbers.Restaurant_DuplicateReceipt_AndChangeCustomer:
+                    case FnNumbers.Receipt_Customer_ReOrder:
                         Func_Receipt_ReOrder(null, true, arg1, arg2);
                         break;
-                    case FnNumbers.Restaurant_Recipes_Lookup:
+                    case FnNumbers.Recipe_Lookup:
                         MainHelper.Func_Recipes_Search();
                         break;
-                    case FnNumbers.Restaurant_ArticleQty_SimpleEdit_Current:
-                    case FnNumbers.Restaurant_ArticleQty_SimpleEdit_Lookup:
+                    case FnNumbers.Item_Qty_Edit_Click:
+                    case FnNumbers.Item_Qty_Edit:
                         MainHelper.Func_Article_Qty_Edit_Lookup(null, arg1);
                         break;
-                    case FnNumbers.Restaurant_MenuItemOutOfStock_SimpleEdit_Current:
-                    case FnNumbers.Restaurant_MenuItemOutOfStock_SimpleEdit_Lookup:
+                    case FnNumbers.MenuItem_OutOfStock_Edit_Click:
+                    case FnNumbers.MenuItem_OutOfStock_Edit:
                         MainHelper.Func_MenuItem_OutOfStock_Edit_Lookup(null, null, arg1);
                         break;
-                    case FnNumbers.Restaurant_MenuItemOutOfStock_ClearAll:
+                    case FnNumbers.MenuItem_OutOfStock_ClearAll:
                         MainHelper.Func_MenuItem_OutOfStock_ClearAll();
                         break;
-                    case FnNumbers.Restaurant_ArticleQty_ClearAll:
+                    case FnNumbers.Item_Qty_ClearAll:
                         MainHelper.Func_Article_Qty_ClearAll();
                         break;
-                    case FnNumbers.CustomerAccounts_Search:
+                    case FnNumbers.Customer_Lookup:
                         Func_CustomerLookup(null, arg1, !StrHelper.IsNOE(arg3));
                         break;
                     case FnNumbers.SmsFactory_GetBalance:
                         MainHelper.Func_SmsFactory_GetBalance();
                         break;
-                    case FnNumbers.Restaurant_Balance_Print:
+                    case FnNumbers.Balance_Print:
                         Func_Balance_Print();
                         break;
-                    case FnNumbers.Restaurant_Balance_Pay:
+                    case FnNumbers.Balance_Payment:
                         Func_Balance_Payment();
                         break;
-                    case FnNumbers.Restaurant_Payment_Change:
+                    case FnNumbers.Receipt_PaymentChange:
                         Func_Receipt_PaymentChange();
                         break;
                     //cashdrawer
-                    case FnNumbers.Restaurant_CashDrawer_ButtonOrKbd_Kick:
+                    case FnNumbers.CashDrawer_KickOut:
                         MainHelper.Func_CashDrawer_KickOut(true);
                         break;
-                    case FnNumbers.Restaurant_CashDrawer_Assign:
+                    case FnNumbers.CashDrawer_Assign:
                         MainHelper.Func_CashDrawer_AssignPopup();
                         break;
-                    case FnNumbers.Restaurant_CashDrawer_History:
+                    case FnNumbers.CashDrawer_History:
                         MainHelper.Func_CashDrawer_History();
                         break;
-                    case FnNumbers.Restaurant_CashDrawer_CashUp:
+                    case FnNumbers.CashDrawer_Cashup:
                         MainHelper.Func_CashDrawer_Cashup(null, fnnr);
                         break;
-                    case FnNumbers.Restaurant_CashDrawer_CheckOut:
+                    case FnNumbers.CashDrawer_Checkout:
                         MainHelper.Func_CashDrawer_Checkout(null);
                         break;
                     //hidden function
                     case FnNumbers.Restaurant_MiscHiddenFunctions:
                         MainHelper.Func_Misc();
                         break;
-                    case FnNumbers.Goto_Admin:
+                    case FnNumbers.GoTo_Admin:
                         MainHelper.Func_GoTo_Admin(false);
                         break;
-                    case FnNumbers.Goto_KDS:
+                    case FnNumbers.GoTo_KDS:
                         MainHelper.Func_GoTo_KDS();
                         break;
-                    case FnNumbers.Goto_ODS:
+                    case FnNumbers.GoTo_ODS:
                         MainHelper.Func_GoTo_ODS();
                         break;
-                    case FnNumbers.ExitApp:
+                    case FnNumbers.Exit_Application:
                         MainHelper.Func_ExitApp();
                         break;
-                    case FnNumbers.MainMinimize:
+                    case FnNumbers.Minimize_Application:
                         MainHelper.Func_MinimizeApp();
                         break;
-                    case FnNumbers.SwitchDatabase:
+                    case FnNumbers.Switch_Database:
                         MainHelper.Func_Switch_Database(arg1, arg2, arg3);
                         break;
-                    case FnNumbers.FunctionFromText:
+                    case FnNumbers.Function_FromText:
                         MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2));
                         break;
-                    case FnNumbers.MiscTraceSend:
+                    case FnNumbers.Trace_SendFiles:
                         MainHelper.Func_Trace_SendFiles(true);
                         break;
-                    case FnNumbers.MiscTraceAllOff:
+                    case FnNumbers.Trace_SwitchMode:
                         MainHelper.Func_Trace_SwitchMode();
                         break;
                     //admin
-                    case FnNumbers.Admin_ArticlesMgmt_Articles:
+                    case FnNumbers.GoTo_Admin_Items:
                         new ArticlesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_Customers:
+                    case FnNumbers.GoTo_Admin_Customers:
                         new CustomersUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_Companies:
+                    case FnNumbers.GoTo_Admin_Companies:
                         new CompaniesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_Groups:
+                    case FnNumbers.GoTo_Admin_Groups:
                         new GroupsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_Recipes:
+                    case FnNumbers.GoTo_Admin_Recipes:
                         new RecipesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_Images:
+                    case FnNumbers.GoTo_Admin_Images:
                         new ImagesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ArticlesMgmt_ModifTemplates:
+                    case FnNumbers.GoTo_Admin_Modifiers:
                         new ButtonsMgmtUC.ModifTemplatesUC().PopupEdit();
                         break;
                     //
-                    case FnNumbers.Admin_SystemMgmt_Users:
+                    case FnNumbers.GoTo_Admin_Users:
                         new SystemMgmtUC.UsersUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SystemMgmt_UserJobs:
+                    case FnNumbers.GoTo_Admin_UserJobs:
                         new SystemMgmtUC.UserJobsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SystemMgmt_CashRegisters:
+                    case FnNumbers.GoTo_Admin_POS:
                         new SystemMgmtUC.CRsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SystemMgmt_ReasonCodes:
+                    case FnNumbers.GoTo_Admin_DeleteCodes:
                         new SystemMgmtUC.DeleteCodesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SystemMgmt_Discounts:
+                    case FnNumbers.GoTo_Admin_Discounts:
                         new SystemMgmtUC.DiscountsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SystemMgmt_Gratuities:
+                    case FnNumbers.GoTo_Admin_Gratuities:
                         new SystemMgmtUC.GratuitiesUC().PopupEdit();
                         break;
                     //
-                    case FnNumbers.Admin_ButtonsMgmt_Menus:
+                    case FnNumbers.GoTo_Admin_Menus:
                         new ButtonsMgmtUC.ScreenMenusUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_Periods:
+                    case FnNumbers.GoTo_Admin_Periods:
                         new RestaurantMgmtUC.PeriodsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_DisplayGroups:
+                    case FnNumbers.GoTo_Admin_DisplayGroups:
                         new RestaurantMgmtUC.DisplayGroupsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_PriceLevels:
+                    case FnNumbers.GoTo_Admin_PriceLevels:
                         new RestaurantMgmtUC.PriceLevelsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_KTickets:
+                    case FnNumbers.GoTo_Admin_KTickets:
                         new RestaurantMgmtUC.KTicketsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_OrderStates:
+                    case FnNumbers.GoTo_Admin_OrderStates:
                         new SystemMgmtUC.OrderStatesUC().PopupEdit();
                         break;
                     //
-                    case FnNumbers.Admin_RestaurantMgmt_Desks:
+                    case FnNumbers.GoTo_Admin_Tables:
                         new RestaurantMgmtUC.DesksUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_RestaurantDesigner:
+                    case FnNumbers.GoTo_Admin_RDesigner:
                         new RestaurantMgmtUC.RestaurantDesignerUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_Labels:
+                    case FnNumbers.GoTo_Admin_Labels:
                         new RestaurantMgmtUC.LabelsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_RestaurantMgmt_KitchenNotes:
+                    case FnNumbers.GoTo_Admin_KitchenNotes:
                         new RestaurantMgmtUC.KitchenNotesUC().PopupEdit();
                         break;
                     //reports
-                    case FnNumbers.Admin_ReportsMgmt_ReportSets:
+                    case FnNumbers.GoTo_Admin_Reports:
                         new ReportsMgmtUC.ReportSetsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_Receipts:
+                    case FnNumbers.GoTo_Admin_Transactions:
                         new ReportsMgmtUC.ReceiptsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_SecLogs:
+                    case FnNumbers.GoTo_Admin_AuditTrail:
                         new ReportsMgmtUC.SecLogsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_UserSessions:
+                    case FnNumbers.GoTo_Admin_UserSessions:
                         new ReportsMgmtUC.UserSessionsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_Clockins:
+                    case FnNumbers.GoTo_Admin_Clockins:
                         new ReportsMgmtUC.ClockinsUC(true).PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_EODs:
+                    case FnNumbers.GoTo_Admin_Eods:
                         new ReportsMgmtUC.EodsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_CashUps:
+                    case FnNumbers.GoTo_Admin_Cashups:
                         new ReportsMgmtUC.CashupsUC().PopupEdit();
                         break;
                     //payments
-                    case FnNumbers.Admin_PaymentsMgmt_Payments:
+                    case FnNumbers.GoTo_Admin_Payments:
                         new PaymentsMgmtUC.PaymentsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_PaymentsMgmt_Currencies:
+                    case FnNumbers.GoTo_Admin_Currencies:
                         new PaymentsMgmtUC.CurrenciesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_PaymentsMgmt_Banknotes:
+                    case FnNumbers.GoTo_Admin_Denominations:
                         new PaymentsMgmtUC.BanknotesUC().PopupEdit();
                         break;
                     //settings
-                    case FnNumbers.Admin_SettingsMgmt_TerminalSettings:
+                    case FnNumbers.GoTo_Admin_TerminalSettings:
                         new SettingsMgmtUC.TerminalSettingsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_DevGroups:
+                    case FnNumbers.GoTo_Admin_PrinterGroups:
                         new SettingsMgmtUC.DevGroupsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_DevProfiles:
+                    case FnNumbers.GoTo_Admin_DevProfiles:
                         new SettingsMgmtUC.DevProfilesUC().PopupEdit();
                         break;
                     //
-                    case FnNumbers.Admin_SettingsMgmt_StoreSetts:
+                    case FnNumbers.GoTo_Admin_StoreSettings:
                         new SettingsMgmtUC.StoreSettingsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_Permissions:
+                    case FnNumbers.GoTo_Admin_Permissions:
                         new SettingsMgmtUC.PermissionsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_Departments:
+                    case FnNumbers.GoTo_Admin_Departments:
                         new SettingsMgmtUC.DepartmentsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_RevCenters:
+                    case FnNumbers.GoTo_Admin_RevCenters:
                         new SettingsMgmtUC.RevCentersUC().PopupEdit();
                         break;
                     //support
-                    case FnNumbers.Admin_SupportMgmt_SupportSetts:
+                    case FnNumbers.GoTo_Admin_SupportSettings:
                         new SupportMgmtUC.SupportSettingsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_Menus:
+                    case FnNumbers.GoTo_Admin_Menus_All:
                         new ButtonsMgmtUC.MenusUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_SecProfiles:
+                    case FnNumbers.GoTo_Admin_SecProfiles:
                         new SystemMgmtUC.SecProfilesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_Taxes:
+                    case FnNumbers.GoTo_Admin_Taxes:
                         new SupportMgmtUC.TaxesUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_NewInstall:
+                    case FnNumbers.GoTo_Admin_NewInstall:
                         new SupportMgmtUC.NewInstallUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_WipeOut:
+                    case FnNumbers.GoTo_Admin_WipeOut:
                         new SupportMgmtUC.WipeOutUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_ApiAuth:
+                    case FnNumbers.GoTo_Admin_ApiAuths:
                         new SupportMgmtUC.ApiAuthsUC().PopupEdit();
                         break;
                     //
-                    case FnNumbers.Admin_SettingsMgmt_OutOrders:
+                    case FnNumbers.GoTo_Admin_OutOrders:
                         new SettingsMgmtUC.OutOrdersUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SettingsMgmt_OutPayments:
+                    case FnNumbers.GoTo_Admin_OutPayments:
                         new SettingsMgmtUC.OutPaymentsUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_SupportMgmt_RunSql:
+                    case FnNumbers.GoTo_Admin_RunSql:
                         new SupportMgmtUC.RunSqlUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_ReportsMgmt_Messages:
+                    case FnNumbers.GoTo_Admin_Messages:
                         new ReportsMgmtUC.MessagesUC().PopupEdit();
                         break;
                     //help
-                    case FnNumbers.Admin_HelpMgmt_Help:
+                    case FnNumbers.GoTo_Admin_Help:
                         new HelpMgmtUC.HelpUC().PopupEdit();
                         break;
-                    case FnNumbers.Admin_HelpMgmt_Welcome:
+                    case FnNumbers.GoTo_Admin_Welcome:
                         new HelpMgmtUC.WelcomeUC().PopupEdit();
                         break;
                     //noop
-                    case FnNumbers.noaction:
+                    case FnNumbers.NotSet:
                         break;
                     //
                     default:

@@ -78,7 +78,7 @@ namespace ePOS.GUI.MainPanels.Settle
                         GUIs.CtrlHelper.BeginInvoke(this, () =>
                         {
                             // An account payment for the customer identified by fingerprint.
-                            this.CallFunction(customer, FnNumbers.AddOfficePayment, Payments.OnAccountId.ToString(), null, customer.id.ToString(), false);
+                            this.CallFunction(customer, FnNumbers.Payment_Add, Payments.OnAccountId.ToString(), null, customer.id.ToString(), false);
                         });
                 }
             }
@@ -162,14 +162,14 @@ namespace ePOS.GUI.MainPanels.Settle
                 //Cash
                 if (e.KeyCode == Keys.F2)
                 {
-                    this.Func_Payment_AddEdit(null, FnNumbers.AddOfficePayment, Payments.CashId.ToString(), null, null);
+                    this.Func_Payment_AddEdit(null, FnNumbers.Payment_Add, Payments.CashId.ToString(), null, null);
                     return true;
                 }
 
                 //Credit
                 if (e.KeyCode == Keys.F3)
                 {
-                    this.Func_Payment_AddEdit(null, FnNumbers.AddOfficePayment, Payments.CreditCardId.ToString(), null, null);
+                    this.Func_Payment_AddEdit(null, FnNumbers.Payment_Add, Payments.CreditCardId.ToString(), null, null);
                     return true;
                 }
 
@@ -183,7 +183,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 //Tip
                 if (e.KeyCode == Keys.F5)
                 {
-                    MainHelper.Func_Receipt_Tip_Predefined(FnNumbers.AddTip_Fixed, null);
+                    MainHelper.Func_Receipt_Tip_Predefined(FnNumbers.Receipt_Tip_Predefined, null);
                     return true;
                 }
 
@@ -336,7 +336,7 @@ namespace ePOS.GUI.MainPanels.Settle
                     Customers customer = Customers.GetByNr(null, customerNr, "*");
                     if (customer == null)
                         return false;
-                    this.Func_Payment_AddEdit(null, FnNumbers.AddOfficePayment, Payments.OnAccountId.ToString(), null, customer, true);
+                    this.Func_Payment_AddEdit(null, FnNumbers.Payment_Add, Payments.OnAccountId.ToString(), null, customer, true);
                     return true;
                 }
 
@@ -349,7 +349,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 Customers entcustomer = Customers.GetByNr(null, nr, "*");
                 if (entcustomer == null)
                     return false;
-                this.Func_Payment_AddEdit(null, FnNumbers.AddOfficePayment, Payments.OnAccountId.ToString(), null, entcustomer, false);
+                this.Func_Payment_AddEdit(null, FnNumbers.Payment_Add, Payments.OnAccountId.ToString(), null, entcustomer, false);
                 return true;
             }
             catch (Exception ex)
@@ -368,7 +368,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 Customers customer = Customers.GetByVIPcard(null, strVipdata);
                 if (customer == null)
                     return false;
-                this.Func_Payment_AddEdit(null, FnNumbers.AddOfficePayment, Payments.OnAccountId.ToString(), null, customer, false);
+                this.Func_Payment_AddEdit(null, FnNumbers.Payment_Add, Payments.OnAccountId.ToString(), null, customer, false);
                 return true;
             }
             catch (Exception ex)
@@ -390,7 +390,7 @@ namespace ePOS.GUI.MainPanels.Settle
         private GUIs.Common.Settle.PaymentLines paymentLines1;
 
         public SettleUC()
-            : base(FlexPanels.CtrlModes.c_settle)
+            : base(FlexPanels.CtrlModes.Settlement)
         {
             // Set only during construction so child controls can find this panel; cleared once
             // construction is done.
@@ -570,7 +570,7 @@ namespace ePOS.GUI.MainPanels.Settle
             {
                 if (this.StartupFnNr.HasValue)
                 {
-                    if (this.StartupFnNr.Value == FnNumbers.AddOfficePayment)
+                    if (this.StartupFnNr.Value == FnNumbers.Payment_Add)
                     {
                         this.CallFunction(null, this.StartupFnNr.Value, this.StartupFnArg1, this.StartupFnArg2);
                     }
@@ -1187,7 +1187,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 // panel is still the current one.
                 this.StopLogoutTimer();
 
-                if (fnnr == FnNumbers.None ||
+                if (fnnr == FnNumbers.NotSet ||
                     fnnr == FnNumbers.SaveOrder)
                 {
                     return null;
@@ -1200,59 +1200,59 @@ namespace ePOS.GUI.MainPanels.Settle
                 switch (fnnr)
                 {
                     //Entering office payment
-                    case FnNumbers.AddOfficePayment:
-                    case FnNumbers.SetAmountToOfficePayment:
-                    case FnNumbers.SetTipToOfficePayment:
-                    case FnNumbers.SetCashBackToOfficePayment:
-                    case FnNumbers.SetBaseToOfficePayment:
+                    case FnNumbers.Payment_Add:
+                    case FnNumbers.Payment_Edit_Total:
+                    case FnNumbers.Payment_Edit_Tip:
+                    case FnNumbers.Payment_Edit_Cashback:
+                    case FnNumbers.Payment_Edit_Base:
                         this.Func_Payment_AddEdit(sender, fnnr, arg1, arg2, arg3, false);
                         break;
 
 
                     //Removing payment
-                    case FnNumbers.RemoveOfficePayment:
+                    case FnNumbers.Payment_Remove:
                         this.Func_Payment_Remove();
                         break;
 
-                    case FnNumbers.GuestCheckPrintEdit:
+                    case FnNumbers.Order_GuestCheckPrint:
                         this.Func_Order_GuestCheckPrint();
                         break;
 
                     //Adding predefined tip %
-                    case FnNumbers.AddTip_Fixed:
+                    case FnNumbers.Receipt_Tip_Predefined:
                         MainHelper.Func_Receipt_Tip_Predefined(fnnr, arg1);
                         break;
 
 
                     //Adding predefined discount %
-                    case FnNumbers.AddDiscount_Fixed:
+                    case FnNumbers.Receipt_Discount_Predefined:
                         MainHelper.Func_Receipt_Discount_Predefined(arg1, null, false);
                         break;
 
 
                     //service charge
                     case FnNumbers.ServiceChargeSetOrClear_FnPrefix:
-                    case FnNumbers.ServiceChargePercentOverride:
-                    case FnNumbers.ServiceChargeAmountOverride:
+                    case FnNumbers.ServiceCharge_Percentage:
+                    case FnNumbers.ServiceCharge_Amount:
                         MainHelper.Func_ServiceChargeOverride_SetClear(fnnr, arg1);
                         break;
 
 
                     //Surcharge
-                    case FnNumbers.AddManualPercSurcharge:
-                    case FnNumbers.AddManualFixSurcharge:
+                    case FnNumbers.Surcharge_Percentage:
+                    case FnNumbers.Surcharge_Amount:
                         MainHelper.Func_Surcharge(sender, fnnr, arg1, arg2, arg3);
                         break;
 
 
                     //Surcharge Clear
-                    case FnNumbers.SurchargeClear:
+                    case FnNumbers.Surcharge_ClearAll:
                         MainHelper.Func_Surcharge_Clear(null);
                         break;
 
 
                     //Cash drawer KickOut This.POS
-                    case FnNumbers.KickOutCashDrawer_ThisPosNumber:
+                    case FnNumbers.CashDrawer_KickOut:
                         MainHelper.Func_CashDrawer_KickOut(true);
                         break;
 
@@ -1260,7 +1260,7 @@ namespace ePOS.GUI.MainPanels.Settle
                     case FnNumbers.OrderCancel:
                         this.Func_Cancel();
                         break;
-                    case FnNumbers.SettleReceipt:
+                    case FnNumbers.Finalize:
                         this.Func_Finalize();
                         break;
 
@@ -1274,11 +1274,11 @@ namespace ePOS.GUI.MainPanels.Settle
                         break;
 
                     //Send log files
-                    case FnNumbers.Send_Trace_Files:
+                    case FnNumbers.Trace_SendFiles:
                         MainHelper.Func_Trace_SendFiles(true);
                         break;
                     //Trace mode switch
-                    case FnNumbers.TraceMode_FunctionSwitch:
+                    case FnNumbers.Trace_SwitchMode:
                         MainHelper.Func_Trace_SwitchMode();
                         break;
 
@@ -1320,7 +1320,7 @@ namespace ePOS.GUI.MainPanels.Settle
 
                 bool rpfinalized = receipt.IsRpChangedOrFinalized;
 
-                if (fnnr == FnNumbers.AddOfficePayment &&
+                if (fnnr == FnNumbers.Payment_Add &&
                     receipt.IsPurchaseOrRefundType)
                 {
                     // Purchases are fully paid when the rest due is zero or below; refunds carry
@@ -1431,7 +1431,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 List<SecLogs> seclogs = new List<SecLogs>();
                 Users user;
 
-                if (fnnr == FnNumbers.AddOfficePayment)
+                if (fnnr == FnNumbers.Payment_Add)
                 {
                     SecLogs sl;
                     if (!MainHelper.CheckLevel(payment.secprofile, String.Format("Add {0} payment", payment.name),
@@ -1516,7 +1516,7 @@ namespace ePOS.GUI.MainPanels.Settle
                     if (payment.issurcharge && !rpfinalized)
                     {
                         surchargeRItem = MainHelper.Func_Surcharge(null,
-                            (payment.IsSurchargePercentageType ? FnNumbers.AddManualPercSurcharge : FnNumbers.AddManualFixSurcharge),
+                            (payment.IsSurchargePercentageType ? FnNumbers.Surcharge_Percentage : FnNumbers.Surcharge_Amount),
                             null, null, null, payment, true, true).GetTag() as RItems;
                         if (surchargeRItem == null)
                             return;
@@ -1556,13 +1556,13 @@ namespace ePOS.GUI.MainPanels.Settle
                     }
 
                     // The edit dialog starts from the field that the function number targets.
-                    if (fnnr == FnNumbers.SetAmountToOfficePayment)
+                    if (fnnr == FnNumbers.Payment_Edit_Total)
                         amount = rpayment.total_currency_brutto;
-                    else if (fnnr == FnNumbers.SetTipToOfficePayment)
+                    else if (fnnr == FnNumbers.Payment_Edit_Tip)
                         amount = rpayment.tip_brutto;
-                    else if (fnnr == FnNumbers.SetCashBackToOfficePayment)
+                    else if (fnnr == FnNumbers.Payment_Edit_Cashback)
                         amount = rpayment.cashback_brutto;
-                    else if (fnnr == FnNumbers.SetBaseToOfficePayment)
+                    else if (fnnr == FnNumbers.Payment_Edit_Base)
                         amount = rpayment.base_brutto;
                 }
 
@@ -1576,7 +1576,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 Int32? zapperRefundInt = null;
                 String zapperRefundStr = null;
 
-                if (fnnr == FnNumbers.AddOfficePayment && receipt.IsRefundType && payment.IsTypeZapper && ApiZapper.IsZapperEnabledAndAuthenticated)
+                if (fnnr == FnNumbers.Payment_Add && receipt.IsRefundType && payment.IsTypeZapper && ApiZapper.IsZapperEnabledAndAuthenticated)
                 {
                     if (YesNoForm.ShowPopup("Do you want to process a refund via the Zapper server? You will need to select the specific payment to refund.") == true)
                     {
@@ -1592,7 +1592,7 @@ namespace ePOS.GUI.MainPanels.Settle
                     }
                 }
 
-                LyHmsOutPayment lyHmsOutPayment = null;
+                OutPayments lyHmsOutPayment = null;
                 String hmsAccountId = null;
                 String hmsSelectedPosting = null;
 
@@ -1607,7 +1607,7 @@ namespace ePOS.GUI.MainPanels.Settle
                     lyHmsOutPayment = onepaymentform.ResultLyHmsOutPayment;
                     // Caps the refund to the total of the Zapper payment chosen above. The refund
                     // fields are only set when the user picked a payment in the refund branch.
-                    if (fnnr == FnNumbers.AddOfficePayment && receipt.IsPurchaseOrRefundType && payment.IsTypeZapper && ApiZapper.IsZapperEnabledAndAuthenticated && zapperRefundStr.IsNotNOE() && zapperRefundInt.HasValue && zapperRefundTotal.HasValue)
+                    if (fnnr == FnNumbers.Payment_Add && receipt.IsPurchaseOrRefundType && payment.IsTypeZapper && ApiZapper.IsZapperEnabledAndAuthenticated && zapperRefundStr.IsNotNOE() && zapperRefundInt.HasValue && zapperRefundTotal.HasValue)
                     {
                         if (amount != null && Math.Abs((decimal)amount) > zapperRefundTotal.Value)
                         {
@@ -1712,7 +1712,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 }
 
                 RR rrf = null;
-                if (fnnr == FnNumbers.AddOfficePayment)
+                if (fnnr == FnNumbers.Payment_Add)
                 {
                     if (res && amount != null)
                     {
@@ -1747,7 +1747,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 {
                     // A PayFast card payment is added first as "not sent", then this form performs
                     // it; only on success is the line marked Paid and saved.
-                    if (fnnr == FnNumbers.AddOfficePayment &&
+                    if (fnnr == FnNumbers.Payment_Add &&
                         rpayment != null &&
                         rpayment.IsPaymentTypeCreditCard &&
                         rpayment.IsIntegrationTypePayFast &&

@@ -332,7 +332,7 @@ namespace ePOS.GUI.MainPanels.Split
                     return;
                 // The order screen is reactivated only when the split is applied successfully; on
                 // failure the split screen stays open.
-                if (MainHelper.Func_Apply_SplitTransfer(this.CurrentSplitLines, StandardUtilities.FnNumbers.F721_APPLY_SPLIT_2, true, this.AuditTrailExeUser, null))
+                if (MainHelper.Func_Apply_SplitTransfer(this.CurrentSplitLines, StandardUtilities.FnNumbers.Split_Check, true, this.AuditTrailExeUser, null))
                 {
                     //Set form
                     GuiVars.FormMain.ActivateMain(FormMain.me.ucOrder);
@@ -351,7 +351,7 @@ namespace ePOS.GUI.MainPanels.Split
             try
             {
                 // System and empty function numbers are ignored before any confirmation is asked.
-                if (fnnr == FnNumbers.F0_SYSTEM_FUNCTION || fnnr == FnNumbers.F1_EMPTY) return null;
+                if (fnnr == FnNumbers.NotSet || fnnr == FnNumbers.NotSetNonFocus) return null;
 
                 // When yesno is set, the user must answer Yes or the function is skipped.
                 if (yesno && MessageBox.Show("Are you sure you want to use this function?", "?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
@@ -359,57 +359,57 @@ namespace ePOS.GUI.MainPanels.Split
 
                 switch (fnnr)
                 {
-                    case FnNumbers.F95002_SPLIT_CANCEL:
+                    case FnNumbers.Logout:
                         this.Func_Cancel_Split();
                         break;
-                    case FnNumbers.F95009_SPLIT_APPLY:
+                    case FnNumbers.Finalize:
                         this.Func_Apply_Split();
                         break;
-                    case FnNumbers.F631_SPLIT_ALLSPLITEVENLY:
+                    case FnNumbers.Split_Evenly:
                         this.Func_Split_All_Evenly();
                         break;
-                    case FnNumbers.F632_SPLIT_COMBINEALL:
+                    case FnNumbers.Split_Combine_All:
                         this.Func_Split_Combine_All();
                         break;
-                    case FnNumbers.F235_SPLIT_LINE_SEAT:
+                    case FnNumbers.Order_Add:
                         this.Func_Seat_Add();
                         break;
-                    case FnNumbers.F230_SPLIT_POPUP:
+                    case FnNumbers.Order_Popup:
                         this.Func_Seat_Popup(sender);
                         break;
-                    case FnNumbers.F201_SPLIT_BASKET_MOVE_UP:
+                    case FnNumbers.Basket_Up:
                         MainHelper.Func_CheckLines_BasketMoveUp(this);
                         break;
-                    case FnNumbers.F202_SPLIT_BASKET_MOVE_DOWN:
+                    case FnNumbers.Basket_Down:
                         MainHelper.Func_CheckLines_BasketMoveDown(this);
                         break;
-                    case FnNumbers.F203_SPLIT_BASKET_MOVE_UP_END:
+                    case FnNumbers.Basket_Up_End:
                         MainHelper.Func_CheckLines_BasketMoveUpEnd(this);
                         break;
-                    case FnNumbers.F204_SPLIT_BASKET_MOVE_DOWN_END:
+                    case FnNumbers.Basket_Down_End:
                         MainHelper.Func_CheckLines_BasketMoveDownEnd(this);
                         break;
-                    case FnNumbers.F205_SPLIT_BASKET_SELECT_ALL:
+                    case FnNumbers.Basket_Select_All:
                         MainHelper.Func_CheckLines_Basket_Select_All(this);
                         break;
-                    case FnNumbers.F206_SPLIT_BASKET_SELECT_NONE:
+                    case FnNumbers.Basket_Select_None:
                         MainHelper.Func_CheckLines_Basket_Select_None(this);
                         break;
-                    case FnNumbers.F621_SPLIT_SELECT:
+                    case FnNumbers.Flag_Split_Select:
                         MainHelper.Func_Flag_Split_Select(this);
                         break;
-                    case FnNumbers.F624_SPLIT_COMBINE:
+                    case FnNumbers.Flag_Split_Combine:
                         MainHelper.Func_Flag_Split_Combine(this);
                         break;
-                    case FnNumbers.F622_SPLIT_SPLIT_ITEM:
+                    case FnNumbers.Flag_Split_SplitItem:
                         MainHelper.Func_Flag_Split_SplitItem(this);
                         break;
-                    case FnNumbers.F623_SPLIT_UNSPLIT_ITEM:
+                    case FnNumbers.Flag_Split_UnsplitItem:
                         MainHelper.Func_Flag_Split_UnsplitItem(this);
                         break;
                     // This case is never reached, since the system function number already
                     // returned above; it keeps the number out of the not-implemented message.
-                    case FnNumbers.F0_SYSTEM_FUNCTION:
+                    case FnNumbers.NotSet:
                         break;
                     default:
                         this.SetStatus(string.Format("'{0}' function not implemented...", fnnr), true);
@@ -428,7 +428,7 @@ namespace ePOS.GUI.MainPanels.Split
             {
                 // Focus is put back on the split lines after every function but the empty one,
                 // even after an exception or an early return.
-                if (fnnr != FnNumbers.F1_EMPTY)
+                if (fnnr != FnNumbers.NotSetNonFocus)
                     this.SetFocus();
             }
         }

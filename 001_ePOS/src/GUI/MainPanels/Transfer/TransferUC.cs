@@ -29,7 +29,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 		#region Init / Overrides
 
 		public TransferUC()
-			: base(CtrlModes.Order_And_Touch)
+			: base(CtrlModes.Order)
 		{
 			Manager.GuiVars.CurrentMainPanel = this;
 			InitializeComponent();
@@ -324,7 +324,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 		{
 			try
 			{
-				if ((fnnr == FnNumbers.None) || (fnnr == FnNumbers.CustomerDisplayActivate))
+				if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.CustomerDisplayActivate))
 				{
 					return null;
 				}
@@ -397,7 +397,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 						MainHelper.Func_Flag_Split_UnsplitItem(this);
                         break;
 
-                    case FnNumbers.None:
+                    case FnNumbers.NotSet:
 						break;
 					default:
 						SetStatus(String.Format("'{0}' function not implemented...", fnnr), true);

@@ -1,14 +1,9 @@
 using GUIs.Raw;
-using GUIs.Common.GridGlobal;
-using GUIs.Common.GridOption;
 using Krypton.Toolkit;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Foundations;
 using StandardUtilities;
-using StandardUtilities.Logging;
 using StandardPure;
-using StandardPure.Generics;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
-using ePOS.GUI.Utils.DataBinding;
 using SD = StandardDataDb;
-using BL = StandardDataDb.Entities.BaseEntity;
 using SU = StandardUtilities;
 using SP = StandardPure;
 

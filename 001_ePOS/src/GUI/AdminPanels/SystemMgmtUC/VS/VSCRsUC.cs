@@ -1,11 +1,6 @@
 using StandardDataDb;
-using StandardDataDb.ActivityLog;
 using StandardDataDb.Entities;
-using StandardDataDb.Enums;
 using StandardUtilities;
-using StandardUtilities.Adapters;
-using StandardUtilities.CustomEventClass;
-using StandardUtilities.Others;
 using System.Windows.Forms;
 
 namespace ePOS.GUI.AdminPanels.SystemMgmtUC.VS {

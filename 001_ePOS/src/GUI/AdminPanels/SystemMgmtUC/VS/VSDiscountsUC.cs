@@ -1,6 +1,4 @@
-using StandardDataDb.ActivityLog;
 using StandardDataDb.Entities;
-using StandardUtilities.Adapters;
 using System.Windows.Forms;
 
 namespace ePOS.GUI.AdminPanels.SystemMgmtUC.VS {

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using StandardUtilities;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The till's jobs as its screens run them (OrderUC, SettleUC, SplitUC/TransferUC, KdsUC), through
+    /// the data calls those screens make, against a PostgreSQL database made from the install script,
+    /// signed in as the seeded Admin on cash register 1.
+    /// </summary>
+    public class PosTests
+    {
+        const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+        const string Cs = Server + "epos_postests";
+
+        static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
+        {
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS epos_postests", conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+            {
+                var created = DbSupport.CreateDatabase(Cs, new StreamReader(s).ReadToEnd());
+                if (created != null) return created;
+            }
+            DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
+            DbVars.cfg.InitNHFactory();
+            var login = DbLogin.Login("1234", null, CashRegisters.GetByNrPOSorKDS(null, 1), null);
+            if (login.IsNotOk()) return login.Text;
+            var clockIn = DbLogin.ClockIn(null, null, null);
+            return clockIn.IsNotOk() ? clockIn.Text : null;
+        });
+
+        static Articles Article(string name, decimal price)
+        {
+            var a = new Articles { name = name, isactive = true };
+            a.prices = new HashSet<Prices> { new Prices { article = a, pricelvl = Eatin, brutto = price, isactive = true } };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(a);
+                tx.Commit();
+            }
+            return a;
+        }
+
+        static PriceLevels Eatin => PriceLevels.GetCachedOrGet(null, PriceLevels.EatInId);
+
+        /// <summary>A new order with a 10.00 burger (+1.50 cheese modifier) and a 2.50 drink.</summary>
+        static Receipts Order()
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            var rr = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, null, null, false, true, Receipts.ReceiptType.Purchase, Eatin);
+            Assert.False(rr.IsError, rr.Text);
+            var receipt = rr.Entity.Single();
+            var cheese = new ModifItemActs { modifitem = new ModifItems { article = Article("Cheese", 1.5m) }, isaddcost = true, isactive = true };
+            Buy(receipt, Article("Burger", 10m), 10m, new List<(ModifItemActs, decimal?)> { (cheese, null) });
+            Buy(receipt, Article("Drink", 2.5m), 2.5m, null);
+            return receipt;
+        }
+
+        static void Buy(Receipts receipt, Articles article, decimal price, IList<(ModifItemActs, decimal?)> modifs)
+        {
+            var rr = DbOrder.ArticlePurchaseOrRefund(null, receipt, Eatin, DbVars.session, null, article, null, modifs,
+                price, 1, 0, null, AppSetts.Receipt_GroupByMode, null, false, null, null, 0, false, false, true);
+            Assert.False(rr.IsNotOk(), rr.GetText());
+        }
+
+        [Fact]
+        public void An_order_of_two_articles_with_a_modifier_is_saved_and_totals_right()
+        {
+            var receipt = Order();
+            var saved = Receipts.Get(null, receipt.id, "ritems");
+            Assert.Equal(14m, saved.total_brutto);
+            Assert.Equal(3, saved.ritems.Count(i => !i.IsDeletedStatus));
+            Assert.Equal(1.5m, saved.ritems.Single(i => i.articlename == "Cheese").total_brutto);
+        }
+
+        [Fact]
+        public void Settling_with_cash_closes_the_receipt_and_records_the_payment()
+        {
+            var receipt = Order();
+            Payments.ReloadCache(null, Payments.PreCachedListVid, true); // as SettleUC does when it opens
+            var cash = Payments.GetOrCachedById(null, Payments.CashId, "*");
+            var rr = DbSettle.AddEditPayment(null, false, receipt, FnNumbers.Payment_Add, cash, null, 20m, null, null, null, null, null);
+            Assert.False(rr.IsNotOk(), rr.GetText());
+            rr = DbSettle.FinalizeReceipt(null, false, receipt, DbVars.cashregister, DbVars.CurrentClockin, DbVars.session, ClockHelper.ClockSqlUTC, true);
+            Assert.False(rr.IsNotOk(), rr.GetText());
+
+            var saved = Receipts.Get(null, receipt.id, "rpayments");
+            Assert.True(saved.IsFinishedStatus);
+            Assert.NotNull(saved.finalized);
+            var payment = saved.rpayments.Single(p => p.IsActiveStatus);
+            Assert.Equal(Payments.CashId, payment.payment.id);
+            Assert.Equal(14m, payment.base_brutto);
+            Assert.Equal(6m, payment.cashback_brutto);
+        }
+
+        [Fact]
+        public void Splitting_by_seat_moves_the_seated_item_and_its_total_to_a_new_check()
+        {
+            var receipt = Order();
+            var drink = receipt.ritems.Single(i => i.articlename == "Drink");
+            Assert.False(DbOrder.SetSeat(null, receipt, new[] { drink }, 2, FnNumbers.NotSet).IsNotOk());
+            DbVars.receipt = receipt;
+            DbVars.allreceipts = new List<Receipts> { receipt };
+
+            var checks = Receipts.CloneForSplit(receipt, true);
+            var rr = DbSplit.FinalizeSplitAndTransfer(null, receipt, checks, null, null, null, FnNumbers.Split_Check, false, null, null);
+            Assert.False(rr.IsNotOk(), rr.GetText());
+
+            var first = Receipts.Get(null, receipt.id, "ritems");
+            Assert.Equal(new[] { "Burger", "Cheese" }, first.ritems.Where(i => i.IsActiveStatus).Select(i => i.articlename).OrderBy(n => n));
+            Assert.Equal(11.5m, first.total_brutto);
+            var second = Receipts.Get(null, checks.Single(c => c.guestnr == 2).id, "ritems");
+            Assert.Equal("Drink", second.ritems.Single(i => i.IsActiveStatus).articlename);
+            Assert.Equal(first.splitnr, second.splitnr);
+        }
+
+        [Fact]
+        public void Moving_a_tab_to_a_table_takes_its_items_along()
+        {
+            var receipt = Order();
+            DbRestaurant.DeactivateReceipts(null, new List<Receipts> { receipt });
+            var table = new Desks { name = "T1", isactive = true };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(table);
+                tx.Commit();
+            }
+
+            var rr = DbRestaurant.MoveTableOrTab(null, null, null, receipt, table, null, FnNumbers.Tab_Move);
+            Assert.False(rr.IsNotOk(), rr.GetText());
+
+            var moved = Receipts.Get(null, receipt.id, "ritems", "desk");
+            Assert.Equal(table.id, moved.desk.id);
+            Assert.Equal(3, moved.ritems.Count(i => i.IsActiveStatus));
+        }
+
+        [Fact]
+        public void A_fired_order_reaches_the_kitchen_ticket_and_is_bumped()
+        {
+            var receipt = Order();
+            // As MainHelper.SendToKitchen fires the order: one ticket with the order's parent items.
+            var now = ClockHelper.ClockSqlUTC;
+            var parents = receipt.ritems.Where(i => i.IsParent).ToList();
+            var ticket = new KTickets(KTickets.KTicketType.Sent, KTickets.KTicketStatus.Sent, receipt, ++receipt.kticketnr, now, DbVars.cashregister);
+            foreach (var ritem in parents)
+                ticket.kritems.Add(new KRItems(null, KRItems.KRItemType.Sent, KRItems.KRItemStatus.Sent, ticket, ritem));
+            Assert.True(DbRestaurant.SetKitchenPrintedAndCreateKitchenTickets(null, now, new[] { ticket }, parents, null, null, null, null));
+
+            var onKds = KTickets.ListActiveForKds(null, true, "*").Single(t => t.id == ticket.id);
+            Assert.Equal(new[] { "Burger", "Drink" }, onKds.kritems.Select(k => k.ritem.articlename).OrderBy(n => n));
+            Assert.False(DbKds.BumpTicket(null, onKds, DbVars.cashregister, DbVars.user, null).IsNotOk());
+            Assert.True(KTickets.Get(null, ticket.id).IsBumpedStatus);
+            Assert.DoesNotContain(KTickets.ListActiveForKds(null, true), t => t.id == ticket.id);
+            Assert.True(DbKds.BumpTicket(null, onKds, DbVars.cashregister, DbVars.user, null).IsNotOk());
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using StandardUtilities;
+using Xunit;
+
+// The data jobs keep their state in statics (DbVars.cfg, the settings caches), so test classes that
+// sign in or read settings must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Rules of the data entities that the jobs rest on: settings lookups and cache, entity
+    /// validation and receipt totals.
+    /// </summary>
+    public class StandardDataDbTests
+    {
+        const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+        const string Cs = Server + "epos_sddbtests";
+
+        static readonly Lazy<string> Created = new Lazy<string>(() =>
+        {
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS epos_sddbtests WITH (FORCE)", conn).ExecuteNonQuery();
+            }
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("CREATE DATABASE epos_sddbtests", conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+            using (var conn = new NpgsqlConnection(Cs))
+            {
+                conn.Open();
+                new NpgsqlCommand(new StreamReader(s).ReadToEnd(), conn).ExecuteNonQuery();
+            }
+            return null;
+        });
+
+        [Fact]
+        public void Settings_cache_takes_the_narrowest_row_for_the_register_and_user()
+        {
+            Assert.Null(Created.Value);
+            DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
+            var cr = new CashRegisters();
+            var user = new Users { name = "T" };
+            var manager = new SecProfiles { name = "Manager", displayweight = 5 };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(cr);
+                s.Save(user);
+                s.Save(manager);
+                tx.Commit();
+            }
+
+            Assert.True(AppSetts.SetBool(null, "t_flag", true));
+            AppSetts.SetBool(null, "t_flag", false, cr);
+            AppSetts.SetBool(null, "t_flag", true, cr, null, user);
+            AppSetts.SetSecProfile(null, "t_secpro", manager);
+            Assert.True(AppSetts.ReloadCache(null, null, true));
+
+            Assert.True(AppSetts.GetCachedBool("t_flag", false));
+            Assert.False(AppSetts.GetCachedBool("t_flag", true, cr));
+            Assert.True(AppSetts.GetCachedBool("t_flag", false, cr, null, user));
+            Assert.False(AppSetts.GetCachedBool("t_flag", true, cr, null, new Users()));
+            Assert.Equal(7, AppSetts.GetCachedInt("t_missing", 7));
+
+            // A security profile setting gates by level; no profile set means no gate.
+            DbVars.ExeLevel = 3;
+            Assert.False(AppSetts.HasLevelCurrents("t_secpro"));
+            Assert.True(AppSetts.HasLevelCurrents("t_no_secpro"));
+            DbVars.ExeLevel = 5;
+            Assert.True(AppSetts.HasLevelCurrents("t_secpro"));
+            DbVars.ClearExeLevel();
+
+            AppSetts.DeleteExactSetting(null, "t_flag", cr);
+            Assert.True(AppSetts.ReloadCache(null, null, true));
+            Assert.True(AppSetts.GetCachedBool("t_flag", false, cr));
+        }
+
+        [Fact]
+        public void Settings_set_lookups_fall_back_to_the_default_for_missing_and_null_values()
+        {
+            var profile = new SecProfiles { name = "Manager", displayweight = 5 };
+            ISet<AppSetts> set = new HashSet<AppSetts>
+            {
+                new AppSetts("kds_rows") { valueint = 3 },
+                new AppSetts("no_int") { valueint = null, valuestr = "x" },
+                new AppSetts("print") { valuebool = false },
+                new AppSetts("secpro_bo_users") { valuesecprofile = profile },
+            };
+
+            Assert.Equal(3, set.GetInt("kds_rows", 7));
+            Assert.Equal(7, set.GetInt("missing", 7));
+            Assert.Equal(7, set.GetInt("no_int", 7));
+            Assert.Null(set.GetIntNullable("no_int"));
+            Assert.Equal("x", set.GetStr("no_int"));
+            Assert.False(set.GetBool("print", true));
+            Assert.True(set.GetBool("Print", true)); // names are case sensitive
+            Assert.Same(profile, set.GetSecProfile("secpro_bo_users"));
+            Assert.Equal(9, ((ISet<AppSetts>)null).GetInt("kds_rows", 9));
+        }
+
+        [Fact]
+        public void Validation_rejects_an_empty_name_and_a_zero_rate()
+        {
+            var note = new Banknotes { name = "", rate = 10 };
+            Assert.Equal(DbRR.DbResult.ERROR_INVALID, note.ValidateSaveOrUpdate(null, null, null).GetResult());
+            note.name = "Ten";
+            Assert.True(note.ValidateSaveOrUpdate(null, null, null).IsOk());
+            Assert.Equal("Rate cannot be zero!", note.ValidateSaveOrUpdate(null, Banknotes.Properties.rate, 0m).GetMessage());
+            Assert.Equal("Name cannot be empty!", new Companies().ValidateSaveOrUpdate(null, null, null).GetMessage());
+        }
+
+        [Fact]
+        public void Receipt_totals_count_active_items_discount_and_payments_into_the_rest_due()
+        {
+            var receipt = new Receipts { typeEnum = Receipts.ReceiptType.Purchase, discount_rate = 0.1m };
+            receipt.ritems = new HashSet<RItems>
+            {
+                new RItems { typeEnum = RItems.RItemType.Item, statusEnum = RItems.RItemStatus.Active, total_brutto = 10m, total_netto = 10m, total_qty = 1 },
+                new RItems { typeEnum = RItems.RItemType.Item, statusEnum = RItems.RItemStatus.Active, total_brutto = 5m, total_netto = 5m, total_qty = 2 },
+                new RItems { typeEnum = RItems.RItemType.Item, statusEnum = RItems.RItemStatus.Voided, total_brutto = 3m, total_netto = 3m, total_qty = 1 },
+            };
+            receipt.rpayments = new HashSet<RPayments>
+            {
+                new RPayments { statusEnum = RPayments.RPaymentStatus.Active, total_brutto = 10m, base_brutto = 10m },
+                new RPayments { statusEnum = RPayments.RPaymentStatus.Voided, total_brutto = 99m, base_brutto = 99m },
+            };
+
+            receipt.CalculateTotals();
+
+            Assert.Equal(15m, receipt.ri_total_brutto);
+            Assert.Equal(3, receipt.ri_total_qty);
+            Assert.Equal(3m, receipt.ri_total_void_brutto);
+            Assert.Equal(-1.5m, receipt.discount_brutto);
+            Assert.Equal(13.5m, receipt.total_brutto);
+            Assert.Equal(10m, receipt.rp_base_brutto);
+            Assert.Equal(3.5m, receipt.total_rest_brutto);
+        }
+    }
+}
