@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NHibernate;
 using NHibernate.Criterion;
+using NHibernate.Criterion.Lambda;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardPure;
@@ -364,6 +365,47 @@ namespace StandardDataDb
             if (timeoutSeconds != null)
                 ret.SetTimeout(timeoutSeconds.Value);
             return ret;
+        }
+
+        /// <summary>
+        /// What Find's order step gets: Query is the query of the page, sorted with
+        /// Query.OrderBy("property [DESC]").
+        /// </summary>
+        public class QueryOrder<T> where T : BaseEntity<T>
+        {
+            public QueryOrder(IQueryOver<T, T> query) { Query = query; }
+
+            public IQueryOver<T, T> Query { get; }
+        }
+
+        /// <summary>
+        /// A page of T: where filters and order sorts the query (either may be null), then skip
+        /// rows are left out and take rows read (all when take is 0 or less). A timeout of 0 or
+        /// less keeps the session's.
+        /// </summary>
+        public IList<T> Find<T>(Action<IQueryOver<T, T>> where, Action<QueryOrder<T>> order, int timeoutSeconds, int skip, int take) where T : BaseEntity<T>
+        {
+            var q = QueryOver<T>(timeoutSeconds > 0 ? timeoutSeconds : (int?)null);
+            where?.Invoke(q);
+            order?.Invoke(new QueryOrder<T>(q));
+            if (skip > 0)
+                q.Skip(skip);
+            if (take > 0)
+                q.Take(take);
+            return q.List();
+        }
+
+        /// <summary>
+        /// One value over the rows of T that where keeps (all when null): select picks the
+        /// projection, e.g. (q, s) => s.Select(Projections.RowCount()). The value comes converted
+        /// to TR; no row gives default(TR).
+        /// </summary>
+        public TR Aggregate<T, TR>(Func<IQueryOver<T, T>, QueryOverProjectionBuilder<T>, QueryOverProjectionBuilder<T>> select, Action<IQueryOver<T, T>> where = null) where T : BaseEntity<T>
+        {
+            var q = QueryOver<T>();
+            where?.Invoke(q);
+            var value = q.SelectList(s => select(q, s)).SingleOrDefault<object>();
+            return value == null ? default : (TR)Convert.ChangeType(value, typeof(TR));
         }
 
         public T Load<T>(object id) where T : BaseEntity<T>

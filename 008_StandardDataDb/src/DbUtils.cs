@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using NHibernate;
+using NHibernate.Criterion;
 using StandardDataDb.Entities;
 using StandardPure;
 using StandardUtilities;
@@ -85,6 +88,20 @@ namespace StandardDataDb
             }
 
             return returning == null ? sql : sql.TrimEnd() + " RETURNING " + returning;
+        }
+
+        /// <summary>
+        /// Sorts the query by "property [ASC|DESC]" (DbScope.Find's order step); an empty text
+        /// leaves it as it is.
+        /// </summary>
+        public static IQueryOver<T, T> OrderBy<T>(this IQueryOver<T, T> query, string orderBy)
+        {
+            if (string.IsNullOrWhiteSpace(orderBy))
+                return query;
+            string[] parts = orderBy.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            bool desc = parts.Length > 1 && parts[1].Equals("DESC", StringComparison.OrdinalIgnoreCase);
+            query.UnderlyingCriteria.AddOrder(desc ? Order.Desc(parts[0]) : Order.Asc(parts[0]));
+            return query;
         }
     }
 }

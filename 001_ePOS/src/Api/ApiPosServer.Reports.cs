@@ -215,7 +215,7 @@ namespace ePOS.Api
                         if(!paymentsDict.TryGetValue(Payments.CashId, out cashPaymentInfo)){
                             // The cash payment is read through the cache here, without the current
                             // scope, because it may never have appeared in this cash-up.
-                            var paymentCashRaw = Payments.GetOrCachedById(dbScope: null, paymentId: Payments.CashId);
+                            var paymentCashRaw = Payments.GetOrCachedById(dbScope: null, id: Payments.CashId);
                             cashPaymentInfo = Create_CashupPaymentsApi_FromPayment(paymentCashRaw);
                             paymentsDict.Add(Payments.CashId, cashPaymentInfo);
                         }
@@ -382,7 +382,7 @@ namespace ePOS.Api
                         CashupPayments_Api cashPaymentInfo;                        
                         if (!paymentsDict.payments.TryGetValue(Payments.CashId, out cashPaymentInfo))
                         {
-                            var paymentCashRaw = Payments.GetOrCachedById(dbScope: null, paymentId: Payments.CashId);
+                            var paymentCashRaw = Payments.GetOrCachedById(dbScope: null, id: Payments.CashId);
                             cashPaymentInfo = Create_CashupPaymentsApi_FromPayment(paymentCashRaw);
                             paymentsDict.payments.Add(Payments.CashId, cashPaymentInfo);
                         }

@@ -76,7 +76,7 @@ namespace GUIs.Manager
 		/// <summary>
 		/// Shows the message in a popup; an empty text shows nothing.
 		/// </summary>
-		public virtual void SetStatus(string text, bool isFailure)
+		public virtual void SetStatus(string text = null, bool isFailure = false)
 		{
 			try
 			{
@@ -91,6 +91,22 @@ namespace GUIs.Manager
 			{
 				TraceHelper.Ex(ex, typeof(BaseUserControl), false);
 			}
+		}
+
+		/// <summary>
+		/// The result's text, as a failure when it is an error; a null result clears the status.
+		/// </summary>
+		public void SetStatus(RR rr)
+		{
+			SetStatus(rr?.Text, rr != null && rr.IsError);
+		}
+
+		/// <summary>
+		/// The exception's message as a failure.
+		/// </summary>
+		public void SetStatus(Exception ex)
+		{
+			SetStatus(ex?.Message, true);
 		}
 	}
 }

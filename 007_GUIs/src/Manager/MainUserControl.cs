@@ -217,7 +217,7 @@ namespace GUIs.Manager
 		/// Failures go to a popup only when UsePopupStatusForErrors is set; other messages always
 		/// stay inline.
 		/// </summary>
-		public override void SetStatus(string text, bool isFailure)
+		public override void SetStatus(string text = null, bool isFailure = false)
 		{
 			SetStatus(text, isFailure, isFailure && UsePopupStatusForErrors);
 		}

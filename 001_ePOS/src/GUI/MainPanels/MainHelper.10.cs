@@ -319,7 +319,7 @@ namespace ePOS.GUI.MainPanels
 					if (AppSetts.GetCachedBool("employeetimeslip_clockin_print", false, cashRegister: null, userjobs: uj, user: null))
 						{
 						//popup
-						MsgForm.ShowPopup(Print2String.ClockInOut2String(false, c, false));
+						MsgForm.ShowPopup(Print2String.ClockInOut2String(false, c, false, LType.NONE));
 
 						// receipt
 						if (DeviceManager.MyReceiptPrinter != null)
@@ -387,7 +387,7 @@ namespace ePOS.GUI.MainPanels
 							if (c.ended != null)
 								{
 								//popup
-								MsgForm.ShowPopup(Print2String.ClockInOut2String(true, c, false));
+								MsgForm.ShowPopup(Print2String.ClockInOut2String(true, c, false, LType.NONE));
 
 								// receipt
 								if (DeviceManager.MyReceiptPrinter != null)
@@ -403,8 +403,8 @@ namespace ePOS.GUI.MainPanels
 							, Reports.ReportType.PredefinedClockOutSummary, "Clock Out Summary"
 							, $"for {user.ReportName} (EOD #{c.EodNr})"
 							, false
-							, new ReportFilters(ReportFilters.ReportFilterType.FilterClockId
-															, new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.FilterClockId, c))
+							, new ReportFilters(ReportFilters.ReportFilterType.Clockin_No
+															, new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Clockin_No, c))
 							);
 						// The summary report is offered only when it produced a visible result,
 						// the prompt setting is on, and the user confirms.

@@ -25,6 +25,10 @@ namespace ePOS.GUI.MainPanels
 
         private static bool _wasConnectionLostAtSomePoint = true;
 
+        public enum ZapperConnectionState { Disabled, Disconnected, Reconnecting, SlowConnection, Connected }
+
+        private enum LocalPaymentNotificationState { Received, Processing, ProcessingError, Processed }
+
         private class LocalPaymentNotification
         {
             public string OriginalRequest { get; set; }
@@ -436,7 +440,7 @@ namespace ePOS.GUI.MainPanels
                     });
 
                     // set preferCompakt to true in serialisazion - prevents null parent record in back office to crash
-                    var orderOut = new OutOrders(OutOrders.OutOrderType.LoyaltyBox, OutOrders.OutOrderStatus.Processed, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, preferCompakt: true), "GZIP_XML", txID: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isErr: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp), cardId: null).SetResponseName("Submit");
+                    var orderOut = new OutOrders(OutOrders.OutOrderType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, preferCompakt: true), "GZIP_XML", txID: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isErr: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp), cardId: null).SetResponseName("Submit");
                     // Saved before SetSubmitSale so the receipt can be linked to a stored record.
                     orderOut.Save();
 

@@ -68,7 +68,7 @@ namespace ePOS.GUI.MainPanels
 
                             // Every attempt, failed or not, is logged as an OutPayments row, so
                             // retries leave one row per try.
-                            new OutPayments(OutPayments.OutPaymentType.VoidAddLines, OutPayments.OutPaymentStatus.NotSet, receipt, rp,
+                            new OutPayments(OutPayments.OutPaymentType.VoidAddLines, OutPayments.OutPaymentStatus.Pending, receipt, rp,
                                 apiRespJson, "JSON", null, isApiError).SetResponseName("Add Lines VOID", ClockHelper.ClockSqlUTC).Save();
 
                             // Change Voucher API status
@@ -77,7 +77,7 @@ namespace ePOS.GUI.MainPanels
                                 pform.SetProgress("Saving Q2B Void " + receipt.Number + " result...", 2, 2);
                                 // On success only the void status is changed; the pay status
                                 // argument is null and left as is.
-                                DbHms.SetHmsRpaymentApiStatus(null, rp, null, RPayments.RPaymentApiStatus.PayOk);
+                                DbHms.SetHmsRpaymentApiStatus(null, rp, null, RPayments.RPaymentApiStatus.Sent);
                             }
                         }
                         finally
@@ -183,7 +183,7 @@ namespace ePOS.GUI.MainPanels
 
                             // Logged with the RefundAddLines type even though this is a purchase
                             // post; report queries filtering on type depend on this value.
-                            new OutPayments(OutPayments.OutPaymentType.RefundAddLines, OutPayments.OutPaymentStatus.NotSet,
+                            new OutPayments(OutPayments.OutPaymentType.RefundAddLines, OutPayments.OutPaymentStatus.Pending,
                                 receipt, rp, apiRespJson, "JSON", null, isApiError).SetResponseName("Add Lines", ClockHelper.ClockSqlUTC).Save();
 
                             // Change Payment API status
@@ -192,7 +192,7 @@ namespace ePOS.GUI.MainPanels
                                 pform.SetProgress("Saving Hotelier purchase " + receipt.Number + " result...", 2, 2);
                                 // Here the pay status is set and the void status left null,
                                 // mirroring the Q2B void.
-                                DbHms.SetHmsRpaymentApiStatus(null, rp, RPayments.RPaymentApiStatus.PayOk, null);
+                                DbHms.SetHmsRpaymentApiStatus(null, rp, RPayments.RPaymentApiStatus.Sent, null);
                             }
                         }
                         finally
@@ -326,7 +326,7 @@ namespace ePOS.GUI.MainPanels
                 AppSetts.MicrosAddress, AppSetts.MicrosPort, posting, progress);
             // The log row is written whether or not the send succeeded; the error flag comes from
             // rr.IsNotOk().
-            new OutPayments(OutPayments.OutPaymentType.OutletChargePosting, OutPayments.OutPaymentStatus.NotSet,
+            new OutPayments(OutPayments.OutPaymentType.OutletChargePosting, OutPayments.OutPaymentStatus.Pending,
                 receipt, rp, rr.GetJSON(), "TEXT", null, rr.IsNotOk())
                 .SetResponseName("Outlet Charge Posting" + (isRefund ? " REFUND" : null), ClockHelper.ClockSqlUTC).Save();
 

@@ -249,7 +249,7 @@ namespace ePOS.GUI.MainPanels
         // Confirms the payment notification on the server and marks it as processed.
         private static async Task AcknowledgePaymentNotification(LocalPaymentNotification paymentNotification)
         {
-            await ApiZapper.AcknowledgePaymentNotificationAsync(paymentNotification.Notification.PaymentId, ApiZapper.PaymentConfirmationStatus.Processed, String.Empty);
+            await ApiZapper.AcknowledgePaymentNotificationAsync(paymentNotification.Notification.PaymentId, ApiZapper.PaymentConfirmationStatus.Successful, String.Empty);
             UpdatePaymentNotificationState(paymentNotification, LocalPaymentNotificationState.Processed);
         }
 
@@ -318,7 +318,7 @@ namespace ePOS.GUI.MainPanels
                 return new RR("Cannot auto finalize order #" + receipt.Number + ". User " + receipt.clockin.user.name + " must be clocked in!");
 
             // Prepare the receipt for the sales receipt printing
-            receipt.SetExPrint(Receipts.ReceiptPrintType.Receipt, ClockHelper.ClockSqlUTC, false);
+            receipt.SetExPrint(Receipts.ReceiptPrintType.SalesReceipt, ClockHelper.ClockSqlUTC, false);
 
 
             // Print the sales receipt if necessary

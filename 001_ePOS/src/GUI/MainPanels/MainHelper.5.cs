@@ -68,7 +68,7 @@ internal partial class MainHelper
                 {
                     if (!Guid.TryParse(discountStrId, out var guid))
                     {
-                        GuiVars.SetActiveStatus($"Invalid Discount id '{discountStrId}'!", isError: true);
+                        GuiVars.SetActiveStatus($"Invalid Discount id '{discountStrId}'!", isFailure: true);
                         return false;
                     }
 
@@ -88,7 +88,7 @@ internal partial class MainHelper
 
             if (discount is null)
             {
-                GuiVars.SetActiveStatus("Discount not found!", isError: true);
+                GuiVars.SetActiveStatus("Discount not found!", isFailure: true);
                 return false;
             }
 
@@ -382,7 +382,7 @@ internal partial class MainHelper
                     return;
 
                 rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
-                    DbOrder.TipOrServiceChargeSetMode.Override,
+                    DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
                     exeUser: exeUser, fnnr: fnnr);
             }
             else
@@ -411,7 +411,7 @@ internal partial class MainHelper
                     }
 
                     rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
-                        DbOrder.TipOrServiceChargeSetMode.Override,
+                        DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
                         valueFixed: chargeAmount.Value, exeUser: exeUser, fnnr: fnnr);
                 }
                 else if (fnnr == FnNumbers.ServiceChargeOverridePercetage)
@@ -431,7 +431,7 @@ internal partial class MainHelper
                     }
 
                     rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
-                        DbOrder.TipOrServiceChargeSetMode.Override,
+                        DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
                         valuePercentage: chargeAmount.Value, exeUser: exeUser, fnnr: fnnr);
                 }
             }
@@ -479,13 +479,13 @@ internal partial class MainHelper
             var article = Sender2Article(sender, out _) ?? payment?.surcharge_article;
             if (article is null)
             {
-                GuiVars.SetActiveStatus("Surcharge Item not found", isError: true);
+                GuiVars.SetActiveStatus("Surcharge Item not found", isFailure: true);
                 return null;
             }
 
             if (!article.isactive)
             {
-                GuiVars.SetActiveStatus($"{article.name} is disabled", isError: true);
+                GuiVars.SetActiveStatus($"{article.name} is disabled", isFailure: true);
                 return null;
             }
 
@@ -586,7 +586,7 @@ internal partial class MainHelper
             // The success popup shows the stored gross total of the added item, which may differ
             // from the entered value for percentage tips.
             if (popupAboutSuccess && rr.IsOk() && rr.GetTag() is RItems ri)
-                GuiVars.SetActiveStatus($"{prefix} {ri.total_brutto:C} added", isError: false, showInfo: true);
+                GuiVars.SetActiveStatus($"{prefix} {ri.total_brutto:C} added", isFailure: false);
 
             return rr;
         }

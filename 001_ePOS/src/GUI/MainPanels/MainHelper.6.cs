@@ -180,7 +180,7 @@ namespace ePOS.GUI.MainPanels
 
             try
             {
-                GuiVars.SetActiveStatus("Loading Menu...", progress: false);
+                GuiVars.SetActiveStatus("Loading Menu...");
 
                 // The menu and stock caches are refreshed before the picker is shown, so the menu
                 // and its quantities reflect the latest remote changes.
@@ -247,20 +247,20 @@ namespace ePOS.GUI.MainPanels
             {
                 if (ApiSmsFactory.IsEnabledAndConfigured == false)
                 {
-                    GuiVars.SetActiveStatus($"SMS Factory is not configured!", appendStamp: true, welcomeAware: true);
+                    GuiVars.SetActiveStatus($"SMS Factory is not configured!");
                     return;
                 }
 
                 double? balance = await ApiSmsFactory.GetMainBalanceAsync();
                 if (balance == null)
                 {
-                    GuiVars.SetActiveStatus($"Unable to get Remaining SMS Balance. SMS Factory API failure!", appendStamp: true, welcomeAware: true);
+                    GuiVars.SetActiveStatus($"Unable to get Remaining SMS Balance. SMS Factory API failure!");
                     return;
                 }
 
                 // The balance is shown with two decimals, for example 1234.5 is shown as
                 // "1,234.50" in a culture that uses comma grouping.
-                GuiVars.SetActiveStatus($"Remaining SMS Balance: {balance:N2}", appendStamp: false, welcomeAware: true);
+                GuiVars.SetActiveStatus($"Remaining SMS Balance: {balance:N2}");
             }
             catch (Exception ex)
             {

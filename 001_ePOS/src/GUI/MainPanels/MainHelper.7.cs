@@ -51,7 +51,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     foreach (Receipts r in receipts.Where(r => r.IsAnyOnlineOrginType && r.IsAcknowledgedOrginStatus && r.printed == null))
                     {
-                        r.SetExPrint(Receipts.ReceiptPrintType.Receipt, clockSql);
+                        r.SetExPrint(Receipts.ReceiptPrintType.SalesReceipt, clockSql);
                         if (PrintLoop_Receipt(r, receiptPrinter, invoicePrinter))
                         {
                             DbOrder.SetPrinted(null, r, clockSql);
@@ -226,7 +226,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (AppSetts.VirtualKitchenPrinterEnabled)
                 {
-                    string virtualSlipStr = Print2String.KitchenReceipt2String(receipt: receipt, itemsToPrint: ritemsToPrint, slipType: slipType, devGroup: devGroup, printedUTC: printedUTC, printquantity: 1, lineType: LType.NONE);
+                    string virtualSlipStr = Print2String.KitchenReceipt2String(receipt: receipt, kitchenRItems: ritemsToPrint, slipType: slipType, devGroup: devGroup, printedUTC: printedUTC, currentCopyNumber: 1, ltype: LType.NONE);
                     ReceiptPreviewForm.ShowPopup(devGroup.name, virtualSlipStr);
                 }
 
@@ -371,7 +371,7 @@ namespace ePOS.GUI.MainPanels
                 // Totals are recalculated before the print data is stamped, so the check shows
                 // current amounts.
                 receipt.CalculateTotalsForRitemsReceiptAndUpdate(null, false);
-                receipt.SetExPrint(Receipts.ReceiptPrintType.Receipt, ClockHelper.ClockSqlUTC, false, modesStr);
+                receipt.SetExPrint(Receipts.ReceiptPrintType.SalesReceipt, ClockHelper.ClockSqlUTC, false, modesStr);
 
 
                 bool hardPrinted = true;

@@ -81,7 +81,7 @@ namespace ePOS.GUI.MainPanels
                 // logotype) or (Receipt/Invoice and sales-receipt logotype). Any other print type
                 // never gets a logotype.
                 var withlogotype = receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SimpleInvoice && AppSetts.GuestCheck_Logotype_Enabled ||
-                                  (receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Receipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice) && AppSetts.SalesReceipt_Logotype_Enabled;
+                                  (receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SalesReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice) && AppSetts.SalesReceipt_Logotype_Enabled;
                 bool retValue = false;
                 bool loop = false;
 
@@ -129,7 +129,7 @@ namespace ePOS.GUI.MainPanels
                     {
                         // This preview is shown directly, without marshalling, unlike
                         // PrintLoop_Receipt, so it needs to be called on the UI thread.
-                        ReceiptPreviewForm.ShowPopup("Customer Balance", Print2String.Receipt2String_CustomerBalance(customer));
+                        ReceiptPreviewForm.ShowPopup("Customer Balance", Print2String.Receipt2String_CustomerBalance(customer, LType.NONE));
                         return true;
                     }
                     return false;
@@ -169,7 +169,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
                     {
-                        ReceiptPreviewForm.ShowPopup("Loyalty Box Balance", Print2String.Receipt2String_LoyaltyBoxBalance(lbSaleResp));
+                        ReceiptPreviewForm.ShowPopup("Loyalty Box Balance", Print2String.Receipt2String_LoyaltyBoxBalance(lbSaleResp, LType.NONE));
                         return true;
                     }
                     return false;
@@ -209,7 +209,7 @@ namespace ePOS.GUI.MainPanels
                     {
                         // The preview always formats with LType.one, because no printer is
                         // available to supply its supported type.
-                        ReceiptPreviewForm.ShowPopup("Drawer Slip", Print2String.Receipt2String_PaidInOutFloat(cashupLog, LType.one, isRePrint));
+                        ReceiptPreviewForm.ShowPopup("Drawer Slip", Print2String.Receipt2String_PaidInOutFloat(cashupLog, LType.NONE, isRePrint));
                         return true;
                     }
                     return false;
@@ -247,7 +247,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
                     {
-                        ReceiptPreviewForm.ShowPopup("Receipt Void Slip", Print2String.Receipt2String_VoidSlip(receipt, ritemsToPrint, printedUTC));
+                        ReceiptPreviewForm.ShowPopup("Receipt Void Slip", Print2String.Receipt2String_VoidSlip(receipt, ritemsToPrint, printedUTC, LType.NONE));
                         return true;
                     }
                     return false;
@@ -287,7 +287,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
                     {
-                        ReceiptPreviewForm.ShowPopup("Receipt Change Slip", Print2String.Receipt2String_ChangeSlip(receipt, ritemsToPrint, printedUTC));
+                        ReceiptPreviewForm.ShowPopup("Receipt Change Slip", Print2String.Receipt2String_ChangeSlip(receipt, ritemsToPrint, printedUTC, LType.NONE));
                         return true;
                     }
                     return false;
@@ -329,7 +329,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
                     {
-                        ReceiptPreviewForm.ShowPopup(stringIsClockOut + " Slip", Print2String.ClockInOut2String(isClockOut, clockin, true));
+                        ReceiptPreviewForm.ShowPopup(stringIsClockOut + " Slip", Print2String.ClockInOut2String(isClockOut, clockin, true, LType.NONE));
                         return true;
                     }
                     return false;
@@ -367,7 +367,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
                     {
-                        ReceiptPreviewForm.ShowPopup(outPayment.typeEnum + " Payment", Print2String.OutPayment2String(outPayment));
+                        ReceiptPreviewForm.ShowPopup(outPayment.typeEnum + " Payment", Print2String.OutPayment2String(outPayment, true, LType.NONE));
                         return true;
                     }
                     return false;
@@ -692,7 +692,7 @@ namespace ePOS.GUI.MainPanels
 
 
                 // #2 print the bill out
-                receipt.SetExPrint(Receipts.ReceiptPrintType.Receipt, copiedUTC, true, null);
+                receipt.SetExPrint(Receipts.ReceiptPrintType.SalesReceipt, copiedUTC, true, null);
                 if (PrintLoop_Receipt(receipt, DeviceManager.MyReceiptPrinter))
                 {
                     // save

@@ -34,7 +34,6 @@ namespace ePOS.GUI.MainPanels
 		private static bool _isSubscribed;
 		private static ConcurrentDictionary<int, LocalPaymentNotification> _localPaymentNotifications;
 
-		private static ePOS.GUI.Forms.MiscForm _formMiscArticleQtySetClick;
 
 		/// <summary>
 		/// The finally runs OnSplitModeChanged even when the refresh throws, so the view is laid

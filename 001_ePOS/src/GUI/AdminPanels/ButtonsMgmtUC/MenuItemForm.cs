@@ -1,17 +1,14 @@
 using Equin.ApplicationFramework;
 using GUIs;
 using GUIs.Common.All;
-using GUIs.Dlgs;
 using GUIs.Keyboard;
 using GUIs.Raw;
 using ePOS.GUI.Controls.Menu;
 using Krypton.Navigator;
 using Krypton.Toolkit;
-using StandardDataDb.DbCache;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardUtilities;
-using StandardUtilities.ExceptionHandling;
 using StandardPure;
 using System;
 using System.Collections.Generic;

@@ -3,11 +3,12 @@ using GUIs.Common.Admin;
 using GUIs.Keyboard;
 using GUIs.Raw;
 using ePOS.GUI.AdminPanels.SystemMgmtUC;
+using ePOS.GUI.Forms;
 using ePOS.GUI.AdminPanels.ButtonsMgmtUC.VS;
 using ePOS.Properties;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -56,17 +57,17 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             TemplateBeginReloadEnd(false);
             if (this.searchStartupCtrlMode != null)
             {
-                if (this.searchStartupCtrlMode == CtrlModes.BOwAdmin)
+                if (this.searchStartupCtrlMode == CtrlModes.Restaurant)
                     this.cbtnCtrlTypeRestaurant.Checked = true;
-                else if (this.searchStartupCtrlMode == CtrlModes.vsOrder)
+                else if (this.searchStartupCtrlMode == CtrlModes.Order)
                     this.cbtnCtrlTypeOrder.Checked = true;
                 else if (this.searchStartupCtrlMode == CtrlModes.Settlement)
                     this.cbtnCtrlTypeSettlement.Checked = true;
-                else if (this.searchStartupCtrlMode == CtrlModes.Administrative)
+                else if (this.searchStartupCtrlMode == CtrlModes.Admin)
                     this.cbtnCtrlTypeAdmin.Checked = true;
                 else if (this.searchStartupCtrlMode == CtrlModes.KDS)
                     this.cbtnCtrlTypeKds.Checked = true;
-                else if (this.searchStartupCtrlMode == CtrlModes.DirectWeb)
+                else if (this.searchStartupCtrlMode == CtrlModes.Online)
                     this.cbtnCtrlTypeOnline.Checked = true;
                 // The screen filter row is hidden and disabled once a startup mode is set. The
                 // user cannot change it, and GetSearchOptions ignores it anyway.
@@ -75,9 +76,9 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             }
             if (this.searchStartupMenuType != null)
             {
-                if (this.searchStartupMenuType == StandardDataDb.Entities.Menus.MenuType.MainItems)
+                if (this.searchStartupMenuType == StandardDataDb.Entities.Menus.MenuType.ItemsMiddle)
                     this.cbtnMenuItemsMiddle.Checked = true;
-                else if (this.searchStartupMenuType == StandardDataDb.Entities.Menus.MenuType.MiscItems)
+                else if (this.searchStartupMenuType == StandardDataDb.Entities.Menus.MenuType.Miscellaneous)
                     this.cbtnMenuMisc.Checked = true;
                 // The same applies to the menu type row when a startup type is set.
                 this.flowMenuType.Enabled = false;
@@ -94,7 +95,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             // A forced reload passes null. Otherwise it passes the value from
             // RefreshLastRemoteVid.
-            StandardDataDb.Entities.Menus.ReloadCache(DbScope.UNDEF, forceReload ? null : StandardDataDb.Entities.Menus.RefreshLastRemoteVid(DbScope.UNDEF), true);
+            StandardDataDb.Entities.Menus.ReloadCache(null, forceReload ? null : StandardDataDb.Entities.Menus.RefreshLastRemoteVid(null), true);
             var b = base.TemplateReloadMainlist(forceReload);
             // The filter is applied again after each reload, so the grid keeps showing the current
             // search rather than the full cached list.
@@ -153,13 +154,13 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 if (!selectForm.IsSuccess)
                     return null;
                 var ctrlmode = (CtrlModes)selectForm.ResultInt;
-                StandardDataDb.Entities.Menus.MenuType menuType = StandardDataDb.Entities.Menus.MenuType.MainItems;
+                StandardDataDb.Entities.Menus.MenuType menuType = StandardDataDb.Entities.Menus.MenuType.ItemsMiddle;
                 // DirectWeb skips the menu type prompt and keeps MainItems.
-                if (ctrlmode != CtrlModes.DirectWeb)
+                if (ctrlmode != CtrlModes.Online)
                 {
                     // Only vsOrder passes null here. Every other screen passes an array holding
                     // MainItems, in the same argument used for the screen list above.
-                    var form2 = new EnumSelectForm("Select Menu Type for NEW", EnumHelper.ToKeyValueList<StandardDataDb.Entities.Menus.MenuType>(true, (ctrlmode != CtrlModes.vsOrder ? new int[] { (int)StandardDataDb.Entities.Menus.MenuType.MainItems } : null)));
+                    var form2 = new EnumSelectForm("Select Menu Type for NEW", EnumHelper.ToKeyValueList<StandardDataDb.Entities.Menus.MenuType>(true, (ctrlmode != CtrlModes.Order ? new int[] { (int)StandardDataDb.Entities.Menus.MenuType.ItemsMiddle } : null)));
                     GUIsHelper.ShowDialogFormMainAndDispose(form2, this);
                     if (!form2.IsSuccess)
                         return null;
@@ -168,7 +169,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 // The new entity carries the chosen screen and type before the form opens. The
                 // form edits it and returns MenuEnt only on success.
                 var ent = new StandardDataDb.Entities.Menus(
-                    DbScope.UNDEF,
+                    null,
                     true)
                 {
                     ctrlmodeEnum = ctrlmode,
@@ -211,7 +212,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             {
                 // The duplicate is a copy without the id, passed through SetMaxDisplayWeight
                 // before editing. The source row is left as it is.
-                var ent_cpy = ent.ShallowCopyNoId().SetMaxDisplayWeight(DbScope.UNDEF);
+                var ent_cpy = ent.ShallowCopyNoId().SetMaxDisplayWeight(null);
 
                 var frm = new MenuForm();
                 frm.Reload(GlobalUserControl.FormMode.DUPLICATE, ent_cpy, this);
@@ -232,7 +233,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     return false;
                 if (e.ColumnIndex == this.col_SecProfileName.Index)
                 {
-                    var rr = EntityPopup<SecProfiles>.Popup(null, new SecProfilesUC(), ent.secprofile, dashespecial: true) as RR;
+                    var rr = EntityPopup<SecProfiles>.Popup(null, new SecProfilesUC(), ent.secprofile, noneButtonVisible: true) as RR;
                     // If the popup is cancelled or fails, the current profile is kept and false is
                     // returned.
                     if (RRHelper.IsNotOk(rr))
@@ -273,16 +274,16 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             try
             {
                 CtrlModes? ctrlMode = null;
-                if (this.cbtnCtrlTypeRestaurant.Checked) { ctrlMode = CtrlModes.BOwAdmin; }
-                else if (this.cbtnCtrlTypeOrder.Checked) { ctrlMode = CtrlModes.vsOrder; }
+                if (this.cbtnCtrlTypeRestaurant.Checked) { ctrlMode = CtrlModes.Restaurant; }
+                else if (this.cbtnCtrlTypeOrder.Checked) { ctrlMode = CtrlModes.Order; }
                 else if (this.cbtnCtrlTypeSettlement.Checked) { ctrlMode = CtrlModes.Settlement; }
-                else if (this.cbtnCtrlTypeAdmin.Checked) { ctrlMode = CtrlModes.Administrative; }
+                else if (this.cbtnCtrlTypeAdmin.Checked) { ctrlMode = CtrlModes.Admin; }
                 else if (this.cbtnCtrlTypeKds.Checked) { ctrlMode = CtrlModes.KDS; }
-                else if (this.cbtnCtrlTypeOnline.Checked) { ctrlMode = CtrlModes.DirectWeb; }
+                else if (this.cbtnCtrlTypeOnline.Checked) { ctrlMode = CtrlModes.Online; }
 
                 StandardDataDb.Entities.Menus.MenuType? menuType = null;
-                if (this.cbtnMenuItemsMiddle.Checked) { menuType = StandardDataDb.Entities.Menus.MenuType.MainItems; }
-                else if (this.cbtnMenuMisc.Checked) { menuType = StandardDataDb.Entities.Menus.MenuType.MiscItems; }
+                if (this.cbtnMenuItemsMiddle.Checked) { menuType = StandardDataDb.Entities.Menus.MenuType.ItemsMiddle; }
+                else if (this.cbtnMenuMisc.Checked) { menuType = StandardDataDb.Entities.Menus.MenuType.Miscellaneous; }
                 // Startup values win over the check buttons. When the screen was opened for a
                 // fixed mode or type, the filter holds to it whatever is checked.
                 searchOpt = new StandardDataDb.Entities.Menus.SearchOptions()
@@ -368,7 +369,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 // The current default is looked up for the selected menu's own screen and type, so
                 // each pair has its own default.
                 var currentDefault = StandardDataDb.Entities.Menus.GetOrCached_Default(
-                    DbScope.UNDEF,
+                    null,
                     null,
                     false,
                     false,
@@ -384,7 +385,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                         return;
                     needCancel = true;
                 }
-                if (StandardDataDb.Entities.Menus.SetDefaultMenu(DbScope.UNDEF, ent, needCancel))
+                if (StandardDataDb.Entities.Menus.SetDefaultMenu(null, ent, needCancel))
                 {
                     // "From" is blank when there was no default before. "To" is blank when the
                     // default was cancelled.
@@ -407,7 +408,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 // The button label follows the selected row. It reads CANCEL DEFAULT only when
                 // that row is the current default for its screen and type.
                 var currentDefault = StandardDataDb.Entities.Menus.GetOrCached_Default(
-                    DbScope.UNDEF,
+                    null,
                     null,
                     false,
                     false,

@@ -1,4 +1,3 @@
-using ePOS.Common.Windows.GUI;
 using GUIs;
 using GUIs.Common.Admin;
 using GUIs.Keyboard;

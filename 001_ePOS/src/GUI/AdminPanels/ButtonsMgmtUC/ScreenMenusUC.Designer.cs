@@ -379,7 +379,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbRestLeft.Image = global::ePOS.Properties.Resources.menu_restLeft;
             this.pbRestLeft.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Restaurant;
             this.pbRestLeft.Menu_Id = null;
-            this.pbRestLeft.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Left;
+            this.pbRestLeft.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationLeft;
             this.pbRestLeft.Name = "pbRestLeft";
             this.pbRestLeft.TabStop = false;
             this.pbRestLeft.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -395,7 +395,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbRestRight.Image = global::ePOS.Properties.Resources.menu_restLeft;
             this.pbRestRight.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Restaurant;
             this.pbRestRight.Menu_Id = null;
-            this.pbRestRight.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Right;
+            this.pbRestRight.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationRight;
             this.pbRestRight.Name = "pbRestRight";
             this.pbRestRight.TabStop = false;
             this.pbRestRight.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -411,7 +411,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbRestBottom.Image = global::ePOS.Properties.Resources.menu_restBottom;
             this.pbRestBottom.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Restaurant;
             this.pbRestBottom.Menu_Id = null;
-            this.pbRestBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Bottom;
+            this.pbRestBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.pbRestBottom.Name = "pbRestBottom";
             this.pbRestBottom.TabStop = false;
             this.pbRestBottom.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -427,7 +427,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbRestTop.Image = global::ePOS.Properties.Resources.menu_restBottom;
             this.pbRestTop.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Restaurant;
             this.pbRestTop.Menu_Id = null;
-            this.pbRestTop.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Top;
+            this.pbRestTop.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.pbRestTop.Name = "pbRestTop";
             this.pbRestTop.TabStop = false;
             this.pbRestTop.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -443,7 +443,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbRestMisc.Image = global::ePOS.Properties.Resources.menu_restMisc;
             this.pbRestMisc.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Restaurant;
             this.pbRestMisc.Menu_Id = null;
-            this.pbRestMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Misc;
+            this.pbRestMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Miscellaneous;
             this.pbRestMisc.Name = "pbRestMisc";
             this.pbRestMisc.TabStop = false;
             this.pbRestMisc.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -491,7 +491,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbOrderMisc.Image = global::ePOS.Properties.Resources.menu_orderMisc;
             this.pbOrderMisc.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Order;
             this.pbOrderMisc.Menu_Id = null;
-            this.pbOrderMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Misc;
+            this.pbOrderMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Miscellaneous;
             this.pbOrderMisc.Name = "pbOrderMisc";
             this.pbOrderMisc.TabStop = false;
             this.pbOrderMisc.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -585,7 +585,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbOrderBottom.Image = global::ePOS.Properties.Resources.menu_orderBottom;
             this.pbOrderBottom.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Order;
             this.pbOrderBottom.Menu_Id = null;
-            this.pbOrderBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Bottom;
+            this.pbOrderBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.pbOrderBottom.Name = "pbOrderBottom";
             this.pbOrderBottom.TabStop = false;
             this.pbOrderBottom.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -644,9 +644,9 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             resources.ApplyResources(this.pbSettleBottom, "pbSettleBottom");
             this.pbSettleBottom.EnableGrayscale = true;
             this.pbSettleBottom.Image = global::ePOS.Properties.Resources.menu_settleBottom;
-            this.pbSettleBottom.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Settle;
+            this.pbSettleBottom.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Settlement;
             this.pbSettleBottom.Menu_Id = null;
-            this.pbSettleBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Bottom;
+            this.pbSettleBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.pbSettleBottom.Name = "pbSettleBottom";
             this.pbSettleBottom.TabStop = false;
             this.pbSettleBottom.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -660,9 +660,9 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbSettleMisc.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pbSettleMisc.EnableGrayscale = true;
             this.pbSettleMisc.Image = global::ePOS.Properties.Resources.menu_adminMisc;
-            this.pbSettleMisc.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Settle;
+            this.pbSettleMisc.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Settlement;
             this.pbSettleMisc.Menu_Id = null;
-            this.pbSettleMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Misc;
+            this.pbSettleMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Miscellaneous;
             this.pbSettleMisc.Name = "pbSettleMisc";
             this.pbSettleMisc.TabStop = false;
             this.pbSettleMisc.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -740,7 +740,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbAdminRight.Image = global::ePOS.Properties.Resources.menu_adminRight;
             this.pbAdminRight.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Admin;
             this.pbAdminRight.Menu_Id = null;
-            this.pbAdminRight.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Right;
+            this.pbAdminRight.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationRight;
             this.pbAdminRight.Name = "pbAdminRight";
             this.pbAdminRight.TabStop = false;
             this.pbAdminRight.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -756,7 +756,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbAdminBottom.Image = global::ePOS.Properties.Resources.menu_adminBottom;
             this.pbAdminBottom.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Admin;
             this.pbAdminBottom.Menu_Id = null;
-            this.pbAdminBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Bottom;
+            this.pbAdminBottom.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.pbAdminBottom.Name = "pbAdminBottom";
             this.pbAdminBottom.TabStop = false;
             this.pbAdminBottom.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -772,7 +772,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbAdminTop.Image = global::ePOS.Properties.Resources.menu_adminTop;
             this.pbAdminTop.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Admin;
             this.pbAdminTop.Menu_Id = null;
-            this.pbAdminTop.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Top;
+            this.pbAdminTop.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.pbAdminTop.Name = "pbAdminTop";
             this.pbAdminTop.TabStop = false;
             this.pbAdminTop.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -788,7 +788,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbAdminLeft.Image = global::ePOS.Properties.Resources.menu_adminLeft;
             this.pbAdminLeft.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Admin;
             this.pbAdminLeft.Menu_Id = null;
-            this.pbAdminLeft.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Left;
+            this.pbAdminLeft.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationLeft;
             this.pbAdminLeft.Name = "pbAdminLeft";
             this.pbAdminLeft.TabStop = false;
             this.pbAdminLeft.Click += new System.EventHandler(this.btnMenuButton_Click);
@@ -804,7 +804,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.pbAdminMisc.Image = global::ePOS.Properties.Resources.menu_adminMisc;
             this.pbAdminMisc.Menu_CtrlMode = StandardDataDb.Entities.FlexPanels.CtrlModes.Admin;
             this.pbAdminMisc.Menu_Id = null;
-            this.pbAdminMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Misc;
+            this.pbAdminMisc.Menu_MenuType = StandardDataDb.Entities.Menus.MenuType.Miscellaneous;
             this.pbAdminMisc.Name = "pbAdminMisc";
             this.pbAdminMisc.TabStop = false;
             this.pbAdminMisc.Click += new System.EventHandler(this.btnMenuButton_Click);

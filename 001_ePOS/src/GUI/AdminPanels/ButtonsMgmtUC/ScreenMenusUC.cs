@@ -75,7 +75,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         protected override bool TemplateReloadMainlist(bool forceReload)
         {
             // reload
-            Menus.ReloadCache(null, refreshCachedSince: forceReload ? null : Menus.RefreshLastRemoteVid(), forceCache: true);
+            Menus.ReloadCache(null, remoteVid: forceReload ? null : Menus.RefreshLastRemoteVid(null), applyPreCache: true);
             // Runs after the cache reload so the quick buttons show the refreshed menus.
             ReloadBasicButtons();
 
@@ -87,7 +87,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             try
             {
                 // pos menu
-                var posMenu = Menus.GetOrCached_Default_OrderItemsMiddle();
+                var posMenu = Menus.GetOrCached_Default_OrderItemsMiddle(null);
                 if (posMenu != null)
                 {
                     btnPosMenu.OriginalExtraText = StrHelper.JoinNotNOE(" ", posMenu.name, !posMenu.isactive ? "[menu disabled]" : null);

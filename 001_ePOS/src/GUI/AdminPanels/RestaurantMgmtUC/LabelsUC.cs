@@ -355,7 +355,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
                 {
                     // The returned group is applied only if one was picked; closing the popup
                     // leaves the current group as it is.
-                    Groups grp = EntityPopup<Groups>.Popup(null, new GroupsLabelUC(), ent.group, false, true, true, false, true, false, false, null, true, null, true, false) as Groups;
+                    Groups grp = EntityPopup<Groups>.Popup(null, new GroupsUC(), ent.group, false, true, true, false, true, false, false, null, true, null, true, false) as Groups;
                     if (grp == null) return false;
                     ent.group = grp;
                 }
@@ -550,7 +550,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
             try
             {
                 Groups ent = GetCurrentGroup();
-                EntityPopup<Groups>.Popup(null, new GroupsLabelUC(), ent, false, true, false, false, true, true, false, null, false, "&CLOSE");
+                EntityPopup<Groups>.Popup(null, new GroupsUC(), ent, false, true, false, false, true, true, false, null, false, "&CLOSE");
                 // The list is reloaded without forcing it, so it rebuilds only if the database
                 // version has changed.
                 TemplateReloadMainlist(false); // aggiorna gli item visibili

@@ -42,12 +42,14 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                 if (StandardPure.StrHelper.IsNOE(sql)) return;
 
                 var sb = new System.Text.StringBuilder();
-                using (Microsoft.Data.SqlClient.SqlConnection c = SqlHelper.CreateValidatedSqlConnection(tbConnString.Text))
+                // A PostgreSQL profile runs the query through Npgsql, a SQL Server one through SqlClient.
+                using (System.Data.Common.DbConnection c = SqlHelper.IsPostgreSql(tbConnString.Text) ? new Npgsql.NpgsqlConnection(tbConnString.Text) : (System.Data.Common.DbConnection)SqlHelper.CreateValidatedSqlConnection(tbConnString.Text))
                 {
                     c.Open();
-                    using (Microsoft.Data.SqlClient.SqlCommand cmd = new Microsoft.Data.SqlClient.SqlCommand(sql, c))
+                    using (System.Data.Common.DbCommand cmd = c.CreateCommand())
                     {
-                        using (Microsoft.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader())
+                        cmd.CommandText = sql;
+                        using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
                         {
                             // Rows from every result set are read, so a batch of several SELECTs
                             // shows all of them one after another in the output.

@@ -87,7 +87,7 @@ namespace ePOS.GUI.Controls.Menu
                 // A full rebuild happens when the quantity or price display setting changed in
                 // basket-and-menu mode, when no menu was shown before, when no menu is found now,
                 // or when the menu differs; otherwise only button contents are refreshed.
-                if ((this.OwnerMainPanel?.CtrlMode == FlexPanels.CtrlModes.BasketAndMenu && (StandardDataDb.Entities.AppSetts.MenuItemButtonDisplayQty != this.LastMenuItemButtonDisplayQty ||
+                if ((this.OwnerMainPanel?.CtrlMode == FlexPanels.CtrlModes.Order && (StandardDataDb.Entities.AppSetts.MenuItemButtonDisplayQty != this.LastMenuItemButtonDisplayQty ||
                                                                                              StandardDataDb.Entities.AppSetts.MenuItemButtonDisplayPrice != this.LastMenuItemButtonDisplayPrice)) ||
                     this.LastMenu == null || latestMenu == null || !StandardDataDb.Entities.Menus.AreEqual(latestMenu, this.LastMenu, this.EditMode))
                     this.Reload(latestMenu, DbVars.receipt?.PriceLevelVisibleForCurrents);
@@ -174,7 +174,7 @@ namespace ePOS.GUI.Controls.Menu
 
                 this.tabControl.AllowPageReorder = this.EditMode;
                 this.MenuType = latestMenu.typeEnum;
-                if (this.EditMode && latestMenu.typeEnum == StandardDataDb.Entities.Menus.MenuType.Food)
+                if (this.EditMode && latestMenu.typeEnum == StandardDataDb.Entities.Menus.MenuType.ItemsMiddle)
                     this.TabBarOrientation = VisualOrientation.Right;
 
                 if (latestMenu.menucats != null)
@@ -228,7 +228,7 @@ namespace ePOS.GUI.Controls.Menu
             if (this.EditMode || !this.Enabled || latestMenu == null || !latestMenu.isactive)
                 return;
 
-            var anyButtons = StandardDataDb.Entities.Menus.IsAnyItems(latestMenu.typeEnum) || this.OwnerMainPanel?.CtrlMode == FlexPanels.CtrlModes.BasketAndMenu;
+            var anyButtons = StandardDataDb.Entities.Menus.IsAnyItems(latestMenu.typeEnum) || this.OwnerMainPanel?.CtrlMode == FlexPanels.CtrlModes.Order;
 
             // Stock quantities are redrawn only when buttons exist, quantities are displayed,
             // stock data is cached, and the snapshot version moved or a reload was forced.
@@ -308,7 +308,7 @@ namespace ePOS.GUI.Controls.Menu
             {
                 // History and link navigation apply only to the default food menu in
                 // basket-and-menu mode outside edit mode.
-                if (this.EditMode || !this.Enabled || this.LastMenu == null || this.LastMenu.ctrlmodeEnum != FlexPanels.CtrlModes.BasketAndMenu || this.LastMenu.typeEnum != StandardDataDb.Entities.Menus.MenuType.Food || !this.LastMenu.IsDefaultCached)
+                if (this.EditMode || !this.Enabled || this.LastMenu == null || this.LastMenu.ctrlmodeEnum != FlexPanels.CtrlModes.Order || this.LastMenu.typeEnum != StandardDataDb.Entities.Menus.MenuType.ItemsMiddle || !this.LastMenu.IsDefaultCached)
                     return;
 
                 this.RestoreHiddenCategories(0, false, true);
@@ -390,7 +390,7 @@ namespace ePOS.GUI.Controls.Menu
         {
             try
             {
-                if (this.MenuType != StandardDataDb.Entities.Menus.MenuType.Food)
+                if (this.MenuType != StandardDataDb.Entities.Menus.MenuType.ItemsMiddle)
                     return;
 
                 MenuCategories newCat = e.Item.Tag as MenuCategories;
@@ -413,7 +413,7 @@ namespace ePOS.GUI.Controls.Menu
         {
             try
             {
-                if (this.MenuType != StandardDataDb.Entities.Menus.MenuType.Food)
+                if (this.MenuType != StandardDataDb.Entities.Menus.MenuType.ItemsMiddle)
                     return;
 
                 FunctionButton btn = sender as FunctionButton;
@@ -446,7 +446,7 @@ namespace ePOS.GUI.Controls.Menu
             var userHistory = DbVars.userhistory;
             try
             {
-                if (this.EditMode || this.MenuType != StandardDataDb.Entities.Menus.MenuType.Food)
+                if (this.EditMode || this.MenuType != StandardDataDb.Entities.Menus.MenuType.ItemsMiddle)
                     return;
 
                 // Every borrowed step is returned before any navigation, so at most one parent
@@ -489,17 +489,17 @@ namespace ePOS.GUI.Controls.Menu
                     {
                         if (directionToGo.Value > 0)
                         {
-                            if (!userHistory.GetNextFromHistory(ref parentMenuCatId, ref childMenuCatId))
+                            if (!userHistory.GetNextFromHistory(out parentMenuCatId, out childMenuCatId))
                                 return;
                         }
                         else if (directionToGo.Value < 0)
                         {
-                            if (!userHistory.GetPrevFromHistory(ref parentMenuCatId, ref childMenuCatId))
+                            if (!userHistory.GetPrevFromHistory(out parentMenuCatId, out childMenuCatId))
                                 return;
                         }
                         else
                         {
-                            if (!userHistory.GetCurrFromHistory(ref parentMenuCatId, ref childMenuCatId))
+                            if (!userHistory.GetCurrFromHistory(out parentMenuCatId, out childMenuCatId))
                                 return;
                         }
                     }
@@ -624,7 +624,7 @@ namespace ePOS.GUI.Controls.Menu
         {
             try
             {
-                tpage.ControlsClearAndDispose();
+                GUIs.CtrlHelper.ControlsClearAndDispose(tpage);
 
                 // The name is wrapped to the tab's minimum width using the tab text font.
                 tpage.Text = GUIs.CtrlHelper.MakeMultiline(menuCat.name, this.tabControl.StateCommon.CheckButton.Content.ShortText.Font, this.tabControl.Bar.ItemMinimumSize.Width);

@@ -1,39 +1,23 @@
-using DataDb.Entities;
 using GUIs;
 using GUIs.Common.All;
-using GUIs.Common.Client;
 using GUIs.Common.Login;
-using GUIs.Common.TopAccessories;
-using GUIs.Common.Utils;
 using GUIs.Manager;
-using GUIs.RO;
-using GUIs.RO.Admin;
-using GUIs.TouchGraphics;
-using GUIs.UserControls;
-using GUIs.UserControls.Utils;
 using ePOS.GUI.Controls.Customer;
-using ePOS.GUI.Controls.Flex;
 using ePOS.GUI.Controls.Menu;
-using ePOS.GUI.Controls.Menu.OrdPanels;
 using System.ComponentModel;
 using System.Windows.Forms;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Entities;
 using System.Collections.Generic;
-using StandardDataDb.Entities.ClientsData;
 using StandardPure;
 using StandardUtilities;
 using StandardDataDb.Provider;
-using ePOS.GUI.Controls.Customer.Sub;
-using StandardDataDb.Entities.OrdsPanels;
-using StandardDataDb.Entities.Menus;
+using static StandardDataDb.Entities.Menus;
 using System.Web;
-using StandardUtilities.Entities.Helpers;
 using System;
 using Krypton.Navigator;
 using StandardDataDb;
 using Krypton.Toolkit;
-using StandardDataDb.Entities.ClocksData;
 
 namespace ePOS.GUI.MainPanels.Customer;
 
@@ -107,10 +91,10 @@ internal class OdsUC : MasterUserControl
 
             // Caches are force-reloaded on every activation so settings, price levels, users and
             // menus changed elsewhere take effect before the screen shows.
-            StandardDataDb.Entities.AppSetts.ReloadCache(null, StandardDataDb.Entities.AppSetts.PreCachedListVid, forceUpdate: true);
-            StandardDataDb.Entities.PriceLevels.ReloadCache(null, StandardDataDb.Entities.PriceLevels.PreCachedListVid, forceUpdate: true);
-            StandardDataDb.Entities.Users.ReloadCache(null, StandardDataDb.Entities.Users.PreCachedListVid, forceUpdate: true);
-            StandardDataDb.Entities.Menus.ReloadCache(null, StandardDataDb.Entities.Menus.PreCachedListVid, forceUpdate: true);
+            StandardDataDb.Entities.AppSetts.ReloadCache(null, StandardDataDb.Entities.AppSetts.PreCachedListVid, true);
+            StandardDataDb.Entities.PriceLevels.ReloadCache(null, StandardDataDb.Entities.PriceLevels.PreCachedListVid, true);
+            StandardDataDb.Entities.Users.ReloadCache(null, StandardDataDb.Entities.Users.PreCachedListVid, true);
+            StandardDataDb.Entities.Menus.ReloadCache(null, StandardDataDb.Entities.Menus.PreCachedListVid, true);
 
             return base.PreActivate();
         }
@@ -131,10 +115,10 @@ internal class OdsUC : MasterUserControl
             GUIs.CtrlHelper.SuspendLayout(this, true);
 
             GUIs.KeyHelper.KeyboardGlobalOn = StandardUtilities.ArgsHelper.IsMode_Terminal && StandardDataDb.Entities.Counters.CrKeyboardLocalOnAuto;
-            ZeroFunc(fullzero: false);
+            ZeroFunc(false);
             SetStatus();
 
-            DbVars.ReloadODSVars(); //NOT Localize -> dbScope must be empty for NEW connection
+            DbVars.ReloadODSVars(null); //NOT Localize -> dbScope must be empty for NEW connection
 
             OnActivate(this, new EventArgs());
 
@@ -295,7 +279,7 @@ internal class OdsUC : MasterUserControl
         this.menuTab1.EditMode = false;
         this.menuTab1.EditModeMultiselect = false;
         this.menuTab1.EnableButtonEditMode = false;
-        this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.Client_Bottom_Right;
+        this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsRight;
         this.menuTab1.Name = "menuTab1";
         this.menuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
         this.menuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -329,7 +313,7 @@ internal class OdsUC : MasterUserControl
         this.clientMenuTab7.EditMode = false;
         this.clientMenuTab7.EditModeMultiselect = false;
         this.clientMenuTab7.EnableButtonEditMode = false;
-        this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.Client_Bottom_Center;
+        this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsBottom;
         this.clientMenuTab7.Name = "clientMenuTab7";
         this.clientMenuTab7.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
         this.clientMenuTab7.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -363,7 +347,7 @@ internal class OdsUC : MasterUserControl
         this.menuTab3.EditMode = false;
         this.menuTab3.EditModeMultiselect = false;
         this.menuTab3.EnableButtonEditMode = false;
-        this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.Client_Bottom_Left;
+        this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsLeft;
         this.menuTab3.Name = "menuTab3";
         this.menuTab3.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
         this.menuTab3.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -397,7 +381,7 @@ internal class OdsUC : MasterUserControl
         this.menuTab4.EditMode = false;
         this.menuTab4.EditModeMultiselect = false;
         this.menuTab4.EnableButtonEditMode = false;
-        this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.Client_Bottom_Right_1;
+        this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationRight;
         this.menuTab4.Name = "menuTab4";
         this.menuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
         this.menuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -487,8 +471,8 @@ internal class OdsUC : MasterUserControl
 
             // Any existing session is closed first, so a new login always replaces the previous
             // user.
-            StandardDataDb.Provider.DbLogin.Logout();
-            var loginResult = StandardDataDb.Provider.DbLogin.Login(strPassword, userId, cashregister: StandardDataDb.Provider.DbVars.cashregister, session: StandardDataDb.Provider.DbVars.session);
+            StandardDataDb.Provider.DbLogin.Logout(null);
+            var loginResult = StandardDataDb.Provider.DbLogin.Login(strPassword, userId, StandardDataDb.Provider.DbVars.cashregister, StandardDataDb.Provider.DbVars.session);
 
             // The typed password is cleared whatever the result, so it does not stay on screen
             // after a failed attempt.
@@ -507,7 +491,7 @@ internal class OdsUC : MasterUserControl
         try
         {
             SetStatus();
-            StandardDataDb.Provider.DbLogin.Logout();
+            StandardDataDb.Provider.DbLogin.Logout(null);
         }
         catch (System.Exception ex)
         {
@@ -551,7 +535,7 @@ internal class OdsUC : MasterUserControl
                 case StandardUtilities.FnNumbers.Minimize_Application:           MainHelper.Func_MinimizeApp(); break;//9997
                 case StandardUtilities.FnNumbers.Switch_Database:                 MainHelper.Func_Switch_Database(arg1, arg2, arg3); break;//7255
                 case StandardUtilities.FnNumbers.Function_FromText:                     MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); break;//8555
-                case StandardUtilities.FnNumbers.Trace_SendFiles:          MainHelper.Func_Trace_SendFiles(displayMessageBox: true); break;//85005
+                case StandardUtilities.FnNumbers.Trace_SendFiles:          MainHelper.Func_Trace_SendFiles(true); break;//85005
                 case StandardUtilities.FnNumbers.Trace_SwitchMode:              MainHelper.Func_Trace_SwitchMode(); break;//85006
                 case StandardUtilities.FnNumbers.NotSet:                                  break;//0
                 default: SetStatus($"'{fnnr}' function not implemented..."); break;
@@ -775,7 +759,7 @@ internal class OdsUC : MasterUserControl
             if (!StandardDataDb.Provider.DbVars.CurrentCfgIsConnected)
                 return;
 
-            StandardDataDb.Provider.DbVars.ReloadODSVars(); //NOT Localize -> dbScope must be empty for NEW connection
+            StandardDataDb.Provider.DbVars.ReloadODSVars(null); //NOT Localize -> dbScope must be empty for NEW connection
             OnRefreshTables(this, new RefreshTables_Args() { selectedObject = sender });
         }
         catch (System.Exception ex)

@@ -110,7 +110,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             this.menuTab1.EditMode = false;
             this.menuTab1.EditModeMultiselect = false;
             this.menuTab1.EnableButtonEditMode = false;
-            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.KDS_BACK;
+            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationLeft;
             this.menuTab1.Name = "menuTab1";
             this.menuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -144,7 +144,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             this.menuTab4.EditMode = false;
             this.menuTab4.EditModeMultiselect = false;
             this.menuTab4.EnableButtonEditMode = false;
-            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.KDS_FUNCTIONS;
+            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsBottom;
             this.menuTab4.Name = "menuTab4";
             this.menuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -178,7 +178,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             this.menuTab3.EditMode = false;
             this.menuTab3.EditModeMultiselect = false;
             this.menuTab3.EnableButtonEditMode = false;
-            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.KDS_SEATS;
+            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsTop;
             this.menuTab3.Name = "menuTab3";
             this.menuTab3.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab3.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -212,7 +212,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             this.clientMenuTab7.EditMode = false;
             this.clientMenuTab7.EditModeMultiselect = false;
             this.clientMenuTab7.EnableButtonEditMode = false;
-            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.KDS_ACTIONS;
+            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsRight;
             this.clientMenuTab7.Name = "clientMenuTab7";
             this.clientMenuTab7.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab7.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;

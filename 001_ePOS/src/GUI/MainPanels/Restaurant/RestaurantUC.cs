@@ -683,7 +683,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     return;
                 }
                 //
-                List<ReportDb.ReportsUI.BaseReportUI> reports = ReportDb.ReportsUI.BaseReportUI.CreateRunAt(null, true, false, false, StandardDataDb.Entities.Reports.ReportType.ReportSummary, "Sales Summary", string.Format("for EOD #{0}", newEod.nr), false, new ReportFilters(ReportFilters.ReportFilterType.EOD, new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, newEod, null)));
+                List<ReportDb.ReportsUI.BaseReportUI> reports = ReportDb.ReportsUI.BaseReportUI.CreateRunAt(null, true, false, false, StandardDataDb.Entities.Reports.ReportType.Sales_Summary, "Sales Summary", string.Format("for EOD #{0}", newEod.nr), false, new ReportFilters(ReportFilters.ReportFilterType.EOD, new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, newEod, null)));
                 if (reports.Any(r => r.RunVisible)) {
                     if (YesNoForm.ShowPopup(string.Format("Print Sales Summary for End Of Day #{0}?", newEod.nr)).GetValueOrDefault()) {
                         foreach (ReportDb.ReportsUI.BaseReportUI report in reports.Where(r => r.RunVisible)) {

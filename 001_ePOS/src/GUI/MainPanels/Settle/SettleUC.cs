@@ -1758,7 +1758,7 @@ namespace ePOS.GUI.MainPanels.Settle
                         if (formPf.ResultRR.IsNotOk())
                             return;
 
-                        rpayment.apistatus_payEnum = StandardDataDb.Entities.RPayments.RPaymentApiStatus.Paid;
+                        rpayment.apistatus_payEnum = StandardDataDb.Entities.RPayments.RPaymentApiStatus.Sent;
                         rpayment.Update();
                         this.OnReloadBasket(this, new ReloadBasket_Args() { receipt = receipt, selectedObject = rpayment });
                     }
