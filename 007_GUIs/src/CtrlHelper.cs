@@ -157,6 +157,23 @@ namespace GUIs
             page.Dispose();
         }
 
+        /// <summary>
+        /// Disposes the control (or form) unless it is null or already disposed; a failure is
+        /// only traced.
+        /// </summary>
+        public static void SafeDispose(Control ctrl)
+        {
+            try
+            {
+                if (ctrl != null && !ctrl.IsDisposed)
+                    ctrl.Dispose();
+            }
+            catch (Exception ex)
+            {
+                TraceHelper.Ex(ex, typeof(CtrlHelper), false);
+            }
+        }
+
         public static void TabPagesClearAndDispose(TabControl tabControl)
         {
             if (tabControl == null)

@@ -341,7 +341,7 @@ namespace ePOS.Api
         /// </summary>
         public async Task<PostOrder_ApiResponse> PostOrder(PostOrderRequest_Api orderApi)
             { await Task.CompletedTask;
-            RR rrApi = null;
+            RR rrApi = new RR();
 
             // Both ids start as the request's id so failure logs have a value even before parsing.
             // After parsing they hold the stored orders' ids and the parsed device order id.
@@ -353,10 +353,10 @@ namespace ePOS.Api
             // Content-Type passes, and text/plain is accepted alongside application/json.
             if (string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["skip_onlineorderapi_conttypchk"]) &&
                 !string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["Content-Type"]) &&
-                HttpContext.Current.Request.Headers["Content-Type"] != MediaType.ApplicationJson &&
+                HttpContext.Current.Request.Headers["Content-Type"] != "application/json" &&
                 HttpContext.Current.Request.Headers["Content-Type"].StrVal() != "text/plain")
                 {
-                RRHelper.SetError(rrApi, new[] { (RR_Const)RR_Const.API_Message("API bad request. Incorrect Content-Type header (must be 'application/json').") });
+                RRHelper.SetError(rrApi, "API bad request. Incorrect Content-Type header (must be 'application/json').");
                 }
             else
                 {
@@ -366,8 +366,8 @@ namespace ePOS.Api
                 if (RRHelper.IsNotOk(rrApiAuth))
                     {
                     RRHelper.SetError(rrApi, "Unauthorized, access_token = " +
-                        (string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["access_token"]) ? "(empty)" : "(OK)"),
-                        (RR_Const)RR_Const.ApiNotAuthorized, (RR_Const)RRHelper.GetRR(rrApiAuth));
+                        (string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["access_token"]) ? "(empty)" : "(OK)") +
+                        ": " + RRHelper.GetText(rrApiAuth));
                     }
                 else
                     {
@@ -382,7 +382,7 @@ namespace ePOS.Api
 
                         if (orderApi == null || orderApi.Items == null || orderApi.Items.Count == 0)
                             {
-                            RRHelper.SetError(rrApi, RR_Const.API_Message("Cannot create order. Incorrect data: " + "At least one item needed."));
+                            RRHelper.SetError(rrApi, "Cannot create order. Incorrect data: " + "At least one item needed.");
                             }
                         else
                             {
@@ -391,86 +391,48 @@ namespace ePOS.Api
                                 // Orders arriving through the API are stamped with a fixed
                                 // terminal label and the API admin user.
                                 orderApi.rr_terminal = "(API)";
-                                orderApi.rr_user = Users.ApiAdmin;
+                                orderApi.rr_user = AppSetts.OOApi_Orders_User?.name;
                                 // Quantities may be reset before parsing, depending on the global
                                 // setting.
-                                orderApi.ResetQuantities(AppSetts.OOApi_Orders_IgnoreQty);
-                                // One request can parse into several orders.
-                                List<Orders> orders = orderApi.ParseOrder_Api(out RR rrParse, keepNonApi: false);
+                                if (AppSetts.OOApi_Orders_IgnoreQty)
+                                    orderApi.Items.ForEach(i => i.Quantity = 1);
+                                // The order is parsed and stored as a receipt by the online-order
+                                // path (its items, modifiers and the caller's origin).
+                                PostOrder_ApiResponse posted = await OnlineOrder_PostOrder(orderApi);
+                                RR rrParse = posted == null || posted.IsError ? new RR(posted?.Message ?? "Cannot create order.", true) : new RR();
                                 if (RRHelper.IsOk(rrParse))
                                     {
-                                    bool onlineApiSrc = apiauth.appsetts.GetBool("onlineorderapi_src");
-                                    // When the auth enables it, the orders are marked as coming
-                                    // from the online order API and are tied to the calling app
-                                    // user.
-                                    if (onlineApiSrc)
-                                        {
-                                        foreach (Orders order in orders)
-                                            {
-                                            order.src = StandardPure.EnumsPrimitives.CashRegisters_s.ApiOnlineOrder;
-                                            order.srcid = apiauth.appuserid;
-                                            }
-                                        }
-
-                                    // The ids of all parsed orders are joined into one tag string
-                                    // for logging.
-                                    deviceApiOrderId = orders.Select(o => o.deviceorderid).ToArray().ValsForTag(true);
+                                    deviceApiOrderId = posted.Order?.Id.ToString() ?? deviceApiOrderId;
                                     deviceApiOrderIdOrder = orderApi.deviceorderid;
 
-                                    rrParse = Orders.PutPosOrders(true, orders, out List<RR> rrErrProps) != 0 ? 0 : rrParse;
-
                                     List<string> errorList = new List<string>();
-                                    ValidateeUnityArgumentsUsEnum reasonError = ValidateeUnityArgumentsUsEnum.None;
                                     // The checks form an else-if chain, so only the first missing
                                     // price level is reported.
-                                    if ((int)apiauth.appsetts.GetId(AppSetts.OOApi_Orders_EatInPl) == 0)
-                                        errorList.Add(ValidateeUnityArgumentsUsEnum.NoneEatInPrice.ToDescriptionString());
-                                    else if ((int)apiauth.appsetts.GetId(AppSetts.OOApi_Orders_TakeawayPl) == 0)
-                                        errorList.Add(ValidateeUnityArgumentsUsEnum.NoneTakeAwayPrice.ToDescriptionString());
-                                    else if ((int)apiauth.appsetts.GetId(AppSetts.OOApi_Orders_DeliveryPl) == 0)
-                                        errorList.Add(ValidateeUnityArgumentsUsEnum.NonDeliveryPrice.ToDescriptionString());
+                                    if (AppSetts.OOApi_Orders_EatInPl == null)
+                                        errorList.Add("No eat-in price level set.");
+                                    else if (AppSetts.OOApi_Orders_TakeawayPl == null)
+                                        errorList.Add("No takeaway price level set.");
+                                    else if (AppSetts.OOApi_Orders_DeliveryPl == null)
+                                        errorList.Add("No delivery price level set.");
 
-                                    // Orders from this device type also need a payment type and a
-                                    // default device set up in the per-auth settings.
-                                    if (orderApi.DeviceType == (int)DeviceType_s.IDEALPOPNG)
-                                        {
-                                        if (StrHelper.IsNOE(orderApi.OnlinePaymentType))
-                                            errorList.Add(ValidateeUnityArgumentsUsEnum.Notpossibletodeterminetheorderpaymentmethod.ToDescriptionString());
-
-                                        var ddsDevice = apiauth.appsetts.GetId(AppSetts.OOApi_Orders_DDS);
-                                        if ((int)ddsDevice == 0)
-                                            errorList.Add(ValidateeUnityArgumentsUsEnum.NoneDefaultDevice.ToDescriptionString());
-                                        }
-                                    else if (!(orderApi.OrderPromotions == null || orderApi.OrderPromotions.Count == 0) && !RRHelper.IsErrorContains(Users.UnauthorizedDiscountUserErrorMessage))
-                                        errorList.Add(ValidateeUnityArgumentsUsEnum.NoneDefaultDevice.ToDescriptionString());
-
-                                    // These checks run after PutPosOrders, so an order can already
-                                    // be stored when they add errors.
+                                    // These checks run after the order is stored, so an order can
+                                    // already be stored when they add errors.
                                     if (errorList.Count > 0)
-                                        RRHelper.AddError(ref rrParse, new[] { errorList.Select(m => (RR_Const)RR_Const.API_Message(m)).ToArray() });
+                                        RRHelper.SetError(rrParse, string.Join(" ", errorList));
 
                                     if (RRHelper.IsOk(rrParse))
                                         {
-                                        // With several orders, the reply describes only the last
-                                        // one.
-                                        foreach (Orders order in orders)
-                                            {
-                                            OnApiLog($"Out: OK, {rrParse.GetText()}, order.deviceapiorderid={order.deviceapiorderid} order.orderid={order.orderid}");
-                                            response = new PostOrder_ApiResponse() { Success = true, OrderId = order.orderid, OrderTranNo = order.trancounter, OrderUnixTimeInMilliSeconds = order.date2.UtcToUnixTime() ?? 100 };
-                                            }
-
-                                        // When auto-release is enabled, orders are released only
-                                        // after a successful store and validation.
-                                        if(AppSetts.OOApi_AutoRelease)
-                                        {
-                                        Orders.ReleaseOrder(orders);
-                                        }
+                                        OnApiLog($"Out: OK, {rrParse.GetText()}, order.deviceapiorderid={deviceApiOrderId}");
+                                        response = posted;
+                                        response.Success = true;
+                                        response.OrderId = posted.Order?.Id ?? Guid.Empty;
+                                        response.OrderTranNo = posted.Order?.ReceiptNumber;
                                         }
                                     else
-                                        SetResponse_Failed(ignoredErrors: Step.Step3_CheckDataConflicts);
+                                        SetResponse_Failed(rrParse);
                                     }
                                 else
-                                    SetResponse_Failed(rrParse, ignoredErrors: Step.Step3_CheckDataConflicts);
+                                    SetResponse_Failed(rrParse);
                                 }
                             catch (Exception ex)
                                 {
@@ -481,20 +443,11 @@ namespace ePOS.Api
                     }
                 }
 
-            void SetResponse_Failed(Step ignoredErrors, RR? rr = null)
+            void SetResponse_Failed(RR rr = null)
                 {
-                if (rr.HasValue)
-                    RRHelper.AddError(ref rrApi, new[] { rr.Value });
+                if (rr != null)
+                    RRHelper.SetError(rrApi, rr.Text);
                 string rrApiMsgTxt = RRHelper.GetXApiText(rrApi);
-
-                // With this step flagged, a failed-validation or created-before error is answered
-                // as success. This lets a client resending the same order stop retrying. The
-                // OrderId is a fresh random Guid and does not point to a stored order.
-                if (ignoredErrors.HasFlag(Step.Step3_CheckDataConflicts))
-                    {
-                    if (RRHelper.IsErrorContains(rrApi, RR_TextError.EntityWrongOrder_ValidateFailed) || RRHelper.IsErrorContains(rrApi, RR.RR_Const.EntityWrongOrder_PO_CreatedBefore))
-                        response = new PostOrder_ApiResponse() { Success = true, OrderId = Guid.NewGuid() };
-                    }
 
                 OnApiLog($"Out: Failed, rrApi={rrApiMsgTxt}, order.deviceorderid={deviceApiOrderId} order.deviceapiorderid={deviceApiOrderIdOrder} response = {response != null}");
                 // A success response set above is kept. Otherwise the failure carries the API

@@ -19,7 +19,7 @@ namespace ePOS.Api
             /// <summary>
             /// Null unless passed; the constructor never fills it in for enum settings.
             /// </summary>
-            public (int, string)[] EnumOptions;
+            public (int code, string label)[] EnumOptions;
             public SettAccess Access;
 
             /// <summary>

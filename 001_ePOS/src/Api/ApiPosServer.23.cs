@@ -110,18 +110,17 @@ namespace ePOS.Api
 
       apiResp = await new DbScope(null).RunBodyTransactionAsync(async (dbScope) => {
         OutOrders outOrderResp;
-        StaffOperators operLogged = null;
-        MenuItems itemDb = null;
+        Users operLogged = null;
+        Articles itemDb = null;
 
         // req
         OnApiLog(string.Format("In: {0}: {1}={2}", RRHelper.GetText(rrApiAuth), nameof(orderApi.ExternalId), orderApi.ExternalId), false, null);
-        // Duplicate check on ExternalId; single quotes are doubled because the value is placed
-        // into a raw filter string. A null ExternalId gives an empty literal.
-        outOrderResp = (await OutOrders.LoadByFilterAsync(dbScope, string.Format("[orderapikey] = '{0}'", orderApi.ExternalId?.Replace("'", "''"))))?.FirstOrDefault();
+        // Duplicate check on ExternalId, kept as the raw id of the stored response (OutOrders).
+        outOrderResp = orderApi.ExternalId == null ? null : dbScope.QueryOver<OutOrders>().Where(o => o.rawidstr == orderApi.ExternalId).Take(1).SingleOrDefault();
         if (outOrderResp != null) {
           // The earlier response is recovered from the stored response message and returned
           // unchanged, so repeated posts get the same answer without touching receipts.
-          var apiRespExist = Api23.ExtractTag<PostOrder_ApiResponse>(outOrderResp.responsemsg);
+          var apiRespExist = Newtonsoft.Json.JsonConvert.DeserializeObject<PostOrder_ApiResponse>(outOrderResp.rawdata);
           OnApiLog(string.Format("Out: {0} ({1}) is duplicate found - id={2}, orderId={3}", RRHelper.GetText(rrApiAuth), "PostOrder", outOrderResp.id, apiRespExist?.OrderId), false, null);
           return apiRespExist;
         }
@@ -146,28 +145,19 @@ namespace ePOS.Api
           if (item?.MenuItemIdx == null) {
             if (itemDb == null) {
               var itemErrNone = dbReceipt == null ?
-                new MenuItems() {
+                new Articles() {
                   id = Guid.Empty,
-                  itemname = item.ItemName,
-                  IsReceiptPrintingGroupR = true,
+                  name = item.ItemName,
+                  isprint = true,
                   plu = item.ItemPlu,
-                  _menuitemsdepartments = Guid.Empty,
-                  barcode = item.ItemBarcode,
-                  priceG = item.ItemPrice,
-                  price2G = item.ItemPrice2 ?? 0.00,
-                  price3G = item.ItemPrice3 ?? 0.00,
-                  discpercG = 0,
+                  barcode = StrHelper.TryParseNullAs<long>(item.ItemBarcode, long.TryParse),
+                  recommended_brutto = (decimal)item.ItemPrice,
                 } :
-                (await new DataDbProcessDocument(dbReceipt).CreateItemBlockingOpen(item.ItemPlu, item.Quantity, false, dbScope))?.FirstOrDefault()?.itemEntity;
+                itemDb;
               OnApiLog(string.Format("In: {0}:   item ({1}) error: not found", RRHelper.GetText(rrApiAuth), nameof(item.MenuItemIdx)), false, null);
               if (itemErrNone != null) {
-                // Department falls back from the terminal default, to the company default, then to
-                // Guid.Empty.
-                itemErrNone._menuitemsdepartments = AppSetts.TerminalConfiguration._menuitemsdepartments_Default ?? StandardUtilities.Env.E.Company._menuitemsdepartments_Default ?? Guid.Empty;
-                // Category 1 when the item carries modifiers, otherwise 3.
-                itemErrNone.itemcat = (((item.Modifiers ?? Enumerable.Empty<OrderModifItem_Api>()).Count()) > 0) ? 1 : 3;
                 // The save result is discarded; the order is rejected either way.
-                _ = itemErrNone.Save(dbScope, true, default);
+                _ = itemErrNone.Save(dbScope);
               }
               return new PostOrder_ApiResponse(OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + ": PostOrder: no items", typeof(ApiPosServer)), PostOrder_ApiResponse.PostOrderErrorCode.InvalidArguments);
             }
@@ -192,32 +182,32 @@ namespace ePOS.Api
             }
           }
         }
-        // Operator lookup order: configured default name first, then the active operator with code
-        // 1. SingleOrDefault throws if a lookup matches more than one row.
+        // Operator lookup order: the configured online-order user first, then the active user with
+        // number 1. SingleOrDefault throws if a lookup matches more than one row.
         if (operLogged == null)
-          operLogged = dbScope.QueryOver<StaffOperators>().Where(x => x.name == AppSetts.PosDocApiDefOperator).SingleOrDefault();
+          operLogged = AppSetts.OOApi_Orders_User;
         if (operLogged == null)
-          operLogged = dbScope.QueryOver<StaffOperators>().Where(x => x.code == 1 && x.arhiv == false).SingleOrDefault();
+          operLogged = dbScope.QueryOver<Users>().Where(x => x.nr == 1 && x.isactive).SingleOrDefault();
         if (operLogged == null) {
-          OnApiLog(string.Format("In: {0}: operator not found: id={1},name={2}", RRHelper.GetText(rrApiAuth), AppSetts.PosDocApiDefOperatorIdAsGuid, AppSetts.PosDocApiDefOperator), false, null);
+          OnApiLog(string.Format("In: {0}: operator not found: {1}", RRHelper.GetText(rrApiAuth), "ooapi_orders_userid"), false, null);
           // The message text says warehouse, but this branch is reached when no operator is found.
           return new PostOrder_ApiResponse(OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + ": PostOrder: no warehouse", typeof(ApiPosServer)), PostOrder_ApiResponse.PostOrderErrorCode.DBError);
         }
 
-        var orderNew = new Receipts();
+        // The order is booked on a closed internal session and the operator's clock-in (opened when
+        // none is active), at the delivery price level.
+        var session = new Sessions(Sessions.SessionType.Internal, DbVars.cashregister, operLogged, Sessions.SessionStatus.Closed, dbScope.CreatedUTC);
+        session.Save(dbScope);
+        var clockin = operLogged.ReloadActiveClockins(dbScope) ? operLogged.ActiveClockInOut
+          : DbLogin.CreateUserClockin_RAW(dbScope, null, Eods.EodType.EOD, Clockins.ClockinType.ClockInOut, session, operLogged, AppSetts.OOApi_Orders_UserJob);
+        var priceLevel = AppSetts.OOApi_Orders_DeliveryPl ?? PriceLevels.GetCachedOrGet(dbScope, PriceLevels.DeliveryId);
+        var orderNew = new Receipts(dbScope, ReceiptType.Purchase, priceLevel, session, clockin, null, true, DbVars.CRNR);
         dbReceipt = orderNew;
-        // Warehouse, price list and payment mode are all inherited from the chosen operator.
-        dbReceipt._staffoperators = operLogged.id;
-        dbReceipt._warehouses = operLogged._warehouses;
-        dbReceipt._pricelist = operLogged._pricelist;
-        dbReceipt._paymentmodes = operLogged._paymentmodes;
-        dbReceipt.orderapikey = orderApi.ExternalId;
-        dbReceipt._preceipt_bill = null;
-        dbReceipt.status = AppSetts.PostReceipts_StatusMinDefGuid;
-        // Forces the receipt type to DeliveryNote and the origin to the caller's origin type; the
-        // ExternalId is stored so later duplicate checks find it.
-        await dbReceipt.Start2ForEditAsync(dbScope, operLogged, dbReceipt._pricelist ?? Guid.Empty, forceReceiptTypeEnum: ReceiptTypes.DeliveryNote, forceOrginTypeEnum: endpOrgintypeEnum, orderapikey: orderApi.ExternalId);
-        _ = await dbReceipt.SaveAsync(dbScope, true);
+        // The origin is the caller's origin type; the ExternalId is stored with the receipt.
+        dbReceipt.statusEnum = ReceiptStatus.Pending;
+        dbReceipt.orgintypeEnum = endpOrgintypeEnum;
+        dbReceipt.externalreference = orderApi.ExternalId;
+        _ = await dbReceipt.SaveAsync(dbScope);
         OnApiLog(string.Format("In: {0}: {1}", RRHelper.GetText(rrApiAuth), dbReceipt == null ? "dbReceipt is null" : dbReceipt.ToString()), false, null);
 
         // req.Items
@@ -230,41 +220,28 @@ namespace ePOS.Api
           orderItem.ItemPriceTotal = orderItem.ItemPriceTotal ?? (orderItem.ItemPrice * orderItem.Quantity);
           orderItem.ItemPrice2Total = orderItem.ItemPrice2Total ?? (orderItem.ItemPrice2 * orderItem.Quantity);
           orderItem.ItemPrice3Total = orderItem.ItemPrice3Total ?? (orderItem.ItemPrice3 * orderItem.Quantity);
+          OnApiLog(string.Format("In: {0}: {1} item: plu={2}, qty={3}, code={4}, idx={5}", RRHelper.GetText(rrApiAuth), "new", orderItem.ItemPlu, orderItem.Quantity, orderItem.ItemOnlineCode, orderItem.MenuItemIdx), false, null);
 
-          var newGuid = Guid.NewGuid();
-          var itemLoopApi = new LoopApi_ReceiptItems(orderItem, dbReceipt.orginagent, newGuid);
-          OnApiLog(string.Format("In: {0}: {1} item: plu={2}, qty={3}, code={4}, itemIds id={5}, idx={6}", RRHelper.GetText(rrApiAuth), "new", itemLoopApi.plu, itemLoopApi.quantity, itemLoopApi.code, newGuid, orderItem.MenuItemIdx), false, null);
-
-          // An item that cannot be converted is logged as an error and skipped, so the order can
+          // req.Items | item: by menu item index, then by id, PLU and barcode
+          var iDb = (await dbScope.QueryOver<MenuItems>().Where(i => i.idx == orderItem.MenuItemIdx).Fetch(SelectMode.Fetch, i => i.article).Take(1).SingleOrDefaultAsync())?.article;
+          OnApiLog(string.Format("In: {0}: find: {1}", RRHelper.GetText(rrApiAuth), iDb), false, null);
+          if (iDb == null && orderItem.MenuItemId != null)
+            iDb = dbScope.QueryOver<Articles>().Where(i => i.id == orderItem.MenuItemId.Value).SingleOrDefault();
+          if (iDb == null && orderItem.ItemPlu != null)
+            iDb = dbScope.QueryOver<Articles>().Where(i => i.plu == orderItem.ItemPlu).SingleOrDefault();
+          long? barcode = StrHelper.TryParseNullAs<long>(orderItem.ItemBarcode, long.TryParse);
+          if (iDb == null && barcode != null)
+            iDb = dbScope.QueryOver<Articles>().Where(i => i.barcode == barcode).SingleOrDefault();
+          OnApiLog(string.Format("In: {0}: find: {1}", RRHelper.GetText(rrApiAuth), iDb), false, null);
+          // An item that cannot be found is logged as an error and skipped, so the order can
           // be saved with fewer lines than were requested.
-          var dbItem = await LoopApi.ToReceiptItemAsync(dbScope, itemLoopApi, dbReceipt, dbReceipt.orginCarrierOut, false, null);
-          if (dbItem == null) {
-            OnApiLog(string.Format("In: {0}: {1} item error: go to next", RRHelper.GetText(rrApiAuth), "new"), true, null);
+          if (iDb == null) {
+            OnApiLog(string.Format("In: {0}: item error: code={1}", RRHelper.GetText(rrApiAuth), orderItem.DisplayId()), true, null);
             continue;
           }
 
-          // req.Items | item
-          var iDb = await dbScope.QueryOver<MenuItems>().Where(i => i.idx == orderItem.MenuItemIdx).Fetch(SelectMode.FetchLazyProperties, i => i.grp, i => i.photo).TakeFirstOrDefaultAsync();
-          OnApiLog(string.Format("In: {0}: find: {1}", RRHelper.GetText(rrApiAuth), iDb), false, null);
-          if (iDb == null)
-            iDb = dbScope.QueryOver<MenuItems>().WhereRestrictionOn(i => i.id).IsIn(itemLoopApi.t_posItemsArray.Where(x => x != null).ToList()).Fetch(SelectMode.FetchLazyProperties, i => i.grp, i => i.photo).SingleOrDefault();
-          if (iDb == null)
-            iDb = dbScope.QueryOver<MenuItems>().WhereRestrictionOn(i => i.plu).IsIn(itemLoopApi.t_posPluArray.Where(x => x != null).ToList()).Fetch(SelectMode.FetchLazyProperties, i => i.grp, i => i.photo).SingleOrDefault();
-          if (iDb == null)
-            iDb = dbScope.QueryOver<MenuItems>().WhereRestrictionOn(i => i.barcode).IsIn(itemLoopApi.t_posCodesArray.Where(x => x != null).ToList()).Fetch(SelectMode.FetchLazyProperties, i => i.grp, i => i.photo).SingleOrDefault();
-          OnApiLog(string.Format("In: {0}: find: {1}", RRHelper.GetText(rrApiAuth), iDb), false, null);
-          if (iDb != null) {
-            itemLoopApi.t_posItemDb = iDb;
-          } else {
-            // When no menu item is found the line is still added, only without a linked menu item.
-            OnApiLog(string.Format("In: {0}: item error: format={1},text={2}", RRHelper.GetText(rrApiAuth), itemLoopApi.PosFormatTypeEnum, itemLoopApi.code), false, null);
-          }
-
-          // req.Items | save
-          OnApiLog(string.Format("In: {0}: save item: id={1}, {2}", RRHelper.GetText(rrApiAuth), newGuid, itemLoopApi), false, null);
-          _ = await Api23.ReceiptItemAddAsync(dbScope, dbReceipt, itemLoopApi);
-
           // req.Items.Modifiers
+          var modifRItems = new List<RItems>();
           foreach (var modifApi in orderItem?.Modifiers ?? Enumerable.Empty<OrderModifItem_Api>()) {
             // req.Items.Modifiers | price
             modifApi.ModifItemPrice2 = modifApi.ModifItemPrice2 ?? 0;
@@ -272,30 +249,27 @@ namespace ePOS.Api
             modifApi.ModifItemPriceTotal = modifApi.ModifItemPriceTotal ?? (modifApi.ModifItemPrice * modifApi.Quantity);
             modifApi.ModifItemPrice2Total = modifApi.ModifItemPrice2Total ?? (modifApi.ModifItemPrice2 * modifApi.Quantity);
             modifApi.ModifItemPrice3Total = modifApi.ModifItemPrice3Total ?? (modifApi.ModifItemPrice3 * modifApi.Quantity);
+            OnApiLog(string.Format("In: {0}:   new modif: plu={1}, qty={2}, {3}", RRHelper.GetText(rrApiAuth), modifApi.ItemPlu, modifApi.Quantity, modifApi.ModifItemPrice), false, null);
 
-            var newGuidModif = Guid.NewGuid();
-            var itemModifLoopApi = new LoopApi_RItemModifItems(modifApi, dbReceipt.orginagent, newGuidModif);
-            // Modifiers take the generic group of their parent's menu item, or null when that item
-            // was not found.
-            itemModifLoopApi.t_itemGenericGroupId = itemLoopApi.t_posItemDb?._menugrp;
-            OnApiLog(string.Format("In: {0}:   new modif: plu={1}, qty={2}, {3}", RRHelper.GetText(rrApiAuth), itemModifLoopApi.plu, itemModifLoopApi.quantity, modifApi.ModifItemPrice), false, null);
-
-            var dbModif = await LoopApi.ToReceiptModifAsync(dbScope, itemModifLoopApi, null, dbReceipt, itemLoopApi, dbReceipt.orginCarrierOut, false, null);
-            itemModifLoopApi.t_posModifItemDb = dbModif;
-            if (dbModif != null) {
-              // Marked as not yet received so downstream processing picks it up.
-              dbModif.isreceived = false; // to process
-            }
-
-            OnApiLog(string.Format("In: {0}: save: id={1}, {2}", RRHelper.GetText(rrApiAuth), newGuidModif, dbModif), false, null);
-            // dbModif may be null here; it is passed to the save as is.
-            _ = await dbScope.SaveWithTransactionAsync(dbModif, false);
-            _ = await Api23.ReceiptModifAddAsync(dbScope, dbReceipt, itemLoopApi, itemModifLoopApi);
+            var modifAct = modifApi.ModifItemActIdx == null ? null : dbScope.QueryOver<ModifItemActs>().Where(m => m.idx == modifApi.ModifItemActIdx).Take(1).SingleOrDefault();
+            var modifArticle = modifAct?.modifitem?.article ?? (modifApi.ItemPlu == null ? null : dbScope.QueryOver<Articles>().Where(a => a.plu == modifApi.ItemPlu).SingleOrDefault());
+            var dbModif = new RItems(RItems.RItemType.Item, null, dbReceipt, null, session, modifArticle, modifApi.Name ?? modifArticle?.name, modifApi.Tag, false,
+                                     (decimal)modifApi.ModifItemPrice, modifArticle?.GetPrice(dbReceipt.pricelvl, true)?.TaxRate ?? AppSetts.DefaultTax?.rate ?? decimal.Zero, (decimal)modifApi.Quantity);
+            dbModif.CalculateTotals();
+            OnApiLog(string.Format("In: {0}: save: {1}", RRHelper.GetText(rrApiAuth), dbModif), false, null);
+            modifRItems.Add(dbModif);
           }
+
+          // req.Items | save
+          DbOrder.RItemPurchaseOrRefund_RAW(dbScope, dbReceipt, null, session, orderItem.ItemName ?? orderItem.Name, orderItem.Tag, iDb, null, modifRItems,
+                                            (decimal)orderItem.ItemPrice, (decimal)orderItem.Quantity, iDb.GetPrice(dbReceipt.pricelvl)?.TaxRate ?? AppSetts.DefaultTax?.rate ?? decimal.Zero,
+                                            decimal.Zero, null, AppSetts.Receipt_GroupByMode, null, false, null, null, 0, false, AppSetts.SplitItemsWhenBuy, out _,
+                                            ringupBy: RItems.RItemRingupBy.Web, ringupData: orderItem.ItemOnlineCode);
         }
 
         // req
-        _ = await dbReceipt.ProcessLoadedAsync(dbScope, true);
+        dbReceipt.CalculateTotals();
+        dbReceipt.Save(dbScope);
         // Cleared before the response is built so the returned order does not show as busy.
         dbReceipt.isbusy = false;
         return new PostOrder_ApiResponse(null, null, null, Create_GetOrderApiResponse(dbReceipt));
@@ -316,7 +290,7 @@ namespace ePOS.Api
           // after ProcessLoadedAsync.
           await dbReceipt.UpdateAsync(null);
           // Stores the serialized response so a later post with the same ExternalId can return it.
-          await new OutOrders(endpOrgintypeEnum, OutOrders.OutOrderStatus.success, dbReceipt, StandardUtilities.JsonV1Helper.SerializeToJsonNone(apiResp), "JSON", orderApi.ExternalId, apiResp.IsError, EntityHelper.GetIdNullable(endp))
+          await new OutOrders(endpOrgintypeEnum, OutOrders.OutOrderStatus.Finished, dbReceipt, StandardUtilities.JsonV1Helper.SerializeToJsonNone(apiResp), "JSON", orderApi.ExternalId, apiResp.IsError, EntityHelper.GetIdNullable(endp))
             .SetResponseName("PostOrder", ClockHelper.ClockSqlUTC).SaveAsync(null);
         }
       }
@@ -366,7 +340,7 @@ namespace ePOS.Api
           }
         OnApiLog(string.Format("Out: {0}: Orders={1}, {2}", RRHelper.GetText(rrApiAuth), resp?.Orders?.Count, endpOrgintypeEnum), false, null);
         return resp;
-      }, err => {
+      }, exceptionBody: err => {
         OnApiLogEx(string.Format("In: {0}: {1}", RRHelper.GetText(rrApiAuth), err), typeof(ApiPosServer));
         return null;
       }));

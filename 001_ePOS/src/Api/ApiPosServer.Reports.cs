@@ -284,7 +284,7 @@ namespace ePOS.Api
                 #region Normalize Params
                 // The cash-up id is resolved from the cash-up and end-of-day ids before any query
                 // uses it.
-                cashupId = Cashups.GetNVL_Cashup_Guid(cashupId, eodId);
+                cashupId = GetNVL_Cashup_Guid(dbScope, cashupId, eodId);
                 #endregion
 
                 #region Receipts Query
@@ -293,6 +293,8 @@ namespace ePOS.Api
                    .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                    .Where(r => r.cashup.id == cashupId)                   
                 ;
+                Clockins clockin = null; Users user = null;
+                receiptsQ = receiptsQ.JoinAlias(r => r.clockin, () => clockin).JoinAlias(() => clockin.user, () => user);
                 Users_Api dummyU = null;
                 // The user id and name are grouped through the "user" association by property
                 // path, and they become the keys that tie these rows to the payment entries below.
@@ -311,15 +313,15 @@ namespace ePOS.Api
                     }
                     // The cashier, receipt type, status and client are also grouped. Each distinct
                     // combination therefore gives its own row.
-                    select.SelectGroup(r => r.cashier.id).WithAlias(() => dummyU.id); //add always
+                    select.SelectGroup(() => user.id).WithAlias(() => dummyU.id); //add always
                     select.Select(Projections.Sum<Receipts>(r => r.total_brutto).WithAlias(() => dummyU.total_brutto));
                     select.Select(Projections.Sum<Receipts>(r => r.guestsqty).WithAlias(() => dummyU.total_guest_qty));
 
                     select.Select(Projections.Count<Receipts>(r => r.id).WithAlias(() => dummyU.total_receipts_qty));
                     select.Select(Projections.Group<Receipts>(r => r.type).WithAlias(() => dummyU.receipt_type));
                     select.Select(Projections.Group<Receipts>(r => r.status).WithAlias(() => dummyU.receipt_status));
-                    select.Select(Projections.Group<Receipts>(r => r.client).WithAlias(() => dummyU.id_dg));                    
-                    
+                    select.Select(Projections.Group<Receipts>(r => r.customer.id).WithAlias(() => dummyU.id_dg));                    
+                    return select;
                 })
                     .TransformUsing(NHibernate.Transform.Transformers.AliasToBean<Users_Api>());
                 ;
@@ -334,7 +336,7 @@ namespace ePOS.Api
                     paymentsQ=paymentsQ.JoinAlias(rp => rp.receipt, () => receipt_01_c01_01);                
                     // The cash-up entity is loaded through the cache and used in a one-element IN
                     // list, so the filter has the same form as the one used for cash-ups.
-                    paymentsQ=paymentsQ.WhereRestrictionOn(rp => receipt_01_c01_01.cashup).IsIn(new List<Cashups> { Cashups.GetOrCachedById(dbScope: null, cashupId) })
+                    paymentsQ=paymentsQ.WhereRestrictionOn(rp => receipt_01_c01_01.cashup).IsIn(new List<Cashups> { dbScope.Load<Cashups>(cashupId) })
                     .Where(rp => (receipt_01_c01_01.type == (int)Receipts.ReceiptType.Purchase || receipt_01_c01_01.type == (int)Receipts.ReceiptType.BalancePayment || receipt_01_c01_01.type == (int)Receipts.ReceiptType.Refund))
                     .Where(rp => receipt_01_c01_01.status == (int)Receipts.ReceiptStatus.Finished)
                 ;
@@ -356,7 +358,7 @@ namespace ePOS.Api
                 {
                     // Payments are attributed to the receipt's user, not its cashier, to match the
                     // grouping key used above.
-                    var userId = rPayment.receipt.user.id;
+                    var userId = rPayment.receipt.clockin.user.id;
                     var paymentsDict = cashupsPayments[userId];
                     CashupPayments_Api userPaymentInfo;
                     if (!paymentsDict.payments.TryGetValue(rPayment.PaymentId, out userPaymentInfo))
@@ -433,7 +435,7 @@ namespace ePOS.Api
             return new DbScope().RunBodyTransaction((dbScope) =>
             {
                 #region Normalize Params
-                cashupId = Cashups.GetNVL_Cashup_Guid(cashupId, eodId);
+                cashupId = GetNVL_Cashup_Guid(dbScope, cashupId, eodId);
                 #endregion
 
                 #region Receipts Query
@@ -510,21 +512,21 @@ namespace ePOS.Api
                 {
                     var v = new VoidItems_Api();
                     v.receipt_id = receipt.id;
-                    v.receipt_nr = receipt.nr;
-                    v.receipt_number_id = receipt.receiptnumber_id;
-                    v.receipt_print_nr = receipt.receiptPrintNrInt;
+                    v.receipt_nr = receipt.nr.GetValueOrDefault();
+                    v.receipt_number_id = receipt.id;
+                    v.receipt_print_nr = receipt.finalizednr.GetValueOrDefault();
 
-                    v.receipt_datetime_open = receipt.dateopened.UtcToUnixTime();
-                    v.receipt_datetime_closed = receipt.datesettled.UtcToUnixTime();
+                    v.receipt_datetime_open = receipt.created.UtcToUnixTime();
+                    v.receipt_datetime_closed = receipt.finalized.UtcToUnixTime();
 
-                    v.void_reason = receipt.ReceiptItemVoidingReason;
+                    v.void_reason = receipt.voidedcomment;
 
-                    v.void_qty = receipt.ReceiptItemQty;
+                    v.void_qty = receipt.ri_total_qty;
                     // The amount is the receipt's gross total, while the void_amount sort uses the
                     // net total column.
                     v.void_amount = receipt.total_brutto;
-                    v.void_user_id = receipt.GetReceiptItemVoidingUserId();
-                    v.void_user_name= receipt.GetReceiptItemVoidingUserName();
+                    v.void_user_id = EntityHelper.GetIdNullable(receipt.voideduser).GetValueOrDefault();
+                    v.void_user_name= EntityHelper.GetNameInit(receipt.voideduser);
 
                     result.Add(v);
                 }
@@ -555,17 +557,17 @@ namespace ePOS.Api
             return new DbScope().RunBodyTransaction((dbScope) =>
             {
                 #region Normalize Params
-                cashupId = Cashups.GetNVL_Cashup_Guid(cashupId, eodId);
+                cashupId = GetNVL_Cashup_Guid(dbScope, cashupId, eodId);
                 // mode may be null. Any value other than basket or tableplan keeps the default
                 // destination set.
                 mode = mode?.ToLower();
-                var selectedDestOrder = Receipts.PrintTypes_Destination.GetBasketDestButReceipt();
-                if (string.Equals(mode, ApiConstants.Mode_Basket, StringComparison.OrdinalIgnoreCase)) 
+                bool? selectedDestOrder = null;
+                if (string.Equals(mode, "basket", StringComparison.OrdinalIgnoreCase)) 
                 {
-                    selectedDestOrder = Receipts.PrintTypes_Destination.Basket;
-                } else if (string.Equals(mode, ApiConstants.Mode_Tableplan, StringComparison.OrdinalIgnoreCase))
+                    selectedDestOrder = false;
+                } else if (string.Equals(mode, "tableplan", StringComparison.OrdinalIgnoreCase))
                 {
-                    selectedDestOrder = Receipts.PrintTypes_Destination.TablePlan;
+                    selectedDestOrder = true;
                 }
                 #endregion
 
@@ -573,11 +575,12 @@ namespace ePOS.Api
                 // Despite its name, this query holds the paged ids used by the IN filter below,
                 // not a count.
                 var receiptsCountQ = DbScope.DetachedQueryOver<Receipts>()
-                        .Where(r => r.printtype == selectedDestOrder)
                         .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                         .Where(r => r.cashup.id == cashupId)
                         .Select(r => r.id)
                         ;
+                if (selectedDestOrder == true) receiptsCountQ.Where(r => r.desk != null);
+                else if (selectedDestOrder == false) receiptsCountQ.Where(r => r.desk == null);
                 var receiptsQ = dbScope.QueryOver<Receipts>()
                     ;
                 var isSortApplied = false;
@@ -632,15 +635,15 @@ namespace ePOS.Api
                     var v = new Orders_Api();
                     v.receipt_id = receipt.id;
 
-                    v.order_id = receipt.receiptnumber_id;
-                    v.order_nr = receipt.nr;
+                    v.order_id = receipt.id;
+                    v.order_nr = receipt.nr.GetValueOrDefault();
                     // The print number comes from the internal print number field, not from
                     // receiptPrintNrInt as in the void report.
-                    var selectedOrderPrintNr = receipt._internalPrintNrInt;
+                    var selectedOrderPrintNr = receipt.finalizednr.GetValueOrDefault();
                     v.order_print_nr = selectedOrderPrintNr;
-                    v.order_status = (int)receipt.printstatus;
-                    v.order_status_name = receipt.printstatus.GetDescription();
-                    v.order_name = receipt.receiptname;
+                    v.order_status = receipt.status;
+                    v.order_status_name = receipt.statusEnum.ToString();
+                    v.order_name = receipt.descr;
 
                     result.Add(v);
                 }
@@ -672,36 +675,35 @@ namespace ePOS.Api
             return new DbScope().RunBodyTransaction((dbScope) =>
             {
                 #region Normalize Params
-                cashupId = Cashups.GetNVL_Cashup_Guid(cashupId, eodId);
+                cashupId = GetNVL_Cashup_Guid(dbScope, cashupId, eodId);
                 #endregion
 
                 #region Special Items
                 // Cart items are marked by a special id. Their articles are excluded so they never
                 // count as sales.
-                var specialItemFoodItemIdQ = dbScope.QueryOver<FoodItems>()
-                    .Where(fi => fi.SpecialId == (int)FoodItems.SpecialIds.CartItem)
+                var specialItemFoodItemIdQ = DbScope.DetachedQueryOver<Articles>()
+                    .Where(fi => fi.id == Guid.Empty)
                     .Select(fi => fi.id)
-                    .SelectIsNull()
                     ;
-                var specialItemArticleQ = dbScope.QueryOver<Articles>()
-                    .WithSubquery.WhereProperty(a => a.fooditem.id).In(specialItemFoodItemIdQ)
+                var specialItemArticleQ = specialItemFoodItemIdQ
                     ;
                 #endregion
 
                 #region Receipts Query
                 Articles ri_Article = null;
-                var receiptsQ = dbScope.QueryOver<Receipts>()
+                var receiptsQ = DbScope.DetachedQueryOver<Receipts>()
                     .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund))
                     .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .Where(r => r.cashup.id == cashupId)
-                    .Where(r => r.IsEmptyReceiptNr == false)//to exclude "cancelled" in database
+                    .Where(r => r.nr != null)//to exclude "cancelled" in database
+                    .Select(r => r.id)
                 ;
                 // The left outer join keeps items whose article has no group, so that their totals
                 // can form the unassigned row.
                 var receiptsItemsQ = dbScope.QueryOver<RItems>()
                     .Where(ri => ri.status == (int)RItems.RItemStatus.Active)
-                    .WithSubquery.WhereProperty(x => x.receipt).In(receiptsQ)                    
-                    .WithSubquery.WhereProperty(x => x.article).NotIn(specialItemArticleQ)
+                    .WithSubquery.WhereProperty(x => x.receipt.id).In(receiptsQ)                    
+                    .WithSubquery.WhereProperty(x => x.article.id).NotIn(specialItemArticleQ)
                     .JoinAlias(ri => ri.article, () => ri_Article, NHibernate.SqlCommand.JoinType.LeftOuterJoin)
                 ;
                 Group_ItemSales_Api dummyG = null;
@@ -709,7 +711,7 @@ namespace ePOS.Api
                     .SelectList(select => select
                        .SelectGroup(ri => ri_Article.group.id).WithAlias(() => dummyG.group_id)
                        .Select(Projections.Group<RItems>(ri => ri_Article.group.name).WithAlias(() => dummyG.group_name))
-                       .SelectSum(ri => ri.qty).WithAlias(() => dummyG.group_qty)
+                       .SelectSum(ri => ri.total_qty).WithAlias(() => dummyG.group_qty)
                        .SelectSum(ri => ri.total_brutto).WithAlias(() => dummyG.group_amount)
                     )
                     .TransformUsing(NHibernate.Transform.Transformers.AliasToBean<Group_ItemSales_Api>());
@@ -761,10 +763,10 @@ namespace ePOS.Api
                         .Where(ri => ri_Article.group.id == null)//fetch unassigned id
                         .SelectList(select =>
                         {
-                            select
+                            return select
                             .Select(NHibernate.Criterion.Projections.Cast(NHibernate.NHibernateUtil.Guid, NHibernate.Criterion.Projections.Constant(emptyGuid))).WithAlias(() => dummyG.group_id)
                             .Select(NHibernate.Criterion.Projections.Cast(NHibernate.NHibernateUtil.String, NHibernate.Criterion.Projections.Constant("No group assigned"))).WithAlias(() => dummyG.group_name)
-                            .SelectSum(ri => ri.qty).WithAlias(() => dummyG.group_qty)
+                            .SelectSum(ri => ri.total_qty).WithAlias(() => dummyG.group_qty)
                             .SelectSum(ri => ri.total_brutto).WithAlias(() => dummyG.group_amount);
                         })
                         .TransformUsing(NHibernate.Transform.Transformers.AliasToBean<Group_ItemSales_Api>())
@@ -842,30 +844,30 @@ namespace ePOS.Api
             return new DbScope().RunBodyTransaction((dbScope) =>
             {
                 #region Normalize Params
-                cashupId = Cashups.GetNVL_Cashup_Guid(cashupId, eodId);
+                cashupId = GetNVL_Cashup_Guid(dbScope, cashupId, eodId);
                 #endregion
 
                 #region Special Items
                 // Here cart items are excluded by their food item id through the article join,
                 // rather than by article subquery as in the groups summary.
-                var specialItemFoodItemIdQ = dbScope.QueryOver<FoodItems>()
-                    .Where(fi => fi.SpecialId == (int)FoodItems.SpecialIds.CartItem)
+                var specialItemFoodItemIdQ = DbScope.DetachedQueryOver<Articles>()
+                    .Where(fi => fi.id == Guid.Empty)
                     .Select(fi => fi.id)
-                    .SelectIsNull()
                 ;
                 #endregion
 
                 #region Receipts Query
                 Articles ri_Article = null;
-                var receiptsQ = dbScope.QueryOver<Receipts>()
+                var receiptsQ = DbScope.DetachedQueryOver<Receipts>()
                     .Where(r => (r.type == (int)Receipts.ReceiptType.Purchase || r.type == (int)Receipts.ReceiptType.Refund))
                     .Where(r => r.status == (int)Receipts.ReceiptStatus.Finished)
                     .Where(r => r.cashup.id == cashupId)
-                    .Where(r => r.IsEmptyReceiptNr == false)//to exclude "cancelled" in database
+                    .Where(r => r.nr != null)//to exclude "cancelled" in database
+                    .Select(r => r.id)
                 ;
                 var receiptsItemsQ = dbScope.QueryOver<RItems>()
                     .Where(ri => ri.status == (int)RItems.RItemStatus.Active)
-                    .WithSubquery.WhereProperty(x => x.receipt).In(receiptsQ)
+                    .WithSubquery.WhereProperty(x => x.receipt.id).In(receiptsQ)
                     .JoinAlias(ri => ri.article, () => ri_Article, NHibernate.SqlCommand.JoinType.LeftOuterJoin)
                 ;
                 // Where is called for its effect on the query; the returned builder is not
@@ -879,15 +881,15 @@ namespace ePOS.Api
                     receiptsItemsQ.Where(ri => ri_Article.group.id == groupId);
                 }
                 receiptsItemsQ
-                    .WithSubquery.WhereProperty(ri => ri_Article.fooditem.id).NotIn(specialItemFoodItemIdQ)
+                    .WithSubquery.WhereProperty(ri => ri_Article.id).NotIn(specialItemFoodItemIdQ)
                 ;
 
                 Article_ItemSales_Api dummyA = null;
                 var receiptsItemsArtQ = receiptsItemsQ
                     .SelectList(select => select
                        .SelectGroup(ri => ri.article.id).WithAlias(() => dummyA.article_id)
-                       .Select(Projections.Group<RItems>(ri => ri.article.description).WithAlias(() => dummyA.article_name))
-                       .SelectSum(ri => ri.qty).WithAlias(() => dummyA.article_qty)
+                       .Select(Projections.Group<RItems>(ri => ri_Article.name).WithAlias(() => dummyA.article_name))
+                       .SelectSum(ri => ri.total_qty).WithAlias(() => dummyA.article_qty)
                        .SelectSum(ri => ri.total_brutto).WithAlias(() => dummyA.article_amount)
                     )
                     .TransformUsing(NHibernate.Transform.Transformers.AliasToBean<Article_ItemSales_Api>());
@@ -935,6 +937,15 @@ namespace ePOS.Api
                     OnApiLogEx($"In: {rrApiAuth.GetText()}: {ex}");
                     return WriteJsonResponse<IList<Article_ItemSales_Api>>(null);
                 });
+        }
+
+        private static Guid GetNVL_Cashup_Guid(DbScope dbScope, Guid cashupId, Guid eodId)
+        {
+            // No cash-up given: the cash-up of the end of day's last finished receipt.
+            if (cashupId != Guid.Empty || eodId == Guid.Empty) return cashupId;
+            int eodNr = dbScope.Load<Eods>(eodId).nr;
+            return dbScope.QueryOver<Receipts>().Where(r => r.eodnr == eodNr && r.cashup != null)
+                .OrderBy(r => r.finalized).Desc.Select(r => r.cashup.id).Take(1).SingleOrDefault<Guid>();
         }
     }
 }

@@ -27,6 +27,14 @@ namespace StandardPure
         }
 
         /// <summary>
+        /// The value, 0 for null.
+        /// </summary>
+        public static int ToSafeInt(this int? value)
+        {
+            return value ?? 0;
+        }
+
+        /// <summary>
         /// -0.0 (and 0.0) give 0.0; any other value stays.
         /// </summary>
         public static double Return0WhenNegative0(double value)

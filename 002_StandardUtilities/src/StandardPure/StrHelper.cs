@@ -299,5 +299,15 @@ namespace StandardPure
             string name = System.IO.Path.GetFileNameWithoutExtension(value);
             return int.TryParse(name, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i - 1 : (int?)null;
         }
+
+        /// <summary>
+        /// The integer in the text (e.g. a file name "3" or "3.bin"), or null.
+        /// </summary>
+        public static int? ToInt(this string value)
+        {
+            if (IsNOE(value)) { return null; }
+            string name = System.IO.Path.GetFileNameWithoutExtension(value);
+            return int.TryParse(name, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : (int?)null;
+        }
     }
 }

@@ -288,8 +288,10 @@ namespace GUIs.Manager
 		/// <summary>
 		/// Resets the panel after an order is settled or fails. Flags and input are always cleared
 		/// first, so they are empty even when the method switches panels.
+		/// forceShowMenu, stopPickSpinEditors and mainBackToClient are for the panels that have a
+		/// menu, pick editors or a client view to return to; they override this and act on them.
 		/// </summary>
-		public virtual void ZeroFunc(bool logoutWhenCrashOrFinalized = false, bool reloadInStockButtons = false)
+		public virtual void ZeroFunc(bool logoutWhenCrashOrFinalized = false, bool reloadInStockButtons = false, bool forceShowMenu = false, bool stopPickSpinEditors = false, bool mainBackToClient = false)
 		{
 			try
 			{

@@ -609,10 +609,10 @@ namespace ePOS.GUI.MainPanels
 						{
 						var ccTarget = AppSetts.PublicCashDrawer;
 						if (ccTarget == null
-							|| (ccTarget == DevConfs.DevAppTarget2.TerminalAPublicCashDrawer && DeviceManager.MyCashDrawerA == null)
-							|| (ccTarget == DevConfs.DevAppTarget2.TerminalBPublicCashDrawer && DeviceManager.MyCashDrawerB == null)
-							|| (ccTarget == DevConfs.DevAppTarget2.TerminalCPublicCashDrawer && DeviceManager.MyCashDrawerC == null)
-							|| (ccTarget == DevConfs.DevAppTarget2.TerminalDPublicCashDrawer && DeviceManager.MyCashDrawerD == null)
+							|| (ccTarget == DevConfs.DevAppTarget2.CashDrawerA && DeviceManager.MyCashDrawerA == null)
+							|| (ccTarget == DevConfs.DevAppTarget2.CashDrawerB && DeviceManager.MyCashDrawerB == null)
+							|| (ccTarget == DevConfs.DevAppTarget2.CashDrawerC && DeviceManager.MyCashDrawerC == null)
+							|| (ccTarget == DevConfs.DevAppTarget2.CashDrawerD && DeviceManager.MyCashDrawerD == null)
 							)
 							{
 							SetActiveStatus($"Not allowed to settle order: Public Cash Drawer is not configured on this POS {DbVars.CRNR}!", true);

@@ -182,7 +182,7 @@ namespace ePOS.GUI.MainPanels
 
                 var rr = Cashups.SetFloatPaidInOut(
                     null, null, DbVars.session, DbVars.CurrentClockin, DbVars.cashregister,
-                    CashupLogs.CashupLogType.Paid_In, amount.Value, comment);
+                    CashupLogs.CashupLogType.PaidIn, amount.Value, comment);
 
                 if (RRHelper.IsOk(rr))
                 {
@@ -195,7 +195,7 @@ namespace ePOS.GUI.MainPanels
                         // off or no log was returned.
                         if (AppSetts.GetCachedBool("paid_inout_print_receipt", true))
                         {
-                            PrintLoop_PaidInOutFloat(cupLogL, virtualParams: Devices.DeviceManager.MyReceiptPrinter);
+                            PrintLoop_PaidInOutFloat(cupLogL, Devices.DeviceManager.MyReceiptPrinter);
                         }
                     }
 
@@ -272,7 +272,7 @@ namespace ePOS.GUI.MainPanels
                     Cashups.SetFloatPaidInOut(
                         null,
                         null, DbVars.session, DbVars.CurrentClockin, DbVars.cashregister,
-                        CashupLogs.CashupLogType.Paid_Out, amount.Value, comment);
+                        CashupLogs.CashupLogType.PaidOut, amount.Value, comment);
 
                 if (RRHelper.IsOk(rr))
                 {
@@ -283,7 +283,7 @@ namespace ePOS.GUI.MainPanels
 
                         if (AppSetts.GetCachedBool("paid_inout_print_receipt", true))
                         {
-                            PrintLoop_PaidInOutFloat(cupLogL, virtualParams: Devices.DeviceManager.MyReceiptPrinter);
+                            PrintLoop_PaidInOutFloat(cupLogL, Devices.DeviceManager.MyReceiptPrinter);
                         }
                     }
 
@@ -326,7 +326,7 @@ namespace ePOS.GUI.MainPanels
 
                 if (isLastEod)
                 {
-                    eod = Eods.GetLast(null, Eods.EodType.Zreport); // MUST EodType.Zreport because only those Eods can have their cashups
+                    eod = Eods.GetLast(null, Eods.EodType.EOD); // MUST EodType.EOD because only those Eods can have their cashups
                     if (eod == null)
                     {
                         GuiVars.SetActiveStatus("No last EOD found!", true);

@@ -1,4 +1,3 @@
-using ePOS.Helpers;
 using GUIs.Common.All;
 using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
@@ -15,7 +14,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Net.Http;
-using Utilities.Common.All;
 using static StandardDataDb.Api.ApiMicros;
 using static StandardDataDb.Api.ApiQ2B;
 
@@ -68,7 +66,7 @@ namespace ePOS.GUI.MainPanels
 
                             // Every attempt, failed or not, is logged as an OutPayments row, so
                             // retries leave one row per try.
-                            new OutPayments(OutPayments.OutPaymentType.VoidAddLines, OutPayments.OutPaymentStatus.Pending, receipt, rp,
+                            new OutPayments(OutPayments.OutPaymentType.HMS_Micros, OutPayments.OutPaymentStatus.Pending, receipt, rp,
                                 apiRespJson, "JSON", null, isApiError).SetResponseName("Add Lines VOID", ClockHelper.ClockSqlUTC).Save();
 
                             // Change Voucher API status
@@ -183,7 +181,7 @@ namespace ePOS.GUI.MainPanels
 
                             // Logged with the RefundAddLines type even though this is a purchase
                             // post; report queries filtering on type depend on this value.
-                            new OutPayments(OutPayments.OutPaymentType.RefundAddLines, OutPayments.OutPaymentStatus.Pending,
+                            new OutPayments(OutPayments.OutPaymentType.HMS_Micros, OutPayments.OutPaymentStatus.Pending,
                                 receipt, rp, apiRespJson, "JSON", null, isApiError).SetResponseName("Add Lines", ClockHelper.ClockSqlUTC).Save();
 
                             // Change Payment API status
@@ -326,7 +324,7 @@ namespace ePOS.GUI.MainPanels
                 AppSetts.MicrosAddress, AppSetts.MicrosPort, posting, progress);
             // The log row is written whether or not the send succeeded; the error flag comes from
             // rr.IsNotOk().
-            new OutPayments(OutPayments.OutPaymentType.OutletChargePosting, OutPayments.OutPaymentStatus.Pending,
+            new OutPayments(OutPayments.OutPaymentType.HMS_Micros, OutPayments.OutPaymentStatus.Pending,
                 receipt, rp, rr.GetJSON(), "TEXT", null, rr.IsNotOk())
                 .SetResponseName("Outlet Charge Posting" + (isRefund ? " REFUND" : null), ClockHelper.ClockSqlUTC).Save();
 

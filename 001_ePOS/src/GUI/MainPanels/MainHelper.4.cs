@@ -121,7 +121,7 @@ namespace ePOS.GUI.MainPanels
                     }
                     else
                     {
-                        if (IsNotNOE(RRHelper.GetText(rrPaymentProcess))) TraceHelper.Ex(RRHelper.GetText(rrPaymentProcess));
+                        if (StrHelper.IsNotNOE(RRHelper.GetText(rrPaymentProcess))) TraceHelper.Ex(RRHelper.GetText(rrPaymentProcess));
 
                         // Only create the payment adjustment of the setting allows
                         if (!ZapperDisablePaymentAdjustment)
@@ -186,7 +186,7 @@ namespace ePOS.GUI.MainPanels
             // printing of the receipt
             if (Devices.DeviceManager.MyReceiptPrinter is not null)
             {
-                paymentNotification.NotificationPrinted = Devices.DeviceManager.MyReceiptPrinter.PrintOut(printableSlip);
+                paymentNotification.NotificationPrinted = Devices.DeviceManager.MyReceiptPrinter.PrintOut(printableSlip, false);
                 return;
             }
 
@@ -194,7 +194,7 @@ namespace ePOS.GUI.MainPanels
             if (AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug)
             {
                 if (GuiVars.FormMain is not null)
-                    SafeBeginInvokeIfRequired(GuiVars.FormMain, () => { ReceiptPreviewForm.ShowPopup("Zapper Payment Receipt", printableSlip); });
+                    CtrlHelper.SafeBeginInvokeIfRequired(GuiVars.FormMain, () => { ReceiptPreviewForm.ShowPopup("Zapper Payment Receipt", printableSlip); });
                 paymentNotification.NotificationPrinted = true;
             }
         }
@@ -226,13 +226,13 @@ namespace ePOS.GUI.MainPanels
                     var printer = Devices.DeviceManager.MyReceiptPrinter;
                     if (printer is not null)
                     {
-                        printer.PrintOut(printableSlip);
+                        printer.PrintOut(printableSlip, false);
                     }
 
                     // Virtual Receipt Printer
                     else if ((AppSetts.VirtualPrinterEnabled || DebugHelper.IsDebug) && GuiVars.FormMain is not null)
                     {
-                        SafeBeginInvokeIfRequired(GuiVars.FormMain, () => { ReceiptPreviewForm.ShowPopup("Zapper Payment Receipt", printableSlip); });
+                        CtrlHelper.SafeBeginInvokeIfRequired(GuiVars.FormMain, () => { ReceiptPreviewForm.ShowPopup("Zapper Payment Receipt", printableSlip); });
 
                     }
                 }
@@ -409,12 +409,21 @@ namespace ePOS.GUI.MainPanels
                  ?? Sender2Entity<Articles>(sender, strArticleId, articleEgr);
         }
 
+        /// <summary>
+        /// The entity a function was called with: the sender itself, or the Tag of the button that
+        /// was pressed.
+        /// </summary>
+        private static TEnt Sender2Ent<TEnt>(object sender) where TEnt : BaseEntity<TEnt>
+        {
+            return sender as TEnt ?? (sender as System.Windows.Forms.Control)?.Tag as TEnt;
+        }
+
         public static TEnt Sender2Entity<TEnt>(object sender,
                                                string strEntId = null, string entEgr = null)
                                                where TEnt : BaseEntity<TEnt>
         {
             TEnt ent = Sender2Ent<TEnt>(sender);
-            if (ent is null && IsNotNOE(strEntId)) ent = BaseEntity<TEnt>.GetFromObj(null, strEntId, new[] { entEgr });
+            if (ent is null && StrHelper.IsNotNOE(strEntId)) ent = BaseEntity<TEnt>.GetFromObj(null, strEntId, new[] { entEgr });
             return ent;
         }
 
@@ -429,11 +438,11 @@ namespace ePOS.GUI.MainPanels
             {
                 if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
-                if (IsNOE(descr))
+                if (StrHelper.IsNOE(descr))
                     if (!TouchKeyboardPopup.ShowPopup("Enter CHECK TAG:", receipt.descr, out descr))
                         return;
 
-                var rr = DbOrder.Tag(null, receipt, false, null, descr, FnNumbers.fn731_Tag, true);
+                var rr = DbOrder.Tag(null, receipt, false, null, descr, FnNumbers.Tag_Order_Set, true);
                 if (rr is not null && rr.IsError)
                     GuiVars.SetActiveStatus(rr.Text, rr.IsError);
                 if (reloadBasket) GuiVars.CurrentMainPanel.OnReloadBasket(GuiVars.CurrentMainPanel,
@@ -456,7 +465,7 @@ namespace ePOS.GUI.MainPanels
                 var receipt = DbVars.receipt;
                 if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
-                var rr = DbOrder.Tag(null, receipt, false, null, null, FnNumbers.fn732_UnTag, true);
+                var rr = DbOrder.Tag(null, receipt, false, null, null, FnNumbers.Tag_Order_Clear, true);
                 if (rr is not null && rr.IsError)
                     GuiVars.SetActiveStatus(rr.Text, rr.IsError);
                 GuiVars.CurrentMainPanel.OnReloadBasket(GuiVars.CurrentMainPanel,

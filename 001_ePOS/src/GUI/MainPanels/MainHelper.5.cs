@@ -3,24 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Devices.CafeScreen;
-using Devices.Multi;
 using ePOS.GUI.AdminPanels;
 using ePOS.GUI.AdminPanels.ArticlesMgmtUC;
-using ePOS.GUI.Assigned.eForRestaurant.InvoiceCheck;
-using ePOS.GUI.Assigned.eForRestaurant.RestaurantTableMgmtUC;
-using ePOS.GUI.Assigned.eForRestaurant.Services;
-using ePOS.GUI.Common.All;
-using ePOS.GUI.Common.Popup;
-using ePOS.GUI.Common.PopupObjectListView;
-using ePOS.GUI.Common.PopupObjectListView.Files;
 using ePOS.GUI.Forms;
-using ePOS.Network.Replication;
 using GUIs;
 using GUIs.Common.Popup;
-using GUIs.GUIsHelper;
+using static GUIs.GUIsHelper;
 using GUIs.Manager;
-using GUIs.POSDisplay;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
@@ -229,15 +218,15 @@ internal partial class MainHelper
             // passing the wrong one would change how the tip is computed.
             if (gratuity.IsPercentageType)
             {
-                rr = DbOrder.TipOrServiceChargeReceipt(null, receipt, valuePercentage: gratuityValue,
-                    gratuity: gratuity,
-                    exeUser: exeUser, fnnr: fnnr);
+                rr = DbOrder.TipOrServiceChargeReceipt(null, receipt, DbOrder.TipOrServiceChargeSetMode.Tip, null, gratuityValue,
+                    gratuity,
+                    true, exeUser, fnnr);
             }
             else
             {
-                rr = DbOrder.TipOrServiceChargeReceipt(null, receipt, valueFixed: gratuityValue,
-                    gratuity: gratuity,
-                    exeUser: exeUser, fnnr: fnnr);
+                rr = DbOrder.TipOrServiceChargeReceipt(null, receipt, DbOrder.TipOrServiceChargeSetMode.Tip, gratuityValue, null,
+                    gratuity,
+                    true, exeUser, fnnr);
             }
         
             if (rr is not null && rr.IsError)
@@ -383,7 +372,7 @@ internal partial class MainHelper
 
                 rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
                     DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
-                    exeUser: exeUser, fnnr: fnnr);
+                    null, null, null, true, exeUser, fnnr);
             }
             else
             {
@@ -392,7 +381,7 @@ internal partial class MainHelper
                 var chargeAmount =
                     ObjHelper.Object2DecimalInvariant(chargeAmountOrPercentageObj);
 
-                if (fnnr == FnNumbers.ServiceChargeOverrideFixed)
+                if (fnnr == FnNumbers.ServiceCharge_Amount)
                 {
                     if (!chargeAmount.HasValue)
                     {
@@ -412,9 +401,9 @@ internal partial class MainHelper
 
                     rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
                         DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
-                        valueFixed: chargeAmount.Value, exeUser: exeUser, fnnr: fnnr);
+                        chargeAmount.Value, null, null, true, exeUser, fnnr);
                 }
-                else if (fnnr == FnNumbers.ServiceChargeOverridePercetage)
+                else if (fnnr == FnNumbers.ServiceCharge_Percentage)
                 {
                     if (!chargeAmount.HasValue)
                     {
@@ -432,7 +421,7 @@ internal partial class MainHelper
 
                     rr = DbOrder.TipOrServiceChargeReceipt(null, receipt,
                         DbOrder.TipOrServiceChargeSetMode.ServiceChargeOverride,
-                        valuePercentage: chargeAmount.Value, exeUser: exeUser, fnnr: fnnr);
+                        null, chargeAmount.Value, null, true, exeUser, fnnr);
                 }
             }
 

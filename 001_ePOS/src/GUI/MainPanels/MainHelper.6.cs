@@ -10,7 +10,7 @@ using ePOS.Properties;
 using StandardDataDb;
 using StandardDataDb.Api;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -184,8 +184,8 @@ namespace ePOS.GUI.MainPanels
 
                 // The menu and stock caches are refreshed before the picker is shown, so the menu
                 // and its quantities reflect the latest remote changes.
-                Menus.ReloadCache(null, BaseEntity<Menus>.RefreshLastRemoteVid());
-                StockQty.ReloadCacheQuick(null, BaseEntity<StockQty>.RefreshLastRemoteVid());
+                Menus.ReloadCache(null, BaseEntity<Menus>.RefreshLastRemoteVid(null), true);
+                StockQty.ReloadCacheQuick(null, BaseEntity<StockQty>.RefreshLastRemoteVid(null));
 
                 // The string is tried first as a menu Guid. If it is not a Guid, it is read as an
                 // integer control mode whose default menu is used, and anything else returns null.
@@ -225,7 +225,7 @@ namespace ePOS.GUI.MainPanels
             finally
             {
                 // Resets the "Loading Menu..." status on every exit path, including early returns.
-                GuiVars.SetActiveStatus();
+                GuiVars.SetActiveStatus(null);
             }
 
             return null;
@@ -309,7 +309,7 @@ namespace ePOS.GUI.MainPanels
                         SecLogs? secLogLocalAccept;
                         Users ownerUser;
                         if (CheckLevel(plTmp.secprofile, $"Select {plTmp.name} price level for New {typeStr}",
-                            out ownerUser, out secLogLocalAccept, FnNumbers.FN_611, true, true, true) == false)
+                            out ownerUser, out secLogLocalAccept, FnNumbers.PriceLevel_Order_Set, true, true, true) == false)
                         {
                             return false;
                         }
@@ -490,7 +490,7 @@ namespace ePOS.GUI.MainPanels
                     // A clock-in session is created and saved for the chosen owner, and it is
                     // handed back with that owner's active clock-in so the new receipt can be
                     // attributed to them.
-                    Sessions ses = new(Sessions.SessionType.SESSION_CLOCKIN_DEFAULT, DbVars.cashregister, u, Sessions.SessionStatus.SESSION_STATUS_DEFAULT, ClockHelper.ClockSqlUTC);
+                    Sessions ses = new(Sessions.SessionType.Normal, DbVars.cashregister, u, Sessions.SessionStatus.Active, ClockHelper.ClockSqlUTC);
                     ses.Save(null, false);
                     outReceiptClockin = u.ActiveClockInOut!;
                     outReceiptLastSession = ses;

@@ -34,7 +34,7 @@ namespace ePOS.GUI.MainPanels
                     // qualifies.
                     foreach (Receipts r in receipts.Where(r => r.IsPurchaseType && !r.IsRpChanged && r.descr == null && r.PriceLevelIsAskForTag_AtClose && emptyReceiptsToDelete?.Any(dr => dr.id == r.id) != true))
                     {
-                        Func_Tag_Bill_Set(r);
+                        Func_Tag_Bill_Set(r, null, false);
                     }
                 }
 
@@ -247,7 +247,7 @@ namespace ePOS.GUI.MainPanels
                     do
                     {
                         string slipStr = Print2String.KitchenReceipt2String(receipt, ritemsToPrint, slipType, devGroup, printedUTC, printQtyCounter, printer.SupportedLType);
-                        printOut = printer.PrintOut(slipStr);
+                        printOut = printer.PrintOut(slipStr, false);
                         if (!printOut)
                         {
                             bool? tryAgain = YesNoForm.ShowPopup($"{slipType} Slip: Kitchen Printer {printer.devname} error for Order {receipt.Number}\nDo you want to try again?");

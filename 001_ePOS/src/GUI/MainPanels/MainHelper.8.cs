@@ -6,27 +6,20 @@ using Timer = System.Timers.Timer;
 using Krypton.Toolkit;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Extensions;
 using StandardDataDb.LoyaltyBoxService;
 using StandardDataDb.Provider;
 using StandardDataDb.Translate;
 using GUIs;
 using GUIs.Common.All;
-using GUIs.Common.All.About;
-using GUIs.Common.Extension;
-using GUIs.Common.Money;
 using GUIs.Common.Order;
 using GUIs.Common.Popup;
 using GUIs.Manager;
 using GUIs.Raw;
-using GUIs.Common.Possingboard;
-using GUIs.Common.Possingboard.Main.Basket.List;
 using Devices;
 using Devices.Type;
 using ePOS.GUI.Forms;
 using StandardPure;
 using StandardUtilities;
-using StandardUtilities.HttpHelpers;
 using ReportDb.ReportsUI;
 using ePOS.GUI.AdminPanels.ReportsMgmtUC;
 using ePOS.GUI.AdminPanels;
@@ -51,10 +44,7 @@ namespace ePOS.GUI.MainPanels
                     // replace thermal printing entirely. The receipt printer is ignored, and true
                     // is returned before the dialog's outcome is known.
                     ReportPreviewForm.Popup(
-                        ReportDb.ReportsUI.BaseReportUIHelper.CreateInvoiceReportUI(receipt), 
-                        socket_itself: false, 
-                        dynamic_template: true, 
-                        print_dialog: true);
+                        ReportDb.ReportsUI.BaseReportUIHelper.CreateInvoiceReportUI(receipt));
                     return true;
                 }
 
@@ -80,7 +70,7 @@ namespace ePOS.GUI.MainPanels
                 // '&&' binds tighter than '||', so this reads as (SimpleInvoice and guest-check
                 // logotype) or (Receipt/Invoice and sales-receipt logotype). Any other print type
                 // never gets a logotype.
-                var withlogotype = receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SimpleInvoice && AppSetts.GuestCheck_Logotype_Enabled ||
+                var withlogotype = receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice && AppSetts.GuestCheck_Logotype_Enabled ||
                                   (receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.SalesReceipt || receipt.Ex_ReceiptPrintTypeEnum == Receipts.ReceiptPrintType.Invoice) && AppSetts.SalesReceipt_Logotype_Enabled;
                 bool retValue = false;
                 bool loop = false;
@@ -90,8 +80,8 @@ namespace ePOS.GUI.MainPanels
                     // The text is rebuilt on every attempt with the printer's own line type, so a
                     // retry prints a freshly formatted copy.
                     retValue = receiptPrinter.PrintOut(
-                        text: Print2String.Receipt2String(receipt, receiptPrinter.SupportedLType),
-                        printLogotype: withlogotype);
+                        data: Print2String.Receipt2String(receipt, receiptPrinter.SupportedLType),
+                        printLogo: withlogotype);
 
                     if (!retValue)
                     {
@@ -415,13 +405,13 @@ namespace ePOS.GUI.MainPanels
                     {
                         // Logout on refusal is opt-in, so a caller can use this as a gate that
                         // ends the session.
-                        DbLogin.Logout();
+                        DbLogin.Logout(null);
                     }
                     return false;
                 }
 
                 // log
-                new SecLogs(FnNumbers.Go_Backoffice, DbVars.session, DbVars.CurrentClockin, null, userLookup).Save();
+                new SecLogs(FnNumbers.GoTo_Admin, DbVars.session, DbVars.CurrentClockin, null, userLookup).Save(null);
 
                 // The return value reports whether the admin panel was activated.
                 return GuiVars.FormMain.ActivateMain(FormMain.me.ucAdmin);
@@ -540,7 +530,7 @@ namespace ePOS.GUI.MainPanels
 
                 if (isLast)
                 {
-                    var lastId = Receipts.GetLastFinishedPurchaseReceiptId(priceLevel: PriceLevelGuid);
+                    var lastId = Receipts.GetLastFinishedPurchaseReceiptId(null, receiptPriceLevel: PriceLevelGuid);
                     // A default id means no finished purchase was found; this is mapped to null so
                     // the check below reports it.
                     receiptToInvoice = lastId != default ? Receipts.Get(null, lastId, "*") : null;
@@ -589,10 +579,7 @@ namespace ePOS.GUI.MainPanels
                 // Unlike PrintLoop_Receipt's invoice path, this uses the socket itself and a fixed
                 // template.
                 ReportPreviewForm.Popup(
-                    ReportDb.ReportsUI.BaseReportUIHelper.CreateInvoiceReportUI(receiptToInvoice), 
-                    socket_itself: true, 
-                    dynamic_template: false,
-                    print_dialog: true);
+                    ReportDb.ReportsUI.BaseReportUIHelper.CreateInvoiceReportUI(receiptToInvoice));
 
             }
             catch (Exception ex)
@@ -619,7 +606,7 @@ namespace ePOS.GUI.MainPanels
 
                 if (isLast)
                 {
-                    var lastId = Receipts.GetLastFinishedPurchaseReceiptId(priceLevel: PriceLevelGuid);
+                    var lastId = Receipts.GetLastFinishedPurchaseReceiptId(null, receiptPriceLevel: PriceLevelGuid);
                     receiptToCopy = lastId != default ? Receipts.Get(null, lastId, "*") : null;
 
                     if (receiptToCopy == null)

@@ -361,7 +361,7 @@ namespace ePOS.GUI.MainPanels {
 
                 Users user = null;
 
-                if (!CheckLevel("secpro_exitapp", caption: "Minimize Application", out user)) { return; }
+                if (!CheckLevel("secpro_exitapp", "Minimize Application", out user)) { return; }
 
                 FormMain.me.WindowState = FormWindowState.Minimized;
 

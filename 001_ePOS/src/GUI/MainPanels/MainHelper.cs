@@ -14,10 +14,8 @@ using StandardDataDb;
 using StandardDataDb.Api;
 using StandardDataDb.Entities;
 using StandardDataDb.LoyaltyBoxService;
-using StandardDataDb.Models;
 using StandardDataDb.Provider;
 using StandardPure;
-using StandardPure.Api;
 using StandardUtilities;
 using ePOS.GUI.Forms;
 using System;
@@ -489,7 +487,7 @@ namespace ePOS.GUI.MainPanels
 								// The payment is marked PayOK only on a successful reply, so a
 								// later pass over the receipt skips it through
 								// IsApiStatusPayNotSent.
-								DbHms.SetHmsRpaymentApiStatus(null, rp, RPayments.RPaymentApiStatus.PayOK, null);
+								DbHms.SetHmsRpaymentApiStatus(null, rp, RPayments.RPaymentApiStatus.Sent, null);
 							}
 							// Raw reply text is shown only when it is not valid JSON; a JSON reply
 							// contributes just its message field.

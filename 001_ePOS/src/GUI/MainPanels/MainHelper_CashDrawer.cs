@@ -7,12 +7,10 @@ namespace ePOS.GUI.MainPanels
 {
     using ePOS.GUI.AdminPanels;
     using ePOS.GUI.Forms;
-    using ePOS.GUI.Main;
     using Devices;
     using GUIs;
     using GUIs.Common.Popup;
     using GUIs.Keyboard;
-    using GUIs.Keyboard.Numeric;
     using GUIs.Keyboard.Touch;
     using GUIs.Manager;
     using ReportDb.ReportsUI;
@@ -101,7 +99,7 @@ namespace ePOS.GUI.MainPanels
                 {
                     // The log stores the drawer both as its letter and as its numeric enum value,
                     // along with the user who passed the permission check.
-                    var secLog = new SecLogs(FnNumbers.CashDrawerOpen, DbVars.session, DbVars.CurrentClockin, DbVars.receipt, secUser, manualKickOutComment, null, true)
+                    var secLog = new SecLogs(FnNumbers.CashDrawer_KickOut, DbVars.session, DbVars.CurrentClockin, DbVars.receipt, secUser, manualKickOutComment, null, true)
                     {
                         avaluestr = logDrawerABCDLetter,
                         avalueint = (int?)explicitDrawerABCD,
@@ -350,7 +348,7 @@ namespace ePOS.GUI.MainPanels
                         {
                             foreach (var report in reports.Where(r => r.RunVisible))
                             {
-                                ReportPreviewForm.Popup(report, show_preview: false, _force_print: true);
+                                ReportPreviewForm.Popup(report);
                             }
                         }
                     }
@@ -503,7 +501,7 @@ namespace ePOS.GUI.MainPanels
                         MsgForm.ShowPopup($"Float {paidValue.Value:N2} has been set for {cl.cashup.DrawerPOSDisplay}", false, true);
                         if (AppSetts.GetCachedBool("paid_inout_print_receipt", true))
                         {
-                            PrintLoop_PaidInOutFloat(cl, DeviceManager.MyReceiptPrinter, force_browser_print: false);
+                            PrintLoop_PaidInOutFloat(cl, DeviceManager.MyReceiptPrinter);
                         }
                     }
                 }

@@ -146,13 +146,13 @@ namespace JalsaLix.ApiContracts
     {
         public decimal? brutto { get; set; }
         public bool is_open_price { get; set; }
-        public decimal netto { get; set; }
-        public decimal pricelevel_display_weight { get; set; }
+        public decimal? netto { get; set; }
+        public int pricelevel_display_weight { get; set; }
         public Guid pricelevel_id { get; set; }
-        public decimal pricelevel_name { get; set; }
+        public string pricelevel_name { get; set; }
         public Guid? tax_id { get; set; }
-        public decimal tax_rate { get; set; }
-        public decimal taxamount { get; set; }
+        public decimal? tax_rate { get; set; }
+        public decimal? taxamount { get; set; }
     }
 
     public class Article_Api
@@ -535,7 +535,7 @@ namespace JalsaLix.ApiContracts
     public class ImportSummary_Api
     {
         public int fail_count { get; set; }
-        public string items { get; set; }
+        public List<ImportEntityResult_Api> items { get; set; }
         public int ok_count { get; set; }
     }
 
@@ -910,7 +910,7 @@ namespace JalsaLix.ApiContracts
         public int order_guests { get; set; }
         public Guid order_id { get; set; }
         public bool order_is_mine { get; set; }
-        public string order_items { get; set; }
+        public List<PendingOrderItem_Api> order_items { get; set; }
         public string order_number { get; set; }
         public string order_origin_name { get; set; }
         public ulong? order_promised { get; set; }
@@ -1128,7 +1128,7 @@ namespace JalsaLix.ApiContracts
     {
         public string report_descr { get; set; }
         public int report_display_weight { get; set; }
-        public string report_filters { get; set; }
+        public List<ReportFilter_Api> report_filters { get; set; }
         public Guid report_id { get; set; }
         public bool report_is_active { get; set; }
         public string report_name { get; set; }
@@ -1199,7 +1199,7 @@ namespace JalsaLix.ApiContracts
 
     public class SettingsGroup_Api
     {
-        public string items { get; set; }
+        public List<Setting_Api> items { get; set; }
         public string settings_group { get; set; }
         public string settings_group_title { get; set; }
     }
@@ -1293,7 +1293,7 @@ namespace JalsaLix.ApiContracts
     {
         public string day_label { get; set; }
         public string day_of_week { get; set; }
-        public string periods { get; set; }
+        public List<UberEatsPeriod_Api> periods { get; set; }
     }
 
     public class UberEatsHours_Api

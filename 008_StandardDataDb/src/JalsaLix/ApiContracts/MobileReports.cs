@@ -173,15 +173,15 @@ namespace JalsaLix.ApiContracts.MobileReports
         public Guid user_id { get; set; }
         public string user_name { get; set; }
         public int user_nr { get; set; }
-        public string user_payments { get; set; }
+        public List<CashupPayments_Api> user_payments { get; set; }
     }
 
     public class VoidItems_Api
     {
         public decimal price { get; set; }
         public decimal qty { get; set; }
-        public DateTime receipt_datetime_closed { get; set; }
-        public DateTime receipt_datetime_open { get; set; }
+        public ulong? receipt_datetime_closed { get; set; }
+        public ulong receipt_datetime_open { get; set; }
         public Guid receipt_id { get; set; }
         public int receipt_nr { get; set; }
         public Guid receipt_number_id { get; set; }

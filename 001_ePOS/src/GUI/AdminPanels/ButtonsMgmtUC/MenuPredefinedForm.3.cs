@@ -35,7 +35,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton211)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton211.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
       this.functionButton211.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton211.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton211.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton211.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton211.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton211.StateCommon.Border.Width = 2;
@@ -89,7 +89,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton140)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton140.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
       this.functionButton140.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton140.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton140.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton140.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton140.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton140.StateCommon.Border.Width = 2;
@@ -144,7 +144,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton24)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton24.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
       this.functionButton24.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton24.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton24.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton24.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton24.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton24.StateCommon.Border.Width = 2;
@@ -199,7 +199,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton199)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton199.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
       this.functionButton199.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton199.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton199.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton199.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton199.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton199.StateCommon.Border.Width = 2;
@@ -253,7 +253,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton200)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton200.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
       this.functionButton200.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton200.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton200.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton200.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton200.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton200.StateCommon.Border.Width = 2;
@@ -308,7 +308,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton201)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton201.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
       this.functionButton201.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton201.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton201.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton201.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton201.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton201.StateCommon.Border.Width = 2;
@@ -363,7 +363,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton202)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton202.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
       this.functionButton202.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton202.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton202.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton202.StateCommon.Border.Color1 = System.Drawing.Color.Red;
       this.functionButton202.StateCommon.Border.DrawBorders = ((Krypton.Toolkit.PaletteDrawBorders)((((Krypton.Toolkit.PaletteDrawBorders.Top | Krypton.Toolkit.PaletteDrawBorders.Bottom) | Krypton.Toolkit.PaletteDrawBorders.Left) | Krypton.Toolkit.PaletteDrawBorders.Right)));
       this.functionButton202.StateCommon.Border.Width = 2;
@@ -414,7 +414,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton151)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton151.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
       this.functionButton151.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton151.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton151.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton151.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
       this.functionButton151.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.functionButton151.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -462,7 +462,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton21)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton21.StateCommon.Back.Color1 = System.Drawing.Color.DarkSlateBlue;
       this.functionButton21.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton21.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton21.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton21.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
       this.functionButton21.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.functionButton21.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -510,7 +510,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
       ((GUIs.Raw.FastKryptonButton)(this.functionButton11)).ReloadTextAndImageOnSizeChanged = true;
       this.functionButton11.StateCommon.Back.Color1 = System.Drawing.Color.DarkSlateBlue;
       this.functionButton11.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-      this.functionButton11.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+      this.functionButton11.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
       this.functionButton11.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
       this.functionButton11.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.functionButton11.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;

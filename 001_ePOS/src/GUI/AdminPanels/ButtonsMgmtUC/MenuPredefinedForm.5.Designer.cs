@@ -53,7 +53,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton193.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton193.StateCommon.Back.Color1 = System.Drawing.Color.SlateBlue;
             this.functionButton193.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton193.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton193.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton193.StateCommon.Border.Color1 = System.Drawing.Color.Red;
             this.functionButton193.StateCommon.Border.Width = 1;
             this.functionButton193.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
@@ -104,7 +104,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton245.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton245.StateCommon.Back.Color1 = System.Drawing.Color.RoyalBlue;
             this.functionButton245.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton245.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton245.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton245.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton245.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             this.functionButton245.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -156,7 +156,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton246.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton246.StateCommon.Back.Color1 = System.Drawing.Color.RoyalBlue;
             this.functionButton246.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton246.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton246.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton246.StateCommon.Border.Color1 = System.Drawing.Color.DarkGreen;
             this.functionButton246.StateCommon.Border.Width = 2;
             this.functionButton246.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
@@ -259,7 +259,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton269.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton269.StateCommon.Back.Color1 = System.Drawing.Color.SlateBlue;
             this.functionButton269.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton269.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton269.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton269.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton269.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton269.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -311,7 +311,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton271.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton271.StateCommon.Back.Color1 = System.Drawing.Color.SlateBlue;
             this.functionButton271.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton271.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton271.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton271.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton271.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton271.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -363,7 +363,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton272.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton272.StateCommon.Back.Color1 = System.Drawing.Color.SlateBlue;
             this.functionButton272.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton272.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton272.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton272.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton272.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton272.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -415,7 +415,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton270.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton270.StateCommon.Back.Color1 = System.Drawing.Color.SlateBlue;
             this.functionButton270.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton270.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton270.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton270.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton270.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton270.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -467,7 +467,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton273.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton273.StateCommon.Back.Color1 = System.Drawing.Color.Red;
             this.functionButton273.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton273.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton273.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton273.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton273.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton273.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -519,7 +519,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton292.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton292.StateCommon.Back.Color1 = System.Drawing.Color.DarkSlateBlue;
             this.functionButton292.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            this.functionButton292.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Centered;
+            this.functionButton292.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             this.functionButton292.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton292.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (238)));
             this.functionButton292.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;

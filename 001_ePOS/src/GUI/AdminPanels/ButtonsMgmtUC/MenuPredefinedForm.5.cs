@@ -52,7 +52,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton26.ReloadTextAndImageOnSizeChanged = true;
             functionButton26.StateCommon.Back.Color1 = Color.Blue;
             functionButton26.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton26.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton26.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton26.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton26.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton26.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -103,7 +103,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton23.ReloadTextAndImageOnSizeChanged = true;
             functionButton23.StateCommon.Back.Color1 = Color.Blue;
             functionButton23.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton23.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton23.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton23.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton23.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton23.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -154,7 +154,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton25.ReloadTextAndImageOnSizeChanged = true;
             functionButton25.StateCommon.Back.Color1 = Color.Blue;
             functionButton25.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton25.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton25.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton25.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton25.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton25.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -205,7 +205,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton35.ReloadTextAndImageOnSizeChanged = true;
             functionButton35.StateCommon.Back.Color1 = Color.DodgerBlue;
             functionButton35.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton35.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton35.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton35.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton35.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton35.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -256,7 +256,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton36.ReloadTextAndImageOnSizeChanged = true;
             functionButton36.StateCommon.Back.Color1 = Color.DodgerBlue;
             functionButton36.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton36.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton36.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton36.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton36.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton36.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -307,7 +307,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton37.ReloadTextAndImageOnSizeChanged = true;
             functionButton37.StateCommon.Back.Color1 = Color.DodgerBlue;
             functionButton37.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton37.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton37.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton37.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton37.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton37.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -358,7 +358,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton22.ReloadTextAndImageOnSizeChanged = true;
             functionButton22.StateCommon.Back.Color1 = Color.Blue;
             functionButton22.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton22.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton22.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton22.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton22.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton22.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -409,7 +409,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton136.ReloadTextAndImageOnSizeChanged = true;
             functionButton136.StateCommon.Back.Color1 = Color.Blue;
             functionButton136.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton136.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton136.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton136.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton136.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton136.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -460,7 +460,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton143.ReloadTextAndImageOnSizeChanged = true;
             functionButton143.StateCommon.Back.Color1 = Color.Blue;
             functionButton143.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton143.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton143.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton143.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton143.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
             functionButton143.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -511,7 +511,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton142.ReloadTextAndImageOnSizeChanged = true;
             functionButton142.StateCommon.Back.Color1 = Color.Blue;
             functionButton142.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton142.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton142.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton142.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton142.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
             functionButton142.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -562,7 +562,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton123.ReloadTextAndImageOnSizeChanged = true;
             functionButton123.StateCommon.Back.Color1 = Color.DarkViolet;
             functionButton123.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton123.StateCommon.Back.ImageStyle = PaletteImageStyle.Centre;
+            functionButton123.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton123.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton123.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             functionButton123.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;

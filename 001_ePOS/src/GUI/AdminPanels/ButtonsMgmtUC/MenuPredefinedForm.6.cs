@@ -18,7 +18,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton231.ReloadTextAndImageOnSizeChanged = true;
             functionButton231.StateCommon.Back.Color1 = System.Drawing.Color.OrangeRed;
             functionButton231.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton231.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton231.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton231.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton231.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton231.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -66,7 +66,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton145.ReloadTextAndImageOnSizeChanged = true;
             functionButton145.StateCommon.Back.Color1 = System.Drawing.Color.MediumBlue;
             functionButton145.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton145.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton145.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton145.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton145.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             functionButton145.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -114,7 +114,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton252.ReloadTextAndImageOnSizeChanged = true;
             functionButton252.StateCommon.Back.Color1 = System.Drawing.Color.Purple;
             functionButton252.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton252.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton252.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton252.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton252.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             functionButton252.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -162,7 +162,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton132.ReloadTextAndImageOnSizeChanged = true;
             functionButton132.StateCommon.Back.Color1 = System.Drawing.Color.Brown;
             functionButton132.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton132.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton132.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton132.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton132.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             functionButton132.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -210,7 +210,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton254.ReloadTextAndImageOnSizeChanged = true;
             functionButton254.StateCommon.Back.Color1 = System.Drawing.Color.RoyalBlue;
             functionButton254.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton254.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton254.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton254.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton254.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             functionButton254.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -288,7 +288,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton162.ReloadTextAndImageOnSizeChanged = true;
             functionButton162.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton162.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton162.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton162.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton162.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton162.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton162.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -336,7 +336,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton163.ReloadTextAndImageOnSizeChanged = true;
             functionButton163.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton163.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton163.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton163.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton163.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton163.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton163.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -384,7 +384,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton170.ReloadTextAndImageOnSizeChanged = true;
             functionButton170.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton170.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton170.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton170.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton170.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton170.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton170.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -432,7 +432,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton167.ReloadTextAndImageOnSizeChanged = true;
             functionButton167.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton167.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton167.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton167.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton167.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton167.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton167.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -480,7 +480,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton4.ReloadTextAndImageOnSizeChanged = true;
             functionButton4.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton4.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton4.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton4.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton4.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton4.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton4.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;
@@ -528,7 +528,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton3.ReloadTextAndImageOnSizeChanged = true;
             functionButton3.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton3.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
-            functionButton3.StateCommon.Back.ImageStyle = PaletteImageStyle.Centered;
+            functionButton3.StateCommon.Back.ImageStyle = PaletteImageStyle.CenterMiddle;
             functionButton3.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton3.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton3.StateCommon.Content.LongText.MultiLineH = PaletteRelativeAlign.Center;

@@ -1,17 +1,9 @@
-using ePOS.BackgroundLayer;
-using GUIs.Activators;
-using GUIs.Forms;
 using GUIs.Raw;
-using StandardDataDb.DatabaseTables;
 using StandardDataDb.Entities;
 using StandardUtilities;
-using StandardUtilities.CommonLibs;
-using StandardUtilities.DelegatesAndEvents;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using XServer.Managers;
-using static StandardDataDb.Repository.MenuRepository;
 
 
 namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
@@ -66,7 +58,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton169.ReloadTextAndImageOnSizeChanged = true;
             functionButton169.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton169.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton169.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton169.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton169.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton169.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton169.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -117,7 +109,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton205.ReloadTextAndImageOnSizeChanged = true;
             functionButton205.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton205.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton205.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton205.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton205.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton205.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton205.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -168,7 +160,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton209.ReloadTextAndImageOnSizeChanged = true;
             functionButton209.StateCommon.Back.Color1 = System.Drawing.Color.DarkGreen;
             functionButton209.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton209.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton209.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton209.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton209.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton209.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -219,7 +211,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton208.ReloadTextAndImageOnSizeChanged = true;
             functionButton208.StateCommon.Back.Color1 = System.Drawing.Color.DarkOrange;
             functionButton208.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton208.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton208.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton208.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton208.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton208.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -270,7 +262,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton204.ReloadTextAndImageOnSizeChanged = true;
             functionButton204.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
             functionButton204.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton204.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton204.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton204.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton204.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton204.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -321,7 +313,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton215.ReloadTextAndImageOnSizeChanged = true;
             functionButton215.StateCommon.Back.Color1 = System.Drawing.Color.DarkViolet;
             functionButton215.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton215.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton215.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton215.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton215.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton215.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -372,7 +364,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton214.ReloadTextAndImageOnSizeChanged = true;
             functionButton214.StateCommon.Back.Color1 = System.Drawing.Color.DarkOrange;
             functionButton214.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton214.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton214.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton214.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton214.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton214.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -423,7 +415,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton213.ReloadTextAndImageOnSizeChanged = true;
             functionButton213.StateCommon.Back.Color1 = System.Drawing.Color.DarkGreen;
             functionButton213.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton213.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton213.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton213.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton213.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton213.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -474,7 +466,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton212.ReloadTextAndImageOnSizeChanged = true;
             functionButton212.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
             functionButton212.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton212.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton212.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton212.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton212.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton212.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -576,7 +568,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton230.ReloadTextAndImageOnSizeChanged = true;
             functionButton230.StateCommon.Back.Color1 = System.Drawing.Color.DarkSlateBlue;
             functionButton230.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
-            functionButton230.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Flat;
+            functionButton230.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
             functionButton230.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             functionButton230.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
             functionButton230.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;

@@ -58,7 +58,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton63.ReloadTextAndImageOnSizeChanged = true;
         functionButton63.StateCommon.Back.Color1 = Color.DarkOrange;
         functionButton63.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton63.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton63.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton63.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton63.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton63.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -108,7 +108,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton62.ReloadTextAndImageOnSizeChanged = true;
         functionButton62.StateCommon.Back.Color1 = Color.DarkOrange;
         functionButton62.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton62.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton62.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton62.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton62.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton62.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -158,7 +158,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton61.ReloadTextAndImageOnSizeChanged = true;
         functionButton61.StateCommon.Back.Color1 = Color.DarkOrange;
         functionButton61.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton61.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton61.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton61.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton61.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton61.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -208,7 +208,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton60.ReloadTextAndImageOnSizeChanged = true;
         functionButton60.StateCommon.Back.Color1 = Color.DarkOrange;
         functionButton60.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton60.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton60.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton60.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton60.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton60.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -258,7 +258,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton49.ReloadTextAndImageOnSizeChanged = true;
         functionButton49.StateCommon.Back.Color1 = Color.DarkOrange;
         functionButton49.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton49.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton49.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton49.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton49.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton49.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -308,7 +308,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton59.ReloadTextAndImageOnSizeChanged = true;
         functionButton59.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton59.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton59.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton59.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton59.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton59.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton59.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -359,7 +359,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton58.ReloadTextAndImageOnSizeChanged = true;
         functionButton58.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton58.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton58.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton58.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton58.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton58.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton58.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -410,7 +410,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton53.ReloadTextAndImageOnSizeChanged = true;
         functionButton53.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton53.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton53.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton53.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton53.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton53.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton53.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -460,7 +460,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton52.ReloadTextAndImageOnSizeChanged = true;
         functionButton52.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton52.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton52.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton52.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton52.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton52.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton52.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -510,7 +510,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton91.ReloadTextAndImageOnSizeChanged = true;
         functionButton91.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton91.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton91.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton91.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton91.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton91.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton91.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;
@@ -561,7 +561,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton88.ReloadTextAndImageOnSizeChanged = true;
         functionButton88.StateCommon.Back.Color1 = Color.FromArgb(34, 136, 255);
         functionButton88.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-        functionButton88.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Linear;
+        functionButton88.StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.CenterMiddle;
         functionButton88.StateCommon.Content.LongText.Color1 = Color.White;
         functionButton88.StateCommon.Content.LongText.Font = new Font("Verdana", 7F, FontStyle.Bold);
         functionButton88.StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Near;

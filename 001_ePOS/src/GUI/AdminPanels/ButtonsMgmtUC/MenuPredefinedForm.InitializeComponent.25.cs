@@ -50,7 +50,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton89).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton89).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -98,7 +98,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton90).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton90).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -146,7 +146,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton18).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton18).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -193,7 +193,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton19).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton19).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -240,7 +240,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton50).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton50).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -287,7 +287,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton51).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(136)))), ((int)(((byte)(255)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton51).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -334,7 +334,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton56).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Back.Color1 = System.Drawing.Color.DarkOrange;
 			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton56).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -381,7 +381,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton55).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Back.Color1 = System.Drawing.Color.DarkOrange;
 			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton55).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -428,7 +428,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton54).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Back.Color1 = System.Drawing.Color.DarkOrange;
 			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton54).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -475,7 +475,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton93).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Back.Color1 = System.Drawing.Color.Red;
 			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton93).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;
@@ -522,7 +522,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FastKryptonButton)this.functionButton92).ReloadTextAndImageOnSizeChanged = true;
 			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Back.Color1 = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(102)))), ((int)(((byte)(221)))));
 			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Linear;
-			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.StretchedFactor;
+			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Back.ImageStyle = Krypton.Toolkit.PaletteImageStyle.Stretch;
 			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
 			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 7F, System.Drawing.FontStyle.Bold);
 			((Krypton.Toolkit.KryptonButton)this.functionButton92).StateCommon.Content.LongText.MultiLineH = Krypton.Toolkit.PaletteRelativeAlign.Center;

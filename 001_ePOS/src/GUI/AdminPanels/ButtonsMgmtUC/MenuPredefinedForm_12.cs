@@ -51,7 +51,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton29.OverrideDefault.Back.Color2 = Color.Blue;
             functionButton29.ReloadTextAndImageOnSizeChanged = true;
             functionButton29.StateCommon.Back.Color1 = Color.Blue;
-            functionButton29.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton29.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton29.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton29.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton29.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -99,7 +99,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton28.OverrideDefault.Back.Color2 = Color.Blue;
             functionButton28.ReloadTextAndImageOnSizeChanged = true;
             functionButton28.StateCommon.Back.Color1 = Color.Blue;
-            functionButton28.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton28.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton28.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton28.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton28.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -147,7 +147,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton45.OverrideDefault.Back.Color2 = Color.DarkViolet;
             functionButton45.ReloadTextAndImageOnSizeChanged = true;
             functionButton45.StateCommon.Back.Color1 = Color.DarkViolet;
-            functionButton45.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton45.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton45.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton45.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton45.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -195,7 +195,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton30.OverrideDefault.Back.Color2 = Color.Blue;
             functionButton30.ReloadTextAndImageOnSizeChanged = true;
             functionButton30.StateCommon.Back.Color1 = Color.DarkOrange;
-            functionButton30.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton30.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton30.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton30.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton30.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -243,7 +243,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton31.OverrideDefault.Back.Color2 = Color.Blue;
             functionButton31.ReloadTextAndImageOnSizeChanged = true;
             functionButton31.StateCommon.Back.Color1 = Color.DarkOrange;
-            functionButton31.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton31.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton31.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton31.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton31.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -291,7 +291,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton32.OverrideDefault.Back.Color2 = Color.Red;
             functionButton32.ReloadTextAndImageOnSizeChanged = true;
             functionButton32.StateCommon.Back.Color1 = Color.Red;
-            functionButton32.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton32.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton32.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton32.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton32.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -339,7 +339,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton41.OverrideDefault.Back.Color2 = Color.DarkOrange;
             functionButton41.ReloadTextAndImageOnSizeChanged = true;
             functionButton41.StateCommon.Back.Color1 = Color.DarkOrange;
-            functionButton41.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton41.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton41.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton41.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton41.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -387,7 +387,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton9.OverrideDefault.Back.Color2 = Color.OrangeRed;
             functionButton9.ReloadTextAndImageOnSizeChanged = true;
             functionButton9.StateCommon.Back.Color1 = Color.OrangeRed;
-            functionButton9.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton9.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton9.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton9.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton9.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -435,7 +435,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton17.OverrideDefault.Back.Color2 = Color.DarkOrange;
             functionButton17.ReloadTextAndImageOnSizeChanged = true;
             functionButton17.StateCommon.Back.Color1 = Color.DarkOrange;
-            functionButton17.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton17.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton17.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton17.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton17.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -483,7 +483,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton176.OverrideDefault.Back.Color2 = Color.DeepPink;
             functionButton176.ReloadTextAndImageOnSizeChanged = true;
             functionButton176.StateCommon.Back.Color1 = Color.DeepPink;
-            functionButton176.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton176.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton176.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton176.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton176.StateCommon.Content.LongText.Font = new Font("Verdana", 6.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -531,7 +531,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton15.OverrideDefault.Back.Color2 = Color.Green;
             functionButton15.ReloadTextAndImageOnSizeChanged = true;
             functionButton15.StateCommon.Back.Color1 = Color.Green;
-            functionButton15.StateCommon.Back.ColorStyle = PaletteColorStyle.SolidColor;
+            functionButton15.StateCommon.Back.ColorStyle = PaletteColorStyle.Solid;
             functionButton15.StateCommon.Back.ImageStyle = PaletteImageStyle.Stretch;
             functionButton15.StateCommon.Content.LongText.Color1 = Color.White;
             functionButton15.StateCommon.Content.LongText.Font = new Font("Verdana", 7F);

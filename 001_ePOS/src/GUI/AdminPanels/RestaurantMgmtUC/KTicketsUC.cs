@@ -90,7 +90,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 
         public override bool Reload()
         {
-            return TemplateBeginReloadEnd();
+            return TemplateBeginReloadEnd(true);
         }
 
         protected override bool TemplateReloadMainlist(bool forceReload)
@@ -262,7 +262,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 
                     // The printout is rendered with the ticket's own type and sent time, so the
                     // preview reflects when it was sent rather than now.
-                    var content = Print2String.KitchenReceipt2String(entity.receipt, kRItemsOfDevGroup, entity.typeEnum, devGroup, entity.sent);
+                    var content = Print2String.KitchenReceipt2String(entity.receipt, kRItemsOfDevGroup, entity.typeEnum, devGroup, entity.sent, 1, LType.NONE);
 
                     // The window title names the ticket number and the dev group, so several open
                     // previews can be told apart.

@@ -94,7 +94,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
             // first instance to activate always loads the data.
             if (forceReload || GlobalMainlistVid.IsInitVidOrNotEqDbId(dbid) || GlobalMainlistVid.NotEq(dbid))
             {
-                GlobalLibList = Groups.List(null, Groups.GroupType.LIBRARY);
+                GlobalLibList = Groups.List(null, Groups.GroupType.Label);
                 // This list is static and shared by every LabelsUC instance, so a reload here also
                 // changes what any other open instance shows.
                 GlobalMainlist.ResetRange(Articles.ListLabels(null, false, null, false, "article2devgroups", "image"));
@@ -189,7 +189,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
         {
             try
             {
-                Articles ent = new Articles(null, Articles.ArticleType.LABEL, AppSetts.LabelPluIncremental, true);
+                Articles ent = new Articles(null, Articles.ArticleType.Label, AppSetts.LabelPluIncremental, true);
                 // The new label starts in the library currently selected on the left panel.
                 ent.group = GetCurrentGroup();
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ePOS.GUI.Controls.Settings;
 using ePOS.Properties;
 using GUIs;
 using GUIs.Common.All;
@@ -166,7 +167,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
                         }
                     }
 
-                    tableCtrl.ControlsClearAndDispose();
+                    GUIs.CtrlHelper.ControlsClearAndDispose(tableCtrl);
 
                     tableCtrl.RowStyles.Clear();
                     // RowCount is set to 0 and then to 1 so that exactly one row with one AutoSize
@@ -559,7 +560,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnEod.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkBlue;
             this.btnEod.ReloadTextAndImageOnSizeChanged = true;
             this.btnEod.StateCommon.Back.Color1 = System.Drawing.Color.DarkBlue;
-            this.btnEod.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnEod.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnEod.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnEod.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnEod.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -589,7 +590,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnDrawerCashup.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkOrchid;
             this.btnDrawerCashup.ReloadTextAndImageOnSizeChanged = true;
             this.btnDrawerCashup.StateCommon.Back.Color1 = System.Drawing.Color.DarkOrchid;
-            this.btnDrawerCashup.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnDrawerCashup.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnDrawerCashup.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnDrawerCashup.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnDrawerCashup.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -619,7 +620,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnRestaurantScreen.OverrideDefault.Back.Color2 = System.Drawing.Color.Chocolate;
             this.btnRestaurantScreen.ReloadTextAndImageOnSizeChanged = true;
             this.btnRestaurantScreen.StateCommon.Back.Color1 = System.Drawing.Color.Chocolate;
-            this.btnRestaurantScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnRestaurantScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnRestaurantScreen.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnRestaurantScreen.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnRestaurantScreen.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -650,7 +651,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnOrderScreen.OverrideDefault.Back.Color2 = System.Drawing.Color.Blue;
             this.btnOrderScreen.ReloadTextAndImageOnSizeChanged = true;
             this.btnOrderScreen.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.btnOrderScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnOrderScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnOrderScreen.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnOrderScreen.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnOrderScreen.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -681,7 +682,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSettlementScreen.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkGreen;
             this.btnSettlementScreen.ReloadTextAndImageOnSizeChanged = true;
             this.btnSettlementScreen.StateCommon.Back.Color1 = System.Drawing.Color.DarkGreen;
-            this.btnSettlementScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSettlementScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSettlementScreen.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSettlementScreen.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSettlementScreen.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -712,7 +713,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnBackOfficeScreen.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkRed;
             this.btnBackOfficeScreen.ReloadTextAndImageOnSizeChanged = true;
             this.btnBackOfficeScreen.StateCommon.Back.Color1 = System.Drawing.Color.DarkRed;
-            this.btnBackOfficeScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnBackOfficeScreen.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnBackOfficeScreen.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnBackOfficeScreen.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnBackOfficeScreen.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -743,7 +744,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnAuditTrail.OverrideDefault.Back.Color2 = System.Drawing.Color.Crimson;
             this.btnAuditTrail.ReloadTextAndImageOnSizeChanged = true;
             this.btnAuditTrail.StateCommon.Back.Color1 = System.Drawing.Color.Crimson;
-            this.btnAuditTrail.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnAuditTrail.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnAuditTrail.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnAuditTrail.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnAuditTrail.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -773,7 +774,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnCommission.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkGoldenrod;
             this.btnCommission.ReloadTextAndImageOnSizeChanged = true;
             this.btnCommission.StateCommon.Back.Color1 = System.Drawing.Color.DarkGoldenrod;
-            this.btnCommission.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnCommission.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnCommission.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnCommission.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnCommission.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -798,8 +799,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.functionButton5.FunctionArg1 = null;
             this.functionButton5.FunctionArg2 = null;
             this.functionButton5.FunctionArg3 = null;
-            this.functionButton5.FunctionNumber = ((StandardUtilities.FnNumbers)(((StandardUtilities.FnNumbers.Sett_OrderStates | StandardUtilities.FnNumbers.Screens) 
-            | StandardUtilities.FnNumbers.BackOfficeScreen)));
+            this.functionButton5.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_OrderStates;
             this.functionButton5.FunctionYesOrNo = false;
             this.functionButton5.ImageName = null;
             resources.ApplyResources(this.functionButton5, "functionButton5");
@@ -817,7 +817,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.functionButton5.OverrideDefault.Back.Color2 = System.Drawing.Color.Olive;
             this.functionButton5.ReloadTextAndImageOnSizeChanged = true;
             this.functionButton5.StateCommon.Back.Color1 = System.Drawing.Color.Olive;
-            this.functionButton5.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.functionButton5.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.functionButton5.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.functionButton5.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.functionButton5.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -850,7 +850,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnOrderStateOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.Olive;
             this.btnOrderStateOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnOrderStateOptions.StateCommon.Back.Color1 = System.Drawing.Color.Olive;
-            this.btnOrderStateOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnOrderStateOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnOrderStateOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnOrderStateOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnOrderStateOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -881,7 +881,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnUberEatsMenu.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkSlateBlue;
             this.btnUberEatsMenu.ReloadTextAndImageOnSizeChanged = true;
             this.btnUberEatsMenu.StateCommon.Back.Color1 = System.Drawing.Color.DarkSlateBlue;
-            this.btnUberEatsMenu.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnUberEatsMenu.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnUberEatsMenu.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnUberEatsMenu.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnUberEatsMenu.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -912,7 +912,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnGloriaFoodMenu.OverrideDefault.Back.Color2 = System.Drawing.Color.Chocolate;
             this.btnGloriaFoodMenu.ReloadTextAndImageOnSizeChanged = true;
             this.btnGloriaFoodMenu.StateCommon.Back.Color1 = System.Drawing.Color.Chocolate;
-            this.btnGloriaFoodMenu.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnGloriaFoodMenu.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnGloriaFoodMenu.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnGloriaFoodMenu.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnGloriaFoodMenu.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -943,7 +943,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSnapScan.OverrideDefault.Back.Color2 = System.Drawing.Color.MediumBlue;
             this.btnSnapScan.ReloadTextAndImageOnSizeChanged = true;
             this.btnSnapScan.StateCommon.Back.Color1 = System.Drawing.Color.MediumBlue;
-            this.btnSnapScan.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSnapScan.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSnapScan.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSnapScan.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSnapScan.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -974,7 +974,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnCustomBarcode.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkCyan;
             this.btnCustomBarcode.ReloadTextAndImageOnSizeChanged = true;
             this.btnCustomBarcode.StateCommon.Back.Color1 = System.Drawing.Color.DarkCyan;
-            this.btnCustomBarcode.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnCustomBarcode.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnCustomBarcode.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnCustomBarcode.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnCustomBarcode.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1004,7 +1004,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnLineDisplay.OverrideDefault.Back.Color2 = System.Drawing.Color.Teal;
             this.btnLineDisplay.ReloadTextAndImageOnSizeChanged = true;
             this.btnLineDisplay.StateCommon.Back.Color1 = System.Drawing.Color.Teal;
-            this.btnLineDisplay.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnLineDisplay.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnLineDisplay.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnLineDisplay.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnLineDisplay.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1034,7 +1034,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSecondaryDisplay.OverrideDefault.Back.Color2 = System.Drawing.Color.SeaGreen;
             this.btnSecondaryDisplay.ReloadTextAndImageOnSizeChanged = true;
             this.btnSecondaryDisplay.StateCommon.Back.Color1 = System.Drawing.Color.SeaGreen;
-            this.btnSecondaryDisplay.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSecondaryDisplay.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSecondaryDisplay.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSecondaryDisplay.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSecondaryDisplay.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1064,7 +1064,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnKeyboard.OverrideDefault.Back.Color2 = System.Drawing.Color.SteelBlue;
             this.btnKeyboard.ReloadTextAndImageOnSizeChanged = true;
             this.btnKeyboard.StateCommon.Back.Color1 = System.Drawing.Color.SteelBlue;
-            this.btnKeyboard.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnKeyboard.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnKeyboard.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnKeyboard.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnKeyboard.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1095,7 +1095,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnAllReceiptOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.MediumVioletRed;
             this.btnAllReceiptOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnAllReceiptOptions.StateCommon.Back.Color1 = System.Drawing.Color.MediumVioletRed;
-            this.btnAllReceiptOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnAllReceiptOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnAllReceiptOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnAllReceiptOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnAllReceiptOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1126,7 +1126,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnGuestCheckOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.Blue;
             this.btnGuestCheckOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnGuestCheckOptions.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.btnGuestCheckOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnGuestCheckOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnGuestCheckOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnGuestCheckOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnGuestCheckOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1157,7 +1157,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnGuestCheckHeader.OverrideDefault.Back.Color2 = System.Drawing.Color.Blue;
             this.btnGuestCheckHeader.ReloadTextAndImageOnSizeChanged = true;
             this.btnGuestCheckHeader.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.btnGuestCheckHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnGuestCheckHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnGuestCheckHeader.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnGuestCheckHeader.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnGuestCheckHeader.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1188,7 +1188,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnGuestCheckMiddle.OverrideDefault.Back.Color2 = System.Drawing.Color.Blue;
             this.btnGuestCheckMiddle.ReloadTextAndImageOnSizeChanged = true;
             this.btnGuestCheckMiddle.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.btnGuestCheckMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnGuestCheckMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnGuestCheckMiddle.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnGuestCheckMiddle.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnGuestCheckMiddle.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1220,7 +1220,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnGuestCheckFooter.OverrideDefault.Back.Color2 = System.Drawing.Color.Blue;
             this.btnGuestCheckFooter.ReloadTextAndImageOnSizeChanged = true;
             this.btnGuestCheckFooter.StateCommon.Back.Color1 = System.Drawing.Color.Blue;
-            this.btnGuestCheckFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnGuestCheckFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnGuestCheckFooter.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnGuestCheckFooter.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnGuestCheckFooter.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1251,7 +1251,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSalesReceiptOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.Green;
             this.btnSalesReceiptOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnSalesReceiptOptions.StateCommon.Back.Color1 = System.Drawing.Color.Green;
-            this.btnSalesReceiptOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSalesReceiptOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSalesReceiptOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSalesReceiptOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSalesReceiptOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1282,7 +1282,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSalesReceiptHeader.OverrideDefault.Back.Color2 = System.Drawing.Color.Green;
             this.btnSalesReceiptHeader.ReloadTextAndImageOnSizeChanged = true;
             this.btnSalesReceiptHeader.StateCommon.Back.Color1 = System.Drawing.Color.Green;
-            this.btnSalesReceiptHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSalesReceiptHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSalesReceiptHeader.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSalesReceiptHeader.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSalesReceiptHeader.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1313,7 +1313,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSalesReceiptMiddle.OverrideDefault.Back.Color2 = System.Drawing.Color.Green;
             this.btnSalesReceiptMiddle.ReloadTextAndImageOnSizeChanged = true;
             this.btnSalesReceiptMiddle.StateCommon.Back.Color1 = System.Drawing.Color.Green;
-            this.btnSalesReceiptMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSalesReceiptMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSalesReceiptMiddle.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSalesReceiptMiddle.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSalesReceiptMiddle.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1345,7 +1345,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnSalesReceiptFooter.OverrideDefault.Back.Color2 = System.Drawing.Color.Green;
             this.btnSalesReceiptFooter.ReloadTextAndImageOnSizeChanged = true;
             this.btnSalesReceiptFooter.StateCommon.Back.Color1 = System.Drawing.Color.Green;
-            this.btnSalesReceiptFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnSalesReceiptFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnSalesReceiptFooter.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnSalesReceiptFooter.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnSalesReceiptFooter.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1376,7 +1376,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnKitchenSlipOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.BlueViolet;
             this.btnKitchenSlipOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnKitchenSlipOptions.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
-            this.btnKitchenSlipOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnKitchenSlipOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnKitchenSlipOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnKitchenSlipOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnKitchenSlipOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1407,7 +1407,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnKitchenSlipHeader.OverrideDefault.Back.Color2 = System.Drawing.Color.BlueViolet;
             this.btnKitchenSlipHeader.ReloadTextAndImageOnSizeChanged = true;
             this.btnKitchenSlipHeader.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
-            this.btnKitchenSlipHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnKitchenSlipHeader.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnKitchenSlipHeader.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnKitchenSlipHeader.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnKitchenSlipHeader.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1438,7 +1438,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnKitchenSlipMiddle.OverrideDefault.Back.Color2 = System.Drawing.Color.BlueViolet;
             this.btnKitchenSlipMiddle.ReloadTextAndImageOnSizeChanged = true;
             this.btnKitchenSlipMiddle.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
-            this.btnKitchenSlipMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnKitchenSlipMiddle.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnKitchenSlipMiddle.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnKitchenSlipMiddle.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnKitchenSlipMiddle.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1470,7 +1470,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnKitchenSlipFooter.OverrideDefault.Back.Color2 = System.Drawing.Color.BlueViolet;
             this.btnKitchenSlipFooter.ReloadTextAndImageOnSizeChanged = true;
             this.btnKitchenSlipFooter.StateCommon.Back.Color1 = System.Drawing.Color.BlueViolet;
-            this.btnKitchenSlipFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnKitchenSlipFooter.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnKitchenSlipFooter.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnKitchenSlipFooter.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnKitchenSlipFooter.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;
@@ -1501,7 +1501,7 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             this.btnOtherSlipOptions.OverrideDefault.Back.Color2 = System.Drawing.Color.DarkMagenta;
             this.btnOtherSlipOptions.ReloadTextAndImageOnSizeChanged = true;
             this.btnOtherSlipOptions.StateCommon.Back.Color1 = System.Drawing.Color.DarkMagenta;
-            this.btnOtherSlipOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.SolidRangeMouseOver;
+            this.btnOtherSlipOptions.StateCommon.Back.ColorStyle = Krypton.Toolkit.PaletteColorStyle.Solid;
             this.btnOtherSlipOptions.StateCommon.Content.LongText.Color1 = System.Drawing.Color.White;
             this.btnOtherSlipOptions.StateCommon.Content.LongText.Font = new System.Drawing.Font("Verdana", 8.25F);
             this.btnOtherSlipOptions.StateCommon.Content.LongText.TextV = Krypton.Toolkit.PaletteRelativeAlign.Far;

@@ -1,5 +1,6 @@
 using ePOS.GUI.AdminPanels.SettingsMgmtUC.VS;
 using ePOS.GUI.AdminPanels.SupportMgmtUC;
+using ePOS.GUI.Controls.Settings;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;

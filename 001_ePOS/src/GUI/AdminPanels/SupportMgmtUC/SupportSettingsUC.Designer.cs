@@ -171,7 +171,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton3.FunctionArg1 = null;
             this.functionButton3.FunctionArg2 = null;
             this.functionButton3.FunctionArg3 = null;
-            this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.DeviceProfiles;
+            this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_DevProfiles;
             this.functionButton3.FunctionYesOrNo = false;
             this.functionButton3.ImageName = null;
             resources.ApplyResources(this.functionButton3, "functionButton3");
@@ -246,7 +246,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton4.FunctionArg1 = null;
             this.functionButton4.FunctionArg2 = null;
             this.functionButton4.FunctionArg3 = null;
-            this.functionButton4.FunctionNumber = StandardUtilities.FnNumbers.Menus;
+            this.functionButton4.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Menus_All;
             this.functionButton4.FunctionYesOrNo = false;
             this.functionButton4.ImageName = null;
             resources.ApplyResources(this.functionButton4, "functionButton4");
@@ -352,7 +352,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.btnEndpoints.FunctionArg1 = null;
             this.btnEndpoints.FunctionArg2 = null;
             this.btnEndpoints.FunctionArg3 = null;
-            this.btnEndpoints.FunctionNumber = StandardUtilities.FnNumbers.Endpoints;
+            this.btnEndpoints.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_ApiAuths;
             this.btnEndpoints.FunctionYesOrNo = false;
             this.btnEndpoints.ImageName = null;
             resources.ApplyResources(this.btnEndpoints, "btnEndpoints");
@@ -397,7 +397,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton5.FunctionArg1 = null;
             this.functionButton5.FunctionArg2 = null;
             this.functionButton5.FunctionArg3 = null;
-            this.functionButton5.FunctionNumber = StandardUtilities.FnNumbers.ExternalOrders;
+            this.functionButton5.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_OutOrders;
             this.functionButton5.FunctionYesOrNo = false;
             this.functionButton5.ImageName = null;
             resources.ApplyResources(this.functionButton5, "functionButton5");
@@ -442,7 +442,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton6.FunctionArg1 = null;
             this.functionButton6.FunctionArg2 = null;
             this.functionButton6.FunctionArg3 = null;
-            this.functionButton6.FunctionNumber = StandardUtilities.FnNumbers.ExternalPayments;
+            this.functionButton6.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_OutPayments;
             this.functionButton6.FunctionYesOrNo = false;
             this.functionButton6.ImageName = null;
             resources.ApplyResources(this.functionButton6, "functionButton6");
@@ -969,7 +969,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton1.FunctionArg1 = null;
             this.functionButton1.FunctionArg2 = null;
             this.functionButton1.FunctionArg3 = null;
-            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.RunSql;
+            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_RunSql;
             this.functionButton1.FunctionYesOrNo = false;
             this.functionButton1.ImageName = null;
             resources.ApplyResources(this.functionButton1, "functionButton1");
@@ -1015,7 +1015,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton2.FunctionArg1 = null;
             this.functionButton2.FunctionArg2 = null;
             this.functionButton2.FunctionArg3 = null;
-            this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.WipeOutOldOrders;
+            this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_WipeOut;
             this.functionButton2.FunctionYesOrNo = false;
             this.functionButton2.ImageName = null;
             resources.ApplyResources(this.functionButton2, "functionButton2");
@@ -1121,7 +1121,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.btnMultisiteLogs.FunctionArg1 = null;
             this.btnMultisiteLogs.FunctionArg2 = null;
             this.btnMultisiteLogs.FunctionArg3 = null;
-            this.btnMultisiteLogs.FunctionNumber = StandardUtilities.FnNumbers.MultisiteLogs;
+            this.btnMultisiteLogs.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Syncs_Multisite;
             this.btnMultisiteLogs.FunctionYesOrNo = false;
             this.btnMultisiteLogs.ImageName = null;
             resources.ApplyResources(this.btnMultisiteLogs, "btnMultisiteLogs");
@@ -1166,7 +1166,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton7.FunctionArg1 = null;
             this.functionButton7.FunctionArg2 = null;
             this.functionButton7.FunctionArg3 = null;
-            this.functionButton7.FunctionNumber = StandardUtilities.FnNumbers.ImportFromJson;
+            this.functionButton7.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_ImportFromJson;
             this.functionButton7.FunctionYesOrNo = false;
             this.functionButton7.ImageName = null;
             resources.ApplyResources(this.functionButton7, "functionButton7");
@@ -1212,7 +1212,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             this.functionButton8.FunctionArg1 = null;
             this.functionButton8.FunctionArg2 = null;
             this.functionButton8.FunctionArg3 = null;
-            this.functionButton8.FunctionNumber = StandardUtilities.FnNumbers.ImportLogs;
+            this.functionButton8.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Syncs_Import;
             this.functionButton8.FunctionYesOrNo = false;
             this.functionButton8.ImageName = null;
             resources.ApplyResources(this.functionButton8, "functionButton8");

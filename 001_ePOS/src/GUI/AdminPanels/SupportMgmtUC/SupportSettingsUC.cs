@@ -1,3 +1,4 @@
+using ePOS.GUI.Controls.Settings;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using System;
@@ -25,12 +26,12 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
         /// </summary>
         public override bool Activate()
         {
-            return TemplateBeginReloadEnd(reload: false);
+            return TemplateBeginReloadEnd(forceReload: false);
         }
 
         public override bool Reload()
         {
-            return TemplateBeginReloadEnd(reload: true);
+            return TemplateBeginReloadEnd(forceReload: true);
         }
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             // can be chosen for closing.
             var popupLists = new ReportsMgmtUC.UserSessionsUC
             {
-                searchSessionStatus = Sessions.SessionStatus.IsOpen
+                searchSessionStatus = Sessions.SessionStatus.Active
             };
             // A null result means the picker was cancelled, or it returned something other than a
             // Sessions entity.
@@ -183,7 +184,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             {
                 return;
             }
-            else if (session.id.Equals(EntityHelper.GetId(Provider.DbVars.session)))
+            else if (session.id.Equals(EntityHelper.GetId(StandardDataDb.Provider.DbVars.session)))
             {
                 GUIs.Common.Popup.MsgForm.ShowPopup("Cannot close current session", true, true);
                 return;

@@ -47,7 +47,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             {
                 // SQL generation is offered only in debug builds.
                 btnGenSql.Visible = DebugHelper.IsDebug;
-                IList<Eods> eods = Eods.List(null, Eods.EodType.Business, true);
+                IList<Eods> eods = Eods.List(null, Eods.EodType.EOD, true);
                 if (LinqHelper.IsNOE(eods)) { return; }
 
                 //select default from start
@@ -112,7 +112,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                     foreach (Eods eod in eods.OrderBy(e => e.nr))
                     {
                         //Still open
-                        if (!this.IsControlValid()) { break; }
+                        if (!GUIs.CtrlHelper.IsControlValid(this)) { break; }
 
                         //IF stop pressed
                         if (IsStopPressed)
@@ -122,12 +122,12 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                         }
 
                         //Execute SP
-                        DbSupport.WipeoutOldReceipts(null, eod, () => IsStopPressed, executeSql: false, (logText) => { this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText($"{ClockHelper.Clock:G}: {logText}" + Environment.NewLine); }); }, sqlCommandTimeout: 900);
+                        DbSupport.WipeoutOldReceipts(null, eod, () => IsStopPressed, isGenSqlOnly: false, (logText) => { this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText($"{ClockHelper.Clock:G}: {logText}" + Environment.NewLine); }); }, timeoutSeconds: 900);
                         this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText(Environment.NewLine); }); 
                     }
 
                     //Reset Log
-                    bool truncateLogSuccess = DbSupport.DbccShrinkfileLog(DbVars.cfg?.CpConnectionString, selectDbInCode: true, 900);
+                    bool truncateLogSuccess = DbSupport.DbccShrinkfileLog(DbVars.cfg?.CpConnectionString, true, 900);
                     this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText($"{ClockHelper.Clock:G}: Truncate Log File result = {MathHelper.ToYesNoString(truncateLogSuccess, "success", "failure")}" + Environment.NewLine); });
                     this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText($"{ClockHelper.Clock:G}: Wipe Out done" + Environment.NewLine); });
                 });
@@ -140,7 +140,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             {
                 // This also runs after the early returns at the null check and the empty list.
                 // Buttons disabled before those returns are re-enabled here.
-                if (this.IsControlValid())
+                if (GUIs.CtrlHelper.IsControlValid(this))
                 {
                     btnWipeOut.Enabled = true;
                     btnGenSql.Enabled = true;
@@ -186,10 +186,10 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
                     foreach (Eods eod in eods.OrderBy(e => e.nr))
                     {
                         //Still open
-                        if (!this.IsControlValid()) { return; }
+                        if (!GUIs.CtrlHelper.IsControlValid(this)) { return; }
 
                         //Execute SP
-                        DbSupport.WipeoutOldReceipts(null, eod, () => IsStopPressed, executeSql: true, (logText) => { this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText(logText + Environment.NewLine); }); }, sqlCommandTimeout: 900);
+                        DbSupport.WipeoutOldReceipts(null, eod, () => IsStopPressed, isGenSqlOnly: true, (logText) => { this.SafeBeginInvokeIfRequired(() => { tbResult.AppendText(logText + Environment.NewLine); }); }, timeoutSeconds: 900);
                     }
                 });
             }
@@ -199,7 +199,7 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             }
             finally
             {
-                if (this.IsControlValid())
+                if (GUIs.CtrlHelper.IsControlValid(this))
                 {
                     btnWipeOut.Enabled = true;
                     btnGenSql.Enabled = true;

@@ -4,7 +4,7 @@ using GUIs.Common.Restaurant;
 using GUIs.Manager;
 using GUIs.Raw.Loader;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.UserHistories;
+using static StandardDataDb.Entities.UserHistories;
 using StandardDataDb.Provider;
 using StandardPure;
 using System;

@@ -9,7 +9,7 @@ using GUIs.Common.Restaurant;
 using GUIs.Manager;
 using GUIs.Raw;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.UserHistories;
+using static StandardDataDb.Entities.UserHistories;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;

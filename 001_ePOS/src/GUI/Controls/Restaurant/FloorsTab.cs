@@ -122,7 +122,7 @@ namespace ePOS.GUI.Controls.Restaurant
                 // version changes.
                 if (unLoaded || PreFlexPanelsListVid.NotEq(remoteVid))
                 {
-                    PreFlexPanelsList = FlexPanels.List(dbScope, FlexPanels.CtrlModes.TableGrid, true);
+                    PreFlexPanelsList = FlexPanels.List(dbScope, FlexPanels.CtrlModes.Restaurant, true);
                     PreFlexPanelsListVid.Update(remoteVid);
                 }
 
@@ -442,7 +442,7 @@ namespace ePOS.GUI.Controls.Restaurant
                         var newCtrlCast = (FunctionButton)iNewCtrl;
                         FunctionButton collisionCtrl = null;
 
-                        if (sortBy == FloorModeSortBy.ChronologicalAsc)
+                        if (sortBy == FloorModeSortBy.Open_Time)
                         {
                             if (iNewCtrl is TableCtrl)
                             {
@@ -459,7 +459,7 @@ namespace ePOS.GUI.Controls.Restaurant
                                     .FirstOrDefault(c => c.CurrentReceipt.created > iNewCtrl.CurrentReceipt.created);
                             }
                         }
-                        else if (sortBy == FloorModeSortBy.ByUserAlpabet)
+                        else if (sortBy == FloorModeSortBy.Employee)
                         {
                             // Within the same user, tables come before tabs, tables are ordered by
                             // desk number and tabs by creation time. Across users the order is
@@ -472,7 +472,7 @@ namespace ePOS.GUI.Controls.Restaurant
                                         : c is TabCtrl && c.CurrentReceipt.created > iNewCtrl.CurrentReceipt.created
                                     : string.CompareOrdinal(c.CurrentReceipt.UserName, iNewCtrl.CurrentReceipt.UserName) > 0) as FunctionButton;
                         }
-                        else if (sortBy == FloorModeSortBy.ByPriceLevel)
+                        else if (sortBy == FloorModeSortBy.Price_Level)
                         {
                             // Same ordering as by user, with the price level id grouping the
                             // buttons and the display weight ordering the groups. A missing weight

@@ -1,7 +1,5 @@
 using GUIs.Common.Split;
 using GUIs.Common.Transfer;
-using GUIs.PosControls.Columns;
-using GUIs.PosControls;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardDataDb;
@@ -9,7 +7,6 @@ using StandardUtilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GUIs.PosKeys;
 using GUIs;
 using StandardPure;
 

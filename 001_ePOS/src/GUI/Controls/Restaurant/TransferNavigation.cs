@@ -1,10 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Forms;
-using GUIs.Common.Lines.Simple;
 using GUIs.Manager;
-using GUIs.PosControls;
-using GUIs.PosKeys;
 using GUIs.Raw;
 using StandardDataDb;
 using StandardPure;
@@ -18,27 +15,7 @@ using GUIs.Common.All;
 using StandardDataDb.Entities;
 using GUIs.Common.Transfer;
 using StandardDataDb.Provider;
-using StandardDataDb.DataServices;
-using GUIs.PosOperations.Printers;
-using StandardDataDb.DataServices.Devices.Printers;
-using GUIs.Common.Popups;
-using StandardPos;
-using StandardDataDb.DataServices.Views;
-using StandardPos.Providers;
-using StandardPos.PosOperations.Controllers;
-using StandardDataDb.DataServices.PMS;
-using GUIs.Forms.Tabs;
-using GUIs.Forms.PosForms;
-using StandardPos.PosOperations.Basket;
-using StandardSockets.ServiceContracts.Api.Objects;
-using GUIs.PosOperations.History.OtherEvents;
-using StandardDataDb.DataServices.AccessPermissions;
-using StandardDataDb.Enums;
-using StandardDataDb.DataServices.PosOperations.Controllers;
-using GUIs.Forms;
 using GUIs.Common.Split;
-using StandardDataDb.Enums.Settings;
-using GUIs.Common.Menu;
 
 namespace ePOS.GUI.Controls.Restaurant
 {

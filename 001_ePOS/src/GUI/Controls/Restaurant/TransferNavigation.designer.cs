@@ -43,7 +43,7 @@ namespace ePOS.GUI.Controls.Restaurant
 			this.btnTransfer.FunctionArg1 = null;
 			this.btnTransfer.FunctionArg2 = null;
 			this.btnTransfer.FunctionArg3 = null;
-			this.btnTransfer.FunctionNumber = StandardUtilities.FnNumbers.PTransfer;
+			this.btnTransfer.FunctionNumber = StandardUtilities.FnNumbers.Finalize;
 			this.btnTransfer.FunctionYesOrNo = false;
 			this.btnTransfer.ImageName = null;
 			this.btnTransfer.Name = "btnTransfer";
@@ -86,7 +86,7 @@ namespace ePOS.GUI.Controls.Restaurant
 			this.btnCancel.FunctionArg1 = null;
 			this.btnCancel.FunctionArg2 = null;
 			this.btnCancel.FunctionArg3 = null;
-			this.btnCancel.FunctionNumber = StandardUtilities.FnNumbers.PBack;
+			this.btnCancel.FunctionNumber = StandardUtilities.FnNumbers.Logout;
 			this.btnCancel.FunctionYesOrNo = false;
 			this.btnCancel.ImageName = null;
 			this.btnCancel.Name = "btnCancel";
@@ -128,7 +128,7 @@ namespace ePOS.GUI.Controls.Restaurant
 			this.btnBack.FunctionArg1 = "back";
 			this.btnBack.FunctionArg2 = null;
 			this.btnBack.FunctionArg3 = null;
-			this.btnBack.FunctionNumber = StandardUtilities.FnNumbers.PBack;
+			this.btnBack.FunctionNumber = StandardUtilities.FnNumbers.Logout;
 			this.btnBack.FunctionYesOrNo = false;
 			this.btnBack.ImageName = null;
 			this.btnBack.Name = "btnBack";

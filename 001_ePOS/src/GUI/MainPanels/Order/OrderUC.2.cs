@@ -302,7 +302,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // An empty selection ends here, before any authorisation is asked for.
                 if (ilstRItems.IsNOE())
                 {
-                    SetStatus("No items selected to set FOC!", isError: true);
+                    SetStatus("No items selected to set FOC!", isFailure: true);
                     return;
                 }
 
@@ -355,7 +355,7 @@ namespace ePOS.GUI.MainPanels.Order
                 List<RItems> ilstRItems = GetCurrentRItems();
                 if (ilstRItems.IsNOE())
                 {
-                    SetStatus("No items selected to set FOC!", isError: true);
+                    SetStatus("No items selected to set FOC!", isFailure: true);
                     return;
                 }
 

@@ -47,7 +47,7 @@ namespace ePOS.GUI.MainPanels.Order
         /// popup or dialog cannot log the user out in the middle of a function.
         /// </summary>
         public override object CallFunction(object sender, FnNumbers fnnr,
-                                            string arg1, string arg2, string arg3, bool yesno)
+                                            string arg1 = null, string arg2 = null, string arg3 = null, bool yesno = false)
         {
             try
             {
@@ -76,17 +76,17 @@ namespace ePOS.GUI.MainPanels.Order
                 {
                     //==
 
-                    case FnNumbers.BASE_NumberZero:
+                    case FnNumbers.Zero:
                         // Number zero and Clear All map to the same reset. Both pass false, false,
                         // whereas a ring-up ends with ZeroFunc(true, true).
                         ZeroFunc(false, false);
                         break;
 
-                    case FnNumbers.BASE_ClearAll:
+                    case FnNumbers.Text_Clear:
                         ZeroFunc(false, false);
                         break;
 
-                    case FnNumbers.BASE_DecimalSeparator:
+                    case FnNumbers.Text_AddSeparator:
                         Func_Text_Set(arg1);
                         break;
 
@@ -98,29 +98,29 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Text_Insert(arg1);
                         break;
 
-                    case FnNumbers.BASE_Enter:
+                    case FnNumbers.Text_Enter:
                         Func_Text_Enter();
                         break;
 
-                    case FnNumbers.BASE_BackSpace:
+                    case FnNumbers.Text_Backspace:
                         Func_Text_Backspace();
                         break;
 
                     //==
 
-                    case FnNumbers.Basket_MoveUp:
+                    case FnNumbers.Basket_Up:
                         Func_BasketMoveUp();
                         break;
 
-                    case FnNumbers.Basket_MoveDown:
+                    case FnNumbers.Basket_Down:
                         Func_BasketMoveDown();
                         break;
 
-                    case FnNumbers.Basket_MoveUpEnd:
+                    case FnNumbers.Basket_Up_End:
                         Func_BasketMoveUpEnd();
                         break;
 
-                    case FnNumbers.Basket_MoveDownEnd:
+                    case FnNumbers.Basket_Down_End:
                         Func_BasketMoveDownEnd();
                         break;
 
@@ -128,11 +128,11 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Basket_Keyboard();
                         break;
 
-                    case FnNumbers.Basket_SelectAll:
+                    case FnNumbers.Basket_Select_All:
                         Func_BasketSelectAll();
                         break;
 
-                    case FnNumbers.Basket_SelectNone:
+                    case FnNumbers.Basket_Select_None:
                         Func_BasketSelectNone();
                         break;
 
@@ -142,15 +142,15 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Order_Popup();
                         break;
 
-                    case FnNumbers.Order_NextOrder:
+                    case FnNumbers.Order_Next:
                         Func_Order_Next();
                         break;
 
-                    case FnNumbers.Order_PrevOrder:
+                    case FnNumbers.Order_Prev:
                         Func_Order_Prev();
                         break;
 
-                    case FnNumbers.Order_Informations:
+                    case FnNumbers.Order_Info:
                         Func_Order_Info();
                         break;
 
@@ -168,19 +168,19 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_PurchaseRefundArticle(sender, arg1, arg2, arg3, null, default(RItems.RItemRingupBy));
                         break;
 
-                    case FnNumbers.Article_BUY_Id:
+                    case FnNumbers.Item_Buy_ID:
                         Func_Article_Buy_Barcode(arg1, arg2, arg3);
                         break;
                         
-                    case FnNumbers.Article_BUY_CodePLU:
+                    case FnNumbers.Item_Buy_PLU:
                         Func_Article_Buy_PLU(arg1, arg2, arg3);
                         break;
 
-                    case FnNumbers.Article_BUY_Lookup:
+                    case FnNumbers.Item_Buy_Lookup:
                         Func_Article_Buy_Lookup(arg1);
                         break;
 
-                    case FnNumbers.FreeModif_BUY_Id:
+                    case FnNumbers.FreeModif_MenuItem_Buy_ID:
                         Func_FreeModif_PurchaseRefund_ID(sender, arg1, arg2, arg3);
                         break;
 
@@ -194,15 +194,15 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.Article_Increase:
+                    case FnNumbers.Item_Increase:
                         Func_Article_Increase(arg1);
                         break;
 
-                    case FnNumbers.Article_Decrease:
+                    case FnNumbers.Item_Decrease:
                         Func_Article_Decrease(arg1);
                         break;
 
-                    case FnNumbers.Article_ReOrder:
+                    case FnNumbers.Item_ReOrder:
                         Func_Article_ReOrder();
                         break;
 
@@ -214,57 +214,57 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Receipt_ReOrder(null, true, arg1, arg2);
                         break;
 
-                    case FnNumbers.Article_Edit_Modifiers:
+                    case FnNumbers.Item_Edit_Modifiers:
                         Func_Article_Edit_Modifiers();
                         break;
 
-                    case FnNumbers.Article_Edit_Price:
+                    case FnNumbers.Item_Edit_Price:
                         Func_Article_Edit_Price();
                         break;
 
-                    case FnNumbers.Article_Qty_Edit_Lookup:
+                    case FnNumbers.Item_Qty_Edit:
                         MainHelper.Func_Article_Qty_Edit_Lookup(null, arg1);
                         break;
 
-                    case FnNumbers.Article_Qty_Edit_Last:
+                    case FnNumbers.Item_Qty_Edit_Click:
                         Func_Article_Qty_Edit_Click();
                         break;
 
-                    case FnNumbers.Article_OutOfStock_Edit_Lookup:
+                    case FnNumbers.MenuItem_OutOfStock_Edit:
                         MainHelper.Func_MenuItem_OutOfStock_Edit_Lookup(null, null, arg1);
                         break;
 
-                    case FnNumbers.Article_OutOfStock_Edit_Last:
+                    case FnNumbers.MenuItem_OutOfStock_Edit_Click:
                         Func_MenuItem_OutOfStock_Edit_Click();
                         break;
 
-                    case FnNumbers.Article_OutOfStock_ClearAll:
+                    case FnNumbers.MenuItem_OutOfStock_ClearAll:
                         MainHelper.Func_MenuItem_OutOfStock_ClearAll();
                         break;
 
-                    case FnNumbers.Article_Qty_ClearAll:
+                    case FnNumbers.Item_Qty_ClearAll:
                         MainHelper.Func_Article_Qty_ClearAll();
                         break;
 
-                    case FnNumbers.MULTIPLY_Set:
+                    case FnNumbers.Flag_Multiply:
                         Func_Multiply(arg1);
                         break;
 
                     //==
 
-                    case FnNumbers.Article_DiscPreset:
+                    case FnNumbers.Item_Discount_Predefined:
                         Func_Article_Discount_Predefined(arg1);
                         break;
 
-                    case FnNumbers.Article_DiscClear:
+                    case FnNumbers.Item_Discount_ClearAll:
                         Func_Article_DiscountClearAll();
                         break;
 
-                    case FnNumbers.Article_SetPercentage:
+                    case FnNumbers.Item_Discount_Percentage:
                         Func_Article_DiscountPercentage(arg1);
                         break;
 
-                    case FnNumbers.Article_SetValue:
+                    case FnNumbers.Item_Discount_Value:
                         Func_Article_DiscountValue(arg1);
                         break;
 
@@ -272,7 +272,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Article_DiscountPercentageAll(arg1);
                         break;
 
-                    case FnNumbers.Article_Void:
+                    case FnNumbers.Item_Void:
                         Func_Article_Void();
                         break;
 
@@ -282,17 +282,17 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.Order_TIPPreset:
+                    case FnNumbers.Receipt_Tip_Predefined:
                         MainHelper.Func_Receipt_Tip_Predefined(fnnr, arg1);
                         break;
 
-                    case FnNumbers.Order_DiscPreset:
+                    case FnNumbers.Receipt_Discount_Predefined:
                         MainHelper.Func_Receipt_Discount_Predefined(arg1);
                         break;
 
                     // These three cases fall through on purpose to the single call below, which
                     // receives fnnr so it can tell them apart.
-                    case FnNumbers.Order_ServiceChargeOverride_ClearAll:
+                    case FnNumbers.ServiceCharge_Clear:
                         // all handled in one function
 
                     case FnNumbers.Order_ServiceChargeOverride_Priority:
@@ -309,7 +309,7 @@ namespace ePOS.GUI.MainPanels.Order
                         MainHelper.Func_Surcharge(sender, fnnr, arg1, arg2, arg3);
                         break;
 
-                    case FnNumbers.Order_SURCHARGE_Clear:
+                    case FnNumbers.Surcharge_ClearAll:
                         MainHelper.Func_Surcharge_Clear();
                         break;
 
@@ -323,76 +323,76 @@ namespace ePOS.GUI.MainPanels.Order
                         MainHelper.Func_Receipt_Copy(null, arg1);
                         break;
 
-                    case FnNumbers.Recipes_Section_Search:
+                    case FnNumbers.Recipe_Lookup:
                         MainHelper.Func_Recipes_Search();
                         break;
 
                     //==
 
-                    case FnNumbers.Order_SplitCheck:
+                    case FnNumbers.Split_Check:
                         Func_Split_Check();
                         break;
 
-                    case FnNumbers.Order_GuestQty:
+                    case FnNumbers.Guest_Qty:
                         Func_Guest_Qty();
                         break;
 
-                    case FnNumbers.Order_Hold:
+                    case FnNumbers.Hold_Order:
                         // Any non-empty arg1 turns the flag on; its actual text is not looked at.
                         Func_Hold_Order(StrHelper.IsNotNOE(arg1));
                         break;
 
-                    case FnNumbers.Order_Unhold:
+                    case FnNumbers.Unhold_Order:
                         Func_Unhold_Order(StrHelper.IsNotNOE(arg1));
                         break;
 
-                    case FnNumbers.Order_HoldItems:
+                    case FnNumbers.Hold_Items:
                         Func_Hold_Items();
                         break;
 
-                    case FnNumbers.Order_UnholdItems:
+                    case FnNumbers.Unhold_Items:
                         Func_Unhold_Items();
                         break;
 
-                    case FnNumbers.Order_KitchenNoteSearch:
+                    case FnNumbers.Kitchen_Note_Search:
                         Func_Kitchen_Note_Search();
                         break;
 
-                    case FnNumbers.Order_KitchenNoteId:
+                    case FnNumbers.Kitchen_Note_ID:
                         Func_Kitchen_Note_Id(sender, arg1);
                         break;
 
-                    case FnNumbers.LABEL_TEMPLATE_SEARCH:
+                    case FnNumbers.Label_Search:
                         Func_Label_Search(sender, arg1);
                         break;
 
-                    case FnNumbers.LABEL_TEMPLATE_ID:
+                    case FnNumbers.Label_ID:
                         Func_Label_Id(sender, arg1);
                         break;
 
                     //==
 
-                    case FnNumbers.Order_TransferItems:
+                    case FnNumbers.Item_Transfer:
                         Func_Transfer_Items();
                         break;
 
-                    case FnNumbers.Order_TagBill_Set:
+                    case FnNumbers.Tag_Order_Set:
                         MainHelper.Func_Tag_Bill_Set(DbVars.receipt, arg1);
                         break;
 
-                    case FnNumbers.Order_TagBill_Remove:
+                    case FnNumbers.Tag_Order_Clear:
                         MainHelper.Func_Tag_Bill_Clear();
                         break;
 
-                    case FnNumbers.Order_TagItem_Set:
+                    case FnNumbers.Tag_Item_Set:
                         Func_Tag_Item_Set(arg1);
                         break;
 
-                    case FnNumbers.Order_TagItem_Remove:
+                    case FnNumbers.Tag_Item_Clear:
                         Func_Tag_Item_Clear();
                         break;
 
-                    case FnNumbers.Order_TagItem_RemoveAll:
+                    case FnNumbers.Tag_Item_Clear_All:
                         Func_Tag_Item_Clear_All();
                         break;
 
@@ -416,7 +416,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.POPUPMENU_CustomerSearch:
+                    case FnNumbers.Customer_Lookup:
                         // Any non-empty arg3 turns the flag on.
                         Func_CustomerLookup(sender, arg1, !StrHelper.IsNOE(arg3));
                         break;
@@ -429,7 +429,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_SmsFactory_SendPaymentLink();
                         break;
 
-                    case FnNumbers.SMS_GET_CREDITS:
+                    case FnNumbers.SmsFactory_GetBalance:
                         MainHelper.Func_SmsFactory_GetBalance();
                         break;
 
@@ -455,67 +455,67 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_DeliveryCustomerName_Set(fnnr);
                         break;
 
-                    case FnNumbers.Order_Set_OrderState:
+                    case FnNumbers.OrderState_Set:
                         Func_OrderState_Set(arg1);
                         break;
 
-                    case FnNumbers.LOYALTY_SET_MEMBER:
+                    case FnNumbers.LoyaltyBox_Set_Member:
                         MainHelper.Func_LoyaltyBox_Set_Member();
                         break;
 
-                    case FnNumbers.LOYALTY_CLEAR_MEMBER:
+                    case FnNumbers.LoyaltyBox_Clear_Member:
                         MainHelper.Func_LoyaltyBox_Clear_Member();
                         break;
 
-                    case FnNumbers.LOOP_CREATE_ORDER:
+                    case FnNumbers.Loop_CreateOrder:
                         MainHelper.Func_Loop_CreateOrder(DbVars.receipt);
                         break;
 
-                    case FnNumbers.LOOP_CANCEL_ORDER:
+                    case FnNumbers.Loop_CancelOrder:
                         MainHelper.Func_Loop_CancelOrder();
                         break;
 
-                    case FnNumbers.LOOP_UPDATE_DA:
+                    case FnNumbers.Loop_UpdateDeliveryAddress:
                         MainHelper.Func_Loop_UpdateDeliveryAddress();
                         break;
 
                     //==
 
-                    case FnNumbers.HANDLER_PriceLevel_Set:
+                    case FnNumbers.PriceLevel_Order_Set:
                         Func_PriceLevel_Order_Set(arg1);
                         break;
 
-                    case FnNumbers.HANDLER_PriceLevel_Clear:
+                    case FnNumbers.PriceLevel_Order_Clear:
                         Func_PriceLevel_Order_Clear();
                         break;
 
                     //==
 
-                    case FnNumbers.ITEM_PriceLevel_Set:
+                    case FnNumbers.PriceLevel_Item_Set:
                         Func_PriceLevel_Item_Set(arg1);
                         break;
 
-                    case FnNumbers.ITEM_PriceLevel_Clear:
+                    case FnNumbers.PriceLevel_Item_Clear:
                         Func_PriceLevel_Item_Clear();
                         break;
 
-                    case FnNumbers.ITEM_PriceLevel_Takeaway_Set:
+                    case FnNumbers.TakeAway_Set:
                         // Takeaway is just the item price level set to the fixed takeaway id.
                         // Clearing it is the same as clearing any item price level.
                         Func_PriceLevel_Item_Set(PriceLevels.TakeawayId.ToString());
                         break;
 
-                    case FnNumbers.ITEM_PriceLevel_Takeaway_Clear:
+                    case FnNumbers.TakeAway_Unset:
                         Func_PriceLevel_Item_Clear();
                         break;
 
-                    case FnNumbers.Misc_CashDrawer_KickOut:
+                    case FnNumbers.CashDrawer_KickOut:
                         MainHelper.Func_CashDrawer_KickOut(true, null, null, null);
                         break;
 
                     //==
 
-                    case FnNumbers.Settle:
+                    case FnNumbers.Settlement:
                     // PT23XEROS settles through the same path as Settle and receives its own fnnr.
                     case FnNumbers.PT23XEROS:
                         Func_Settle(fnnr, arg1, arg2, arg3, yesno);
@@ -527,7 +527,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_ExitOrLogout(true, true, false, arg1);
                         break;
 
-                    case FnNumbers.Logoff:
+                    case FnNumbers.Logout:
                         Func_ExitOrLogout(false, false, false, arg1);
                         break;
 
@@ -535,15 +535,15 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_ExitOrLogout(false, true, false, arg1);
                         break;
 
-                    case FnNumbers.Order_Print_Guest_Check:
+                    case FnNumbers.Order_GuestCheckPrint:
                         Func_Order_GuestCheckPrint(arg1);
                         break;
 
-                    case FnNumbers.Order_Send_to_Kitchen:
+                    case FnNumbers.Order_KitchenSend:
                         Func_Order_KitchenSend();
                         break;
 
-                    case FnNumbers.Order_ReSend_to_Kitchen:
+                    case FnNumbers.Order_KitchenReSend:
                         Func_Order_KitchenReSend();
                         break;
 
@@ -557,11 +557,11 @@ namespace ePOS.GUI.MainPanels.Order
                         MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2));
                         break;
 
-                    case FnNumbers.TRACE_SEND_DEBUG_FILES:
+                    case FnNumbers.Trace_SendFiles:
                         MainHelper.Func_Trace_SendFiles();
                         break;
 
-                    case FnNumbers.TRACE_MODE_SWITCH:
+                    case FnNumbers.Trace_SwitchMode:
                         MainHelper.Func_Trace_SwitchMode();
                         break;
 

@@ -2,14 +2,11 @@ using ePOS.GUI.AdminPanels;
 using ePOS.GUI.AdminPanels.ArticlesMgmtUC;
 using ePOS.GUI.AdminPanels.ReportsMgmtUC;
 using GUIs.Common.Order;
-using GUIs.Forms.Popup;
 using GUIs.Manager;
-using GUIs.MdiMenu.OrderMenu;
-using StandardDataDb.DB;
 using StandardDataDb.Entities;
-using StandardDataDb.Printers;
 using StandardDataDb.Provider;
 using StandardUtilities;
+using StandardPure;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,7 +17,6 @@ using static StandardPure.StrHelper;
 using static StandardPure.TraceHelper;
 using static StandardPure.LinqHelper;
 using static StandardPure.ObjHelper;
-using static Utilities.PeripheralsHelper;
 using static GUIs.Manager.GuiVars;
 using static GUIs.CtrlHelper;
 using static GUIs.Common.Popup.YesNoForm;
@@ -104,7 +100,7 @@ namespace ePOS.GUI.MainPanels.Order
             if (insufficientFound && StandardDataDb.Entities.AppSetts.GetCachedSecProfile("secpro_ringup_outofstock", DbVars.cashregister, DbVars.CurrentUserJob, DbVars.user) != null)
             {
                 var confirmationMessage =
-                    JoinNotNOE("\n",
+                    StrHelper.JoinNotNOE("\n",
                                outOfStockList.ToString(),
                                " ",
                                string.Format("Are you sure you want to ring item(s) up by {0:+#;-#;0}?", valuePlusMinus)
@@ -117,7 +113,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // The user confirms first and the level check runs second, so a supervisor is only
                 // asked once the user has agreed. Either refusal returns false and the caller must
                 // abort.
-                var levelCorrect = MainHelper.CheckLevel("secpro_ringup_outofstock", JoinNotNOE("\n", "Ring up Out Of Stock item(s):", " ", outOfStockList.ToString()), out var admin);
+                var levelCorrect = MainHelper.CheckLevel("secpro_ringup_outofstock", StrHelper.JoinNotNOE("\n", "Ring up Out Of Stock item(s):", " ", outOfStockList.ToString()), out var admin);
                 if (!levelCorrect)
                     return false;
 
@@ -152,7 +148,7 @@ namespace ePOS.GUI.MainPanels.Order
             if (correspondingPrevKey != null)
             {
                 var prevForm = _CachedModifTempForms.TryGetValueOrDefault(correspondingPrevKey);
-                if (NotEqVid(correspondingPrevKey, modTemp, out _, out _))
+                if (EntityHelper.NotEqVid(correspondingPrevKey, modTemp, out _, out _))
                 {
                     SafeDispose(prevForm);
                     prevForm = null;
@@ -202,7 +198,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -222,7 +218,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -240,7 +236,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -258,7 +254,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -274,7 +270,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -317,7 +313,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -370,7 +366,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -384,7 +380,7 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 //first check given input then get current input text
-                var dec = Object2Decimal(valObject) ?? Object2Decimal(GetCurrentInputText());
+                var dec = ObjHelper.Object2Decimal(valObject) ?? ObjHelper.Object2Decimal(GetCurrentInputText());
 
                 // Zero, negative or unparsable input resets the multiplier to 1 instead of
                 // failing.
@@ -400,7 +396,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -435,7 +431,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {
@@ -511,7 +507,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                Ex(ex, typeof(OrderUC));
+                TraceHelper.Ex(ex, typeof(OrderUC));
             }
             finally
             {

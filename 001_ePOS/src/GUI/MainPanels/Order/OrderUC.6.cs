@@ -41,7 +41,7 @@ namespace ePOS.GUI.MainPanels.Order
 
 				string txt = null;
 
-				if (fnnr == FnNumbers.DeliveryCustomerNameSetText)
+				if (fnnr == FnNumbers.Delivery_CustomerName_Set)
 				{
 					txt = order.DeliveryCustomerName;
 
@@ -123,7 +123,7 @@ namespace ePOS.GUI.MainPanels.Order
 				// The first check is against the chosen level's own security profile. The log
 				// entry below is written as soon as it passes, so it exists even if the card scan,
 				// customer prompt or second check later cancels the change.
-				if (!MainHelper.CheckLevel(pricelvl.secprofile, "Select " + pricelvl.name + " price level", out Users _, out seclog, FnNumbers.OrderPriceLevelSet))
+				if (!MainHelper.CheckLevel(pricelvl.secprofile, "Select " + pricelvl.name + " price level", out Users _, out seclog, FnNumbers.PriceLevel_Order_Set))
 					return;
 				if (seclog != null)
 				{
@@ -185,7 +185,7 @@ namespace ePOS.GUI.MainPanels.Order
 
 				RR rr = DbOrder.SetReceiptPriceLevel(null, order, pricelvl,
 					setDefCust, cust, addr,
-					true, user, FnNumbers.OrderPriceLevelSet);
+					true, user, FnNumbers.PriceLevel_Order_Set);
 				if (rr.IsNotOk)
 					SetStatus(rr);
 
@@ -218,7 +218,7 @@ namespace ePOS.GUI.MainPanels.Order
 					return;
 
 				RR rr = DbOrder.SetReceiptPriceLevel(null, order, null, false, null, null,
-					true, user, FnNumbers.OrderPriceLevelClear);
+					true, user, FnNumbers.PriceLevel_Order_Clear);
 				if (rr.IsNotOk)
 					SetStatus(rr);
 
@@ -268,7 +268,7 @@ namespace ePOS.GUI.MainPanels.Order
 				}
 
 				SecLogs seclog;
-				if (!MainHelper.CheckLevel(pricelvl.secprofile, string.Format("Select {0} price level for {1} items", pricelvl.name, ritems.Count), out Users _, out seclog, FnNumbers.OrderItemPriceLevelSet))
+				if (!MainHelper.CheckLevel(pricelvl.secprofile, string.Format("Select {0} price level for {1} items", pricelvl.name, ritems.Count), out Users _, out seclog, FnNumbers.PriceLevel_Item_Set))
 					return;
 				if (seclog != null)
 				{
@@ -279,7 +279,7 @@ namespace ePOS.GUI.MainPanels.Order
 				if (!MainHelper.CheckLevel("secpro_change_pricelevel", "Change Item Price Level to " + plname, out Users user, true, true, true))
 					return;
 
-				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, pricelvl, true, user, FnNumbers.OrderItemPriceLevelSet);
+				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, pricelvl, true, user, FnNumbers.PriceLevel_Item_Set);
 				if (rr.IsNotOk)
 					SetStatus(rr);
 
@@ -313,7 +313,7 @@ namespace ePOS.GUI.MainPanels.Order
 					ritems.Count), out Users user, true, true, true))
 					return;
 
-				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, null, true, user, FnNumbers.OrderItemPriceLevelClear);
+				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, null, true, user, FnNumbers.PriceLevel_Item_Clear);
 				if (rr.IsNotOk)
 					SetStatus(rr);
 
@@ -422,7 +422,7 @@ namespace ePOS.GUI.MainPanels.Order
 						"Revert to '" + newOsName + "' order state",
 						out Users user2, true, true, true))
 						return;
-					extFnNr = FnNumbers.OrderExtStatus_Previous;
+					extFnNr = FnNumbers.OrderState_Prev;
                     // If the second check returns a user, that user is recorded. Otherwise the
                     // user from the state's own profile check is kept.
                     user = user2 ?? user;
@@ -433,7 +433,7 @@ namespace ePOS.GUI.MainPanels.Order
 						"Go to '" + newOsName + "' order state",
 						out Users user2, true, true, true))
 						return;
-					extFnNr = FnNumbers.OrderExtStatus_Next;
+					extFnNr = FnNumbers.OrderState_Next;
                     user = user2 ?? user;
                 }
 

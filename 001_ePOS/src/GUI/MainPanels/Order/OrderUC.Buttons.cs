@@ -54,9 +54,9 @@ namespace ePOS.GUI.MainPanels.Order
                 FnNumbers fnNrAuditTrail;
                 if (!CheckLevel_AfterBeforePrintSend(
                     rItems,
-                    afterPrintDescr: "Add Free-Modifiers after Print", afterPrint_AppSettName: "secpro_editmodifsafterprint", afterPrintFnNr: FnNumbers.Audit_EditFreeModifiersAfterPrint,
-                    afterSendDescr: "Add Free-Modifiers after Send", afterSend_AppSettName: "secpro_editmodifsaftersend", afterSendFnNr: FnNumbers.Audit_EditFreeModifiersAfterSend,
-                    beforeSendDescr: "Add Free-Modifiers before Send", beforeSend_AppSettName: "secpro_editmodifsbeforesend", beforeSendFnNr: FnNumbers.Audit_EditFreeModifiersBeforeSend,
+                    afterPrintDescr: "Add Free-Modifiers after Print", afterPrint_AppSettName: "secpro_editmodifsafterprint", afterPrintFnNr: FnNumbers.FreeModif_Edit_AfterPrint,
+                    afterSendDescr: "Add Free-Modifiers after Send", afterSend_AppSettName: "secpro_editmodifsaftersend", afterSendFnNr: FnNumbers.FreeModif_Edit_AfterSend,
+                    beforeSendDescr: "Add Free-Modifiers before Send", beforeSend_AppSettName: "secpro_editmodifsbeforesend", beforeSendFnNr: FnNumbers.FreeModif_Edit_BeforeSend,
                     actionCancelled: out bool actionCancelled1, out exeUser, out fnNrAuditTrail
                 )) return;
 
@@ -153,9 +153,9 @@ namespace ePOS.GUI.MainPanels.Order
                 Users exeUser;
                 FnNumbers fnNrAuditTrail;
                 if (!CheckLevel_AfterBeforePrintSend(new RItems[] { r2Act },
-                    afterPrintDescr: "Delete Free-Modifiers after Print", afterPrint_AppSettName: "secpro_deletemodifsafterprint", afterPrintFnNr: FnNumbers.Audit_DeleteFreeModifiersAfterPrint,
-                    afterSendDescr: "Delete Free-Modifiers after Send", afterSend_AppSettName: "secpro_deletemodifsaftersend", afterSendFnNr: FnNumbers.Audit_DeleteFreeModifiersAfterSend,
-                    beforeSendDescr: "Delete Free-Modifiers before Send", beforeSend_AppSettName: "secpro_deletemodifsbeforesend", beforeSendFnNr: FnNumbers.Audit_DeleteFreeModifiersBeforeSend,
+                    afterPrintDescr: "Delete Free-Modifiers after Print", afterPrint_AppSettName: "secpro_deletemodifsafterprint", afterPrintFnNr: FnNumbers.FreeModif_Void_AfterPrint,
+                    afterSendDescr: "Delete Free-Modifiers after Send", afterSend_AppSettName: "secpro_deletemodifsaftersend", afterSendFnNr: FnNumbers.FreeModif_Void_AfterSend,
+                    beforeSendDescr: "Delete Free-Modifiers before Send", beforeSend_AppSettName: "secpro_deletemodifsbeforesend", beforeSendFnNr: FnNumbers.FreeModif_Void_BeforeSend,
                     actionCancelled: out bool actionCancelled1, out exeUser, out fnNrAuditTrail
                 )) return;
 
@@ -413,8 +413,8 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 //We can void after print/send, but we must check for level permission
-                if (!CheckLevel_AfterBeforePrintSend(ritemsToVoid, null, null, FnNumbers.Audit_DeleteItemAfterPrint, null, null, FnNumbers.Audit_DeleteItemAfterSend,
-                    null, null, FnNumbers.Audit_DeleteItemBeforeSend,
+                if (!CheckLevel_AfterBeforePrintSend(ritemsToVoid, null, null, FnNumbers.Item_Void_AfterPrint, null, null, FnNumbers.Item_Void_AfterSend,
+                    null, null, FnNumbers.Item_Void_BeforeSend,
                     actionCancelled: out actionCancelled, out exeUser, out FnNumbers fnNrAuditTrail))
                         return null;
 

@@ -404,7 +404,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // Discount
                 var r2 = DbOrder.DiscountItems(null, r, l, decimal.Zero, a, discount,
                     false, null, null, true, exeUser,
-                    FnNumbers.TOUCHNUMPAD_ITEMPERC_DISCOUNT_ALL, comment);
+                    FnNumbers.Item_Discount_PercentageAll, comment);
 
                 // Has ERROR?
                 if ((r2 != null) && r2.IsError)
@@ -551,7 +551,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // SHOW
                 var a = default(string);
-                if (fnnr == FnNumbers.TOUCHNUMPAD_DELIVERY_ADDRESS_SET)
+                if (fnnr == FnNumbers.Delivery_Address_Set)
                 {
                     // Show value
                     a = r.DeliveryAddress;
@@ -617,7 +617,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // SHOW
                 var p = default(string);
-                if (fnnr == FnNumbers.TOUCHNUMPAD_DELIVERY_INSTRUCTIONS_SET)
+                if (fnnr == FnNumbers.Delivery_Instructions_Set)
                 {
                     // Show value
                     p = r.DeliveryInstructions;
@@ -656,7 +656,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // SHOW
                 var m = default(string);
-                if (fnnr == FnNumbers.TOUCHNUMPAD_DELIVERY_MOBILENO_SET)
+                if (fnnr == FnNumbers.Delivery_Mobile_Set)
                 {
                     // Show value
                     m = r.DeliveryMobileNo;

@@ -5,7 +5,6 @@ using Krypton.Toolkit;
 using Newtonsoft.Json;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.EntitiesCustom;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -15,25 +14,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static GUIs.Common.Order.ActivityLogHelper;
 using static GUIs.Common.Order.OrderReceiptBasketCtrl;
-using static GUIs.Common.Popup.BasketModifPopup.ModifBasketUC;
-using static GUIs.Common.Popup.BasketReceiptPopup.CustomReceiptToTable_UC;
-using static GUIs.Common.Popup.BasketReceiptPopup.RItemsToReceiptTable_UC;
-using static GUIs.Common.Popup.BasketReceiptPopup.ReceiptTable_UC;
-using static GUIs.Common.Popup.StringGridForm;
-using static GUIs.Common.Popup.YesNoModal;
 using static GUIs.Manager.MainUserControl;
-using static GUIs.PrintCommon;
-using static GUIs.Report.ReportHelper.Receipt;
 using static StandardDataDb.Entities.AppSetts;
 using static StandardDataDb.Entities.EntityHelper;
-using static StandardDataDb.Entities.HSettsHelper;
 using static StandardDataDb.Provider.DbVars;
-using static StandardDataDb.RawDbEn;
-using static StandardDataDb.StringHelper;
-using static StandardDataDb.ValidatorExHelper;
-using static StandardPure.ListHelper;
 using static StandardPure.MathHelper;
 using static StandardUtilities.RRHelper;
 
@@ -59,7 +44,6 @@ namespace ePOS.GUI.MainPanels.Order
         private Panel panelMiddleBasket;
         private GUIs.Common.Order.OrderReceiptBasketCtrl basketCtrl;
         private GUIs.Common.All.StatusLabel loginStatus1;
-        private static Dictionary<ModifTemplates, ePOS.GUI.Forms.ModifierForm> _CachedModifTempForms;
 
         #region LOGOUT
 
@@ -105,7 +89,7 @@ namespace ePOS.GUI.MainPanels.Order
                 {
                     CtrlHelper.BeginInvoke(this, delegate
                     {
-                        SetStatus("Fingerprint reader: scanning error...", isError: true);
+                        SetStatus("Fingerprint reader: scanning error...", isFailure: true);
                     });
                     return;
                 }
@@ -115,7 +99,7 @@ namespace ePOS.GUI.MainPanels.Order
                 {
                     CtrlHelper.BeginInvoke(this, delegate
                     {
-                        SetStatus("Fingerprint reader: customer not found...", isError: true);
+                        SetStatus("Fingerprint reader: customer not found...", isFailure: true);
                     });
                     return;
                 }
@@ -139,12 +123,12 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false)) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
                 var currItems = GetCurrentRItems();
                 if (currItems == null || currItems.Count == 0)
                 {
-                    SetStatus("No items selected", isError: true);
+                    SetStatus("No items selected", isFailure: true);
                     return;
                 }
 
@@ -183,12 +167,12 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false)) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
                 var currItems = GetCurrentRItems();
                 if (currItems == null || currItems.Count == 0)
                 {
-                    SetStatus("No items selected", isError: true);
+                    SetStatus("No items selected", isFailure: true);
                     return;
                 }
 
@@ -212,14 +196,14 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false)) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
                 // Only active items are cleared. A receipt with no item list gives null here,
                 // which IsNOE treats as empty.
                 var list = receipt.ritems?.Where(i => i.IsActiveStatus).ToList();
                 if (list.IsNOE())
                 {
-                    SetStatus("No items", isError: true);
+                    SetStatus("No items", isFailure: true);
                     return;
                 }
 
@@ -403,7 +387,7 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false)) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt)) return;
 
                 var value = GUIs.Common.Popup.DecimalForm.ShowPopup(ePOS.Properties.Resources.tr_Number_of_guests_, "0", receipt.guestsqty,
                     minValue, GuestQty_MaxValue, false, true, true);
@@ -417,7 +401,7 @@ namespace ePOS.GUI.MainPanels.Order
                 string caseText = $"Change Guest Qty from {receipt.guestsqty} to {qty}";
                 if (!MainHelper.CheckLevel("secpro_change_guestqty", caseText, out var user)) return;
 
-                var rr = DbOrder.ChangeGuestQty(null, receipt, qty.Value, reloadItemsFromDb: true, fnUser: user);
+                var rr = DbOrder.ChangeGuestQty(null, receipt, qty.Value, true, user);
                 if (rr != null && rr.IsError) SetStatus(rr.Text, rr.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });
@@ -441,7 +425,7 @@ namespace ePOS.GUI.MainPanels.Order
                 var receipts = !holdAllReceipts ? new List<Receipts> { DbVars.receipt } : DbVars.allreceipts;
                 // Only orders not yet on kitchen hold are taken, so pressing Hold twice does not
                 // hold anything twice.
-                var list = receipts?.Where(r => r.IsInit() && IsNotNullAndNotFinalized(r, false) && r.iskitchenhold == false).ToList();
+                var list = receipts?.Where(r => r.IsInit() && DbVars.IsNotNullAndNotFinalized(r, false) && r.iskitchenhold == false).ToList();
                 if (list.IsNOE()) return;
 
                 // The permission check runs after filtering, so staff are never asked for rights
@@ -451,7 +435,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 foreach (var receipt in list)
                 {
-                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, true, rItemsToHold: null, rItemsToUnhold: null, reloadItemsFromDb: true, fnUser: user);
+                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, true, null, null, true, user);
                     if (rr != null && rr.IsError)
                     {
                         SetStatus(rr.Text, rr.IsError);
@@ -477,7 +461,7 @@ namespace ePOS.GUI.MainPanels.Order
             {
                 var receipts = !unholdAllReceipts ? new List<Receipts> { DbVars.receipt } : DbVars.allreceipts;
                 // Only orders now on kitchen hold are taken for release.
-                var list = receipts?.Where(r => r.IsInit() && IsNotNullAndNotFinalized(r, false) && r.iskitchenhold == true).ToList();
+                var list = receipts?.Where(r => r.IsInit() && DbVars.IsNotNullAndNotFinalized(r, false) && r.iskitchenhold == true).ToList();
                 if (list.IsNOE()) return;
 
                 if (!MainHelper.CheckLevel("secpro_hold_items",
@@ -485,7 +469,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 foreach (var receipt in list)
                 {
-                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, false, rItemsToHold: null, rItemsToUnhold: null, reloadItemsFromDb: true, fnUser: user);
+                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, false, null, null, true, user);
                     if (rr != null && rr.IsError)
                     {
                         SetStatus(rr.Text, rr.IsError);
@@ -508,14 +492,14 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false) || !receipt.ContainsActiveRItems) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt) || !receipt.ContainsActiveRItems) return;
 
                 // Only top-level items that are ready for a kitchen print and not yet held are
                 // offered. Child items follow their parent.
                 var allItems = receipt.ritems.Where(i => !i.IsKitchenHold && i.IsParent && i.IsReadyForKitchenPrint(false)).ToList();
                 if (allItems.Count == 0)
                 {
-                    SetStatus("No items available for hold!", isError: true);
+                    SetStatus("No items available for hold!", isFailure: true);
                     return;
                 }
 
@@ -538,7 +522,7 @@ namespace ePOS.GUI.MainPanels.Order
                 {
                     // Passing null for the receipt flag leaves the order's own hold state
                     // unchanged. Only the chosen items are held.
-                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, null, rItemsToHold: resultRItems, rItemsToUnhold: null, reloadItemsFromDb: true, fnUser: user);
+                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, null, resultRItems, null, true, user);
                     if (rr.IsNotOk()) SetStatus(rr);
 
                     OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });
@@ -555,14 +539,14 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 var receipt = DbVars.receipt;
-                if (!IsNotNullAndNotFinalized(receipt, checkDbReload: false) || !receipt.ContainsActiveRItems) return;
+                if (!DbVars.IsNotNullAndNotFinalized(receipt) || !receipt.ContainsActiveRItems) return;
 
                 // Only held top-level items that are ready for a kitchen print are offered for
                 // release.
                 var allItems = receipt.ritems.Where(i => i.IsKitchenHold && i.IsParent && i.IsReadyForKitchenPrint(false)).ToList();
                 if (allItems.Count == 0)
                 {
-                    SetStatus("No items available for unhold!", isError: true);
+                    SetStatus("No items available for unhold!", isFailure: true);
                     return;
                 }
 
@@ -582,7 +566,7 @@ namespace ePOS.GUI.MainPanels.Order
                 {
                     // Passing null for the receipt flag leaves the order's own hold state
                     // unchanged. Only the chosen items are released.
-                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, null, rItemsToHold: null, rItemsToUnhold: resultRItems, reloadItemsFromDb: true, fnUser: user);
+                    var rr = DbOrder.HoldReceiptAndRItems(null, receipt, null, null, resultRItems, true, user);
                     if (rr.IsNotOk()) SetStatus(rr);
 
                     OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });

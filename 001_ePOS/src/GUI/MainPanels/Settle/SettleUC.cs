@@ -4,7 +4,7 @@ using ePOS.GUI.AdminPanels.ReportsMgmtUC;
 using ePOS.GUI.Controls.Menu;
 using ePOS.GUI.Forms;
 using Devices;
-using Devices.Type.FingerprintReader;
+using static Devices.Type.FingerprintReader;
 using GUIs;
 using GUIs.Common;
 using GUIs.Common.All;
@@ -17,7 +17,7 @@ using StandardDataDb.Api;
 using StandardDataDb.Entities;
 using StandardDataDb.LoyaltyBoxService;
 using StandardDataDb.Provider;
-using StandardDataDb.Security;
+using Provider = StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
 using System;
@@ -470,9 +470,9 @@ namespace ePOS.GUI.MainPanels.Settle
                     if (DbVars.allreceipts == null || DbVars.allreceipts.Count == 0)
                     {
                         Boolean resultsAreCustomers = DbVars.StartupCustomer != null;
-                        IdEntityRR<List<Receipts>> rrall = DbVars.DbRestaurant.ActivateReceipts
+                        RR_Entity<List<Receipts>> rrall = DbRestaurant.ActivateReceipts
                             (null, DbVars.CurrentClockin, DbVars.session, null,
-                             DbVars.StartupReceiptId, null, false, resultsAreCustomers, DbVars.StartupReceiptType ?? Receipts.ReceiptType._20_Sale, DbVars.StartupReceiptPriceLevel);
+                             DbVars.StartupReceiptId, null, false, resultsAreCustomers, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Purchase, DbVars.StartupReceiptPriceLevel);
                         // Assigned before the error check so a failed activation still replaces
                         // the list.
                         DbVars.allreceipts = rrall.Entity;
@@ -736,7 +736,7 @@ namespace ePOS.GUI.MainPanels.Settle
             this.menuTab2.EditMode = false;
             this.menuTab2.EditModeMultiselect = false;
             this.menuTab2.EnableButtonEditMode = false;
-            this.menuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType._12_Footer;
+            this.menuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.menuTab2.Name = "menuTab2";
             this.menuTab2.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab2.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -770,7 +770,7 @@ namespace ePOS.GUI.MainPanels.Settle
             this.clientMenuTab7.EditMode = false;
             this.clientMenuTab7.EditModeMultiselect = false;
             this.clientMenuTab7.EnableButtonEditMode = false;
-            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType._13_Client;
+            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsLeft;
             this.clientMenuTab7.Name = "clientMenuTab7";
             this.clientMenuTab7.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab7.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -804,7 +804,7 @@ namespace ePOS.GUI.MainPanels.Settle
             this.menuTab1.EditMode = false;
             this.menuTab1.EditModeMultiselect = false;
             this.menuTab1.EnableButtonEditMode = false;
-            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType._11_VIP;
+            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsRight;
             this.menuTab1.Name = "menuTab1";
             this.menuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -838,7 +838,7 @@ namespace ePOS.GUI.MainPanels.Settle
             this.menuTab4.EditMode = false;
             this.menuTab4.EditModeMultiselect = false;
             this.menuTab4.EnableButtonEditMode = false;
-            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType._10_Header;
+            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.menuTab4.Name = "menuTab4";
             this.menuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -1006,7 +1006,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 if (!MainHelper.CashDrawer_ValidateSettle_RAW())
                     return false;
 
-                receipt.SetExPrint(Receipts.ReceiptPrintType.Sales, ClockHelper.ClockSqlUTC, false);
+                receipt.SetExPrint(Receipts.ReceiptPrintType.SalesReceipt, ClockHelper.ClockSqlUTC, false);
 
                 if (!rpfinalized)
                 {
@@ -1500,7 +1500,7 @@ namespace ePOS.GUI.MainPanels.Settle
 
                             if (customer == null)
                                 return;
-                            customer.RefreshBalance();
+                            customer.RefreshBalance(null);
                         }
                     }
 

@@ -5,7 +5,7 @@ using GUIs.Keyboard.Touch;
 using GUIs.Manager;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Provider;
 using GUIs.Common.Popup;
 using System;
@@ -338,22 +338,22 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 				switch (fnnr)
 				{
-					case FnNumbers.Transfer_Cancel:
+					case FnNumbers.Logout:
 						Func_Cancel_Transfer(arg1);
 						break;
-					case FnNumbers.Transfer_Apply:
+					case FnNumbers.Finalize:
 						Func_Apply_Transfer();
 						break;
 
-					case FnNumbers.E_Pos_nr_of_change_Clock_In:
+					case FnNumbers.Clock_In:
 						Func_Clock_In(sender);
 						break;
 					case FnNumbers.SessionSalarySalesSwitch:
-					case FnNumbers.E_Pos_nr_of_change_Clock_Out:
+					case FnNumbers.Clock_Out:
 						Func_EmplToReceipts(sender);
 						break;
 					case FnNumbers.E_Pos_nr_of_change_Tab_Or_Table:
-					case FnNumbers.E_Pos_nr_of_change_Tab_Or_Table_By_Desk_No:
+					case FnNumbers.Table_OpenBy_No:
 						Func_TabAndTable_Activate_By_ID(sender);
 						break;
 					case FnNumbers.E_Pos_nr_of_change_Table_Open:
@@ -362,38 +362,38 @@ namespace ePOS.GUI.MainPanels.Transfer
 					case FnNumbers.E_Pos_nr_of_change_Tab_Open_New:
 						Func_Tab_New(null);
 						break;
-					case FnNumbers.R_Name_Seat_Popup:
+					case FnNumbers.Order_Popup:
 						Func_Seat_Popup(sender);
 						break;
-					case FnNumbers.R_Check_Items_Basket_Up:
+					case FnNumbers.Basket_Up:
 						MainHelper.Func_CheckLines_BasketMoveUp(this);
 						break;
-					case FnNumbers.R_Check_Items_Basket_Down:
+					case FnNumbers.Basket_Down:
 						MainHelper.Func_CheckLines_BasketMoveDown(this);
 						break;
-					case FnNumbers.R_Check_Items_Basket_UpEnd:
+					case FnNumbers.Basket_Up_End:
 						MainHelper.Func_CheckLines_BasketMoveUpEnd(this);
 						break;
-					case FnNumbers.R_Check_Items_Basket_DownEnd:
+					case FnNumbers.Basket_Down_End:
 						MainHelper.Func_CheckLines_BasketMoveDownEnd(this);
 						break;
-					case FnNumbers.R_Check_Items_Basket_SelectAll:
+					case FnNumbers.Basket_Select_All:
 						MainHelper.Func_CheckLines_Basket_Select_All(this);
 						break;
 					case FnNumbers.R_Check_Items_Basket_ToggleSelectAll:
 						MainHelper.Func_CheckLines_Basket_Select_None(this);
 						break;
 
-					case FnNumbers.Todo_FlagSplitter_Select:
+					case FnNumbers.Flag_Split_Select:
 						MainHelper.Func_Flag_Split_Select(this);
 						break;
-					case FnNumbers.Todo_FlagSplitter_Combine:
+					case FnNumbers.Flag_Split_Combine:
 						MainHelper.Func_Flag_Split_Combine(this);
 						break;
-					case FnNumbers.Todo_FlagSplitter_Split_ItemLines:
+					case FnNumbers.Flag_Split_SplitItem:
 						MainHelper.Func_Flag_Split_SplitItem(this);
 						break;
-					case FnNumbers.Todo_FlagSplitter_Unsplit_ItemLines:
+					case FnNumbers.Flag_Split_UnsplitItem:
 						MainHelper.Func_Flag_Split_UnsplitItem(this);
                         break;
 
@@ -577,14 +577,14 @@ namespace ePOS.GUI.MainPanels.Transfer
 					}
 					// A new tab is created only in memory, so its id stays empty until the
 					// transfer is applied. Deactivate therefore has no lock to release for it.
-					nrs = new List<Receipts>() { new Receipts(null, Receipts.ReceiptType.Sales, DbVars.receipt?.pricelvl, DbVars.session, x.SelectedUser.ActiveClockInOut, null, false, null, null, null, false) { descr = descr } };
+					nrs = new List<Receipts>() { new Receipts(null, Receipts.ReceiptType.Purchase, DbVars.receipt?.pricelvl, DbVars.session, x.SelectedUser.ActiveClockInOut, null, false, null, null, null, false) { descr = descr } };
 				}
 				else
 				{
 					// Opening another staff member's existing tab needs either permission for this
 					// function or supervisor approval. The approving user is stored in
 					// AuditTrailExeUser so the transfer's audit trail records who approved it.
-					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.E_Pos_nr_of_change_Tab_Or_Table_By_Desk_No, receiptToOpen.id.ToString()))
+					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_No, receiptToOpen.id.ToString()))
 					{
 						Users auk;
 						if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
@@ -596,7 +596,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 					// Activating the tab locks it. The lock is released on Cancel without
 					// applying, or when the screen is left.
-					RR_Entity<List<Receipts>> rg = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, receiptToOpen.id, null, false, false, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Sales, null);
+					RR_Entity<List<Receipts>> rg = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, receiptToOpen.id, null, false, false, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Purchase, null);
 					nrs = rg.Entity;
 					if (rg.IsNotOk())
 					{
@@ -667,11 +667,11 @@ namespace ePOS.GUI.MainPanels.Transfer
 					{
 						return;
 					}
-					nrs = new List<Receipts>() { new Receipts(null, Receipts.ReceiptType.Sales, DbVars.receipt?.pricelvl, DbVars.session, x.SelectedUser.ActiveClockInOut, deskToOpen, false, null, null, null, false) { guestnr = pers.Value } };
+					nrs = new List<Receipts>() { new Receipts(null, Receipts.ReceiptType.Purchase, DbVars.receipt?.pricelvl, DbVars.session, x.SelectedUser.ActiveClockInOut, deskToOpen, false, null, null, null, false) { guestnr = pers.Value } };
 				}
 				else
 				{
-					RR_Entity<List<Receipts>> rg = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, null, deskToOpen, false, false, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Sales, null);
+					RR_Entity<List<Receipts>> rg = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, null, deskToOpen, false, false, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Purchase, null);
 					nrs = rg.Entity;
 					if (rg.IsNotOk())
 					{

@@ -1,0 +1,42 @@
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using System;
+using System.Windows.Forms;
+
+namespace ePOS.GUI.AdminPanels.SystemMgmtUC
+{
+    /// <summary>
+    /// Edit form of a user (UsersUC); User is the stored entity when IsSuccess. The user's security
+    /// profiles are checked against the current level before the user is stored.
+    /// </summary>
+    internal class UserForm : EntityEditForm<Users>
+    {
+        public UserForm(GlobalUserControl.FormMode mode, Users ent, EntityUserControl<Users> uc)
+            : base(mode, ent, uc)
+        {
+        }
+
+        public Users User => Entity;
+
+        /// <summary>
+        /// A user whose security profiles (in or out) weigh more than the current level may only be
+        /// edited or given with the "secpro_bo_users_higherlevel" permission, looked up for the given
+        /// register, job and user (each null for the current one). Shows why and returns false when
+        /// refused.
+        /// </summary>
+        public static bool ValidateUserSecurityProfiles(GlobalUserControl.FormMode mode, Users user, SecProfiles secProfileIn, SecProfiles secProfileOut,
+            CashRegisters cashRegister, UserJobs userjobs, Users currentUser)
+        {
+            int level = Math.Max(secProfileIn?.displayweight ?? 0, secProfileOut?.displayweight ?? 0);
+            if (level <= DbVars.CurrentLevel || AppSetts.HasLevelCurrents("secpro_bo_users_higherlevel", cashRegister, userjobs, currentUser))
+                return true;
+            MessageBox.Show("'" + user?.name + "' has a higher security level than yours.", "Users", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
+        public override bool Save()
+        {
+            return ValidateUserSecurityProfiles(Mode, Entity, Entity.secprofile_in, Entity.secprofile_out, null, null, null) && base.Save();
+        }
+    }
+}
