@@ -269,7 +269,7 @@ namespace GUIs
             return value == null ? CheckState.Indeterminate : value.Value ? CheckState.Checked : CheckState.Unchecked;
         }
 
-        public static bool? CheckState2BoolN(CheckState state)
+        public static bool? CheckState2BoolN(this CheckState state)
         {
             return state == CheckState.Indeterminate ? (bool?)null : state == CheckState.Checked;
         }

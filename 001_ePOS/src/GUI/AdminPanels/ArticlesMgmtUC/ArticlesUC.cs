@@ -13,7 +13,7 @@ using GUIs.Manager;
 using GUIs.Raw;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardUtilities;
 using StandardPure;
 using Krypton.Toolkit;
@@ -389,7 +389,7 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
                     // If the row no longer exists in the database, it is dropped from the shared
                     // list. This keeps later edits from failing again. Other failures keep the row
                     // and only log the error.
-                    if (DbRRHelper.GetResult(dbRR) == DbRR.DbResult.NOT_EXISTS)
+                    if (DbRRHelper.GetResult(dbRR) == DbRR.DbResult.ERROR_NOT_FOUND)
                     {
                         TraceHelper.Ex("'" + ent.name + "' does not exist in database\n\n" + dbRR.ToString(), typeof(ArticleForm));
                         this.RemoveByIdInMainlist(ent);
@@ -711,7 +711,7 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
                 // The menu cache is reloaded first so menus created since the last load appear
                 // among the choices.
                 Menus.ReloadCache(null, Menus.PreCachedListVid, true);
-                var menus = Menus.ListCachedByCtrlModeMenuType(null, Menus.MenuType.STANDARD);
+                var menus = Menus.ListCachedByCtrlModeMenuType(null, Menus.MenuType.ItemsMiddle);
                 if (menus.IsNOE()) { return; }
                 MenuCategories category = EntityPopup<MenuCategories>.Popup(null, new MenuCatsUC() { searchMenuIds = menus.Select(m => m.id).ToList() }, null, false, false) as MenuCategories;
                 if (category == null) { return; }

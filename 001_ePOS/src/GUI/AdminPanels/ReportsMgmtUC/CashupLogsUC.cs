@@ -74,7 +74,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
             // Filters come from the public fields at each reload, so set
             // searchCashup/searchCashupList and searchLogType before Activate or Reload; a null
             // log type applies no type filter.
-            mainlist.ResetRange(CashupLogs.List(options: new SearchOptions { cashupList = searchCashupList, logType = searchLogType }));
+            mainlist.ResetRange(CashupLogs.List(null, new SearchOptions { cashupList = searchCashupList, logType = searchLogType }));
 
             // The base step runs after mainlist is refilled, so it works on the new rows.
             return base.TemplateReloadMainlist(forceReload);

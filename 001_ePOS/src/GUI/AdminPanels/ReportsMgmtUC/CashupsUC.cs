@@ -11,7 +11,6 @@ using Krypton.Toolkit;
 using GUIs.Raw;
 using ePOS.GUI.AdminPanels.SystemMgmtUC;
 using ePOS.GUI.MainPanels;
-using StandardUtilities.CustomExceptions;
 
 namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
 {

@@ -1,7 +1,6 @@
 namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
 {
     using ePOS.GUI.Forms;
-    using GUIs.Cache;
     using GUIs.Common;
     using GUIs.Common.Admin;
     using GUIs.Raw;
@@ -152,7 +151,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
             // Only EODs of the Normal type are listed. The null, false and "*" arguments are
             // passed to Eods.List as they stand; forceReload is forwarded so that Reload can
             // bypass any cached list.
-            TaskRunTemplateReloadMainlist(forceReload, () => Eods.List(null, Eods.EodType.Normal, false, "*"), null, null);
+            TaskRunTemplateReloadMainlist(forceReload, () => Eods.List(null, Eods.EodType.EOD, false, "*"), null, null);
             return true;
         }
 
@@ -222,10 +221,10 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
                 // CreateRunAt can return several report UIs; only the first is previewed. The EOD
                 // number goes into the subtitle, e.g. nr 42 gives "for EOD #42".
                 var report = BaseReportUI.CreateRunAt(null, true, false, false,
-                    Reports.ReportType.SalesSummary, "Sales Summary", string.Format("for EOD #{0}", selectedEod.nr), false,
+                    Reports.ReportType.Sales_Summary, "Sales Summary", string.Format("for EOD #{0}", selectedEod.nr), false,
                     new ReportFilters[] {
-                        new ReportFilters(ReportFilters.ReportFilterType.Eod, new ReportFilters.ReportFilterValues[] {
-                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Eod, selectedEod, (Eods)null)
+                        new ReportFilters(ReportFilters.ReportFilterType.EOD, new ReportFilters.ReportFilterValues[] {
+                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, selectedEod, (Eods)null)
                         })
                     }).FirstOrDefault();
                 // The report may be null when CreateRunAt yields nothing. What happens then is up
@@ -255,10 +254,10 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
                 // CreateRunAt. The EOD number is part of its title, e.g. "Sales Detail for EOD
                 // #42". The filter is built the same way as for the summary.
                 var report = BaseReportUIHelper.CreateCustomReportUI(
-                    new Reports(Reports.ReportType.SalesDetail, string.Format("Sales Detail for EOD #{0}", selectedEod.nr)), true, false,
+                    new Reports(Reports.ReportType.Sales_Detail, string.Format("Sales Detail for EOD #{0}", selectedEod.nr)), true, false,
                     new ReportFilters[] {
-                        new ReportFilters(ReportFilters.ReportFilterType.Eod, new ReportFilters.ReportFilterValues[] {
-                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Eod, selectedEod, (Eods)null)
+                        new ReportFilters(ReportFilters.ReportFilterType.EOD, new ReportFilters.ReportFilterValues[] {
+                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.EOD, selectedEod, (Eods)null)
                         })
                     });
                 ReportPreviewForm.Popup(report, false, false, true);

@@ -1,11 +1,9 @@
 using ePOS.GUI.AdminPanels.ReportsMgmtUC.VS;
-using ePOS.GUI.Common;
 using ePOS.GUI.Controls.Report;
 using ePOS.Properties;
 using GUIs;
 using GUIs.Common.All;
 using GUIs.Raw;
-using GUIs.TSAdd;
 using Krypton.Navigator;
 using StandardDataDb;
 using StandardDataDb.Entities;

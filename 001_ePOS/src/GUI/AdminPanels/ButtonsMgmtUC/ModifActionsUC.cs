@@ -1,0 +1,56 @@
+using StandardDataDb.Entities;
+using System.Windows.Forms;
+
+namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
+{
+    /// <summary>
+    /// Modifier actions editor (opened in a popup by ModifTemplatesUC): lists, adds, edits and
+    /// deletes through the base control; the grid and buttons are built by EntityGridLayout, the
+    /// edit form is EntityEditForm.
+    /// </summary>
+    internal class ModifActionsUC : EntityUserControl<ModifActions>
+    {
+        readonly EntityGridLayout layout;
+
+        public ModifActionsUC()
+        {
+            layout = new EntityGridLayout(this, "name", "descr", "qty", "isactive");
+            Text = "Modifier Actions";
+            Dock = DockStyle.Fill;
+        }
+
+        public override GUIs.Raw.FastKryptonDataGridView Dgv => layout.Dgv;
+        public override BindingSource Bs => layout.Bs;
+        public override Panel CrudButtons => layout.CrudButtons;
+        public override Control AddButton => layout.AddButton;
+        public override Control EditButton => layout.EditButton;
+        public override Control DeleteButton => layout.DeleteButton;
+        public override GUIs.Common.Admin.UpDownNavigation NavigationUpDown => layout.Navigation;
+        public override ContextMenuStrip CmsMenu => layout.CmsMenu;
+        public override ToolStripMenuItem CmsMenuItem_SelectAll => layout.ItemSelectAll;
+        public override ToolStripMenuItem CmsMenuItem_SelectNone => layout.ItemSelectNone;
+        public override ToolStripMenuItem CmsMenuItem_ConfigColumns => layout.ItemConfigColumns;
+        public override ToolStripMenuItem CmsMenuItem_Export => layout.ItemExport;
+        public override string SecProfileAppSettsName => "secpro_bo_items";
+
+        public override bool Activate() => TemplateBeginReloadEnd(false);
+        public override bool Reload() => TemplateBeginReloadEnd(true);
+
+        protected override bool TemplateReloadMainlist(bool forceReload)
+        {
+            mainlist.ResetRange(ModifActions.List(null));
+            return base.TemplateReloadMainlist(forceReload);
+        }
+
+        public override ModifActions PerformAdd() => PerformEditForm(GlobalUserControl.FormMode.NEW, null);
+        public override ModifActions PerformEdit(ModifActions ent) => PerformEditForm(GlobalUserControl.FormMode.EDIT, ent);
+
+        ModifActions PerformEditForm(GlobalUserControl.FormMode mode, ModifActions ent)
+        {
+            // The form stores the entity through ApplyEditForm (the entity's validation).
+            var frm = new EntityEditForm<ModifActions>(mode, ent, this);
+            GUIs.GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
+            return frm.IsSuccess ? frm.Entity : null;
+        }
+    }
+}

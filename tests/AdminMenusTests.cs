@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using StandardUtilities;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The back office's menu screens (ePOS.GUI.AdminPanels.ButtonsMgmtUC, internal: reached by
+    /// name) with their edit forms, against a PostgreSQL database made from the install script,
+    /// signed in as the seeded Admin on cash register 1.
+    /// </summary>
+    public class AdminMenusTests
+    {
+        const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+        const string Cs = Server + "epos_adminmenustests";
+
+        static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
+        {
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS epos_adminmenustests", conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+            {
+                var created = DbSupport.CreateDatabase(Cs, new StreamReader(s).ReadToEnd());
+                if (created != null) return created;
+            }
+            AppHelper.CurrentCfgProfile = new ConfigProfiles(true, "test", Cs);
+            DbVars.cfg = new CfgFactory(AppHelper.CurrentCfgProfile);
+            DbVars.cfg.InitNHFactory();
+            DbVars.cfg.CheckConnection();
+            var login = DbLogin.Login("1234", null, CashRegisters.GetByNrPOSorKDS(null, 1), null);
+            return login.IsNotOk() ? login.Text : null;
+        });
+
+        static readonly Assembly EPos = Assembly.Load("ePOS");
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        const string Ns = "ePOS.GUI.AdminPanels.";
+
+        static object Call(object o, string name, params object[] args)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var m = t.GetMethods(All | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(name);
+        }
+
+        static object Get(object o, string name)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var p = t.GetProperty(name, All | BindingFlags.DeclaredOnly);
+                if (p != null) return p.GetValue(o);
+                var f = t.GetField(name, All | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        static object Mode(string mode) => Enum.Parse(EPos.GetType(Ns + "GlobalUserControl+FormMode", true), mode);
+
+        /// <summary>The screen, shown in a window and activated (which lists its rows).</summary>
+        static Control Screen(string name)
+        {
+            Assert.Null(SignedIn.Value);
+            var uc = (Control)Activator.CreateInstance(EPos.GetType(Ns + name, true), true);
+            new Form { Width = 1024, Height = 768, Controls = { uc } }.Show();
+            Assert.True((bool)Call(uc, "PreActivate") && (bool)Call(uc, "Activate"));
+            Application.DoEvents();
+            return uc;
+        }
+
+        /// <summary>Runs the code behind a click; message boxes it opens are answered with Yes.</summary>
+        static object Click(object o, string handler, params object[] args)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) f.DialogResult = DialogResult.Yes; };
+                timer.Start();
+                return Call(o, handler, args);
+            }
+        }
+
+        /// <summary>Deletes a row through the screen's own Delete button.</summary>
+        static void Delete(Control uc, Guid id)
+        {
+            Call(uc, "Reload");
+            Call(uc, "SelectBsById", id);
+            var dgv = (DataGridView)Get(uc, "Dgv");
+            dgv.ClearSelection();
+            dgv.CurrentRow.Selected = true;
+            Click(uc, "DeleteButton_Click", uc, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void Menus_are_added_edited_and_deleted_through_the_menu_screen_and_its_form()
+        {
+            var uc = Screen("ButtonsMgmtUC.MenusUC");
+            var form = (Form)Activator.CreateInstance(EPos.GetType(Ns + "ButtonsMgmtUC.MenuForm", true), true);
+            var menu = new Menus(null, true) { name = "Lunch", ctrlmodeEnum = FlexPanels.CtrlModes.Order, typeEnum = Menus.MenuType.ItemsMiddle };
+            Call(form, "Reload", Mode("NEW"), menu, uc);
+            Assert.True((bool)Click(form, "Save"));
+            Assert.Equal("Lunch", Menus.Get(null, menu.id).name);
+
+            Call(form, "Reload", Mode("EDIT"), menu.ReGet(null), uc);
+            ((Menus)Get(form, "MenuEnt")).name = "Dinner";
+            Assert.True((bool)Click(form, "Save"));
+            Assert.Equal("Dinner", Menus.Get(null, menu.id).name);
+
+            Delete(uc, menu.id);
+            Assert.Null(Menus.Get(null, menu.id));
+        }
+
+        [Fact]
+        public void Modifier_templates_are_added_edited_deleted_and_an_empty_name_is_refused()
+        {
+            var uc = Screen("ButtonsMgmtUC.ModifTemplatesUC");
+            Form NewForm(string mode, ModifTemplates ent) => (Form)Activator.CreateInstance(EPos.GetType(Ns + "ButtonsMgmtUC.ModifTemplateForm", true), All, null, new[] { Mode(mode), ent, uc }, null);
+
+            var add = NewForm("NEW", null);
+            var tmpl = (ModifTemplates)Get(add, "ModifTemplate");
+            tmpl.name = "Pizza extras";
+            Assert.True((bool)Click(add, "Save"));
+            Assert.Equal("Pizza extras", ModifTemplates.Get(null, tmpl.id).name);
+
+            var refused = NewForm("NEW", null);
+            ((ModifTemplates)Get(refused, "ModifTemplate")).name = "";
+            Assert.False((bool)Click(refused, "Save"));
+            Assert.Equal(Guid.Empty, ((ModifTemplates)Get(refused, "ModifTemplate")).id);
+
+            var edit = NewForm("EDIT", tmpl.ReGet(null));
+            ((ModifTemplates)Get(edit, "ModifTemplate")).name = "Pizza toppings";
+            Assert.True((bool)Click(edit, "Save"));
+            Assert.Equal("Pizza toppings", ModifTemplates.Get(null, tmpl.id).name);
+
+            Delete(uc, tmpl.id);
+            Assert.Null(ModifTemplates.Get(null, tmpl.id));
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GUIs.Manager;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Entities;
+using StandardDataDb.Provider;
+using StandardUtilities;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The back-office screens that AdminUC opens, against a PostgreSQL database made from the
+    /// install script, signed in as the seeded Admin: each screen lists its rows, its edit form
+    /// adds and edits one, the screen's delete removes it, and the entity's validation refuses a
+    /// bad value. (The screens are internal to ePOS, so they are reached by name.)
+    /// </summary>
+    public class AdminTests
+    {
+        const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+        const string Cs = Server + "epos_admintests";
+        static readonly Assembly EPos = Assembly.Load("ePOS");
+
+        static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
+        {
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS epos_admintests", conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+            {
+                var created = DbSupport.CreateDatabase(Cs, new StreamReader(s).ReadToEnd());
+                if (created != null) return created;
+            }
+            DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
+            DbVars.cfg.CheckConnection();
+            DbVars.cfg.InitNHFactory();
+            var login = DbLogin.Login("1234", null, CashRegisters.GetByNrPOSorKDS(null, 1), null);
+            return login.IsNotOk() ? login.Text : null;
+        });
+
+        /// <summary>
+        /// Opens the screen, adds a row through the edit form (fill), edits it (edit), deletes it
+        /// through the screen and checks the database and the screen's list after each step.
+        /// </summary>
+        static void AddEditDelete<T>(string screen, Action<T> fill, Action<T> edit, Func<T, object> value) where T : BaseEntity<T>
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            var uc = (BaseUserControl)Activator.CreateInstance(EPos.GetType("ePOS.GUI.AdminPanels." + screen, true), true);
+            Assert.True(uc.Activate());
+            var added = EditForm(uc, "NEW", null, fill);
+            Assert.True(uc.Reload());
+            Assert.Contains(Listed<T>(uc), e => e.id == added.id);
+
+            var before = value(added);
+            var edited = EditForm(uc, "EDIT", added.ReGet(), edit);
+            Assert.NotEqual(before, value(edited.ReGet()));
+
+            var rr = (DbRR)uc.GetType().GetMethod("PerformDeleteRaw", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { edited });
+            Assert.True(rr.IsOk(), rr?.Message);
+            Assert.Null(edited.ReGet());
+            Assert.True(uc.Reload());
+            Assert.DoesNotContain(Listed<T>(uc), e => e.id == added.id);
+            uc.Dispose();
+        }
+
+        static IEnumerable<T> Listed<T>(BaseUserControl uc) => (IEnumerable<T>)uc.GetType().GetProperty("mainlist").GetValue(uc);
+
+        /// <summary>The screen's edit form (EntityEditForm) in the given mode, changed and saved.</summary>
+        static T EditForm<T>(BaseUserControl uc, string mode, T ent, Action<T> change) where T : BaseEntity<T>
+        {
+            var formType = EPos.GetType("ePOS.GUI.AdminPanels.EntityEditForm`1", true).MakeGenericType(typeof(T));
+            var formMode = Enum.Parse(EPos.GetType("ePOS.GUI.AdminPanels.GlobalUserControl+FormMode", true), mode);
+            using (var form = (Form)Activator.CreateInstance(formType, formMode, ent, uc))
+            {
+                var shown = (T)form.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                change(shown);
+                Assert.True((bool)formType.GetMethod("Save").Invoke(form, null));
+                return shown;
+            }
+        }
+
+        static void Refused<T>(T bad) where T : BaseEntity<T>
+        {
+            Assert.True(bad.ValidateSaveOrUpdate(null, null, null).IsNotOk());
+            Assert.True(bad.Save().IsNotOk());
+            Assert.Null(bad.ReGet());
+        }
+
+        [Fact]
+        public void Payments_screens_add_edit_delete_and_refuse_an_unnamed_banknote()
+        {
+            AddEditDelete<Payments>("PaymentsMgmtUC.PaymentsUC", p => { p.name = "Voucher"; p.currency = Currencies.List(null).First(); }, p => p.name = "Gift voucher", p => p.name);
+            AddEditDelete<Banknotes>("PaymentsMgmtUC.BanknotesUC", b => { b.name = "Note 50"; b.rate = 50; }, b => b.rate = 20, b => b.rate);
+            AddEditDelete<Currencies>("PaymentsMgmtUC.CurrenciesUC", c => { c.name = "Euro"; c.code = "EUR"; c.unit = "euro"; c.fraction = "cent"; c.rate = 1.1m; }, c => c.rate = 1.2m, c => c.rate);
+            Refused(new Banknotes { name = "" });
+        }
+
+        [Fact]
+        public void Article_screens_add_edit_delete_and_refuse_a_duplicate_group_name()
+        {
+            AddEditDelete<Groups>("ArticlesMgmtUC.GroupsUC", g => g.name = "Drinks", g => g.descr = "cold", g => g.descr);
+            AddEditDelete<Companies>("ArticlesMgmtUC.CompaniesUC", c => c.name = "Acme", c => c.descr = "wholesale", c => c.descr);
+            AddEditDelete<Customers>("ArticlesMgmtUC.CustomersUC", c => c.name = "Ann", c => c.descr = "regular", c => c.descr);
+            AddEditDelete<Recipes>("ArticlesMgmtUC.RecipesUC", r => r.name = "Soup", r => r.descr = "hot", r => r.descr);
+            AddEditDelete<Images>("ArticlesMgmtUC.ImagesUC", i => { i.name = "Logo"; i.filename = "logo.png"; i.filetype = "png"; }, i => i.filename = "logo2.png", i => i.filename);
+            Assert.True(new Groups { name = "Food" }.Save().IsOk());
+            Refused(new Groups { name = "Food" });
+        }
+
+        [Fact]
+        public void Restaurant_settings_and_system_screens_add_edit_delete_and_refuse_an_unnamed_job()
+        {
+            AddEditDelete<Periods>("RestaurantMgmtUC.PeriodsUC", p => p.name = "Lunch", p => p.name = "Dinner", p => p.name);
+            AddEditDelete<RevCenters>("SettingsMgmtUC.RevCentersUC", r => r.name = "Bar", r => r.descr = "counter", r => r.descr);
+            AddEditDelete<UserJobs>("SystemMgmtUC.UserJobsUC", j => j.name = "Waiter", j => j.descr = "floor", j => j.descr);
+            AddEditDelete<FlexPanels>("RestaurantMgmtUC.RestaurantDesignerUC", f => { f.name = "Terrace"; f.ctrlmode = (int)FlexPanels.CtrlModes.Restaurant; }, f => f.descr = "outside", f => f.descr);
+            Refused(new UserJobs { name = "" });
+        }
+
+        [Fact]
+        public void Messages_screen_lists_adds_edits_and_deletes_the_users_messages()
+        {
+            AddEditDelete<Messages>("ReportsMgmtUC.MessagesUC", m => { m.title = "Hi"; m.fromuser = DbVars.user; m.touser = DbVars.user; }, m => m.body = "see you", m => m.body);
+        }
+    }
+}
