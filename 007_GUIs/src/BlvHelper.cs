@@ -26,7 +26,7 @@ namespace GUIs
         /// <summary>
         /// The entity at the row index of the binding source; null when the index is out of range.
         /// </summary>
-        public static T GetByIndex<T>(BindingSource bs, int index) where T : class
+        public static T GetByIndex<T>(this BindingSource bs, int index) where T : class
         {
             if (bs == null || index < 0 || index >= bs.Count)
                 return null;

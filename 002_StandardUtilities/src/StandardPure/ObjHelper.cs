@@ -59,5 +59,13 @@ namespace StandardPure
             if (value is Guid g) { return g; }
             return Guid.TryParse(value.ToString(), out Guid r) ? r : (Guid?)null;
         }
+
+        /// <summary>
+        /// f applied to o, or null when o is null.
+        /// </summary>
+        public static TResult With<T, TResult>(this T o, Func<T, TResult> f) where T : class where TResult : class
+        {
+            return o == null ? null : f(o);
+        }
     }
 }

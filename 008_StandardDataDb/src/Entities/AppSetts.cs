@@ -787,9 +787,9 @@ namespace StandardDataDb.Entities
             set => SetStr(null, "backup_lastfilename", value);
         }
 
-        public static DateTime Backup_LastPerformedUTC
+        public static DateTime? Backup_LastPerformedUTC
         {
-            get => GetCachedDateTime("backup_lastperformedutc");
+            get => GetCachedDateTimeNullable("backup_lastperformedutc");
             set => SetDateTime(null, "backup_lastperformedutc", value);
         }
 
@@ -1208,6 +1208,8 @@ namespace StandardDataDb.Entities
             get => GetCachedStr("linedisplaywelcometext");
             set => SetStr(null, "linedisplaywelcometext", value);
         }
+
+        public static int LogoutIdle_TimeoutSeconds_OrderScreen => GetCachedInt("logoutidle_timeoutseconds_orderscreen", 0);
 
         public static int LogoutIdle_TimeoutSeconds_SettleScreen => GetCachedInt("logoutidle_timeoutseconds_settlescreen", 0);
 
@@ -1794,11 +1796,15 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "warnguestnotprintedforsettlement", value);
         }
 
+        public static bool ZapperAutoFinalizeAfterPayment => GetCachedBool("zapperautofinalizeafterpayment", false);
+
         public static string ZapperCurrencyIso
         {
             get => GetCachedStr("zappercurrencyiso");
             set => SetStr(null, "zappercurrencyiso", value);
         }
+
+        public static bool ZapperDisablePaymentAdjustment => GetCachedBool("zapperdisablepaymentadjustment", false);
 
         public static bool ZapperEnabled
         {
@@ -1813,6 +1819,12 @@ namespace StandardDataDb.Entities
             get => GetCachedIntNullable("zappermainsiteid");
             set => SetInt(null, "zappermainsiteid", value);
         }
+
+        /// <summary>
+        /// The largest difference that is adjusted by an automatic payment; 0 (unset) leaves every
+        /// difference to be handled by hand.
+        /// </summary>
+        public static decimal ZapperMaximumAdjustmentValue => GetCachedDecimal("zappermaximumadjustmentvalue", 0);
 
         public static int? ZapperMerchantId
         {

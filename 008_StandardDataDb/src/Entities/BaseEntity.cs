@@ -1519,7 +1519,7 @@ namespace StandardDataDb.Entities
         #endregion
 
         #region Statics SaveOrUpdate
-        public virtual DbRR SaveOrUpdate(DbScope dbScope, bool ignoreValidation = false)
+        public virtual DbRR SaveOrUpdate(DbScope dbScope = null, bool ignoreValidation = false)
         {
             // Guid.Empty marks a record that was never stored, so it is inserted; any other id is
             // updated.

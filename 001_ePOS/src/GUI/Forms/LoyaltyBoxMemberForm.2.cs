@@ -15,7 +15,6 @@ using DataDb.Api;
 using GUIs;
 using GUIs.Keyboard;
 using System.Drawing.Printing;
-using Devices.Printers;
 using Devices;
 
 namespace ePOS.GUI.Forms

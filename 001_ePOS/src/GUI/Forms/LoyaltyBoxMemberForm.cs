@@ -1,10 +1,5 @@
-using ePOS.DbOps;
-using ePOS.Logic;
 using ePOS.Properties;
 using GUIs.Keyboard;
-using GUIs.Poses;
-using JalsaLix.ApiClients;
-using StandardDataDb.Tables.Bob;
 using GUIs;
 using Devices;
 using Krypton.Navigator;

@@ -400,7 +400,7 @@ namespace ePOS.GUI.MainPanels
 						var reportsOutFile = BaseReportUI.CreateRunAt(
 							null
 							, false, true, false
-							, Reports.ReportType.PredefinedClockOutSummary, "Clock Out Summary"
+							, Reports.ReportType.Sales_Summary, "Clock Out Summary"
 							, $"for {user.ReportName} (EOD #{c.EodNr})"
 							, false
 							, new ReportFilters(ReportFilters.ReportFilterType.Clockin_No

@@ -440,7 +440,7 @@ namespace ePOS.GUI.MainPanels
                     });
 
                     // set preferCompakt to true in serialisazion - prevents null parent record in back office to crash
-                    var orderOut = new OutOrders(OutOrders.OutOrderType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, preferCompakt: true), "GZIP_XML", txID: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isErr: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp), cardId: null).SetResponseName("Submit");
+                    var orderOut = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, compressStringGZipInBase64: true), "GZIP_XML", rawIdObj: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isExStatusError: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp)).SetResponseName("Submit");
                     // Saved before SetSubmitSale so the receipt can be linked to a stored record.
                     orderOut.Save();
 
@@ -475,7 +475,7 @@ namespace ePOS.GUI.MainPanels
 
                     await Task.Run(() =>
                     {
-                        apiResp = DataDb.Api.ApiLoyaltyBox.RedeemDiscount(receipt.lb_foundbyvalue, receipt, getOnly: true);
+                        apiResp = DataDb.Api.ApiLoyaltyBox.RedeemDiscount(receipt.lb_foundbyvalue, receipt, commitTransaction: false);
                     });
 
                     pform.Close();
@@ -503,7 +503,7 @@ namespace ePOS.GUI.MainPanels
 
                     await Task.Run(() =>
                     {
-                        apiResp = DataDb.Api.ApiLoyaltyBox.RedeemDiscount(receipt.lb_foundbyvalue, receipt);
+                        apiResp = DataDb.Api.ApiLoyaltyBox.RedeemDiscount(receipt.lb_foundbyvalue, receipt, commitTransaction: true);
                     });
 
                     pform.Close();

@@ -155,7 +155,7 @@ internal partial class MainHelper
                 setCustomerAndAddress = true;
 
                 customer = EntityPopup<Customers>.Popup(null, new CustomersUC(), null,
-                    false, true, true, false, true, allowSearch: true) as Customers;
+                    false, true, true, false, true) as Customers;
                 if (customer != null)
                 {
                     // With several addresses the user must pick one; cancelling the picker aborts
@@ -199,7 +199,7 @@ internal partial class MainHelper
     /// receipt.
     /// </summary>
     public static void Func_Receipt_Tip_Predefined(
-        FnNumbers fnnr = FnNumbers.DiscountGratuityReceipt, string? gratuityIdStr = null)
+        FnNumbers fnnr = FnNumbers.Receipt_Tip_Predefined, string? gratuityIdStr = null)
     {
         try
         {
@@ -348,7 +348,7 @@ internal partial class MainHelper
 
 
     public static void Func_ServiceChargeOverride_SetClear(
-        FnNumbers fnnr = FnNumbers.ServiceChargeOverrideSetClear,
+        FnNumbers fnnr = FnNumbers.ServiceCharge_Clear,
         object chargeAmountOrPercentageObj = null!
     )
     {
@@ -364,7 +364,7 @@ internal partial class MainHelper
             Users exeUser = null;
             // The default function number clears the override, so calling with no arguments
             // removes the service charge rather than setting one.
-            if (fnnr == FnNumbers.ServiceChargeOverrideSetClear)
+            if (fnnr == FnNumbers.ServiceCharge_Clear)
             {
                 if (!CheckLevel(StrProfiles.secpro_servicecharge_override,
                         $"Clear Service Charge (Override)", out exeUser))
@@ -485,7 +485,7 @@ internal partial class MainHelper
             var valueMax = ObjHelper.Object2DecimalInvariant(valueMaxObj) ?? payment?.surcharge_value_max;
 
             var prefix = StrHelper.JoinNotNOE(" ", payment?.name, article.ReceiptName);
-            var isTip = fnnr == FnNumbers.SurchargeTip;
+            var isTip = fnnr == FnNumbers.Surcharge_Percentage;
             // Tip surcharges are percentages of the remaining gross total shown in the prompt;
             // other surcharges are amounts.
             var maxDec = isTip ? "0.###" : "0.00";
@@ -670,7 +670,7 @@ internal partial class MainHelper
                 else
                 {
                     article = EntityPopup<Articles>.Popup(null, new ArticlesUC(), null,
-                        false, false, true, false, true, allowSearch: true) as Articles;
+                        false, false, true, false, true) as Articles;
                 }
 
                 if (article is null)

@@ -750,7 +750,7 @@ namespace ePOS.GUI.MainPanels
                         var fn = (FnNumbers)int.Parse(regex.Groups["fnnr"].Value);
                         // A RAW_TEXT function counts as recognised but is deliberately not
                         // dispatched.
-                        if (fn == FnNumbers.RAW_TEXT)
+                        if (fn == FnNumbers.Function_FromText)
                         {
                             return true;
                         }

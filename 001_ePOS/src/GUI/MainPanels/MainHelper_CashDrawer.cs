@@ -6,6 +6,7 @@ using System.Linq;
 namespace ePOS.GUI.MainPanels
 {
     using ePOS.GUI.AdminPanels;
+    using ReportsMgmtUC = ePOS.GUI.AdminPanels.ReportsMgmtUC;
     using ePOS.GUI.Forms;
     using Devices;
     using GUIs;
@@ -47,10 +48,10 @@ namespace ePOS.GUI.MainPanels
                 // payment is flagged to open this particular drawer, or is flagged isopencash. A
                 // null flag counts as false.
                 if (rpayments != null && !rpayments.Any(rp => rp.IsNotZero && rp.payment.IsInit()
-                    && ((explicitDrawerABCD == Clockins.DrawerOption.A && (rp.payment.isopendrawera ?? false))
-                    || (explicitDrawerABCD == Clockins.DrawerOption.B && (rp.payment.isopendrawerb ?? false))
-                    || (explicitDrawerABCD == Clockins.DrawerOption.C && (rp.payment.isopendrawerc ?? false))
-                    || (explicitDrawerABCD == Clockins.DrawerOption.D && (rp.payment.isopendrawerd ?? false))
+                    && ((explicitDrawerABCD == Clockins.DrawerOption.CashDrawerA && (rp.payment.isopendrawera ?? false))
+                    || (explicitDrawerABCD == Clockins.DrawerOption.CashDrawerB && (rp.payment.isopendrawerb ?? false))
+                    || (explicitDrawerABCD == Clockins.DrawerOption.CashDrawerC && (rp.payment.isopendrawerc ?? false))
+                    || (explicitDrawerABCD == Clockins.DrawerOption.CashDrawerD && (rp.payment.isopendrawerd ?? false))
                     || rp.payment.isopencash == true)))
                     return;
 
@@ -171,7 +172,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (cashup == null)
                 {
-                    cashup = EntityPopup<Cashups>.Popup(_query: new ReportsMgmtUC.CashupsUC { searchStatusActive = true, searchStatusCheckedOut = false, searchStatusCounted = false }, show_message: true, show_totals: true) as Cashups;
+                    cashup = EntityPopup<Cashups>.Popup(null, new ReportsMgmtUC.CashupsUC { searchStatusActive = true, searchStatusCheckedOut = false, searchStatusCounted = false }) as Cashups;
                 }
                 if (cashup == null) return null;
 
@@ -209,7 +210,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (cashup == null)
                 {
-                    cashup = EntityPopup<Cashups>.Popup(_query: new ReportsMgmtUC.CashupsUC { searchStatusActive = true, searchStatusCheckedOut = true, searchStatusCounted = false }, show_message: true, show_totals: true) as Cashups;
+                    cashup = EntityPopup<Cashups>.Popup(null, new ReportsMgmtUC.CashupsUC { searchStatusActive = true, searchStatusCheckedOut = true, searchStatusCounted = false }) as Cashups;
                 }
                 if (cashup == null) return null;
 
@@ -248,7 +249,7 @@ namespace ePOS.GUI.MainPanels
                     cashup = checkoutResult.GetTagAs<Cashups>();
                 }
 
-                if (cashup.IsCheckedOutStatus || (fnNr == FnNumbers.CashupDrawerView && cashup.IsCountedStatus))
+                if (cashup.IsCheckedOutStatus || (fnNr == FnNumbers.CashDrawer_Count_Again && cashup.IsCountedStatus))
                 {
                     decimal? previousDrawerFloat = null;
                     // When this session has no float of its own, the previous session's declared
@@ -327,7 +328,7 @@ namespace ePOS.GUI.MainPanels
                     }
 
                     r = Cashups.ApplyCountedStatus(null, cashup, fnNr, DbVars.session, 
-                        DbVars.CurrentClockin, f.ResultCachupPayments, previousDrawerFloat, resultComment, fnNr == FnNumbers.CashupDrawerView, user);
+                        DbVars.CurrentClockin, f.ResultCachupPayments, previousDrawerFloat, resultComment, fnNr == FnNumbers.CashDrawer_Count_Again, user);
                     if (r.IsNotOk() || r.GetTag() is not Cashups)
                         return null;
                     cashup = r.GetTagAs<Cashups>();
@@ -369,7 +370,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (cashup == null)
                 {
-                    cashup = EntityPopup<Cashups>.Popup(_query: new ReportsMgmtUC.CashupsUC { searchStatusActive = false, searchStatusCheckedOut = true, searchStatusCounted = true }, show_message: true, show_totals: true) as Cashups;
+                    cashup = EntityPopup<Cashups>.Popup(null, new ReportsMgmtUC.CashupsUC { searchStatusActive = false, searchStatusCheckedOut = true, searchStatusCounted = true }) as Cashups;
                 }
                 if (cashup == null) return null;
 
@@ -401,7 +402,7 @@ namespace ePOS.GUI.MainPanels
             {
                 if (cashup == null)
                 {
-                    cashup = EntityPopup<Cashups>.Popup(_query: new ReportsMgmtUC.CashupsUC { searchStatusActive = false, searchStatusCheckedOut = false, searchStatusCounted = true }, show_message: true, show_totals: true) as Cashups;
+                    cashup = EntityPopup<Cashups>.Popup(null, new ReportsMgmtUC.CashupsUC { searchStatusActive = false, searchStatusCheckedOut = false, searchStatusCounted = true }) as Cashups;
                 }
                 if (cashup == null) return null;
 

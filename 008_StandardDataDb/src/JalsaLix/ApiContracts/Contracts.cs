@@ -600,34 +600,34 @@ namespace JalsaLix.ApiContracts
 
     public class MenuCategory_Api
     {
-        public int BackColor { get; set; }
+        public int? BackColor { get; set; }
         public int Columns { get; set; }
         public Guid Id { get; set; }
         public int Idx { get; set; }
         public Guid? ImageId { get; set; }
         public string ImageUrl { get; set; }
         public string ImageUrlSmall { get; set; }
-        public string IsVisible { get; set; }
+        public bool IsVisible { get; set; }
         public List<MenuItem_Api> Items { get; set; }
         public Guid menucategory_id { get; set; }
         public string menucategory_menu_name { get; set; }
         public string menucategory_name { get; set; }
         public string Name { get; set; }
-        public string Pages { get; set; }
+        public int Pages { get; set; }
         public int Rows { get; set; }
     }
 
     public class MenuItem_Api
     {
-        public int BackColor { get; set; }
-        public int BorderColor { get; set; }
-        public int FontColor { get; set; }
+        public int? BackColor { get; set; }
+        public int? BorderColor { get; set; }
+        public int? FontColor { get; set; }
         public Guid Id { get; set; }
         public int Idx { get; set; }
         public Guid? ImageId { get; set; }
         public string ImageUrl { get; set; }
         public string ImageUrlSmall { get; set; }
-        public string IsModifier { get; set; }
+        public bool IsModifier { get; set; }
         public Guid? ModifierTemplateId { get; set; }
         public int? ModifierTemplateIdx { get; set; }
         public string Name { get; set; }
@@ -653,8 +653,8 @@ namespace JalsaLix.ApiContracts
         public string ImageUrl { get; set; }
         public string ImageUrlSmall { get; set; }
         public List<ModifItem_Api> Items { get; set; }
-        public string MaxSelected { get; set; }
-        public string MinSelected { get; set; }
+        public int MaxSelected { get; set; }
+        public int MinSelected { get; set; }
         public string Name { get; set; }
         public int Rows { get; set; }
     }
@@ -663,7 +663,7 @@ namespace JalsaLix.ApiContracts
     {
         public Guid Id { get; set; }
         public int Idx { get; set; }
-        public string IsSelected { get; set; }
+        public bool IsSelected { get; set; }
         public string Name { get; set; }
         public string OnlineCode { get; set; }
         public int? Plu { get; set; }
@@ -1115,7 +1115,7 @@ namespace JalsaLix.ApiContracts
         public Guid reportset_id { get; set; }
         public bool reportset_is_active { get; set; }
         public string reportset_name { get; set; }
-        public string reportset_reports { get; set; }
+        public List<Report_Api> reportset_reports { get; set; }
         public bool reportset_run_visible { get; set; }
     }
 
@@ -1182,7 +1182,7 @@ namespace JalsaLix.ApiContracts
     public class SettingOption_Api
     {
         public string label { get; set; }
-        public decimal value { get; set; }
+        public string value { get; set; }
     }
 
     public class Setting_Api
@@ -1191,7 +1191,7 @@ namespace JalsaLix.ApiContracts
         public string setting_fk_target { get; set; }
         public string setting_label { get; set; }
         public string setting_name { get; set; }
-        public string setting_options { get; set; }
+        public List<SettingOption_Api> setting_options { get; set; }
         public bool setting_readonly { get; set; }
         public string setting_type { get; set; }
         public string setting_value { get; set; }

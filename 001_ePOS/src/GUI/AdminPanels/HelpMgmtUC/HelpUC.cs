@@ -381,7 +381,7 @@ namespace ePOS.GUI.AdminPanels.HelpMgmtUC
             this.functionButton78.FunctionArg1 = null;
             this.functionButton78.FunctionArg2 = null;
             this.functionButton78.FunctionArg3 = null;
-            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.SEND_TRACE;
+            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.Trace_SendFiles;
             this.functionButton78.FunctionYesOrNo = false;
             this.functionButton78.ImageName = "left_white32.png";
             this.functionButton78.LastArticleIsStock = false;

@@ -116,7 +116,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC {
 		{
 			// overwriteFilterConditions is passed as true so that the filter controls are read
 			// again on every reload.
-			return this.TemplateBeginReloadEnd(overwriteFilterConditions: true);
+			return this.TemplateBeginReloadEnd(true);
 		}
 
 

@@ -227,7 +227,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
 
                 // Uses the same refresh pattern as check-out: the grid updates only when the
                 // result's tag holds a Cashups.
-                RR rr = MainHelper.Func_CashDrawer_Cashup(cashup, FnNumbers.Fn1111);
+                RR rr = MainHelper.Func_CashDrawer_Cashup(cashup, FnNumbers.CashDrawer_Cashup);
                 if (RRHelper.GetTag(rr) is Cashups)
                 {
                     cashup = (Cashups)RRHelper.GetTag(rr);

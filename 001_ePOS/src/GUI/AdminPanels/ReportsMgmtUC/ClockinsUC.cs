@@ -190,9 +190,9 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
             };
 
             // Define query
-            TaskRunTemplateReloadMainlist<Clockins>(
+            TaskRunTemplateReloadMainlist(
                 forceReload,
-                () => Clockins.List(dbScope: null, opts: searchOpt, userClockedinTopLmit: 30)
+                () => Clockins.List(null, searchOpt)
             );
             return true;
         }
@@ -265,11 +265,11 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
 
                 var report = BaseReportUI
                     .CreateRunAt(null, false, true, false,
-                        StandardDataDb.Entities.Reports.ReportType.IdealPOS_ClockInOut_Summary,
+                        StandardDataDb.Entities.Reports.ReportType.Sales_Summary,
                         "Clock Out Summary", $"for {clockin.UserReportName} (EOD #{clockin.EodNr})",
                         false, new ReportFilters(
-                            ReportFilters.ReportFilterType.Clockin,
-                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Clockin, clockin)
+                            ReportFilters.ReportFilterType.Clockin_No,
+                            new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Clockin_No, clockin)
                             )
                     )
                     .FirstOrDefault();
@@ -294,12 +294,12 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
                 }
 
                 var report = BaseReportUIHelper.CreateCustomReportUI(
-                    new Reports(StandardDataDb.Entities.Reports.ReportType.IdealPOS_ClockInOut_Sales,
+                    new Reports(StandardDataDb.Entities.Reports.ReportType.Sales_Detail,
                         "Sales Detail for " + clockin.UserReportName
                     ),
                     true, false,
-                    new ReportFilters(ReportFilters.ReportFilterType.Clockin,
-                        new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Clockin, clockin))
+                    new ReportFilters(ReportFilters.ReportFilterType.Clockin_No,
+                        new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Clockin_No, clockin))
                 );
 
                 ReportPreviewForm.Popup(report);

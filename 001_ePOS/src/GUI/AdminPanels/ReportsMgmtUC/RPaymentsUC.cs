@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using Krypton.Toolkit;
-using StandardDataDb.Entities.ReportFilters;
+using static StandardDataDb.Entities.ReportFilters;
 using Utilities;
 using GUIs.Raw;
 
@@ -14,7 +14,6 @@ using StandardDataDb.Entities;
 using ePOS.GUI.AdminPanels.ReportsMgmtUC.VS;
 using StandardDataDb;
 using StandardPure;
-using StandardUtilities.Forms;
 
 namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
 {

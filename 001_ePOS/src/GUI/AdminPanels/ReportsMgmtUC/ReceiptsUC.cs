@@ -129,7 +129,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC {
             // status list is decided by List, not here.
             var statusList = new List<ReceiptStatus>();
             if (bStatusFinished.Checked)
-                statusList.Add(ReceiptStatus.Finalized);
+                statusList.Add(ReceiptStatus.Finished);
             if (bStatusPending.Checked)
                 statusList.Add(ReceiptStatus.Pending);
             if (bStatusPreOrder.Checked)

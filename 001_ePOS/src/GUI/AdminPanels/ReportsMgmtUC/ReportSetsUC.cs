@@ -1,4 +1,5 @@
 using ePOS.GUI.AdminPanels.ReportsMgmtUC.VS;
+using static ePOS.GUI.AdminPanels.GlobalUserControl;
 using ePOS.GUI.Controls.Report;
 using ePOS.Properties;
 using GUIs;

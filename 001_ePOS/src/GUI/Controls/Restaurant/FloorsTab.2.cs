@@ -2,7 +2,6 @@ using Equin.ApplicationFramework;
 using ePOS.GUI.AdminPanels.ReportsMgmtUC;
 using GUIs.Common.Restaurant;
 using GUIs.Manager;
-using GUIs.Raw.Loader;
 using StandardDataDb.Entities;
 using static StandardDataDb.Entities.UserHistories;
 using StandardDataDb.Provider;
@@ -39,8 +38,8 @@ namespace ePOS.GUI.Controls.Restaurant
                 var ShownTables = new List<ITabTableCtrl>();
 
                 FloorModeView viewMode = this.ViewMode;
-                Boolean bViewMode_T = viewMode == FloorModeView.TabsTables || viewMode == FloorModeView.Tables;
-                Boolean bViewMode_O = viewMode == FloorModeView.TabsTables || viewMode == FloorModeView.Tabs;
+                Boolean bViewMode_T = viewMode == FloorModeView.All || viewMode == FloorModeView.Tables;
+                Boolean bViewMode_O = viewMode == FloorModeView.All || viewMode == FloorModeView.Tabs;
                 Boolean bViewArea_All = this.ViewArea == FloorModeArea.All;
 
                 FloorModeGroupBy groupByMode = this.GroupByMode;
@@ -96,10 +95,10 @@ namespace ePOS.GUI.Controls.Restaurant
                             RawBaseEntity entity = null;
                             switch (groupByMode)
                             {
-                                case FloorModeGroupBy.ByWaiter:
+                                case FloorModeGroupBy.Employee:
                                     entity = ctrl.CurrentReceipt.session.user;
                                     break;
-                                case FloorModeGroupBy.ByPricelevel:
+                                case FloorModeGroupBy.Price_Level:
                                     entity = ctrl.CurrentReceipt.pricelvl;
                                     break;
                             }
@@ -155,7 +154,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     // change.
                     flowOrders.SetFlowBreak(breakr, false);
                 }
-                if (sortMode == FloorModeSortBy.Waiter || sortMode == FloorModeSortBy.Pricelevel)
+                if (sortMode == FloorModeSortBy.Employee || sortMode == FloorModeSortBy.Price_Level)
                 {
                     ITabTableCtrl previt = null;
                     foreach (ITabTableCtrl it in ShownTables)
@@ -164,7 +163,7 @@ namespace ePOS.GUI.Controls.Restaurant
                         // differs, so each run starts a new line. For waiters A, A, B, C the
                         // breaks land after the second A and after B.
                         if (previt != null &&
-                                (sortMode == FloorModeSortBy.Waiter ?
+                                (sortMode == FloorModeSortBy.Employee ?
                                     it.CurrentReceipt.UserId != previt.CurrentReceipt.UserId
                                     :
                                     it.CurrentReceipt.PriceLevelId != previt.CurrentReceipt.PriceLevelId
@@ -619,8 +618,8 @@ namespace ePOS.GUI.Controls.Restaurant
                     this._ViewMode = value;
                     // The buttons are updated to match the mode; their change handlers set this
                     // property again and stop at the equality check.
-                    this.cbtnViewTabs.Checked = value == FloorModeView.TabsTables || value == FloorModeView.Tabs;
-                    this.cbtnViewTables.Checked = value == FloorModeView.TabsTables || value == FloorModeView.Tables;
+                    this.cbtnViewTabs.Checked = value == FloorModeView.All || value == FloorModeView.Tabs;
+                    this.cbtnViewTables.Checked = value == FloorModeView.All || value == FloorModeView.Tables;
                     if (!this.IsMainReloadInProgress)
                     {
                         ReloadTabsAndTables(true, false, true, true);
@@ -655,7 +654,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     if (value == this.ViewArea)
                         return;
                     this._ViewArea = value;
-                    this.cbtnViewMyAreaOnly.Checked = value == FloorModeArea.MyArea;
+                    this.cbtnViewMyAreaOnly.Checked = value == FloorModeArea.My_Area;
                     if (!this.IsMainReloadInProgress)
                     {
                         ReloadTabsAndTables(true, false, true, true);
@@ -726,7 +725,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     return;
                 // Exactly one flag unchecked gives the other mode; both unchecked would give Tabs,
                 // but CheckedChanging blocks that case.
-                this.ViewMode = cbtnViewTabs.Checked && cbtnViewTables.Checked ? FloorModeView.TabsTables :
+                this.ViewMode = cbtnViewTabs.Checked && cbtnViewTables.Checked ? FloorModeView.All :
                     (cbtnViewTables.Checked ? FloorModeView.Tables : FloorModeView.Tabs);
             }
             catch (Exception exc)
@@ -766,7 +765,7 @@ namespace ePOS.GUI.Controls.Restaurant
             {
                 if (this.IsMainReloadInProgress)
                     return;
-                this.ViewArea = this.cbtnViewMyAreaOnly.Checked ? FloorModeArea.MyArea : FloorModeArea.All;
+                this.ViewArea = this.cbtnViewMyAreaOnly.Checked ? FloorModeArea.My_Area : FloorModeArea.All;
             }
             catch (Exception exc)
             {
@@ -788,7 +787,7 @@ namespace ePOS.GUI.Controls.Restaurant
                 {
                     this.OrderStateLastId = null;
                     this.GroupByLastId = null;       //uncheck group by customer
-                    this.ViewMode = FloorModeView.TabsTables;
+                    this.ViewMode = FloorModeView.All;
                     this.ViewArea = FloorModeArea.All;
                 }
                 this.tabControl.SelectedPage = this.tpageTabs;

@@ -1,6 +1,5 @@
 #region using
 
-using ePOS.GUI.Controls.ReceiptCtrl;
 using ePOS.GUI.Forms;
 using GUIs;
 using GUIs.Common;
@@ -39,9 +38,9 @@ namespace ePOS.GUI.Controls.Restaurant
                 if (GroupByMode == FloorModeGroupBy.None) return;
 
                 RawBaseEntity groupByEntity = null;
-                if (GroupByMode == FloorModeGroupBy.User)
+                if (GroupByMode == FloorModeGroupBy.Employee)
                     groupByEntity = newReceipt.session.user;
-                else if (GroupByMode == FloorModeGroupBy.PriceLevel)
+                else if (GroupByMode == FloorModeGroupBy.Price_Level)
                     groupByEntity = newReceipt.pricelvl;
 
                 FunctionCheckButton insertBeforeButton = null;
@@ -60,7 +59,7 @@ namespace ePOS.GUI.Controls.Restaurant
                     // a new "Ben" goes before "Cole".
                     if (insertBeforeButton != null) continue;
 
-                    if (GroupByMode == FloorModeGroupBy.User)
+                    if (GroupByMode == FloorModeGroupBy.Employee)
                     {
                         if (entityOfButton != null && groupByEntity != null &&
                             string.CompareOrdinal(entityOfButton.name, groupByEntity.name) > 0)
@@ -68,7 +67,7 @@ namespace ePOS.GUI.Controls.Restaurant
                             insertBeforeButton = btn;
                         }
                     }
-                    else if (GroupByMode == FloorModeGroupBy.PriceLevel)
+                    else if (GroupByMode == FloorModeGroupBy.Price_Level)
                     {
                         // A null entity on either side counts as weight 0. A price level with
                         // weight 5 therefore goes before the first button whose weight is 6 or
@@ -199,17 +198,17 @@ namespace ePOS.GUI.Controls.Restaurant
 
                 // Any mode other than User is matched on the price level id. The NotNull id is
                 // used so it can be compared with the button's id.
-                Guid delEntId = mode == FloorModeGroupBy.User
+                Guid delEntId = mode == FloorModeGroupBy.Employee
                     ? delReceipt.UserId
                     : delReceipt.PriceLevelIdNotNull;
 
                 foreach (ITabTableCtrl ctrlTable in this.flowOrders.Controls.OfType<ITabTableCtrl>())
                 {
-                    if (mode == FloorModeGroupBy.User)
+                    if (mode == FloorModeGroupBy.Employee)
                     {
                         if (ctrlTable.CurrentReceipt.UserId == delEntId) return;
                     }
-                    else if (mode == FloorModeGroupBy.PriceLevel)
+                    else if (mode == FloorModeGroupBy.Price_Level)
                     {
                         if (ctrlTable.CurrentReceipt.PriceLevelIdNotNull == delEntId) return;
                     }
@@ -305,6 +304,20 @@ namespace ePOS.GUI.Controls.Restaurant
             // then updates the text and the mode.
             this.tabInside.SelectedPage = this.tabInside.SelectedPage == this.tpageViewGrid 
                 ? this.tpageViewBtn : this.tpageViewGrid;
+        }
+
+        private void btnGroupBy_Click(object sender, EventArgs e)
+        {
+            // Steps to the next group-by mode, back to the first after the last.
+            var modes = (FloorModeGroupBy[])Enum.GetValues(typeof(FloorModeGroupBy));
+            this.GroupByMode = modes[(Array.IndexOf(modes, this.GroupByMode) + 1) % modes.Length];
+        }
+
+        private void btnSortBy_Click(object sender, EventArgs e)
+        {
+            // Steps to the next sort mode, back to the first after the last.
+            var modes = (FloorModeSortBy[])Enum.GetValues(typeof(FloorModeSortBy));
+            this.SortByMode = modes[(Array.IndexOf(modes, this.SortByMode) + 1) % modes.Length];
         }
         #endregion
 

@@ -16,7 +16,7 @@ namespace ePOS.GUI.Controls.Restaurant
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FloorsTab));
             this.tabControl = new KryptonNavigator();
             this.tpageTabs = new KryptonPage();
-            this.tabInside = new FixKryptonNavigator();
+            this.tabInside = new GUIs.Raw.FastKryptonNavigator();
             this.tpageViewBtn = new KryptonPage();
             this.flowOrders = new FixFlowLayoutPanel();
             this.tpageViewGrid = new KryptonPage();

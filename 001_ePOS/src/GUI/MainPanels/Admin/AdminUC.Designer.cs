@@ -118,7 +118,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.btnExitNoLogout.FunctionArg1 = "";
             this.btnExitNoLogout.FunctionArg2 = "";
             this.btnExitNoLogout.FunctionArg3 = "";
-            this.btnExitNoLogout.FunctionNumber = StandardUtilities.FnNumbers.FunctionExitNoTimeout;
+            this.btnExitNoLogout.FunctionNumber = StandardUtilities.FnNumbers.Exit_NoLogout;
             this.btnExitNoLogout.FunctionYesOrNo = false;
             this.btnExitNoLogout.ImageName = "unlock_white32.png";
             this.btnExitNoLogout.LastArticleIsStock = false;
@@ -172,7 +172,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.functionButton1.FunctionArg1 = null;
             this.functionButton1.FunctionArg2 = null;
             this.functionButton1.FunctionArg3 = null;
-            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.HelpMgmt;
+            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Help;
             this.functionButton1.FunctionYesOrNo = false;
             this.functionButton1.ImageName = "";
             this.functionButton1.LastArticleIsStock = false;
@@ -219,7 +219,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.functionButton78.FunctionArg1 = null;
             this.functionButton78.FunctionArg2 = null;
             this.functionButton78.FunctionArg3 = null;
-            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.FunctionQuit;
+            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.Exit_Application;
             this.functionButton78.FunctionYesOrNo = false;
             this.functionButton78.ImageName = "exit_white32.png";
             this.functionButton78.LastArticleIsStock = false;
@@ -267,7 +267,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.functionButton66.FunctionArg1 = "";
             this.functionButton66.FunctionArg2 = "";
             this.functionButton66.FunctionArg3 = "";
-            this.functionButton66.FunctionNumber = StandardUtilities.FnNumbers.LogoutUser;
+            this.functionButton66.FunctionNumber = StandardUtilities.FnNumbers.Logout;
             this.functionButton66.FunctionYesOrNo = false;
             this.functionButton66.ImageName = "lock_white24.png";
             this.functionButton66.LastArticleIsStock = false;
@@ -332,7 +332,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.functionButton33.FunctionArg1 = null;
             this.functionButton33.FunctionArg2 = null;
             this.functionButton33.FunctionArg3 = null;
-            this.functionButton33.FunctionNumber = StandardUtilities.FnNumbers.ShowMiscActionsPopup;
+            this.functionButton33.FunctionNumber = StandardUtilities.FnNumbers.Miscellaneous_Popup;
             this.functionButton33.FunctionYesOrNo = false;
             this.functionButton33.ImageName = "gears_white32.png";
             this.functionButton33.LastArticleIsStock = false;
@@ -445,7 +445,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.menuLeft.EditMode = false;
             this.menuLeft.EditModeMultiselect = false;
             this.menuLeft.EnableButtonEditMode = false;
-            this.menuLeft.MenuType = StandardDataDb.Entities.Menus.MenuType.AdminLeft;
+            this.menuLeft.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationLeft;
             this.menuLeft.Name = "menuLeft";
             this.menuLeft.TabBarMultiline = Krypton.Navigator.BarMultiline.Singleline;
             this.menuLeft.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -479,7 +479,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.menuRight.EditMode = false;
             this.menuRight.EditModeMultiselect = false;
             this.menuRight.EnableButtonEditMode = false;
-            this.menuRight.MenuType = StandardDataDb.Entities.Menus.MenuType.AdminRight;
+            this.menuRight.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationRight;
             this.menuRight.Name = "menuRight";
             this.menuRight.TabBarMultiline = Krypton.Navigator.BarMultiline.Singleline;
             this.menuRight.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Right;
@@ -513,7 +513,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.menuTop.EditMode = false;
             this.menuTop.EditModeMultiselect = false;
             this.menuTop.EnableButtonEditMode = false;
-            this.menuTop.MenuType = StandardDataDb.Entities.Menus.MenuType.AdminTop;
+            this.menuTop.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.menuTop.Name = "menuTop";
             this.menuTop.TabBarMultiline = Krypton.Navigator.BarMultiline.Singleline;
             this.menuTop.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Top;
@@ -547,7 +547,7 @@ namespace ePOS.GUI.MainPanels.Admin
             this.menuBottom.EditMode = false;
             this.menuBottom.EditModeMultiselect = false;
             this.menuBottom.EnableButtonEditMode = false;
-            this.menuBottom.MenuType = StandardDataDb.Entities.Menus.MenuType.AdminBottom;
+            this.menuBottom.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.menuBottom.Name = "menuBottom";
             this.menuBottom.TabBarMultiline = Krypton.Navigator.BarMultiline.Singleline;
             this.menuBottom.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Bottom;

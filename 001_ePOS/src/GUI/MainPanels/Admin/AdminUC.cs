@@ -1,5 +1,14 @@
 using ePOS.GUI.Controls.Menu;
 using ePOS.GUI.AdminPanels;
+using ArticlesMgmtUC = ePOS.GUI.AdminPanels.ArticlesMgmtUC;
+using ButtonsMgmtUC = ePOS.GUI.AdminPanels.ButtonsMgmtUC;
+using HelpMgmtUC = ePOS.GUI.AdminPanels.HelpMgmtUC;
+using PaymentsMgmtUC = ePOS.GUI.AdminPanels.PaymentsMgmtUC;
+using ReportsMgmtUC = ePOS.GUI.AdminPanels.ReportsMgmtUC;
+using RestaurantMgmtUC = ePOS.GUI.AdminPanels.RestaurantMgmtUC;
+using SettingsMgmtUC = ePOS.GUI.AdminPanels.SettingsMgmtUC;
+using SupportMgmtUC = ePOS.GUI.AdminPanels.SupportMgmtUC;
+using SystemMgmtUC = ePOS.GUI.AdminPanels.SystemMgmtUC;
 using GUIs;
 using GUIs.Manager;
 using System;
@@ -11,7 +20,7 @@ using Krypton.Navigator;
 using Devices;
 using StandardDataDb;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -92,7 +101,7 @@ namespace ePOS.GUI.MainPanels.Admin
                 // Incomplete and IncompleteEnterPrice return before the confirmation box and
                 // before the switch, so the caller goes on with its own work. The finally block
                 // still runs on this return.
-                if (fnnr == FnNumbers.Incomplete || fnnr == FnNumbers.IncompleteEnterPrice)
+                if (fnnr == FnNumbers.NotSet || fnnr == FnNumbers.NotSetNonFocus)
                     return null; //CONTINUE WITH FUNCTION !!!!!!!!!!!!!!!!!!!!!
 
                 if (yesno)
@@ -104,77 +113,77 @@ namespace ePOS.GUI.MainPanels.Admin
                     // The three exit functions map to flags like this: LogoutUser sets no flag,
                     // FunctionExitNoLogout sets NoLogout and NoTimeout, and FunctionExitNoTimeout
                     // sets only NoLogout.
-                    case FnNumbers.LogoutUser: Func_Exit(true, true); break;
-                    case FnNumbers.FunctionExitNoLogout: Func_Exit(false, false); break;
-                    case FnNumbers.FunctionExitNoTimeout: Func_Exit(false, true); break;
+                    case FnNumbers.Logout: Func_Exit(true, true); break;
+                    case FnNumbers.Exit_NoLogout_NoTimeout: Func_Exit(false, false); break;
+                    case FnNumbers.Exit_NoLogout: Func_Exit(false, true); break;
                     case FnNumbers.SmsFactory_GetBalance: MainHelper.Func_SmsFactory_GetBalance(); break;
-                    case FnNumbers.ShowMiscActionsPopup: MainHelper.Func_Misc(); break;
-                    case FnNumbers.FunctionMinimize: MainHelper.Func_MinimizeApp(); break;
-                    case FnNumbers.FunctionQuit: MainHelper.Func_ExitApp(); break;
-                    case FnNumbers.SwitchDatabase: MainHelper.Func_Switch_Database(arg1, arg2, arg3); break;
-                    case FnNumbers.TextAsFunctionNumber: MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); break;
-                    case FnNumbers.TraceFilesSend: MainHelper.Func_Trace_SendFiles(true); break;
-                    case FnNumbers.TraceFilesMode: MainHelper.Func_Trace_SwitchMode(); break;
-                    case FnNumbers.ArticlesMgmt:
-                    case FnNumbers.GroupsMgmt:
-                    case FnNumbers.RecipesMgmt:
-                    case FnNumbers.CustomersMgmt:
-                    case FnNumbers.CompaniesMgmt:
-                    case FnNumbers.ImagesMgmt:
-                    case FnNumbers.ButtonsAdvancedMgmt:
-                    case FnNumbers.UsersMgmt:
-                    case FnNumbers.UserJobsMgmt:
-                    case FnNumbers.CRsMgmt:
-                    case FnNumbers.DeleteCodesMgmt:
-                    case FnNumbers.DiscountsMgmt:
-                    case FnNumbers.GratuitiesMgmt:
-                    case FnNumbers.MenusAdvancedMgmt:
-                    case FnNumbers.DisplayGroupsMgmt:
-                    case FnNumbers.PeriodsMgmt:
-                    case FnNumbers.PriceLevelsMgmt:
-                    case FnNumbers.KTicketsMgmt:
-                    case FnNumbers.OrderStatesMgmt:
-                    case FnNumbers.DesksMgmt:
-                    case FnNumbers.RestaurantDesignerMgmt:
-                    case FnNumbers.RestaurantLabelsMgmt:
-                    case FnNumbers.KitchenNotesMgmt:
-                    case FnNumbers.ReportSetsMgmt:
-                    case FnNumbers.ReceiptsMgmt:
-                    case FnNumbers.AuditTrailMgmt:
-                    case FnNumbers.UserSessionsMgmt:
-                    case FnNumbers.ClockinsMgmt:
-                    case FnNumbers.EodsMgmt:
-                    case FnNumbers.CashupsMgmt:
-                    case FnNumbers.PaymentsMgmt:
-                    case FnNumbers.CurrenciesMgmt:
-                    case FnNumbers.BanknotesMgmt:
-                    case FnNumbers.TerminalSettings:
-                    case FnNumbers.DevGroupsMgmt:
-                    case FnNumbers.DevProfilesMgmt:
-                    case FnNumbers.StoreSettings:
-                    case FnNumbers.PermissionsMgmt:
-                    case FnNumbers.RevenueCentersMgmt:
-                    case FnNumbers.DepartmentsMgmt:
-                    case FnNumbers.SupportSettings:
-                    case FnNumbers.MenusMgmt:
-                    case FnNumbers.SecurityLevelsMgmt:
-                    case FnNumbers.TaxesMgmt:
-                    case FnNumbers.NewInstallMgmt:
-                    case FnNumbers.WipeOutMgmt:
-                    case FnNumbers.ApiAuthsMgmt:
-                    case FnNumbers.RunSqlMgmt:
-                    case FnNumbers.SyncsMgmt:
-                    case FnNumbers.PosPcSyncsMgmt:
-                    case FnNumbers.OutOrdersMgmt:
-                    case FnNumbers.OutPaymentsMgmt:
-                    case FnNumbers.ImportFromJsonMgmt:
-                    case FnNumbers.MessagesMgmt:
-                    case FnNumbers.HelpMgmt:
+                    case FnNumbers.Miscellaneous_Popup: MainHelper.Func_Misc(); break;
+                    case FnNumbers.Minimize_Application: MainHelper.Func_MinimizeApp(); break;
+                    case FnNumbers.Exit_Application: MainHelper.Func_ExitApp(); break;
+                    case FnNumbers.Switch_Database: MainHelper.Func_Switch_Database(arg1, arg2, arg3); break;
+                    case FnNumbers.Function_FromText: MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2)); break;
+                    case FnNumbers.Trace_SendFiles: MainHelper.Func_Trace_SendFiles(true); break;
+                    case FnNumbers.Trace_SwitchMode: MainHelper.Func_Trace_SwitchMode(); break;
+                    case FnNumbers.GoTo_Admin_Items:
+                    case FnNumbers.GoTo_Admin_Groups:
+                    case FnNumbers.GoTo_Admin_Recipes:
+                    case FnNumbers.GoTo_Admin_Customers:
+                    case FnNumbers.GoTo_Admin_Companies:
+                    case FnNumbers.GoTo_Admin_Images:
+                    case FnNumbers.GoTo_Admin_Modifiers:
+                    case FnNumbers.GoTo_Admin_Users:
+                    case FnNumbers.GoTo_Admin_UserJobs:
+                    case FnNumbers.GoTo_Admin_POS:
+                    case FnNumbers.GoTo_Admin_DeleteCodes:
+                    case FnNumbers.GoTo_Admin_Discounts:
+                    case FnNumbers.GoTo_Admin_Gratuities:
+                    case FnNumbers.GoTo_Admin_Menus_All:
+                    case FnNumbers.GoTo_Admin_DisplayGroups:
+                    case FnNumbers.GoTo_Admin_Periods:
+                    case FnNumbers.GoTo_Admin_PriceLevels:
+                    case FnNumbers.GoTo_Admin_KTickets:
+                    case FnNumbers.GoTo_Admin_OrderStates:
+                    case FnNumbers.GoTo_Admin_Tables:
+                    case FnNumbers.GoTo_Admin_RDesigner:
+                    case FnNumbers.GoTo_Admin_Labels:
+                    case FnNumbers.GoTo_Admin_KitchenNotes:
+                    case FnNumbers.GoTo_Admin_Reports:
+                    case FnNumbers.GoTo_Admin_Transactions:
+                    case FnNumbers.GoTo_Admin_AuditTrail:
+                    case FnNumbers.GoTo_Admin_UserSessions:
+                    case FnNumbers.GoTo_Admin_Clockins:
+                    case FnNumbers.GoTo_Admin_Eods:
+                    case FnNumbers.GoTo_Admin_Cashups:
+                    case FnNumbers.GoTo_Admin_Payments:
+                    case FnNumbers.GoTo_Admin_Currencies:
+                    case FnNumbers.GoTo_Admin_Denominations:
+                    case FnNumbers.GoTo_Admin_TerminalSettings:
+                    case FnNumbers.GoTo_Admin_PrinterGroups:
+                    case FnNumbers.GoTo_Admin_DevProfiles:
+                    case FnNumbers.GoTo_Admin_StoreSettings:
+                    case FnNumbers.GoTo_Admin_Permissions:
+                    case FnNumbers.GoTo_Admin_RevCenters:
+                    case FnNumbers.GoTo_Admin_Departments:
+                    case FnNumbers.GoTo_Admin_SupportSettings:
+                    case FnNumbers.GoTo_Admin_Menus:
+                    case FnNumbers.GoTo_Admin_SecProfiles:
+                    case FnNumbers.GoTo_Admin_Taxes:
+                    case FnNumbers.GoTo_Admin_NewInstall:
+                    case FnNumbers.GoTo_Admin_WipeOut:
+                    case FnNumbers.GoTo_Admin_ApiAuths:
+                    case FnNumbers.GoTo_Admin_RunSql:
+                    case FnNumbers.GoTo_Admin_Syncs_Multisite:
+                    case FnNumbers.GoTo_Admin_Syncs_Import:
+                    case FnNumbers.GoTo_Admin_OutOrders:
+                    case FnNumbers.GoTo_Admin_OutPayments:
+                    case FnNumbers.GoTo_Admin_ImportFromJson:
+                    case FnNumbers.GoTo_Admin_Messages:
+                    case FnNumbers.GoTo_Admin_Help:
                     // This list has to match the cases in ActivateContentPanelByFnNumber. A number
                     // listed here but not there gives a null control and the "unknown panel type"
                     // status.
-                    case FnNumbers.WelcomeMgmt: ActivateContentPanelByFnNumber(fnnr); break;
-                    case FnNumbers.Incomplete: break;
+                    case FnNumbers.GoTo_Admin_Welcome: ActivateContentPanelByFnNumber(fnnr); break;
+                    case FnNumbers.NotSet: break;
                     // Incomplete never reaches this case, because it returns earlier.
                     default: SetStatus($"'{fnnr}' function not implemented...", true); break;
                 }
@@ -191,7 +200,7 @@ namespace ePOS.GUI.MainPanels.Admin
             {
                 // Focus goes back to the current tab's panel after every function except
                 // IncompleteEnterPrice, including the early return and the exception path.
-                if (fnnr != FnNumbers.IncompleteEnterPrice)
+                if (fnnr != FnNumbers.NotSetNonFocus)
                     SetFocus(); //INFO: Lets set the focus to our admin panel, because we do not want to follow the dialog box etc...
             }
         }
@@ -258,7 +267,7 @@ namespace ePOS.GUI.MainPanels.Admin
                 if (tabControl.Pages.Count == 0)
                 {
                     //Lets create the default Admin Panel: Welcome Page
-                    ActivateContentPanelByFnNumber(FnNumbers.WelcomeMgmt);
+                    ActivateContentPanelByFnNumber(FnNumbers.GoTo_Admin_Welcome);
                 }
 
                 // The no-logout exit and the automatic on-screen keyboard apply only in terminal
@@ -384,62 +393,62 @@ namespace ePOS.GUI.MainPanels.Admin
                 BaseUserControl ctrl = default;
                 switch (fnnr)
                 {
-                    case FnNumbers.ArticlesMgmt: ctrl = new ArticlesMgmtUC.ArticlesUC(); break;
-                    case FnNumbers.CustomersMgmt: ctrl = new ArticlesMgmtUC.CustomersUC(); break;
-                    case FnNumbers.CompaniesMgmt: ctrl = new ArticlesMgmtUC.CompaniesUC(); break;
-                    case FnNumbers.GroupsMgmt: ctrl = new ArticlesMgmtUC.GroupsUC(); break;
-                    case FnNumbers.RecipesMgmt: ctrl = new ArticlesMgmtUC.RecipesUC(); break;
-                    case FnNumbers.ImagesMgmt: ctrl = new ArticlesMgmtUC.ImagesUC(); break;
-                    case FnNumbers.ButtonsAdvancedMgmt: ctrl = new ButtonsMgmtUC.ModifTemplatesUC(); break;
-                    case FnNumbers.UsersMgmt: ctrl = new SystemMgmtUC.UsersUC(); break;
-                    case FnNumbers.UserJobsMgmt: ctrl = new SystemMgmtUC.UserJobsUC(); break;
-                    case FnNumbers.CRsMgmt: ctrl = new SystemMgmtUC.CRsUC(); break;
-                    case FnNumbers.DeleteCodesMgmt: ctrl = new SystemMgmtUC.DeleteCodesUC(); break;
-                    case FnNumbers.DiscountsMgmt: ctrl = new SystemMgmtUC.DiscountsUC(); break;
-                    case FnNumbers.GratuitiesMgmt: ctrl = new SystemMgmtUC.GratuitiesUC(); break;
-                    case FnNumbers.MenusAdvancedMgmt: ctrl = new ButtonsMgmtUC.ScreenMenusUC(); break;
-                    case FnNumbers.DisplayGroupsMgmt: ctrl = new RestaurantMgmtUC.DisplayGroupsUC(); break;
-                    case FnNumbers.PeriodsMgmt: ctrl = new RestaurantMgmtUC.PeriodsUC(); break;
-                    case FnNumbers.PriceLevelsMgmt: ctrl = new RestaurantMgmtUC.PriceLevelsUC(); break;
-                    case FnNumbers.KTicketsMgmt: ctrl = new RestaurantMgmtUC.KTicketsUC(); break;
-                    case FnNumbers.OrderStatesMgmt: ctrl = new SystemMgmtUC.OrderStatesUC(); break;
-                    case FnNumbers.DesksMgmt: ctrl = new RestaurantMgmtUC.DesksUC(); break;
-                    case FnNumbers.RestaurantDesignerMgmt: ctrl = new RestaurantMgmtUC.RestaurantDesignerUC(); break;
-                    case FnNumbers.RestaurantLabelsMgmt: ctrl = new RestaurantMgmtUC.LabelsUC(); break;
-                    case FnNumbers.KitchenNotesMgmt: ctrl = new RestaurantMgmtUC.KitchenNotesUC(); break;
-                    case FnNumbers.ReportSetsMgmt: ctrl = new ReportsMgmtUC.ReportSetsUC(); break;
-                    case FnNumbers.ReceiptsMgmt: ctrl = new ReportsMgmtUC.ReceiptsUC(); break;
-                    case FnNumbers.AuditTrailMgmt: ctrl = new ReportsMgmtUC.AuditTrailUC(); break;
-                    case FnNumbers.UserSessionsMgmt: ctrl = new ReportsMgmtUC.UserSessionsUC(); break;
-                    case FnNumbers.ClockinsMgmt: ctrl = new ReportsMgmtUC.ClockinsUC(true); break;
-                    case FnNumbers.EodsMgmt: ctrl = new ReportsMgmtUC.EodsUC(); break;
-                    case FnNumbers.CashupsMgmt: ctrl = new ReportsMgmtUC.CashupsUC(); break;
-                    case FnNumbers.PaymentsMgmt: ctrl = new PaymentsMgmtUC.PaymentsUC(); break;
-                    case FnNumbers.CurrenciesMgmt: ctrl = new PaymentsMgmtUC.CurrenciesUC(); break;
-                    case FnNumbers.BanknotesMgmt: ctrl = new PaymentsMgmtUC.BanknotesUC(); break;
-                    case FnNumbers.TerminalSettings: ctrl = new SettingsMgmtUC.TerminalSettingsUC(); break;
-                    case FnNumbers.DevGroupsMgmt: ctrl = new SettingsMgmtUC.DevGroupsUC(); break;
-                    case FnNumbers.DevProfilesMgmt: ctrl = new SettingsMgmtUC.DevProfilesUC(); break;
-                    case FnNumbers.StoreSettings: ctrl = new SettingsMgmtUC.StoreSettingsUC(); break;
-                    case FnNumbers.PermissionsMgmt: ctrl = new SettingsMgmtUC.PermissionsUC(); break;
-                    case FnNumbers.RevenueCentersMgmt: ctrl = new SettingsMgmtUC.RevCentersUC(); break;
-                    case FnNumbers.DepartmentsMgmt: ctrl = new SettingsMgmtUC.DepartmentsUC(); break;
-                    case FnNumbers.SupportSettings: ctrl = new SupportMgmtUC.SupportSettingsUC(); break;
-                    case FnNumbers.MenusMgmt: ctrl = new ButtonsMgmtUC.MenusUC(); break;
-                    case FnNumbers.SecurityLevelsMgmt: ctrl = new SystemMgmtUC.SecProfilesUC(); break;
-                    case FnNumbers.TaxesMgmt: ctrl = new SupportMgmtUC.TaxesUC(); break;
-                    case FnNumbers.NewInstallMgmt: ctrl = new SupportMgmtUC.NewInstallUC(); break;
-                    case FnNumbers.WipeOutMgmt: ctrl = new SupportMgmtUC.WipeOutUC(); break;
-                    case FnNumbers.ApiAuthsMgmt: ctrl = new SupportMgmtUC.ApiAuthsUC(); break;
-                    case FnNumbers.RunSqlMgmt: ctrl = new SupportMgmtUC.RunSqlUC(); break;
-                    case FnNumbers.SyncsMgmt: ctrl = new SupportMgmtUC.SyncsUC(Syncs.SyncRootType.None); break;
-                    case FnNumbers.PosPcSyncsMgmt: ctrl = new SupportMgmtUC.SyncsUC(Syncs.SyncRootType.POS_PC_50_30); break;
-                    case FnNumbers.OutOrdersMgmt: ctrl = new SettingsMgmtUC.OutOrdersUC(); break;
-                    case FnNumbers.OutPaymentsMgmt: ctrl = new SettingsMgmtUC.OutPaymentsUC(); break;
-                    case FnNumbers.ImportFromJsonMgmt: ctrl = new SupportMgmtUC.ImportFromJsonUC(); break;
-                    case FnNumbers.MessagesMgmt: ctrl = new ReportsMgmtUC.MessagesUC(); break;
-                    case FnNumbers.HelpMgmt: ctrl = new HelpMgmtUC.HelpUC(); break;
-                    case FnNumbers.WelcomeMgmt: ctrl = new HelpMgmtUC.WelcomeUC(); break;
+                    case FnNumbers.GoTo_Admin_Items: ctrl = new ArticlesMgmtUC.ArticlesUC(); break;
+                    case FnNumbers.GoTo_Admin_Customers: ctrl = new ArticlesMgmtUC.CustomersUC(); break;
+                    case FnNumbers.GoTo_Admin_Companies: ctrl = new ArticlesMgmtUC.CompaniesUC(); break;
+                    case FnNumbers.GoTo_Admin_Groups: ctrl = new ArticlesMgmtUC.GroupsUC(); break;
+                    case FnNumbers.GoTo_Admin_Recipes: ctrl = new ArticlesMgmtUC.RecipesUC(); break;
+                    case FnNumbers.GoTo_Admin_Images: ctrl = new ArticlesMgmtUC.ImagesUC(); break;
+                    case FnNumbers.GoTo_Admin_Modifiers: ctrl = new ButtonsMgmtUC.ModifTemplatesUC(); break;
+                    case FnNumbers.GoTo_Admin_Users: ctrl = new SystemMgmtUC.UsersUC(); break;
+                    case FnNumbers.GoTo_Admin_UserJobs: ctrl = new SystemMgmtUC.UserJobsUC(); break;
+                    case FnNumbers.GoTo_Admin_POS: ctrl = new SystemMgmtUC.CRsUC(); break;
+                    case FnNumbers.GoTo_Admin_DeleteCodes: ctrl = new SystemMgmtUC.DeleteCodesUC(); break;
+                    case FnNumbers.GoTo_Admin_Discounts: ctrl = new SystemMgmtUC.DiscountsUC(); break;
+                    case FnNumbers.GoTo_Admin_Gratuities: ctrl = new SystemMgmtUC.GratuitiesUC(); break;
+                    case FnNumbers.GoTo_Admin_Menus_All: ctrl = new ButtonsMgmtUC.ScreenMenusUC(); break;
+                    case FnNumbers.GoTo_Admin_DisplayGroups: ctrl = new RestaurantMgmtUC.DisplayGroupsUC(); break;
+                    case FnNumbers.GoTo_Admin_Periods: ctrl = new RestaurantMgmtUC.PeriodsUC(); break;
+                    case FnNumbers.GoTo_Admin_PriceLevels: ctrl = new RestaurantMgmtUC.PriceLevelsUC(); break;
+                    case FnNumbers.GoTo_Admin_KTickets: ctrl = new RestaurantMgmtUC.KTicketsUC(); break;
+                    case FnNumbers.GoTo_Admin_OrderStates: ctrl = new SystemMgmtUC.OrderStatesUC(); break;
+                    case FnNumbers.GoTo_Admin_Tables: ctrl = new RestaurantMgmtUC.DesksUC(); break;
+                    case FnNumbers.GoTo_Admin_RDesigner: ctrl = new RestaurantMgmtUC.RestaurantDesignerUC(); break;
+                    case FnNumbers.GoTo_Admin_Labels: ctrl = new RestaurantMgmtUC.LabelsUC(); break;
+                    case FnNumbers.GoTo_Admin_KitchenNotes: ctrl = new RestaurantMgmtUC.KitchenNotesUC(); break;
+                    case FnNumbers.GoTo_Admin_Reports: ctrl = new ReportsMgmtUC.ReportSetsUC(); break;
+                    case FnNumbers.GoTo_Admin_Transactions: ctrl = new ReportsMgmtUC.ReceiptsUC(); break;
+                    case FnNumbers.GoTo_Admin_AuditTrail: ctrl = new ReportsMgmtUC.AuditTrailUC(); break;
+                    case FnNumbers.GoTo_Admin_UserSessions: ctrl = new ReportsMgmtUC.UserSessionsUC(); break;
+                    case FnNumbers.GoTo_Admin_Clockins: ctrl = new ReportsMgmtUC.ClockinsUC(true); break;
+                    case FnNumbers.GoTo_Admin_Eods: ctrl = new ReportsMgmtUC.EodsUC(); break;
+                    case FnNumbers.GoTo_Admin_Cashups: ctrl = new ReportsMgmtUC.CashupsUC(); break;
+                    case FnNumbers.GoTo_Admin_Payments: ctrl = new PaymentsMgmtUC.PaymentsUC(); break;
+                    case FnNumbers.GoTo_Admin_Currencies: ctrl = new PaymentsMgmtUC.CurrenciesUC(); break;
+                    case FnNumbers.GoTo_Admin_Denominations: ctrl = new PaymentsMgmtUC.BanknotesUC(); break;
+                    case FnNumbers.GoTo_Admin_TerminalSettings: ctrl = new SettingsMgmtUC.TerminalSettingsUC(); break;
+                    case FnNumbers.GoTo_Admin_PrinterGroups: ctrl = new SettingsMgmtUC.DevGroupsUC(); break;
+                    case FnNumbers.GoTo_Admin_DevProfiles: ctrl = new SettingsMgmtUC.DevProfilesUC(); break;
+                    case FnNumbers.GoTo_Admin_StoreSettings: ctrl = new SettingsMgmtUC.StoreSettingsUC(); break;
+                    case FnNumbers.GoTo_Admin_Permissions: ctrl = new SettingsMgmtUC.PermissionsUC(); break;
+                    case FnNumbers.GoTo_Admin_RevCenters: ctrl = new SettingsMgmtUC.RevCentersUC(); break;
+                    case FnNumbers.GoTo_Admin_Departments: ctrl = new SettingsMgmtUC.DepartmentsUC(); break;
+                    case FnNumbers.GoTo_Admin_SupportSettings: ctrl = new SupportMgmtUC.SupportSettingsUC(); break;
+                    case FnNumbers.GoTo_Admin_Menus: ctrl = new ButtonsMgmtUC.MenusUC(); break;
+                    case FnNumbers.GoTo_Admin_SecProfiles: ctrl = new SystemMgmtUC.SecProfilesUC(); break;
+                    case FnNumbers.GoTo_Admin_Taxes: ctrl = new SupportMgmtUC.TaxesUC(); break;
+                    case FnNumbers.GoTo_Admin_NewInstall: ctrl = new SupportMgmtUC.NewInstallUC(); break;
+                    case FnNumbers.GoTo_Admin_WipeOut: ctrl = new SupportMgmtUC.WipeOutUC(); break;
+                    case FnNumbers.GoTo_Admin_ApiAuths: ctrl = new SupportMgmtUC.ApiAuthsUC(); break;
+                    case FnNumbers.GoTo_Admin_RunSql: ctrl = new SupportMgmtUC.RunSqlUC(); break;
+                    case FnNumbers.GoTo_Admin_Syncs_Multisite: ctrl = new SupportMgmtUC.SyncsUC(Syncs.SyncRootType.Multisite); break;
+                    case FnNumbers.GoTo_Admin_Syncs_Import: ctrl = new SupportMgmtUC.SyncsUC(Syncs.SyncRootType.Import); break;
+                    case FnNumbers.GoTo_Admin_OutOrders: ctrl = new SettingsMgmtUC.OutOrdersUC(); break;
+                    case FnNumbers.GoTo_Admin_OutPayments: ctrl = new SettingsMgmtUC.OutPaymentsUC(); break;
+                    case FnNumbers.GoTo_Admin_ImportFromJson: ctrl = new SupportMgmtUC.ImportFromJsonUC(); break;
+                    case FnNumbers.GoTo_Admin_Messages: ctrl = new ReportsMgmtUC.MessagesUC(); break;
+                    case FnNumbers.GoTo_Admin_Help: ctrl = new HelpMgmtUC.HelpUC(); break;
+                    case FnNumbers.GoTo_Admin_Welcome: ctrl = new HelpMgmtUC.WelcomeUC(); break;
                     default: break;
                 }
 

@@ -9,20 +9,16 @@ using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 
 using StandardUtilities;
-using DbExp = StandardDataDb.DbExpressions;
 
-using Pair2D = StandardPure.Pair2D;
 
 using StandardPure;
 using StandardDataDb;
 using StandardDataDb.Provider;
 using StandardDataDb.Entities;
-using StandardDataDb.Entities.FlexPanels;
+using static StandardDataDb.Entities.FlexPanels;
 
-using StandardUtilities.Devices;
 
 using GUIs;
-using GUIs.Utility;
 
 using GUIs.Manager;
 using GUIs.Keyboard;
@@ -31,7 +27,6 @@ using GUIs.Common;
 using GUIs.Common.Popup;
 using ePOS.GUI.Forms;
 
-using GlobalVars = ePOS.GUI.Vars.GlobalVars;
 
 
 namespace ePOS.GUI.MainPanels.Order
@@ -91,7 +86,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(GUI.MainHelper));
+                TraceHelper.Ex(ex, typeof(MainHelper));
                 return(false);
             }
         }
@@ -193,7 +188,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(GUI.MainHelper));
+                TraceHelper.Ex(ex, typeof(MainHelper));
             }
             finally
             {
@@ -219,7 +214,7 @@ namespace ePOS.GUI.MainPanels.Order
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(GUI.MainHelper));
+				TraceHelper.Ex(ex, typeof(MainHelper));
 			}
 		}
 
@@ -279,7 +274,7 @@ namespace ePOS.GUI.MainPanels.Order
 			}
 			catch (Exception ex)
 			{
-				TraceHelper.Ex(ex, typeof(GUI.MainHelper));
+				TraceHelper.Ex(ex, typeof(MainHelper));
 			}
 			finally
 			{
@@ -480,7 +475,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
         }
 
-        public OrderUC() : base(CtrlModes.Order)
+        public OrderUC() : base(FlexPanels.CtrlModes.Order)
         {
             // The panel is current only while it is being built, so code run during
             // InitializeComponent can find it; it is reset before the constructor ends.

@@ -4,15 +4,14 @@ using System.Linq;
 using System.Windows.Forms;
 using StandardUtilities;
 using Devices;
+using GUIs;
 using GUIs.Manager;
 using GUIs.Common.Popup;
-using GUIs.Common.PanelList;
 using StandardDataDb.Entities;
 using StandardDataDb;
 using StandardDataDb.Provider;
-using StandardDataDb.Entities.Hards.Devices;
 using StandardPure;
-using StandardDataDb.Entities.RItems;
+using static StandardDataDb.Entities.RItems;
 using ePOS.GUI.Forms;
 using GUIs.Common.Order;
 
@@ -104,7 +103,7 @@ namespace ePOS.GUI.MainPanels.Order
                         // Clock-in info picked during guest selection takes priority over the
                         // user's current clock-in.
                         Clockins clockinToUse = clockinInfo ?? DbVars.CurrentClockin;
-                        RR_Entity<List<Receipts>> rr_receipts = DbRestaurant.ActivateReceipts(null, clockinToUse, DbVars.session, sessionInfo, DbVars.StartupReceiptId, DbVars.StartupDesk, true, createReceiptIfNotAvailable, DbVars.StartupReceiptType ?? RECEIPT_TYPES.SELECTION_UI, DbVars.StartupReceiptPriceLevel);
+                        RR_Entity<List<Receipts>> rr_receipts = DbRestaurant.ActivateReceipts(null, clockinToUse, DbVars.session, sessionInfo, DbVars.StartupReceiptId, DbVars.StartupDesk, true, createReceiptIfNotAvailable, DbVars.StartupReceiptType ?? Receipts.ReceiptType.Purchase, DbVars.StartupReceiptPriceLevel);
                         // The list is assigned before the result is checked, so on failure
                         // ClearAll must run to drop a partial list.
                         DbVars.allreceipts = rr_receipts.Entity;

@@ -5,34 +5,22 @@ using System.Windows.Forms;
 using GUIs;
 using GUIs.Common;
 using GUIs.Common.All;
-using GUIs.Common.Buttons;
-using GUIs.Common.Labels;
 using GUIs.Common.Popup;
 using GUIs.Manager;
 using System.Data.Common;
-using StandardDataDb.Helpers;
 using StandardDataDb.Provider;
 using StandardDataDb.Entities;
-using StandardLibss.Globals;
-using GUIs.Languages;
-using GUIs.Languages.Days;
 using StandardUtilities;
 using StandardDataDb;
 using StandardPure;
 using System.Data.SqlClient;
-using GUIs.Forms;
-using GUIs.Common.Popup.ListForm;
 using System.Dynamic;
-using GUIs.Common.ReceiptView;
-using GUIs.Common.Win32;
 using System.Data;
-using GUIs.Common.MoneyCounter;
-using StandardDataDb.AppConfig;
 using Utilities;
 using ePOS.GUI.Forms;
 using GUIs.Keyboard.Touch;
 using Devices;
-using Devices.Type.Scale;
+using static Devices.Type.Scale;
 
 namespace ePOS.GUI.MainPanels.Order
 {
@@ -57,8 +45,8 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // NONE and NULL do nothing at all. The finally block still runs for them, but
                 // focus is only skipped for NULL.
-                if (fnnr == FnNumbers.NONE
-                    || fnnr == FnNumbers.NULL)
+                if (fnnr == FnNumbers.NotSet
+                    || fnnr == FnNumbers.NotSetNonFocus)
                 {
                     return null;
                 }
@@ -138,7 +126,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.Order_Function:
+                    case FnNumbers.Order_Popup:
                         Func_Order_Popup();
                         break;
 
@@ -156,19 +144,19 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.Receipt_RefundLast:
+                    case FnNumbers.Receipt_Refund:
                         Func_Receipt_Refund();
                         break;
 
                     //==
 
-                    case FnNumbers.Article_BUY_Refund:
+                    case FnNumbers.Item_Buy_ID:
                         // Passes no barcode price and the default ring-up mode rather than null,
                         // so ringupBy always has a value on this path.
                         Func_PurchaseRefundArticle(sender, arg1, arg2, arg3, null, default(RItems.RItemRingupBy));
                         break;
 
-                    case FnNumbers.Item_Buy_ID:
+                    case FnNumbers.Item_Buy_Barcode:
                         Func_Article_Buy_Barcode(arg1, arg2, arg3);
                         break;
                         
@@ -188,7 +176,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_FreeModif_Remove();
                         break;
 
-                    case FnNumbers.MenuItem_Last_Tag:
+                    case FnNumbers.Modif_Tag:
                         Func_Modif_Tag(null);
                         break;
 
@@ -210,7 +198,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Receipt_ReOrder(null, false, arg1, arg2);
                         break;
 
-                    case FnNumbers.Receipt_ReOrderGuests:
+                    case FnNumbers.Receipt_Customer_ReOrder:
                         Func_Receipt_ReOrder(null, true, arg1, arg2);
                         break;
 
@@ -268,7 +256,7 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_Article_DiscountValue(arg1);
                         break;
 
-                    case FnNumbers.Order_SetPercentage:
+                    case FnNumbers.Item_Discount_PercentageAll:
                         Func_Article_DiscountPercentageAll(arg1);
                         break;
 
@@ -295,17 +283,17 @@ namespace ePOS.GUI.MainPanels.Order
                     case FnNumbers.ServiceCharge_Clear:
                         // all handled in one function
 
-                    case FnNumbers.Order_ServiceChargeOverride_Priority:
+                    case FnNumbers.ServiceCharge_Percentage:
                         // all handled in one function
 
-                    case FnNumbers.Order_ServiceChargeOverride_NOSURCHARGE:
+                    case FnNumbers.ServiceCharge_Amount:
                         // all handled in one function
 
                         MainHelper.Func_ServiceChargeOverride_SetClear(fnnr, arg1);
                         break;
 
-                    case FnNumbers.ARTICLE_SURCHARGE:
-                    case FnNumbers.Order_SURCHARGE:
+                    case FnNumbers.Surcharge_Percentage:
+                    case FnNumbers.Surcharge_Amount:
                         MainHelper.Func_Surcharge(sender, fnnr, arg1, arg2, arg3);
                         break;
 
@@ -421,11 +409,11 @@ namespace ePOS.GUI.MainPanels.Order
                         Func_CustomerLookup(sender, arg1, !StrHelper.IsNOE(arg3));
                         break;
 
-                    case FnNumbers.POPUPMENU_CustomerLetterT:
+                    case FnNumbers.Customer_Clear:
                         Func_CustomerClear();
                         break;
 
-                    case FnNumbers.COMBINED_ASK_CONFIRM:
+                    case FnNumbers.SmsFactory_SendPaymentLink:
                         Func_SmsFactory_SendPaymentLink();
                         break;
 
@@ -435,23 +423,23 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.COMBINED_DELIADDR:
-                    case FnNumbers.COMBINED_DCADDR:
+                    case FnNumbers.Delivery_Address_Set:
+                    case FnNumbers.Delivery_Address_Clear:
                         Func_DeliveryAddress_Set(fnnr);
                         break;
 
-                    case FnNumbers.COMBINED_DELIINFO:
-                    case FnNumbers.COMBINED_DCINFO:
+                    case FnNumbers.Delivery_Instructions_Set:
+                    case FnNumbers.Delivery_Instructions_Clear:
                         Func_DeliveryInstructions_Set(fnnr);
                         break;
 
-                    case FnNumbers.COMBINED_DELIMOBILE:
-                    case FnNumbers.COMBINED_DCMOBILE:
+                    case FnNumbers.Delivery_Mobile_Set:
+                    case FnNumbers.Delivery_Mobile_Clear:
                         Func_DeliveryMobile_Set(fnnr);
                         break;
 
-                    case FnNumbers.COMBINED_DELICUST:
-                    case FnNumbers.COMBINED_DCCUST:
+                    case FnNumbers.Delivery_CustomerName_Set:
+                    case FnNumbers.Delivery_CustomerName_Clear:
                         Func_DeliveryCustomerName_Set(fnnr);
                         break;
 
@@ -517,21 +505,21 @@ namespace ePOS.GUI.MainPanels.Order
 
                     case FnNumbers.Settlement:
                     // PT23XEROS settles through the same path as Settle and receives its own fnnr.
-                    case FnNumbers.PT23XEROS:
+                    case FnNumbers.Payment_Add:
                         Func_Settle(fnnr, arg1, arg2, arg3, yesno);
                         break;
 
-                    case FnNumbers.Exit_And_Logoff:
+                    case FnNumbers.Logout:
                         // The three logout variants differ only in the first two flags: (true,
                         // true), (false, false) and (false, true).
                         Func_ExitOrLogout(true, true, false, arg1);
                         break;
 
-                    case FnNumbers.Logout:
+                    case FnNumbers.Exit_NoLogout_NoTimeout:
                         Func_ExitOrLogout(false, false, false, arg1);
                         break;
 
-                    case FnNumbers.Exit_And_Cashdraw:
+                    case FnNumbers.Exit_NoLogout:
                         Func_ExitOrLogout(false, true, false, arg1);
                         break;
 
@@ -549,11 +537,11 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.COMBINED_MISC:
+                    case FnNumbers.Miscellaneous_Popup:
                         MainHelper.Func_Misc();
                         break;
 
-                    case FnNumbers.ARTICLE_TEXT:
+                    case FnNumbers.Function_FromText:
                         MainHelper.Func_FunctionFromText(arg1, !StrHelper.IsNOE(arg2));
                         break;
 
@@ -567,7 +555,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                     //==
 
-                    case FnNumbers.NONE:
+                    case FnNumbers.NotSet:
                         break;
 
                     default:
@@ -599,7 +587,7 @@ namespace ePOS.GUI.MainPanels.Order
                 }
                 // Focus goes back to the order screen after every real function, including failed
                 // ones. NULL is the only value that skips it.
-                if (fnnr != FnNumbers.NULL)
+                if (fnnr != FnNumbers.NotSetNonFocus)
                 {
                     SetFocus();
                 }

@@ -232,7 +232,7 @@ namespace ePOS.GUI.MainPanels.Order
             {
                 if (!(EntityPopup<Articles>.Popup(null, new ArticlesUC { searchStartupInput = startupInput }, null, false, false, true, false, true, false, false, null, true, null, true, false) is Articles article)) return;
 
-                Func_PurchaseRefundArticle(article, null, null, null, ringUpBy: RItems.RItemRingupBy.LookupPLU);  //vital qty is null
+                Func_PurchaseRefundArticle(article, null, null, null, ringupBy: RItems.RItemRingupBy.PLU);  //vital qty is null
             }
             catch (Exception ex)
             {
@@ -306,7 +306,7 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 var resExe = DbOrder.Multiplicate(receipt: receipt, modifiedRItems: ritems, valuePlusMinus: valPlusMinus,
-                                                  approveOutOfStock: true, dbf: FnNumbers.SP_144__AppInvoke_VOID__2019_09_03__GUIv3_494, overridePowerSec: admin != null, exeUser: admin);
+                                                  approveOutOfStock: true, dbf: FnNumbers.Item_Decrease, overridePowerSec: admin != null, exeUser: admin);
                 if (resExe != null && resExe.IsError) SetStatus(resExe.Text, resExe.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });  //delegate to children & reseat CurrentCtrlBasket
@@ -359,7 +359,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // The print supervisor takes precedence over any out-of-stock approver as
                 // executing user.
-                var resultExe = DbOrder.Multiplicate(null, receipt, ritems, valPlusMinus, approveOut, FnNumbers.SP_143__AppInvoke_INC_2019_09_02__GUIv3_493, /*overridePowerSec*/admin != null, admin ?? exeUser);
+                var resultExe = DbOrder.Multiplicate(null, receipt, ritems, valPlusMinus, approveOut, FnNumbers.Item_Increase, /*overridePowerSec*/admin != null, admin ?? exeUser);
                 if (resultExe != null && resultExe.IsError) SetStatus(resultExe.Text, resultExe.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });  //delegate to children & reseat CurrentCtrlBasket
@@ -424,7 +424,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // Re-orders the selected items with the security check overridden and no executing
                 // user, so this path asks for no level.
                 var resExe = DbOrder.ReOrderItems(receipt: receipt, resourceReceipt: null, resourceRItems: ritems, disableEvents: false, 
-                                                  procedure: FnNumbers.SP_147__AppInvoke_REORDER_2021_06_10__GUIv3_495, overridePowerSec: true, exeUser: null);
+                                                  procedure: FnNumbers.Item_ReOrder, overridePowerSec: true, exeUser: null);
                 if (resExe != null && resExe.IsError) SetStatus(resExe.Text, resExe.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });  //delegate to children & reseat CurrentCtrlBasket
@@ -496,7 +496,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 //and re-order
                 resExe = DbOrder.ReOrderItems(receipt: receipt, resourceReceipt: receiptToReOrder, resourceRItems: receiptToReOrder.ritems.ToList(),
-                                              disableEvents: true, procedure: FnNumbers.SP_204__AppInvoke_REORDER_RECEIPT, overridePowerSec: true, exeUser: admin);
+                                              disableEvents: true, procedure: FnNumbers.Receipt_ReOrder, overridePowerSec: true, exeUser: admin);
 
                 //feedback
                 if (resExe != null && resExe.IsError)

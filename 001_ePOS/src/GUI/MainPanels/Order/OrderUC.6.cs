@@ -1,18 +1,9 @@
-using ePOS.GUI.Admin;
-using ePOS.GUI.MainPanels.CustomerDisplay;
-using ePOS.GUI.Common.Core;
 using ePOS.GUI.Forms;
 using GUIs;
-using GUIs.Api;
-using GUIs.Common.Core;
 using GUIs.Common.Order;
-using GUIs.Common.SimpleUnitSelect;
 
-using GUIs.Keyboard.Numpad;
 using GUIs.Keyboard.Touch;
 using GUIs.Manager;
-using GpsDb;
-using IdealPOS.ApiContracts.Contracts.ePOS;
 using StandardDataDb;
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
@@ -52,7 +43,7 @@ namespace ePOS.GUI.MainPanels.Order
 				}
 
 				RR rr = DbOrder.SetDeliveryCustomerName(null, order, txt, false, null);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				// The basket is reloaded even after a failed set, so the screen reflects what was
@@ -186,7 +177,7 @@ namespace ePOS.GUI.MainPanels.Order
 				RR rr = DbOrder.SetReceiptPriceLevel(null, order, pricelvl,
 					setDefCust, cust, addr,
 					true, user, FnNumbers.PriceLevel_Order_Set);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				OnReloadBasket(this, new ReloadBasket_Args() { receipt = DbVars.receipt });
@@ -219,7 +210,7 @@ namespace ePOS.GUI.MainPanels.Order
 
 				RR rr = DbOrder.SetReceiptPriceLevel(null, order, null, false, null, null,
 					true, user, FnNumbers.PriceLevel_Order_Clear);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				OnReloadBasket(this, new ReloadBasket_Args() { receipt = DbVars.receipt });
@@ -280,7 +271,7 @@ namespace ePOS.GUI.MainPanels.Order
 					return;
 
 				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, pricelvl, true, user, FnNumbers.PriceLevel_Item_Set);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				OnReloadBasket(this, new ReloadBasket_Args() { receipt = DbVars.receipt });
@@ -314,7 +305,7 @@ namespace ePOS.GUI.MainPanels.Order
 					return;
 
 				RR rr = DbOrder.SetItemPriceLevel(null, receipt, ritems, null, true, user, FnNumbers.PriceLevel_Item_Clear);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				OnReloadBasket(this, new ReloadBasket_Args() { receipt = DbVars.receipt });
@@ -438,7 +429,7 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 RR rr = DbOrder.SetOrderState(null, receipt, newOs, true, user, extFnNr);
-				if (rr.IsNotOk)
+				if (rr.IsNotOk())
 					SetStatus(rr);
 
 				OnReloadBasket(this, new ReloadBasket_Args() { receipt = DbVars.receipt });

@@ -280,7 +280,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // is not OK. In that case the not-OK flag is stored with it.
                 if (uuid.IsNotNOE())
                 {
-                    new OutPayments(OutPayments.OutPaymentType.ZAPPER, OutPayments.OutPaymentStatus.SUCCESS, receipt, null, uuid, "JSON", null, rr.IsNotOk())
+                    new OutPayments(OutPayments.OutPaymentType.Zapper, OutPayments.OutPaymentStatus.Finished, receipt, null, uuid, "JSON", null, rr.IsNotOk())
                         .SetResponseName("Upload Order Items", ClockHelper.ClockSqlUTC)
                         .Save();
                 }

@@ -256,9 +256,9 @@ namespace ePOS.GUI.MainPanels.Order
                 // check if we can edit
                 Users exeUser;
                 if (!CheckLevel_AfterBeforePrintSend(new RItems[] { ritemToEdit },
-                    afterPrintDescr: "Edit Modifiers after Print", afterPrint_AppSettName: "secpro_editmodifsafterprint", afterPrintFnNr: FnNumbers.Audit_EditModifiersAfterPrint,
-                    afterSendDescr: "Edit Modifiers after Send", afterSend_AppSettName: "secpro_editmodifsaftersend", afterSendFnNr: FnNumbers.Audit_EditModifiersAfterSend,
-                    beforeSendDescr: "Edit Modifiers before Send", beforeSend_AppSettName: "secpro_editmodifsbeforesend", beforeSendFnNr: FnNumbers.Audit_EditModifiersBeforeSend,
+                    afterPrintDescr: "Edit Modifiers after Print", afterPrint_AppSettName: "secpro_editmodifsafterprint", afterPrintFnNr: FnNumbers.FreeModif_Edit_AfterPrint,
+                    afterSendDescr: "Edit Modifiers after Send", afterSend_AppSettName: "secpro_editmodifsaftersend", afterSendFnNr: FnNumbers.FreeModif_Edit_AfterSend,
+                    beforeSendDescr: "Edit Modifiers before Send", beforeSend_AppSettName: "secpro_editmodifsbeforesend", beforeSendFnNr: FnNumbers.FreeModif_Edit_BeforeSend,
                     actionCancelled: out bool actionCancelled1, out exeUser, out FnNumbers fnNrAuditTrail1
                 )) return;
 

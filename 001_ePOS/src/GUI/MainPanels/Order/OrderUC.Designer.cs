@@ -63,7 +63,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab1.EditMode = false;
             this.clientMenuTab1.EditModeMultiselect = false;
             this.clientMenuTab1.EnableButtonEditMode = false;
-            this.clientMenuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.Source1;
+            this.clientMenuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsMiddle;
             this.clientMenuTab1.Name = "clientMenuTab1";
             this.clientMenuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Singleline;
             this.clientMenuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Right;
@@ -97,7 +97,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab2.EditMode = false;
             this.clientMenuTab2.EditModeMultiselect = false;
             this.clientMenuTab2.EnableButtonEditMode = false;
-            this.clientMenuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType.Source2;
+            this.clientMenuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsBottom;
             this.clientMenuTab2.Name = "clientMenuTab2";
             this.clientMenuTab2.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab2.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -131,7 +131,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab3.EditMode = false;
             this.clientMenuTab3.EditModeMultiselect = false;
             this.clientMenuTab3.EnableButtonEditMode = false;
-            this.clientMenuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.Source3;
+            this.clientMenuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsTop;
             this.clientMenuTab3.Name = "clientMenuTab3";
             this.clientMenuTab3.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab3.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -165,7 +165,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab6.EditMode = false;
             this.clientMenuTab6.EditModeMultiselect = false;
             this.clientMenuTab6.EnableButtonEditMode = false;
-            this.clientMenuTab6.MenuType = StandardDataDb.Entities.Menus.MenuType.Source4;
+            this.clientMenuTab6.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsRight;
             this.clientMenuTab6.Name = "clientMenuTab6";
             this.clientMenuTab6.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab6.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -199,7 +199,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab7.EditMode = false;
             this.clientMenuTab7.EditModeMultiselect = false;
             this.clientMenuTab7.EnableButtonEditMode = false;
-            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.Source5;
+            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.ItemsLeft;
             this.clientMenuTab7.Name = "clientMenuTab7";
             this.clientMenuTab7.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab7.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -280,7 +280,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.menuTab1.EditMode = false;
             this.menuTab1.EditModeMultiselect = false;
             this.menuTab1.EnableButtonEditMode = false;
-            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.Basket1;
+            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.BasketBottom;
             this.menuTab1.Name = "menuTab1";
             this.menuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -314,7 +314,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.menuTab2.EditMode = false;
             this.menuTab2.EditModeMultiselect = false;
             this.menuTab2.EnableButtonEditMode = false;
-            this.menuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType.Basket2;
+            this.menuTab2.MenuType = StandardDataDb.Entities.Menus.MenuType.BasketTop;
             this.menuTab2.Name = "menuTab2";
             this.menuTab2.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab2.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -348,7 +348,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab5.EditMode = false;
             this.clientMenuTab5.EditModeMultiselect = false;
             this.clientMenuTab5.EnableButtonEditMode = false;
-            this.clientMenuTab5.MenuType = StandardDataDb.Entities.Menus.MenuType.Basket3;
+            this.clientMenuTab5.MenuType = StandardDataDb.Entities.Menus.MenuType.BasketRight;
             this.clientMenuTab5.Name = "clientMenuTab5";
             this.clientMenuTab5.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab5.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -382,7 +382,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.clientMenuTab4.EditMode = false;
             this.clientMenuTab4.EditModeMultiselect = false;
             this.clientMenuTab4.EnableButtonEditMode = false;
-            this.clientMenuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.Basket4;
+            this.clientMenuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.BasketLeft;
             this.clientMenuTab4.Name = "clientMenuTab4";
             this.clientMenuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -416,7 +416,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.menuTab3.EditMode = false;
             this.menuTab3.EditModeMultiselect = false;
             this.menuTab3.EnableButtonEditMode = false;
-            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.Order1;
+            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.menuTab3.Name = "menuTab3";
             this.menuTab3.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab3.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -450,7 +450,7 @@ namespace ePOS.GUI.MainPanels.Order
             this.menuTab4.EditMode = false;
             this.menuTab4.EditModeMultiselect = false;
             this.menuTab4.EnableButtonEditMode = false;
-            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.Order2;
+            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.menuTab4.Name = "menuTab4";
             this.menuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;

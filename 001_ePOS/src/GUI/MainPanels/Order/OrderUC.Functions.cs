@@ -7,11 +7,10 @@ using GUIs.Common.All;
 using GUIs.Common.Popup;
 using GUIs.Keyboard.Touch;
 using GUIs.Manager;
-using GUIs.Manager.MainUserControl;
+using static GUIs.Manager.MainUserControl;
 using StandardDataDb;
 using StandardDataDb.Api;
 using StandardDataDb.Entities;
-using StandardDataDb.Params;
 using StandardDataDb.Provider;
 using StandardPure;
 using StandardUtilities;
@@ -201,9 +200,9 @@ namespace ePOS.GUI.MainPanels.Order
                     return;
 
                 if (d.IsPercentageType)
-                    Func_Article_DiscountPercentage(discPerc ?? decimal.Zero, d, setCustomerAndAddress, customer, address, exeUser, FnNumbers.TOUCHNUMPAD_TOTALDISCOUNT_PERCENTAGE);
+                    Func_Article_DiscountPercentage(discPerc ?? decimal.Zero, d, setCustomerAndAddress, customer, address, exeUser, FnNumbers.Item_Discount_Percentage);
                 else
-                    Func_Article_DiscountValue(discPerc ?? decimal.Zero, d, setCustomerAndAddress, customer, address, exeUser, FnNumbers.TOUCHNUMPAD_TOTALDISCOUNT_VALUE);
+                    Func_Article_DiscountValue(discPerc ?? decimal.Zero, d, setCustomerAndAddress, customer, address, exeUser, FnNumbers.Item_Discount_Value);
             }
             catch (Exception ex)
             {
@@ -215,7 +214,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
         }
 
-        private void Func_Article_DiscountClearAll(Users exeUser)
+        private void Func_Article_DiscountClearAll(Users exeUser = null)
         {
             try
             {
@@ -235,7 +234,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // Remove discount
                 var r2 = DbOrder.DiscountItems(null, r, l, decimal.Zero, decimal.Zero, null,
                     false, null, null, true, exeUser,
-                    FnNumbers.TOUCHNUMPAD_ITEMPERC_DISCOUNT_NONE);
+                    FnNumbers.Item_Discount_ClearAll);
 
                 // Has ERROR?
                 if ((r2 != null) && r2.IsError)
@@ -254,9 +253,9 @@ namespace ePOS.GUI.MainPanels.Order
             }
         }
 
-        private void Func_Article_DiscountPercentage(object valObject, Discounts discount,
+        private void Func_Article_DiscountPercentage(object valObject, Discounts discount = null,
             bool setCustomerAndAddress = false, Customers customer = null, Addresses address = null, Users exeUser = null,
-            FnNumbers fnnr = FnNumbers.TOUCHNUMPAD_TOTALDISCOUNT_PERCENTAGE)
+            FnNumbers fnnr = FnNumbers.Item_Discount_Percentage)
         {
             try
             {
@@ -311,9 +310,9 @@ namespace ePOS.GUI.MainPanels.Order
             }
         }
 
-        private void Func_Article_DiscountValue(object valObject, Discounts discount,
+        private void Func_Article_DiscountValue(object valObject, Discounts discount = null,
             bool setCustomerAndAddress = false, Customers customer = null, Addresses address = null, Users exeUser = null,
-            FnNumbers fnnr = FnNumbers.TOUCHNUMPAD_TOTALDISCOUNT_VALUE)
+            FnNumbers fnnr = FnNumbers.Item_Discount_Value)
         {
             try
             {
@@ -368,7 +367,7 @@ namespace ePOS.GUI.MainPanels.Order
             }
         }
 
-        private void Func_Article_DiscountPercentageAll(object valObject, Discounts discount, Users exeUser)
+        private void Func_Article_DiscountPercentageAll(object valObject, Discounts discount = null, Users exeUser = null)
         {
             try
             {

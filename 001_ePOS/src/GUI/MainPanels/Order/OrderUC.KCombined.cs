@@ -128,7 +128,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 if (e.KeyCode == Keys.F2)
                 {
-                    this.Func_Settle((StandardUtilities.FnNumbers?)StandardUtilities.FnNumbers.FN_TOTAL_TAX_EXCL, StandardDataDb.Entities.Payments.CashId.ToString(),
+                    this.Func_Settle((StandardUtilities.FnNumbers?)StandardUtilities.FnNumbers.Payment_Add, StandardDataDb.Entities.Payments.CashId.ToString(),
                         null, null, false);
                     return true;
                 }
@@ -136,7 +136,7 @@ namespace ePOS.GUI.MainPanels.Order
                 if (e.KeyCode == Keys.F3)
                 {
                     string paymCode = StandardDataDb.Entities.Payments.CreditCardId.ToString();
-                    this.Func_Settle((StandardUtilities.FnNumbers?)StandardUtilities.FnNumbers.FN_TOTAL_TAX_EXCL, paymCode, null, null, false);
+                    this.Func_Settle((StandardUtilities.FnNumbers?)StandardUtilities.FnNumbers.Payment_Add, paymCode, null, null, false);
                     return true;
                 }
 
@@ -684,7 +684,7 @@ namespace ePOS.GUI.MainPanels.Order
                         if (priceFromBarcode.HasValue)
                         {
                             priceFound = priceFromBarcode;
-                            ringupType = StandardDataDb.Entities.RItems.RItemRingupBy.Price;
+                            ringupType = StandardDataDb.Entities.RItems.RItemRingupBy.BarcodePrice;
                             strPrice = priceFromBarcode.Value.ToString("0.00");
                         }
 
@@ -692,7 +692,7 @@ namespace ePOS.GUI.MainPanels.Order
                         {
                             // When both price and weight are present, weight sets the ring-up
                             // type, while the price is still passed as strPrice and priceFound.
-                            ringupType = StandardDataDb.Entities.RItems.RItemRingupBy.Quantity;
+                            ringupType = StandardDataDb.Entities.RItems.RItemRingupBy.BarcodeWeight;
                             strQuantity = weightFromBarcode.Value.ToString("0.###");
                         }
                     }

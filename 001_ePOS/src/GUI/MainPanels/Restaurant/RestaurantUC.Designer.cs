@@ -100,7 +100,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
             this.menuTab1.EditMode = false;
             this.menuTab1.EditModeMultiselect = false;
             this.menuTab1.EnableButtonEditMode = false;
-            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.MainScreenBarLevel1;
+            this.menuTab1.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationBottom;
             this.menuTab1.Name = "menuTab1";
             this.menuTab1.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab1.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -134,7 +134,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
             this.menuTab4.EditMode = false;
             this.menuTab4.EditModeMultiselect = false;
             this.menuTab4.EnableButtonEditMode = false;
-            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.MainScreenFingerCodes;
+            this.menuTab4.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationRight;
             this.menuTab4.Name = "menuTab4";
             this.menuTab4.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab4.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -168,7 +168,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
             this.menuTab3.EditMode = false;
             this.menuTab3.EditModeMultiselect = false;
             this.menuTab3.EnableButtonEditMode = false;
-            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.MainScreenBarLevel2;
+            this.menuTab3.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationTop;
             this.menuTab3.Name = "menuTab3";
             this.menuTab3.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.menuTab3.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;
@@ -202,7 +202,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
             this.clientMenuTab7.EditMode = false;
             this.clientMenuTab7.EditModeMultiselect = false;
             this.clientMenuTab7.EnableButtonEditMode = false;
-            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.MainScreenCustomerDisplay;
+            this.clientMenuTab7.MenuType = StandardDataDb.Entities.Menus.MenuType.NavigationLeft;
             this.clientMenuTab7.Name = "clientMenuTab7";
             this.clientMenuTab7.TabBarMultiline = Krypton.Navigator.BarMultiline.Multiline;
             this.clientMenuTab7.TabBarOrientation = Krypton.Toolkit.VisualOrientation.Left;

@@ -905,7 +905,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                 }
                 // Opening by number is permission-checked per table, while opening through a
                 // layout click relies on the layout shown to the user.
-                if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Restaurant_OpenTableOrTab, desk.id.ToString())) {
+                if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, desk.id.ToString())) {
                     SetStatus("You are not allowed to access table " + desk.name, true);
                     return;
                 }
@@ -1249,11 +1249,11 @@ namespace ePOS.GUI.MainPanels.Restaurant
             try {
                 StopLogoutTimer();
                 //
-                if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.FingerprintCaptured)) {
+                if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.NotSetNonFocus)) {
                     return null;
                 }
                 //special cases
-                if (CurrentRestaurantMode.HasValue && (fnnr != FnNumbers.Restaurant_OpenTableOrTab) && (fnnr != FnNumbers.Table_Merge) && (fnnr != FnNumbers.Table_Unmerge) && (fnnr != FnNumbers.Table_LinkUser) && (fnnr != FnNumbers.Move_SelectSource) && (fnnr != FnNumbers.Move_SelectDestination)) {
+                if (CurrentRestaurantMode.HasValue && (fnnr != FnNumbers.Table_OpenBy_ID) && (fnnr != FnNumbers.Table_Merge) && (fnnr != FnNumbers.Table_Unmerge) && (fnnr != FnNumbers.Table_LinkUser) && (fnnr != FnNumbers.Move_SelectSource) && (fnnr != FnNumbers.Move_SelectDestination)) {
                     SetRestaurantMode(null, true);
                     return null;
                 }
@@ -1291,7 +1291,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         break;
 
                     //tables: open
-                    case FnNumbers.Restaurant_OpenTableOrTab:
+                    case FnNumbers.Table_OpenBy_ID:
                         Func_Table_OpenBy_ID(sender);
                         break;
                     case FnNumbers.Tab_OpenBy_ID:
@@ -1301,11 +1301,11 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         Func_Table_OpenBy_No(arg1);
                         break;
                     //tables: new
-                    case FnNumbers.Restaurant_NewTableOrTab:
+                    case FnNumbers.Order_Add:
                         Func_Tab_New();
                         break;
-                    case FnNumbers.Restaurant_NewReturn:
-                        Func_Tab_New(Receipts.ReceiptType.ReturnedOrder);
+                    case FnNumbers.Receipt_Refund:
+                        Func_Tab_New(Receipts.ReceiptType.Refund);
                         break;
                     case FnNumbers.Table_Merge:
                         Func_Table_Merge();
@@ -1416,7 +1416,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         MainHelper.Func_CashDrawer_Checkout(null);
                         break;
                     //hidden function
-                    case FnNumbers.Restaurant_MiscHiddenFunctions:
+                    case FnNumbers.Miscellaneous_Popup:
                         MainHelper.Func_Misc();
                         break;
                     case FnNumbers.GoTo_Admin:
@@ -1527,7 +1527,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         new ReportsMgmtUC.ReceiptsUC().PopupEdit();
                         break;
                     case FnNumbers.GoTo_Admin_AuditTrail:
-                        new ReportsMgmtUC.SecLogsUC().PopupEdit();
+                        new ReportsMgmtUC.AuditTrailUC().PopupEdit();
                         break;
                     case FnNumbers.GoTo_Admin_UserSessions:
                         new ReportsMgmtUC.UserSessionsUC().PopupEdit();
@@ -1638,7 +1638,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                 }
                 // Focus is not pulled back to the password box after a fingerprint event, so a
                 // scan arriving in the background does not steal focus.
-                if (fnnr != FnNumbers.FingerprintCaptured) {
+                if (fnnr != FnNumbers.NotSetNonFocus) {
                     SetFocus();
                 }
             }

@@ -1188,7 +1188,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 this.StopLogoutTimer();
 
                 if (fnnr == FnNumbers.NotSet ||
-                    fnnr == FnNumbers.SaveOrder)
+                    fnnr == FnNumbers.NotSetNonFocus)
                 {
                     return null;
                 }
@@ -1231,7 +1231,7 @@ namespace ePOS.GUI.MainPanels.Settle
 
 
                     //service charge
-                    case FnNumbers.ServiceChargeSetOrClear_FnPrefix:
+                    case FnNumbers.ServiceCharge_Clear:
                     case FnNumbers.ServiceCharge_Percentage:
                     case FnNumbers.ServiceCharge_Amount:
                         MainHelper.Func_ServiceChargeOverride_SetClear(fnnr, arg1);
@@ -1257,7 +1257,7 @@ namespace ePOS.GUI.MainPanels.Settle
                         break;
 
                     //Cancel
-                    case FnNumbers.OrderCancel:
+                    case FnNumbers.Logout:
                         this.Func_Cancel();
                         break;
                     case FnNumbers.Finalize:
@@ -1265,11 +1265,11 @@ namespace ePOS.GUI.MainPanels.Settle
                         break;
 
                     //Func
-                    case FnNumbers.FuncTouch:
+                    case FnNumbers.Miscellaneous_Popup:
                         MainHelper.Func_Misc();
                         break;
 
-                    case FnNumbers.AurusPosting:
+                    case FnNumbers.Function_FromText:
                         MainHelper.Func_FunctionFromText(arg1, (StrHelper.IsNOE(arg2) == false));
                         break;
 
@@ -1302,7 +1302,7 @@ namespace ePOS.GUI.MainPanels.Settle
             {
                 if (GUIs.Manager.GuiVars.CurrentMainPanel == this)
                     this.StartLogoutTimer();
-                if (fnnr != FnNumbers.SaveOrder)
+                if (fnnr != FnNumbers.NotSetNonFocus)
                     this.SetFocus();
             }
         }

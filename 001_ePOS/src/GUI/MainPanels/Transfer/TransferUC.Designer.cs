@@ -9,7 +9,7 @@ namespace ePOS.GUI.MainPanels.Transfer
         private Krypton.Toolkit.KryptonPanel wholePanel;
         private GUIs.Common.All.StatusLabel loginStatus1;
         private ePOS.GUI.Controls.Restaurant.TransferNavigation transNavigation1;
-        private ePOS.GUI.Controls.Restaurant.TransferSplitModes splitModesNavigation1;
+        private GUIs.Common.Split.SplitModes splitModesNavigation1;
         private ePOS.GUI.Controls.Restaurant.TransferCheckLines transferCheckLines1;
 
         private void InitializeComponent()
@@ -17,7 +17,7 @@ namespace ePOS.GUI.MainPanels.Transfer
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TransferUC));
             this.wholePanel = new Krypton.Toolkit.KryptonPanel();
             this.transferCheckLines1 = new ePOS.GUI.Controls.Restaurant.TransferCheckLines();
-            this.splitModesNavigation1 = new ePOS.GUI.Controls.Restaurant.TransferSplitModes();
+            this.splitModesNavigation1 = new GUIs.Common.Split.SplitModes();
             this.loginStatus1 = new GUIs.Common.All.StatusLabel();
             this.transNavigation1 = new ePOS.GUI.Controls.Restaurant.TransferNavigation();
             ((System.ComponentModel.ISupportInitialize)(this.wholePanel)).BeginInit();

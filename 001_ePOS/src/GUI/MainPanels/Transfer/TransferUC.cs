@@ -31,7 +31,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 		public TransferUC()
 			: base(CtrlModes.Order)
 		{
-			Manager.GuiVars.CurrentMainPanel = this;
+			GUIs.Manager.GuiVars.CurrentMainPanel = this;
 			InitializeComponent();
 
 			// To be shown and act as last control in all main panels ---------------------------
@@ -51,7 +51,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 			EnableFingerprintReader = false;
 			// CurrentMainPanel is set to this instance only while InitializeComponent runs and is
 			// reset to null afterwards. SetFocus acts only while this panel is the current one.
-			Manager.GuiVars.CurrentMainPanel = null;
+			GUIs.Manager.GuiVars.CurrentMainPanel = null;
 		}
 
 		public override bool PreActivate()
@@ -60,13 +60,13 @@ namespace ePOS.GUI.MainPanels.Transfer
 			{
 				if (!DbVars.CRNR.HasValue)
 				{
-					Manager.GuiVars.SetActiveStatus("POS number must be set!", true);
+					GUIs.Manager.GuiVars.SetActiveStatus("POS number must be set!", true);
 					return false;
 				}
 
 				if (!DbVars.IsLoggedIn)
 				{
-					Manager.GuiVars.SetActiveStatus("You must be logged in!", true);
+					GUIs.Manager.GuiVars.SetActiveStatus("You must be logged in!", true);
 					return false;
 				}
 
@@ -74,7 +74,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 				// block activation before any lines are loaded.
 				if (DbVars.receipt == null || DbVars.allreceipts == null || DbVars.allreceipts.Count.Equals(0))
 				{
-					Manager.GuiVars.SetActiveStatus("Order is not set!", true);
+					GUIs.Manager.GuiVars.SetActiveStatus("Order is not set!", true);
 					return false;
 				}
 
@@ -82,7 +82,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 				// activation here with a status message.
 				if (!DbVars.receipt.IsPurchaseType)
 				{
-					Manager.GuiVars.SetActiveStatus("Order is not purchase!", true);
+					GUIs.Manager.GuiVars.SetActiveStatus("Order is not purchase!", true);
 					return false;
 				}
 
@@ -91,7 +91,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 			catch (Exception ex)
 			{
 				TraceHelper.Ex(ex, typeof(TransferUC));
-				Manager.GuiVars.SetActiveStatus(ex.ToString(), true);
+				GUIs.Manager.GuiVars.SetActiveStatus(ex.ToString(), true);
 			}
 			// Reached only when an exception was caught; the failure has already been logged and
 			// shown in the status bar.
@@ -242,7 +242,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 								// selected and locked and the user can try again or discard.
 								if(!MainHelper.Func_Apply_SplitTransfer(
 									x,
-									FnNumbers.E_Pos_nr_of_change_Ok,
+									FnNumbers.Item_Transfer,
 									use_audit_trail_on_items: true,
 									user_that_started_fn: AuditTrailExeUser,
 									to_user: x.SelectedUser))
@@ -297,7 +297,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 				if(MainHelper.Func_Apply_SplitTransfer(
 						x,
-						FnNumbers.E_Pos_nr_of_change_Ok,
+						FnNumbers.Item_Transfer,
 						use_audit_trail_on_items: true,
 						user_that_started_fn: AuditTrailExeUser,
 						to_user: x.SelectedUser))
@@ -324,7 +324,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 		{
 			try
 			{
-				if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.CustomerDisplayActivate))
+				if ((fnnr == FnNumbers.NotSet) || (fnnr == FnNumbers.NotSetNonFocus))
 				{
 					return null;
 				}
@@ -348,18 +348,18 @@ namespace ePOS.GUI.MainPanels.Transfer
 					case FnNumbers.Clock_In:
 						Func_Clock_In(sender);
 						break;
-					case FnNumbers.SessionSalarySalesSwitch:
+					case FnNumbers.Clock_Break_Start:
 					case FnNumbers.Clock_Out:
 						Func_EmplToReceipts(sender);
 						break;
-					case FnNumbers.E_Pos_nr_of_change_Tab_Or_Table:
-					case FnNumbers.Table_OpenBy_No:
+					case FnNumbers.Table_OpenBy_ID:
+					case FnNumbers.Tab_OpenBy_ID:
 						Func_TabAndTable_Activate_By_ID(sender);
 						break;
-					case FnNumbers.E_Pos_nr_of_change_Table_Open:
+					case FnNumbers.Table_OpenBy_No:
 						Func_Table_Open_By_No(null);
 						break;
-					case FnNumbers.E_Pos_nr_of_change_Tab_Open_New:
+					case FnNumbers.Order_Add:
 						Func_Tab_New(null);
 						break;
 					case FnNumbers.Order_Popup:
@@ -380,7 +380,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 					case FnNumbers.Basket_Select_All:
 						MainHelper.Func_CheckLines_Basket_Select_All(this);
 						break;
-					case FnNumbers.R_Check_Items_Basket_ToggleSelectAll:
+					case FnNumbers.Basket_Select_None:
 						MainHelper.Func_CheckLines_Basket_Select_None(this);
 						break;
 
@@ -415,7 +415,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 			{
 				// Focus goes back to the check lines after every function except the customer
 				// display call, including when the call failed.
-				if (fnnr != FnNumbers.CustomerDisplayActivate)
+				if (fnnr != FnNumbers.NotSetNonFocus)
 				{
 					SetFocus();
 				}
@@ -584,7 +584,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 					// Opening another staff member's existing tab needs either permission for this
 					// function or supervisor approval. The approving user is stored in
 					// AuditTrailExeUser so the transfer's audit trail records who approved it.
-					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_No, receiptToOpen.id.ToString()))
+					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Tab_OpenBy_ID, receiptToOpen.id.ToString()))
 					{
 						Users auk;
 						if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
@@ -645,7 +645,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 					}
 				}
 
-				if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.E_Pos_nr_of_change_Tab_Or_Table, deskToOpen.id.ToString()))
+				if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, deskToOpen.id.ToString()))
 				{
 					Users auk;
 					if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))

@@ -4,7 +4,6 @@ using GUIs.Raw;
 using StandardDataDb.Entities;
 
 using ePOS.GUI.Controls.Report;
-using StandardUtilities.Forms;
 using StandardDataDb;
 
 namespace ePOS.GUI.AdminPanels.ReportsMgmtUC.VS
@@ -13,7 +12,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC.VS
     /// Non-generic base between the screen and ReportsView&lt;RPayments&gt;, so the payments screen
     /// has a plain named type to derive from.
     /// </summary>
-    public abstract class VSRPaymentsUC : ReportsView<RPayments>
+    internal abstract class VSRPaymentsUC : EntityUserControl<RPayments>
     {
     }
 }
