@@ -624,7 +624,7 @@ namespace GUIs.Manager
 		/// <summary>
 		/// A null mode means no restaurant mode; clearStatus also blanks the status line.
 		/// </summary>
-		public void SetRestaurantMode(FnNumbers? mode, bool clearStatus)
+		public void SetRestaurantMode(FnNumbers? mode, bool clearStatus = false)
 		{
 			try
 			{

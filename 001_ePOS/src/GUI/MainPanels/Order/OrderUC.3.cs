@@ -175,7 +175,7 @@ namespace ePOS.GUI.MainPanels.Order
                         MenuCategories? userStartupMenuCat = DbVars.user.MenuCatExe;
                         if (userStartupMenuCat is not null)
                         {
-                            Menus? menuOrderItemsMiddle = Menus.GetOrCached_Default_OrderItemsMiddle();
+                            Menus? menuOrderItemsMiddle = Menus.GetOrCached_Default_OrderItemsMiddle(null);
                             if ((menuOrderItemsMiddle is not null) && menuOrderItemsMiddle.menucats.IsInitNotEmpty())
                             {
                                 // The cached category instance is stored in history rather than

@@ -113,7 +113,7 @@ namespace ePOS.GUI.MainPanels.Order
                         break;
 
                     if ((r = StandardDataDb.Provider.DbOrder.ItemSetFreeModifier(
-                        scope: null, receipt: receipt, parentRItems: new List<RItems> { rItem }, modifierItemQty: qtyToAdd, modifierItemOnePrice: articlePrice.brutto,
+                        dbScope: null, receipt: receipt, parentRItems: new List<RItems> { rItem }, modifierItemQty: qtyToAdd, modifierItemOnePrice: articlePrice.brutto,
                         modifierItemDescriptionX: strFrModToAddValid, modifierItem: menuItemToAdd, recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                     )).IsNotOk()) break;
 
@@ -183,7 +183,7 @@ namespace ePOS.GUI.MainPanels.Order
                 if (deleteRes?.iscomment == true)
                     TouchKeyboardPopup.ShowPopup("Enter COMMENT for Void Reason (" + deleteRes.name + "):", null, out deleteReason);
 
-                RR r = StandardDataDb.Provider.DbOrder.ItemVoidFreeModifiers(scope: null, receipt: receipt, rItemParent: r2Act, rItemChildren: rItemsChildrenToRemove,
+                RR r = StandardDataDb.Provider.DbOrder.ItemVoidFreeModifiers(dbScope: null, receipt: receipt, rItemParent: r2Act, rItemChildren: rItemsChildrenToRemove,
                     deleteResult: deleteRes, deleteReasonCommentX: deleteReason,
                     recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                 );
@@ -227,7 +227,7 @@ namespace ePOS.GUI.MainPanels.Order
                         return;
                     descr = strDescr;
                 }
-                RR r = StandardDataDb.Provider.DbOrder.ItemTagModifiers(scope: null, receipt: receipt, rItemParent: r2Act, rItemsChild: frmEdit.ResultChildRItems,
+                RR r = StandardDataDb.Provider.DbOrder.ItemTagModifiers(dbScope: null, receipt: receipt, rItemParent: r2Act, rItemsChild: frmEdit.ResultChildRItems,
                     descriptionXX: descr, recalcOrder: true
                 );
                 if (r.IsNotOk()) SetStatus(r);
@@ -283,7 +283,7 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 RR r = StandardDataDb.Provider.DbOrder.ItemEditModifiers(
-                    scope: null, receipt: receipt, itemToChangeModif: ritemToEdit, modiftempid: resultMdfTemplate, modifactidList: resultModifActList,
+                    dbScope: null, receipt: receipt, itemToChangeModif: ritemToEdit, modiftempid: resultMdfTemplate, modifactidList: resultModifActList,
                     StopStockOutSell: StopStockOutSell3, recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail1
                 );
                 // Only errors are shown. Warnings or info text from the result are dropped.
@@ -442,7 +442,7 @@ namespace ePOS.GUI.MainPanels.Order
                     TouchKeyboardPopup.ShowPopup("Enter COMMENT for Void Reason (" + deleteRes.name + "):", null, out deleteReason);
 
                 //--- final process
-                return StandardDataDb.Provider.DbOrder.VoidRItems(scope: null, receipt: receipt, rItemsToVoid: ritemsToVoid, deleteQty: voidSingleRItemQty,
+                return StandardDataDb.Provider.DbOrder.VoidRItems(dbScope: null, receipt: receipt, rItemsToVoid: ritemsToVoid, deleteQty: voidSingleRItemQty,
                     deleteCodes: deleteRes, deleteReason: deleteReason,
                     recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                 );

@@ -664,7 +664,7 @@ namespace ePOS.GUI.MainPanels.Order
                 if (StandardDataDb.Entities.AppSetts.CustomBarcodeFormatsEnabled)
                 {
                     pluFromBarcode = StandardUtilities.BarcodeHelper.DecodePluWeightPriceBarcode(strBarcode,
-                        StandardDataDb.Entities.AppSetts.CustomBarcodeFormats, ref priceFromBarcode, ref weightFromBarcode);
+                        StandardDataDb.Entities.AppSetts.CustomBarcodeFormats, out priceFromBarcode, out weightFromBarcode);
                 }
 
                 decimal? priceFound = null;

@@ -386,7 +386,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     return;
                 }
                 //
-                customer.RefreshBalance();
+                customer.RefreshBalance(null);
                 MainHelper.PrintLoop_BalanceReceipt(customer, Devices.DeviceManager.MyReceiptPrinter);
             }
             catch (Exception ex) {
@@ -408,7 +408,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                     return;
                 }
                 //
-                customer.RefreshBalance();
+                customer.RefreshBalance(null);
                 DbVars.StartupReceiptType = Receipts.ReceiptType.BalancePayment;
                 DbVars.StartupCustomer = customer;
                 DbVars.StartupGuestsQty = 0;
@@ -905,7 +905,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                 }
                 // Opening by number is permission-checked per table, while opening through a
                 // layout click relies on the layout shown to the user.
-                if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, desk.id.ToString())) {
+                if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, desk.id.ToString(), null, null)) {
                     SetStatus("You are not allowed to access table " + desk.name, true);
                     return;
                 }

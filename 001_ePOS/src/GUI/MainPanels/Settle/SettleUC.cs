@@ -1621,7 +1621,7 @@ namespace ePOS.GUI.MainPanels.Settle
                 if (res && amount != null)
                 {
                     Provider.DbSettle.PrepareRPaymentFields_RAW(fnnr, amount.Value, payment, receipt, rpayment,
-                            ref topaybrutto, ref cashbackbrutto, ref tipbrutto, ref basebrutto, ref totalbrutto);
+                            out topaybrutto, out cashbackbrutto, out tipbrutto, out basebrutto, out totalbrutto);
 
                     if (payment.IsTypeOnAccount && customer != null)
                     {

@@ -149,7 +149,7 @@ namespace ePOS.GUI.MainPanels.Transfer
                             .Where(r => r.id != Guid.Empty)
                             .ToList();
                         DbRestaurant.DeactivateReceipts(
-                            scope: null,
+                            dbScope: null,
                             receipts: receipts_to_release,
                             use_forced_deactivate: true, use_forced_deactivate_receipts: null, use_forced_deactivate_by: null,
                             create_old_receipt_file_data: false);
@@ -258,7 +258,7 @@ namespace ePOS.GUI.MainPanels.Transfer
                                     .Where(r2 => r2.id != Guid.Empty)
                                     .ToList();
                                 DbRestaurant.DeactivateReceipts(
-                                    scope: null,
+                                    dbScope: null,
                                     receipts: receipts_to_release,
                                     use_forced_deactivate: true, use_forced_deactivate_receipts: null, use_forced_deactivate_by: null,
                                     create_old_receipt_file_data: false);
@@ -584,7 +584,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 					// Opening another staff member's existing tab needs either permission for this
 					// function or supervisor approval. The approving user is stored in
 					// AuditTrailExeUser so the transfer's audit trail records who approved it.
-					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Tab_OpenBy_ID, receiptToOpen.id.ToString()))
+					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Tab_OpenBy_ID, receiptToOpen.id.ToString(), null, null))
 					{
 						Users auk;
 						if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
@@ -645,7 +645,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 					}
 				}
 
-				if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, deskToOpen.id.ToString()))
+				if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, deskToOpen.id.ToString(), null, null))
 				{
 					Users auk;
 					if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
