@@ -1,13 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Azure.Messaging.ServiceBus;
+using ePOS;
+using StandardUtilities;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>The program's start: the mode argument picks the window.</summary>
     public class StartTests
     {
         [Fact]
-        public void Placeholder_until_the_start_builds()
+        public void Service_argument_opens_the_service_window_and_no_argument_the_terminal()
         {
-            Assert.True(true);
+            using (Form form = Program.CreateMainWindow(new[] { "service" }))
+            {
+                Assert.IsType<FormService>(form);
+                Assert.True(ArgsHelper.IsMode_Service);
+            }
+            using (Form form = Program.CreateMainWindow(new string[0]))
+            {
+                Assert.IsType<FormMain>(form);
+                Assert.True(ArgsHelper.IsMode_Restaurant);
+            }
+        }
+
+        // ---- Multisite: the service window's handling of a received Service Bus message ----
+
+        private class RecordingReceiver : ServiceBusReceiver
+        {
+            public readonly List<ServiceBusReceivedMessage> Completed = new List<ServiceBusReceivedMessage>();
+
+            public override Task CompleteMessageAsync(ServiceBusReceivedMessage message, CancellationToken cancellationToken = default)
+            {
+                Completed.Add(message);
+                return Task.CompletedTask;
+            }
+        }
+
+        private static ServiceBusReceivedMessage Msg(byte[] body, string contentType, string appver, string sessionId = null, int packTotal = 1, int packNo = 1, bool gzip = false)
+        {
+            var props = new Dictionary<string, object> { ["from"] = "siteB", ["to"] = "all", ["descr"] = "test sync", ["appver"] = appver, ["pack_total"] = packTotal, ["pack_no"] = packNo };
+            if (gzip) props["content-encoding"] = "gzip";
+            return ServiceBusModelFactory.ServiceBusReceivedMessage(body: new BinaryData(body), sessionId: sessionId, contentType: contentType, properties: props, sequenceNumber: 1);
+        }
+
+        private static List<string> Receive(FormService service, RecordingReceiver receiver, ServiceBusReceivedMessage msg)
+        {
+            var handler = typeof(FormService).GetMethod("ServiceBusRecv_ProcessMessageAsync", BindingFlags.Instance | BindingFlags.NonPublic);
+            ((Task)handler.Invoke(service, new object[] { new ProcessMessageEventArgs(msg, receiver, CancellationToken.None) })).Wait();
+            var lbLogs = (ListBox)typeof(FormService).GetField("lbLogs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+            return lbLogs.Items.Cast<object>().Select(i => i.ToString()).ToList();
+        }
+
+        private static byte[] Gzip(string text)
+        {
+            using (var ms = new MemoryStream())
+            {
+                using (var gz = new GZipStream(ms, CompressionMode.Compress))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(text);
+                    gz.Write(bytes, 0, bytes.Length);
+                }
+                return ms.ToArray();
+            }
+        }
+
+        [Fact]
+        public void Multisite_message_checks_content_type_and_version()
+        {
+            using (var service = (FormService)Program.CreateMainWindow(new[] { "service" }))
+            {
+                var receiver = new RecordingReceiver();
+                var wrongType = Msg(Encoding.UTF8.GetBytes("x"), "text/plain", VersionHelper.AppVersionString);
+                var logs = Receive(service, receiver, wrongType);
+                Assert.Contains(logs, l => l.Contains("invalid ContentType 'text/plain'"));
+                Assert.Contains(wrongType, receiver.Completed);
+
+                var oldVersion = Msg(Encoding.UTF8.GetBytes("{\"tablename\":\"sites\"}"), "application/json", VersionHelper.AppVersion.Major == 0 && VersionHelper.AppVersion.Minor == 0 ? "9.9" : "0.0");
+                logs = Receive(service, receiver, oldVersion);
+                Assert.Contains(logs, l => l.Contains("test sync invalid version"));
+
+                var badJson = Msg(Encoding.UTF8.GetBytes("{not json"), "application/json", VersionHelper.AppVersionString);
+                logs = Receive(service, receiver, badJson);
+                Assert.Contains(logs, l => l.Contains("test sync invalid JSON data [message ignored]"));
+            }
+        }
+
+        [Fact]
+        public void Multisite_split_gzip_message_is_joined_from_its_chunks()
+        {
+            using (var service = (FormService)Program.CreateMainWindow(new[] { "service" }))
+            {
+                var receiver = new RecordingReceiver();
+                string sessionId = Guid.NewGuid().ToString();
+                byte[] body = Gzip("{\"tablename\":\"sites\",\"descr\":\"split\"}");
+                int half = body.Length / 2;
+                var first = Msg(body.Take(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 1, gzip: true);
+                var second = Msg(body.Skip(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 2, gzip: true);
+
+                Receive(service, receiver, first);
+                Assert.True(File.Exists(Path.Combine(CacheHelper.GetMultisiteRecvDirPath(sessionId), "1.bin")));
+
+                var logs = Receive(service, receiver, second);
+                Assert.Contains(logs, l => l.Contains("[2/2]: test sync"));
+                Assert.DoesNotContain(logs, l => l.Contains("invalid JSON data from 2 chunks"));
+                Assert.Contains(logs, l => l.Contains("test sync sync receive disabled") || l.Contains("test sync sync disabled for 'sites'") || l.Contains("test sync returned:"));
+            }
         }
     }
 }
