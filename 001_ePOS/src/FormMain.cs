@@ -4,6 +4,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ePOS.GUI.Forms;
+using ePOS.GUI.MainPanels.Admin;
+using ePOS.GUI.MainPanels.Customer;
+using ePOS.GUI.MainPanels.Kitchen;
+using ePOS.GUI.MainPanels.Order;
+using ePOS.GUI.MainPanels.Restaurant;
+using ePOS.GUI.MainPanels.Settle;
+using ePOS.GUI.MainPanels.Split;
+using ePOS.GUI.MainPanels.Transfer;
 using GUIs;
 using GUIs.Manager;
 using StandardDataDb;
@@ -31,27 +39,25 @@ namespace ePOS
 		private Timer timerPing;
 
 		// ----------------------- MAIN PANELS --------------------------------- //
-		// Each main panel is made when first used, one line each, as its panel comes into the build:
-		//   internal RestaurantUC ucRestaurant => field ??= new RestaurantUC();
-		//   internal OrderUC ucOrder => field ??= new OrderUC();
-		//   internal SettleUC ucSettle => field ??= new SettleUC();
-		//   internal SplitUC ucSplit => field ??= new SplitUC();
-		//   internal TransferUC ucTransfer => field ??= new TransferUC();
-		//   internal KdsUC ucKds => field ??= new KdsUC();
-		//   internal OdsUC ucOds => field ??= new OdsUC();
-		//   internal AdminUC ucAdmin => field ??= new AdminUC();
-		// and the mode's first panel in WelcomePanel below.
+		// Each main panel is made when first used.
+		internal RestaurantUC ucRestaurant => field ??= new RestaurantUC();
+		internal OrderUC ucOrder => field ??= new OrderUC();
+		internal SettleUC ucSettle => field ??= new SettleUC();
+		internal SplitUC ucSplit => field ??= new SplitUC();
+		internal TransferUC ucTransfer => field ??= new TransferUC();
+		internal KdsUC ucKds => field ??= new KdsUC();
+		internal OdsUC ucOds => field ??= new OdsUC();
+		internal AdminUC ucAdmin => field ??= new AdminUC();
 
-		/// <summary>The panel each mode starts with (null while that panel is not in the build).</summary>
+		/// <summary>The panel each mode starts with.</summary>
 		private MainUserControl WelcomePanel()
 		{
 			switch (ArgsHelper.ApplicationMode)
 			{
-				// case ArgsHelper.AppMode.kds: return ucKds;
-				// case ArgsHelper.AppMode.ods: return ucOds;
-				// case ArgsHelper.AppMode.admin: case ArgsHelper.AppMode.config: return ucAdmin;
-				// default: return ucRestaurant;
-				default: return null;
+				case ArgsHelper.AppMode.kds: return ucKds;
+				case ArgsHelper.AppMode.ods: return ucOds;
+				case ArgsHelper.AppMode.admin: case ArgsHelper.AppMode.config: return ucAdmin;
+				default: return ucRestaurant;
 			}
 		}
 
@@ -115,8 +121,7 @@ namespace ePOS
 				}
 
 				GuiVars.WelcomeMainPanel = WelcomePanel();
-				if (GuiVars.WelcomeMainPanel != null)
-					ActivateMain(GuiVars.WelcomeMainPanel);
+				ActivateMain(GuiVars.WelcomeMainPanel);
 				timerPing.Start();
 			}
 			catch (Exception ex)

@@ -233,6 +233,7 @@ namespace StandardUtilities{
     public class DebugHelper{
         public static readonly bool IsDebug = false;
         public static bool IsJalbeVio = false;
+        public static bool IsDemusData = false;
         public static bool ForceShowAllTraceMessages = IsDebug;
 
 

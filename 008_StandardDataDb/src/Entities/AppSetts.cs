@@ -67,6 +67,12 @@ namespace StandardDataDb.Entities
             userjob = uj;
             user = u;
         }
+
+        public AppSetts(string sname, Reports r) : this()
+        {
+            name = sname;
+            report = r;
+        }
         #endregion
 
         #region Enums

@@ -15,7 +15,7 @@ namespace StandardDataDb.LoyaltyBoxService
     {
         public Balance[] balances { get; set; }
         public CustomerInfoComponent customerInfo { get; set; }
-        public string errorMessage { get; set; }
+        public ErrorMessageComponent errorMessage { get; set; }
         public string expirationDate { get; set; }
         public string hostMessage { get; set; }
         public IdentificationComponent identification { get; set; }
@@ -27,7 +27,7 @@ namespace StandardDataDb.LoyaltyBoxService
     {
         public Balance[] balances { get; set; }
         public CustomerInfoComponent customerInfo { get; set; }
-        public string errorMessage { get; set; }
+        public ErrorMessageComponent errorMessage { get; set; }
         public string hostMessage { get; set; }
         public IdentificationComponent identification { get; set; }
         public ResponseLineItemComponent[] lineItems { get; set; }
@@ -88,7 +88,8 @@ namespace StandardDataDb.LoyaltyBoxService
     public class EnrollmentResponse
     {
         public CustomerInfoComponent customerInfo { get; set; }
-        public string errorMessage { get; set; }
+        public ErrorMessageComponent errorMessage { get; set; }
+        public IdentificationComponent identification { get; set; }
     }
 
     [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]
@@ -103,7 +104,8 @@ namespace StandardDataDb.LoyaltyBoxService
     public class UpdateClientReponse
     {
         public CustomerInfoComponent customerInfo { get; set; }
-        public string errorMessage { get; set; }
+        public ErrorMessageComponent errorMessage { get; set; }
+        public IdentificationComponent identification { get; set; }
     }
 
     [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]
@@ -280,7 +282,8 @@ namespace StandardDataDb.LoyaltyBoxService
     [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]
     public class CardDetailsResponse
     {
-        public string errorMessage { get; set; }
+        public ErrorMessageComponent errorMessage { get; set; }
+        public IdentificationComponent identification { get; set; }
     }
 
     [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]
@@ -348,6 +351,13 @@ namespace StandardDataDb.LoyaltyBoxService
     public class AccountComponent
     {
         public string accountId { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]
+    public class ErrorMessageComponent
+    {
+        public string briefMessage { get; set; }
+        public string inDepthMessage { get; set; }
     }
 
     [System.Xml.Serialization.XmlType(Namespace = "http://tokenws.netgen.co.za/")]

@@ -57,7 +57,7 @@ namespace ePOS.GUI.Forms
 					// olresponse may be null, so the transaction id and error flag are read
 					// through null-conditionals; the record is saved even when no response came
 					// back.
-					var o = new OutOrders(Receipts.ReceiptOrginType.LOYALTY_BOX, OutOrders.OutOrderStatus.RESPONSE, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Balance Enquiry", ClockHelper.ClockSqlUTC);
+					var o = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Balance Enquiry", ClockHelper.ClockSqlUTC);
 					o.Save();
 					// The await resumes after the service call, and the form may have been closed
 					// meanwhile; touching disposed controls would throw, so every UI step after
@@ -153,7 +153,7 @@ namespace ePOS.GUI.Forms
 						// the call runs do not change what is sent.
 						return ApiLoyaltyBox.EnrolCustomer(ApiUsername, ApiPassword, ApiLocationId, ApiClientId, cardOrPhone, c, receipt, cashregister);
 					});
-					var o = new OutOrders(Receipts.ReceiptOrginType.LOYALTY_BOX, OutOrders.OutOrderStatus.RESPONSE, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Enrol Customer", ClockHelper.ClockSqlUTC);
+					var o = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Enrol Customer", ClockHelper.ClockSqlUTC);
 					o.Save();
 					if (CtrlHelper.IsControlValid(this))
 					{
@@ -248,7 +248,7 @@ namespace ePOS.GUI.Forms
 					return ApiLoyaltyBox.UpdateCustomer(ApiUsername, ApiPassword, ApiLocationId, ApiClientId, cardOrPhone, c, receipt, cashregister);
 				});
 
-				var o = new OutOrders(Receipts.ReceiptOrginType.LOYALTY_BOX, OutOrders.OutOrderStatus.RESPONSE, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Update Customer", ClockHelper.ClockSqlUTC);
+				var o = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Update Customer", ClockHelper.ClockSqlUTC);
 				o.Save();
 
 				if (CtrlHelper.IsControlValid(this))
@@ -313,7 +313,7 @@ namespace ePOS.GUI.Forms
 						return ApiLoyaltyBox.UpdateCard(ApiUsername, ApiPassword, ApiLocationId, ApiClientId, card, deActivated, receipt, cashregister);
 					});
 
-					var o = new OutOrders(Receipts.ReceiptOrginType.LOYALTY_BOX, OutOrders.OutOrderStatus.RESPONSE, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Update Card", ClockHelper.ClockSqlUTC);
+					var o = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, XmlHelper.SerializeToXml(olresponse, true), "GZIP_XML", olresponse?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(olresponse)).SetResponseName("Update Card", ClockHelper.ClockSqlUTC);
 					o.Save();
 
 					if (CtrlHelper.IsControlValid(this))

@@ -144,7 +144,7 @@ namespace ePOS.GUI.Forms
       this.tableLayoutPanel4 = new TableLayoutPanel();
       this.btnOk = new KryptonButton();
       this.btnClose = new KryptonButton();
-      this.errorProvider.BeginInit();
+      ((ISupportInitialize) this.errorProvider).BeginInit();
       this.panelMain.BeginInit();
       this.panelMain.SuspendLayout();
       this.tabControl.BeginInit();
@@ -1414,7 +1414,7 @@ namespace ePOS.GUI.Forms
       this.Name = nameof (LoyaltyBoxMemberForm);
       this.ShowIcon = false;
       this.ShowInTaskbar = false;
-      this.errorProvider.EndInit();
+      ((ISupportInitialize) this.errorProvider).EndInit();
       this.panelMain.EndInit();
       this.panelMain.ResumeLayout(false);
       this.tabControl.EndInit();

@@ -521,7 +521,9 @@ namespace ePOS.GUI.MainPanels
 
             // The discount lines and prices come from the service response. discountAmount is
             // passed separately as the custom amount and is not checked against that response.
-            RR rr = Receipts.UpdateDiscountsFromLoyaltyBox(null, apiResp, receipt.session, customDiscountAmount: discountAmount, toUpdatePrices: true);
+            var orderOut = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, compressStringGZipInBase64: true), "GZIP_XML", rawIdObj: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isExStatusError: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp)).SetResponseName("Redeem");
+            orderOut.Save();
+            RR rr = StandardDataDb.Provider.DbLoyaltyBox.ApplyDiscount(null, receipt, orderOut, apiResp);
 
             return rr;
         }

@@ -171,14 +171,14 @@ namespace ePOS.GUI.MainPanels
 				// Each pass builds a new modal ProgressForm whose Load handler makes the call and
 				// closes the form, so the dialog blocks until the submission returns; the loop
 				// repeats only while the response is an error and the user chose to retry.
-				LoyaltyBoxResponse apiResp = null; bool retry = false;
+				SaleResponse apiResp = null; bool retry = false;
 				do
 				{
 					ProgressForm form = new ProgressForm(true);
 					form.Load += (_, __) =>
 					{
 						form.SetProgress("Loyalty Box purchase submission...");
-						apiResp = DbLoyaltyBox.SubmitPurchaseAndApplyVoucher(null, receipt, AppSetts.LoyaltyBox_Username, AppSetts.LoyaltyBox_Password, AppSetts.LoyaltyBox_LocationId, AppSetts.LoyaltyBox_ClientId);
+						apiResp = CaptureSale(receipt).Result;
 						form.Close();
 					};
 					GUIsHelper.ShowDialogFormMainAndDispose(form);
@@ -209,12 +209,12 @@ namespace ePOS.GUI.MainPanels
 
 				foreach (Receipts receipt in receipts.Where(r => r.lb_foundbyvalue.IsNotNOE() && r.ly_member_outorder != null && r.ly_redeem_outorder == null))
 				{
-					LoyaltyBoxResponse apiResp = null;
+					LineItemRedemptionResponse apiResp = null;
 					ProgressForm pformGet = new ProgressForm(false);
 					pformGet.Load += (_, __) =>
 					{
 						pformGet.SetProgress("Loyalty Box order " + receipt.TabTagTableNrInfo + " get discount...");
-						apiResp = DbLoyaltyBox.GetBalanceAsync(null, receipt, AppSetts.LoyaltyBox_Username, AppSetts.LoyaltyBox_Password, AppSetts.LoyaltyBox_ClientId);
+						apiResp = GetDiscounts(receipt).Result;
 						pformGet.Close();
 					};
 					GUIsHelper.ShowDialogFormMainAndDispose(pformGet);
@@ -233,7 +233,7 @@ namespace ePOS.GUI.MainPanels
 					pformApply.Load += (_, __) =>
 					{
 						pformApply.SetProgress("Applying Loyalty Box discount to order...");
-						RR rr_applyDiscountIfAllowed = DbLoyaltyBox.ApplyDiscountIfAllowed(null, receipt, AppSetts.LoyaltyBox_Username, AppSetts.LoyaltyBox_Password, AppSetts.LoyaltyBox_LocationId, AppSetts.LoyaltyBox_ClientId);
+						RR rr_applyDiscountIfAllowed = ApplyDiscounts(receipt, discountAmount).Result;
 						if (rr_applyDiscountIfAllowed.GetText().IsNotNOE()) GuiVars.SetActiveStatus(rr_applyDiscountIfAllowed);
 
 						pformApply.Close();
@@ -265,7 +265,9 @@ namespace ePOS.GUI.MainPanels
 					pform.Load += (_, __) =>
 					{
 						pform.SetProgress($"Loyalty Box redeem {payAmount:0.##} points...");
-						apiResp = DbLoyaltyBox.RedeemPointsPaymentAsync(null, receipt, rpayment, AppSetts.LoyaltyBox_Username, AppSetts.LoyaltyBox_Password, AppSetts.LoyaltyBox_LocationId, AppSetts.LoyaltyBox_ClientId, out apiRespOutPayment);
+						apiResp = DataDb.Api.ApiLoyaltyBox.RedeemPoints(AppSetts.LoyaltyBox_Username, AppSetts.LoyaltyBox_Password, AppSetts.LoyaltyBox_LocationId, AppSetts.LoyaltyBox_ClientId, receipt.lb_foundbyvalue, receipt, payAmount, DbVars.cashregister);
+						apiRespOutPayment = new OutPayments(OutPayments.OutPaymentType.LoyaltyBox, OutPayments.OutPaymentStatus.Finished, receipt, rpayment, XmlHelper.SerializeToXml(apiResp, true), "GZIP_XML", apiResp?.identification?.GetTransactionId(receipt), LoyaltyBoxHelper.IsError(apiResp)).SetResponseName("Redeem Points", ClockHelper.ClockSqlUTC);
+						apiRespOutPayment.Save();
 						pform.Close();
 					};
 					GUIsHelper.ShowDialogFormMainAndDispose(pform);

@@ -32,7 +32,10 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
         public override ToolStripMenuItem CmsMenuItem_Export => layout.ItemExport;
         public override string SecProfileAppSettsName => "secpro_bo_customers";
 
-        public override bool Activate() => TemplateBeginReloadEnd(false);
+        /// <summary>Popups that need the latest balances reload the list each time they open.</summary>
+        public bool ForceReloadOnActivate { get; set; }
+
+        public override bool Activate() => TemplateBeginReloadEnd(ForceReloadOnActivate);
         public override bool Reload() => TemplateBeginReloadEnd(true);
 
         protected override bool TemplateReloadMainlist(bool forceReload)

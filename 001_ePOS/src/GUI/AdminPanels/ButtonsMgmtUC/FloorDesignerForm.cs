@@ -979,7 +979,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 {
                     if ((int)fbutton.FunctionNumber == 501) // Article
                     {
-                        var a = EntityHelper.EntityPopup(null, new ArticlesMgmtUC.ArticlesUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Articles;
+                        var a = EntityPopup<Articles>.Popup(null, new ArticlesMgmtUC.ArticlesUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Articles;
                         if (a != null)
                         {
                             // The chosen record's id is stored back as text, the format the quick
@@ -994,7 +994,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     }
                     else if ((int)fbutton.FunctionNumber == 90011) // Login
                     {
-                        var u = EntityHelper.EntityPopup(null, new SystemMgmtUC.UsersUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Users;
+                        var u = EntityPopup<Users>.Popup(null, new SystemMgmtUC.UsersUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Users;
                         if (u != null)
                         {
                             fbutton.FunctionArg1 = u.id.ToString();
@@ -1005,7 +1005,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     }
                     else if ((int)fbutton.FunctionNumber == 15000) // Table
                     {
-                        var d = EntityHelper.EntityPopup(null, new RestaurantMgmtUC.DesksUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Desks;
+                        var d = EntityPopup<Desks>.Popup(null, new RestaurantMgmtUC.DesksUC(), fbutton.FunctionArg1, false, true, true, false, true, false, false, null, true, null, true, false) as Desks;
                         if (d != null)
                         {
                             fbutton.FunctionArg1 = d.id.ToString();

@@ -39,8 +39,8 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 m.pricelvl = null;
                 m.displaygroup = null;
                 m.linkmenucat = null;
-                m.linkmodeEnum = MenuItems.LinkMode.None;
-                m.fnnrEnum = FnNumbers.None;
+                m.linkmodeEnum = MenuItems.LinkMode.GoTo;
+                m.fnnrEnum = FnNumbers.NotSet;
                 m.fnarg1 = null;
                 m.fnarg2 = null;
                 m.fnarg3 = null;
@@ -65,7 +65,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 if (tabCtrl.SelectedPage == tpageItem)
                 {
                     var a = cbArticle.Tag as Articles;
-                    m.fnnrEnum = FnNumbers.Artikl_01;
+                    m.fnnrEnum = FnNumbers.Item_Buy_ID;
                     m.article = a;
                     // A disabled price or quantity box means "take it from the article" and is
                     // stored as null, not as the box's leftover value.
@@ -85,7 +85,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 else if (tabCtrl.SelectedPage == tpageCategory)
                 {
                     var a = cbCategory.Tag as MenuCategories;
-                    m.fnnrEnum = FnNumbers.LinkSme_01;
+                    m.fnnrEnum = FnNumbers.NotSet;
                     m.linkmenucat = a;
 
                     // If neither link-mode radio is checked the mode falls back to None, the same
@@ -95,12 +95,12 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     else if (rbLinkModeComboPopups.Checked)
                         m.linkmodeEnum = MenuItems.LinkMode.ComboPopups;
                     else
-                        m.linkmodeEnum = MenuItems.LinkMode.None;
+                        m.linkmodeEnum = MenuItems.LinkMode.GoTo;
                 }
                 else if (tabCtrl.SelectedPage == tpageItemAsModif)
                 {
                     var a = cbArticleModif.Tag as Articles;
-                    m.fnnrEnum = FnNumbers.ArtiklAsModif_01;
+                    m.fnnrEnum = FnNumbers.FreeModif_MenuItem_Buy_ID;
                     m.article = a;
                     m.price_brutto = !tbModifPriceBrutto.Enabled ? null : tbModifPriceBrutto.Decimal;
                     m.qty = !tbModifQty.Enabled ? null : tbModifQty.Decimal;
@@ -114,13 +114,13 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 else if (tabCtrl.SelectedPage == tpageLabel)
                 {
                     var a = cbLabel.Tag as Articles;
-                    m.fnnrEnum = FnNumbers.Label_01;
+                    m.fnnrEnum = FnNumbers.Label_ID;
                     m.article = a;
                 }
                 else if (tabCtrl.SelectedPage == tpageKitchenNote)
                 {
                     var a = cbKitchenNote.Tag as Articles;
-                    m.fnnrEnum = FnNumbers.KptNote_01;
+                    m.fnnrEnum = FnNumbers.Kitchen_Note_ID;
                     m.article = a;
                 }
                 else if (tabCtrl.SelectedPage == tpageSurcharge)
@@ -128,7 +128,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     var a = cbSurcharge.Tag as Articles;
                     // The radio picks between two function numbers; the surcharge kind is kept in
                     // fnnr, not in a separate field.
-                    m.fnnrEnum = rbScPercentage.Checked ? FnNumbers.SurchPerc_01 : FnNumbers.SurchValue_01;
+                    m.fnnrEnum = rbScPercentage.Checked ? FnNumbers.Surcharge_Percentage : FnNumbers.Surcharge_Amount;
                     // Values are written with the invariant culture so a stored "12.5" reads back
                     // the same on a machine that uses a comma as decimal separator. An empty box
                     // gives null rather than "0".
@@ -218,7 +218,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 // always reflects the current controls without touching the entity being edited.
                 // FunctionNumber is forced to LinkSme_01 after construction, overriding the value
                 // GetFields chose for the tab.
-                btnPreview = new FunctionButton(m, null, m.article != null, null) { FunctionNumber = FnNumbers.LinkSme_01, EditMode = true, Dock = DockStyle.Fill };
+                btnPreview = new FunctionButton(m, null, m.article != null, null) { FunctionNumber = FnNumbers.NotSet, EditMode = true, Dock = DockStyle.Fill };
                 // The old preview button is disposed before the new one is added; every text,
                 // colour and entity change rebuilds it, so without this the panel would collect
                 // stale buttons and leak their handles.
@@ -294,7 +294,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             {
                 // A cancelled popup returns null, so the current entity is kept instead of being
                 // cleared; clearing is done only by the clear button.
-                var a = (EntityPopup<Articles>.Popup(null, new ArticlesMgmtUC.ArticlesUC(), cbArticle.Tag, withButtonNew: false) as Articles
+                var a = (EntityPopup<Articles>.Popup(null, new ArticlesMgmtUC.ArticlesUC(), cbArticle.Tag, crudButtonsPanelVisible: false) as Articles
                         ?? (cbArticle.Tag as Articles));
                 cbArticle.SetEntity(a);
                 ArticleCategoryHasChanged();
@@ -322,7 +322,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             try
             {
-                var a = (EntityPopup<ModifTemplates>.Popup(null, new ButtonsMgmtUC.ModifTemplatesUC(), cbModifTemp.Tag, withButtonNew: false) as StandardDataDb.Entities.ModifTemplates
+                var a = (EntityPopup<ModifTemplates>.Popup(null, new ButtonsMgmtUC.ModifTemplatesUC(), cbModifTemp.Tag, crudButtonsPanelVisible: false) as StandardDataDb.Entities.ModifTemplates
                         ?? (cbModifTemp.Tag as StandardDataDb.Entities.ModifTemplates));
                 cbModifTemp.SetEntity(a);
                 ArticleCategoryHasChanged();
@@ -428,7 +428,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             try
             {
-                var a = (EntityPopup<Articles>.Popup(null, new RestaurantMgmtUC.LabelsUC(), cbLabel.Tag, withButtonNew: false) as Articles
+                var a = (EntityPopup<Articles>.Popup(null, new RestaurantMgmtUC.LabelsUC(), cbLabel.Tag, crudButtonsPanelVisible: false) as Articles
                         ?? (cbLabel.Tag as Articles));
                 cbLabel.SetEntity(a);
                 ArticleCategoryHasChanged();
@@ -461,7 +461,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             try
             {
-                var a = (EntityPopup<Articles>.Popup(null, new RestaurantMgmtUC.KitchenNotesUC(), cbKitchenNote.Tag, withButtonNew: false) as Articles
+                var a = (EntityPopup<Articles>.Popup(null, new RestaurantMgmtUC.KitchenNotesUC(), cbKitchenNote.Tag, crudButtonsPanelVisible: false) as Articles
                         ?? (cbKitchenNote.Tag as Articles));
                 cbKitchenNote.SetEntity(a);
                 ArticleCategoryHasChanged();
@@ -494,7 +494,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             try
             {
-                var a = (EntityPopup<Articles>.Popup(null, new ArticlesMgmtUC.ArticlesUC(), cbSurcharge.Tag, withButtonNew: false) as Articles
+                var a = (EntityPopup<Articles>.Popup(null, new ArticlesMgmtUC.ArticlesUC(), cbSurcharge.Tag, crudButtonsPanelVisible: false) as Articles
                         ?? (cbSurcharge.Tag as Articles));
                 cbSurcharge.SetEntity(a);
                 ArticleCategoryHasChanged();
@@ -580,7 +580,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(ModifItemForm));
+                TraceHelper.Ex(ex, typeof(MenuItemForm));
             }
         }
 
@@ -593,13 +593,13 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         {
             try
             {
-                var a = (EntityPopup<DisplayGroups>.Popup(null, new RestaurantMgmtUC.DisplayGroupsUC(), cbDisplayGroup.Tag, withButtonNew: false) as DisplayGroups
+                var a = (EntityPopup<DisplayGroups>.Popup(null, new RestaurantMgmtUC.DisplayGroupsUC(), cbDisplayGroup.Tag, crudButtonsPanelVisible: false) as DisplayGroups
                         ?? (cbDisplayGroup.Tag as DisplayGroups));
                 cbDisplayGroup.SetEntity(a);
             }
             catch (Exception ex)
             {
-                TraceHelper.Ex(ex, typeof(ModifItemForm));
+                TraceHelper.Ex(ex, typeof(MenuItemForm));
             }
         }
 

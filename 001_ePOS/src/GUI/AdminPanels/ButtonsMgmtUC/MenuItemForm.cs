@@ -188,7 +188,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			}
 			Text = string.Format("{0} {1}", Mode, MenuItem.name);
 			//MenuItem bContent:
-			tpageCategory.Visible = MenuItem.MenuType == Menus.MenuType.Normal;
+			tpageCategory.Visible = MenuItem.MenuType == Menus.MenuType.ItemsMiddle;
 			bActive.Checked = MenuItem.isactive;
 			if (MenuItem.linkmenucat != null)
 			{
@@ -211,7 +211,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			{
 				// The page is chosen from the link first and then from the function number; a
 				// linked category wins over any function number the item also carries.
-				if (MenuItem.fnnrEnum == FnNumbers.StoresItemsToKitchen)
+				if (MenuItem.fnnrEnum == FnNumbers.FreeModif_MenuItem_Buy_ID)
 				{
 					tabCtrl.SelectedPage = tpageItemAsModif;
 					bModifPrintKitchen.CheckState = CtrlHelper.BoolN2CheckState(MenuItem.iskitchenprint);
@@ -234,8 +234,8 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 					// && binds tighter than ||, so this reads as (article set and StartArticleNow)
 					// or (new form on a Normal menu); a new button therefore starts on the article
 					// tab whatever its function number.
-					if (MenuItem.article != null && MenuItem.fnnrEnum == FnNumbers.StartArticleNow ||
-						GlobalUserControl.IsFormModeNew(Mode) && MenuItem.MenuType == Menus.MenuType.Normal)
+					if (MenuItem.article != null && MenuItem.fnnrEnum == FnNumbers.Item_Buy_ID ||
+						GlobalUserControl.IsFormModeNew(Mode) && MenuItem.MenuType == Menus.MenuType.ItemsMiddle)
 					{
 						tabCtrl.SelectedPage = tpageItem;
 						if (MenuItem.PriceOverrideBrutto != null)
@@ -257,29 +257,29 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 					}
 					else
 					{
-						if (MenuItem.fnnrEnum == FnNumbers.StoreItemToDisplay)
+						if (MenuItem.fnnrEnum == FnNumbers.Label_ID)
 						{
 							tabCtrl.SelectedPage = tpageLabel;
 							cbLabel.SetEntity(MenuItem.article);
 						}
 						else
 						{
-							if (MenuItem.fnnrEnum == FnNumbers.StoreKitchenNote)
+							if (MenuItem.fnnrEnum == FnNumbers.Kitchen_Note_ID)
 							{
 								tabCtrl.SelectedPage = tpageKitchenNote;
 								cbKitchenNote.SetEntity(MenuItem.article);
 							}
 							else
 							{
-								if (MenuItem.fnnrEnum == FnNumbers.AddSurchargeFix || MenuItem.fnnrEnum == FnNumbers.AddSurchargePer)
+								if (MenuItem.fnnrEnum == FnNumbers.Surcharge_Amount || MenuItem.fnnrEnum == FnNumbers.Surcharge_Percentage)
 								{
 									tabCtrl.SelectedPage = tpageSurcharge;
 									cbSurcharge.SetEntity(MenuItem.article);
 									// Only one of the two radio buttons is checked, because this
 									// branch is reached only for AddSurchargeFix or
 									// AddSurchargePer.
-									rbScAmount.Checked = MenuItem.fnnrEnum == FnNumbers.AddSurchargeFix;
-									rbScPercentage.Checked = MenuItem.fnnrEnum == FnNumbers.AddSurchargePer;
+									rbScAmount.Checked = MenuItem.fnnrEnum == FnNumbers.Surcharge_Amount;
+									rbScPercentage.Checked = MenuItem.fnnrEnum == FnNumbers.Surcharge_Percentage;
 									// The surcharge value, minimum and maximum come from
 									// fnarg1..fnarg3 read as invariant-culture decimals, so a "."
 									// separator is expected whatever the UI culture; text that

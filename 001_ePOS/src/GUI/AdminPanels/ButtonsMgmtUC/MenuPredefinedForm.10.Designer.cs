@@ -40,7 +40,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton154.FunctionArg1 = "6a6d6039-e70f-406c-bede-f7859c7c3fac";
             this.functionButton154.FunctionArg2 = "";
             this.functionButton154.FunctionArg3 = "";
-            this.functionButton154.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedChange;
+            this.functionButton154.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton154.FunctionYesOrNo = false;
             this.functionButton154.ImageName = "home_white32.png";
             this.functionButton154.LastArticleIsStock = default;
@@ -89,7 +89,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton243.FunctionArg1 = "";
             this.functionButton243.FunctionArg2 = "";
             this.functionButton243.FunctionArg3 = "";
-            this.functionButton243.FunctionNumber = StandardUtilities.FnNumbers.Gratuity;
+            this.functionButton243.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Tip_Predefined;
             this.functionButton243.FunctionYesOrNo = false;
             this.functionButton243.ImageName = "gift_white32.png";
             this.functionButton243.LastArticleIsStock = default;
@@ -138,7 +138,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton139.FunctionArg1 = "";
             this.functionButton139.FunctionArg2 = "";
             this.functionButton139.FunctionArg3 = "";
-            this.functionButton139.FunctionNumber = StandardUtilities.FnNumbers.SurchargeClear;
+            this.functionButton139.FunctionNumber = StandardUtilities.FnNumbers.Surcharge_ClearAll;
             this.functionButton139.FunctionYesOrNo = false;
             this.functionButton139.ImageName = "payments_white32.png";
             this.functionButton139.LastArticleIsStock = default;
@@ -187,7 +187,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton255.FunctionArg1 = "";
             this.functionButton255.FunctionArg2 = "";
             this.functionButton255.FunctionArg3 = "";
-            this.functionButton255.FunctionNumber = StandardUtilities.FnNumbers.DevicesSetup;
+            this.functionButton255.FunctionNumber = StandardUtilities.FnNumbers.Order_GuestCheckPrint;
             this.functionButton255.FunctionYesOrNo = false;
             this.functionButton255.ImageName = "devices_white32.png";
             this.functionButton255.LastArticleIsStock = default;
@@ -274,7 +274,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton177.FunctionArg1 = default;
             this.functionButton177.FunctionArg2 = default;
             this.functionButton177.FunctionArg3 = default;
-            this.functionButton177.FunctionNumber = StandardUtilities.FnNumbers.RecallMSG;
+            this.functionButton177.FunctionNumber = StandardUtilities.FnNumbers.KDS_Recall_Last_Ticket;
             this.functionButton177.FunctionYesOrNo = false;
             this.functionButton177.ImageName = "up_white32.png";
             this.functionButton177.LastArticleIsStock = default;
@@ -324,7 +324,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.btnSplitEvenly.FunctionArg1 = default;
             this.btnSplitEvenly.FunctionArg2 = default;
             this.btnSplitEvenly.FunctionArg3 = default;
-            this.btnSplitEvenly.FunctionNumber = StandardUtilities.FnNumbers.CheckMSG;
+            this.btnSplitEvenly.FunctionNumber = StandardUtilities.FnNumbers.KDS_Recall_Tickets;
             this.btnSplitEvenly.FunctionYesOrNo = false;
             this.btnSplitEvenly.ImageName = "modifiers_white32.png";
             this.btnSplitEvenly.LastArticleIsStock = default;
@@ -374,7 +374,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton66.FunctionArg1 = default;
             this.functionButton66.FunctionArg2 = default;
             this.functionButton66.FunctionArg3 = default;
-            this.functionButton66.FunctionNumber = StandardUtilities.FnNumbers.DownMSG;
+            this.functionButton66.FunctionNumber = StandardUtilities.FnNumbers.KDS_Bump_Ticket;
             this.functionButton66.FunctionYesOrNo = false;
             this.functionButton66.ImageName = "down_white32.png";
             this.functionButton66.LastArticleIsStock = default;
@@ -424,7 +424,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton78.FunctionArg1 = default;
             this.functionButton78.FunctionArg2 = default;
             this.functionButton78.FunctionArg3 = default;
-            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.ExitMSG;
+            this.functionButton78.FunctionNumber = StandardUtilities.FnNumbers.Exit_Application;
             this.functionButton78.FunctionYesOrNo = false;
             this.functionButton78.ImageName = "exit_white32.png";
             this.functionButton78.LastArticleIsStock = default;
@@ -473,7 +473,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton79.FunctionArg1 = default;
             this.functionButton79.FunctionArg2 = default;
             this.functionButton79.FunctionArg3 = default;
-            this.functionButton79.FunctionNumber = StandardUtilities.FnNumbers.LoginStatusMSG;
+            this.functionButton79.FunctionNumber = StandardUtilities.FnNumbers.Minimize_Application;
             this.functionButton79.FunctionYesOrNo = false;
             this.functionButton79.ImageName = "down_white32.png";
             this.functionButton79.LastArticleIsStock = default;
@@ -522,7 +522,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton76.FunctionArg1 = default;
             this.functionButton76.FunctionArg2 = default;
             this.functionButton76.FunctionArg3 = default;
-            this.functionButton76.FunctionNumber = StandardUtilities.FnNumbers.UserLoginMSG;
+            this.functionButton76.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin;
             this.functionButton76.FunctionYesOrNo = false;
             this.functionButton76.ImageName = "user_white32.png";
             this.functionButton76.LastArticleIsStock = default;

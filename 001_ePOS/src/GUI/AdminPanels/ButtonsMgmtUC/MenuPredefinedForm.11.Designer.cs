@@ -34,7 +34,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionNumber=StandardUtilities.FnNumbers.SHOWSYSTEMSETTINGS;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionNumber=StandardUtilities.FnNumbers.Miscellaneous_Popup;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).FunctionYesOrNo=false;
 			this.functionButton33.ImageName="gears_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton33)).LastArticleIsStock=false;
@@ -85,7 +85,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionNumber=StandardUtilities.FnNumbers.BackToPosTerminal;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionNumber=StandardUtilities.FnNumbers.GoTo_Restaurant;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).FunctionYesOrNo=false;
 			this.functionButton178.ImageName="home_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton178)).LastArticleIsStock=false;
@@ -137,7 +137,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionNumber=StandardUtilities.FnNumbers.SCREENSETTINGS;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionNumber=StandardUtilities.FnNumbers.KDS_Settings;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).FunctionYesOrNo=false;
 			this.functionButton179.ImageName="gears_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton179)).LastArticleIsStock=false;
@@ -189,7 +189,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionNumber=StandardUtilities.FnNumbers.ShiftForm;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionNumber=StandardUtilities.FnNumbers.KDS_SetItem_Cooking;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).FunctionYesOrNo=false;
 			this.functionButton131.ImageName="clockin_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton131)).LastArticleIsStock=false;
@@ -240,7 +240,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionArg1="ALL";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionNumber=StandardUtilities.FnNumbers.ControlShifts;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionNumber=StandardUtilities.FnNumbers.KDS_SetItem_Prepared;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).FunctionYesOrNo=false;
 			this.functionButton180.ImageName="check_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton180)).LastArticleIsStock=false;
@@ -291,7 +291,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionArg1="";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionArg2="";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionArg3="";
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionNumber=StandardUtilities.FnNumbers.AnakCusInOut;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionNumber=StandardUtilities.FnNumbers.KDS_SetItem_RecallToSent;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).FunctionYesOrNo=false;
 			this.functionButton181.ImageName="right_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton181)).LastArticleIsStock=false;
@@ -342,7 +342,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionArg1="";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionArg2="";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionArg3="";
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionNumber=StandardUtilities.FnNumbers.EmployeeInOut;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionNumber=StandardUtilities.FnNumbers.KDS_SetItem_RecallToCooking;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).FunctionYesOrNo=false;
 			this.functionButton182.ImageName="clockin_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton182)).LastArticleIsStock=false;
@@ -461,7 +461,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionNumber=StandardUtilities.FnNumbers.LabelForm;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionNumber=StandardUtilities.FnNumbers.GoTo_Admin_Labels;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).FunctionYesOrNo=false;
 			this.functionButton256.ImageName="tag_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton256)).LastArticleIsStock=false;
@@ -512,7 +512,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionNumber=StandardUtilities.FnNumbers.PriceLevelArticles;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionNumber=StandardUtilities.FnNumbers.GoTo_Admin_Cashups;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).FunctionYesOrNo=false;
 			this.functionButton149.ImageName="currencies_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton149)).LastArticleIsStock=false;
@@ -563,7 +563,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionArg1=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionArg2=null;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionArg3=null;
-			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionNumber=StandardUtilities.FnNumbers.ReportForm;
+			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionNumber=StandardUtilities.FnNumbers.GoTo_Admin_Reports;
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).FunctionYesOrNo=false;
 			this.functionButton106.ImageName="reports_white32.png";
 			((GUIs.Raw.FunctionButtonRaw)(this.functionButton106)).LastArticleIsStock=false;

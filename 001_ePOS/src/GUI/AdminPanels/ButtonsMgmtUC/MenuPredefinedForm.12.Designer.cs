@@ -47,7 +47,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton73.FunctionArg1 = null;
             functionButton73.FunctionArg2 = null;
             functionButton73.FunctionArg3 = null;
-            functionButton73.FunctionNumber = StandardUtilities.FnNumbers.MF_F_Baskets;
+            functionButton73.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Items;
             functionButton73.FunctionYesOrNo = false;
             functionButton73.ImageName = "basket_white32.png";
             functionButton73.LastArticleIsStock = false;
@@ -98,7 +98,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton74.FunctionArg1 = null;
             functionButton74.FunctionArg2 = null;
             functionButton74.FunctionArg3 = null;
-            functionButton74.FunctionNumber = StandardUtilities.FnNumbers.MF_F_Stock_Prices;
+            functionButton74.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Menus_All;
             functionButton74.FunctionYesOrNo = false;
             functionButton74.ImageName = "tag_white32.png";
             functionButton74.LastArticleIsStock = false;
@@ -149,7 +149,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton65.FunctionArg1 = null;
             functionButton65.FunctionArg2 = null;
             functionButton65.FunctionArg3 = null;
-            functionButton65.FunctionNumber = StandardUtilities.FnNumbers.MF_F_ArticleGroups;
+            functionButton65.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Groups;
             functionButton65.FunctionYesOrNo = false;
             functionButton65.ImageName = "shapes_white32.png";
             functionButton65.LastArticleIsStock = false;
@@ -200,7 +200,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton82.FunctionArg1 = null;
             functionButton82.FunctionArg2 = null;
             functionButton82.FunctionArg3 = null;
-            functionButton82.FunctionNumber = StandardUtilities.FnNumbers.MF_F_Customers;
+            functionButton82.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Customers;
             functionButton82.FunctionYesOrNo = false;
             functionButton82.ImageName = "users_white32.png";
             functionButton82.LastArticleIsStock = false;
@@ -251,7 +251,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton111.FunctionArg1 = null;
             functionButton111.FunctionArg2 = null;
             functionButton111.FunctionArg3 = null;
-            functionButton111.FunctionNumber = StandardUtilities.FnNumbers.MF_F_Images;
+            functionButton111.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Images;
             functionButton111.FunctionYesOrNo = false;
             functionButton111.ImageName = "camera_white32.png";
             functionButton111.LastArticleIsStock = false;
@@ -302,7 +302,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton109.FunctionArg1 = null;
             functionButton109.FunctionArg2 = null;
             functionButton109.FunctionArg3 = null;
-            functionButton109.FunctionNumber = StandardUtilities.FnNumbers.MF_F_ImageSearch;
+            functionButton109.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_AuditTrail;
             functionButton109.FunctionYesOrNo = false;
             functionButton109.ImageName = "search_white32.png";
             functionButton109.LastArticleIsStock = false;
@@ -353,7 +353,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton108.FunctionArg1 = null;
             functionButton108.FunctionArg2 = null;
             functionButton108.FunctionArg3 = null;
-            functionButton108.FunctionNumber = StandardUtilities.FnNumbers.MF_F_ImageCustomers;
+            functionButton108.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_UserSessions;
             functionButton108.FunctionYesOrNo = false;
             functionButton108.ImageName = "users_white32.png";
             functionButton108.LastArticleIsStock = false;
@@ -404,7 +404,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton135.FunctionArg1 = null;
             functionButton135.FunctionArg2 = null;
             functionButton135.FunctionArg3 = null;
-            functionButton135.FunctionNumber = StandardUtilities.FnNumbers.MF_F_PersonnelImages;
+            functionButton135.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Clockins;
             functionButton135.FunctionYesOrNo = false;
             functionButton135.ImageName = "clockin_white32.png";
             functionButton135.LastArticleIsStock = false;
@@ -455,7 +455,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton137.FunctionArg1 = null;
             functionButton137.FunctionArg2 = null;
             functionButton137.FunctionArg3 = null;
-            functionButton137.FunctionNumber = StandardUtilities.FnNumbers.MF_F_HomeImages;
+            functionButton137.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Eods;
             functionButton137.FunctionYesOrNo = false;
             functionButton137.ImageName = "home_white32.png";
             functionButton137.LastArticleIsStock = false;
@@ -506,7 +506,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton112.FunctionArg1 = null;
             functionButton112.FunctionArg2 = null;
             functionButton112.FunctionArg3 = null;
-            functionButton112.FunctionNumber = StandardUtilities.FnNumbers.MF_F_StockBaskets;
+            functionButton112.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Departments;
             functionButton112.FunctionYesOrNo = false;
             functionButton112.ImageName = "basket_white32.png";
             functionButton112.LastArticleIsStock = false;

@@ -41,7 +41,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton197.FunctionArg1 = null;
             this.functionButton197.FunctionArg2 = null;
             this.functionButton197.FunctionArg3 = null;
-            this.functionButton197.FunctionNumber = StandardUtilities.FnNumbers.SendTraceFiles;
+            this.functionButton197.FunctionNumber = StandardUtilities.FnNumbers.Trace_SendFiles;
             this.functionButton197.FunctionYesOrNo = false;
             this.functionButton197.ImageName = "left_white32.png";
             this.functionButton197.LastArticleIsStock = false;
@@ -92,7 +92,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton192.FunctionArg1 = null;
             this.functionButton192.FunctionArg2 = null;
             this.functionButton192.FunctionArg3 = null;
-            this.functionButton192.FunctionNumber = StandardUtilities.FnNumbers.DeviceProfiles;
+            this.functionButton192.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_DevProfiles;
             this.functionButton192.FunctionYesOrNo = false;
             this.functionButton192.ImageName = "expand_white32.png";
             this.functionButton192.LastArticleIsStock = false;
@@ -142,7 +142,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton12.FunctionArg1 = null;
             this.functionButton12.FunctionArg2 = null;
             this.functionButton12.FunctionArg3 = null;
-            this.functionButton12.FunctionNumber = StandardUtilities.FnNumbers.Documents;
+            this.functionButton12.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Recipes;
             this.functionButton12.FunctionYesOrNo = false;
             this.functionButton12.ImageName = "document_white32.png";
             this.functionButton12.LastArticleIsStock = false;
@@ -193,7 +193,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton67.FunctionArg1 = null;
             this.functionButton67.FunctionArg2 = null;
             this.functionButton67.FunctionArg3 = null;
-            this.functionButton67.FunctionNumber = StandardUtilities.FnNumbers.Favorites;
+            this.functionButton67.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Menus;
             this.functionButton67.FunctionYesOrNo = false;
             this.functionButton67.ImageName = "star_white32.png";
             this.functionButton67.LastArticleIsStock = false;
@@ -244,7 +244,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton75.FunctionArg1 = null;
             this.functionButton75.FunctionArg2 = null;
             this.functionButton75.FunctionArg3 = null;
-            this.functionButton75.FunctionNumber = StandardUtilities.FnNumbers.Modifiers;
+            this.functionButton75.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Modifiers;
             this.functionButton75.FunctionYesOrNo = false;
             this.functionButton75.ImageName = "modifiers_white32.png";
             this.functionButton75.LastArticleIsStock = false;
@@ -295,7 +295,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton238.FunctionArg1 = null;
             this.functionButton238.FunctionArg2 = null;
             this.functionButton238.FunctionArg3 = null;
-            this.functionButton238.FunctionNumber = StandardUtilities.FnNumbers.Companies;
+            this.functionButton238.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_Companies;
             this.functionButton238.FunctionYesOrNo = false;
             this.functionButton238.ImageName = "bank_white32.png";
             this.functionButton238.LastArticleIsStock = false;
@@ -346,7 +346,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton175.FunctionArg1 = null;
             this.functionButton175.FunctionArg2 = null;
             this.functionButton175.FunctionArg3 = null;
-            this.functionButton175.FunctionNumber = StandardUtilities.FnNumbers.ModifierGroups;
+            this.functionButton175.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_DisplayGroups;
             this.functionButton175.FunctionYesOrNo = false;
             this.functionButton175.ImageName = "modifiers_white32.png";
             this.functionButton175.LastArticleIsStock = false;
@@ -397,7 +397,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton102.FunctionArg1 = null;
             this.functionButton102.FunctionArg2 = null;
             this.functionButton102.FunctionArg3 = null;
-            this.functionButton102.FunctionNumber = StandardUtilities.FnNumbers.EmailSettings;
+            this.functionButton102.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_KitchenNotes;
             this.functionButton102.FunctionYesOrNo = false;
             this.functionButton102.ImageName = "mail_white32.png";
             this.functionButton102.LastArticleIsStock = false;
@@ -448,7 +448,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton153.FunctionArg1 = null;
             this.functionButton153.FunctionArg2 = null;
             this.functionButton153.FunctionArg3 = null;
-            this.functionButton153.FunctionNumber = StandardUtilities.FnNumbers.Tabs;
+            this.functionButton153.FunctionNumber = StandardUtilities.FnNumbers.GoTo_Admin_KTickets;
             this.functionButton153.FunctionYesOrNo = false;
             this.functionButton153.ImageName = "tabs_white32.png";
             this.functionButton153.LastArticleIsStock = false;
@@ -546,7 +546,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton70.FunctionArg1 = "";
             this.functionButton70.FunctionArg2 = "";
             this.functionButton70.FunctionArg3 = "";
-            this.functionButton70.FunctionNumber = StandardUtilities.FnNumbers.VoidLine;
+            this.functionButton70.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
             this.functionButton70.FunctionYesOrNo = false;
             this.functionButton70.ImageName = null;
             this.functionButton70.LastArticleIsStock = false;

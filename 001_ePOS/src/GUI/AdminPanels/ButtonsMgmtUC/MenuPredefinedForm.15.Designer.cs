@@ -57,7 +57,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton47.FunctionArg1 = "";
             functionButton47.FunctionArg2 = "";
             functionButton47.FunctionArg3 = "";
-            functionButton47.FunctionNumber = StandardUtilities.FnNumbers.LineDiscountFromButton;
+            functionButton47.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_ClearAll;
             functionButton47.FunctionYesOrNo = false;
             functionButton47.ImageName = null;
             functionButton47.LastArticleIsStock = false;
@@ -108,7 +108,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton284.FunctionArg1 = "";
             functionButton284.FunctionArg2 = "";
             functionButton284.FunctionArg3 = "";
-            functionButton284.FunctionNumber = StandardUtilities.FnNumbers.PrintLastTransactionFromButton;
+            functionButton284.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_PercentageAll;
             functionButton284.FunctionYesOrNo = false;
             functionButton284.ImageName = null;
             functionButton284.LastArticleIsStock = false;
@@ -159,7 +159,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton283.FunctionArg1 = "0";
             functionButton283.FunctionArg2 = "";
             functionButton283.FunctionArg3 = "";
-            functionButton283.FunctionNumber = StandardUtilities.FnNumbers.DiscountFromButton;
+            functionButton283.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Value;
             functionButton283.FunctionYesOrNo = false;
             functionButton283.ImageName = null;
             functionButton283.LastArticleIsStock = false;
@@ -210,7 +210,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton290.FunctionArg1 = "";
             functionButton290.FunctionArg2 = "";
             functionButton290.FunctionArg3 = "";
-            functionButton290.FunctionNumber = StandardUtilities.FnNumbers.DiscountFromButton;
+            functionButton290.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Value;
             functionButton290.FunctionYesOrNo = false;
             functionButton290.ImageName = null;
             functionButton290.LastArticleIsStock = false;
@@ -258,7 +258,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton288.FunctionArg1 = "10";
             functionButton288.FunctionArg2 = "";
             functionButton288.FunctionArg3 = "";
-            functionButton288.FunctionNumber = StandardUtilities.FnNumbers.DiscountFromButton;
+            functionButton288.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Value;
             functionButton288.FunctionYesOrNo = false;
             functionButton288.ImageName = null;
             functionButton288.LastArticleIsStock = false;
@@ -306,7 +306,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton5.FunctionArg1 = "20";
             functionButton5.FunctionArg2 = "";
             functionButton5.FunctionArg3 = "";
-            functionButton5.FunctionNumber = StandardUtilities.FnNumbers.DiscountFromButton;
+            functionButton5.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Value;
             functionButton5.FunctionYesOrNo = false;
             functionButton5.ImageName = null;
             functionButton5.LastArticleIsStock = false;
@@ -354,7 +354,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton6.FunctionArg1 = "50";
             functionButton6.FunctionArg2 = "";
             functionButton6.FunctionArg3 = "";
-            functionButton6.FunctionNumber = StandardUtilities.FnNumbers.DiscountFromButton;
+            functionButton6.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Value;
             functionButton6.FunctionYesOrNo = false;
             functionButton6.ImageName = null;
             functionButton6.LastArticleIsStock = false;
@@ -402,7 +402,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton8.FunctionArg1 = "100";
             functionButton8.FunctionArg2 = "";
             functionButton8.FunctionArg3 = "";
-            functionButton8.FunctionNumber = StandardUtilities.FnNumbers.DiscountPrcFromButton;
+            functionButton8.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Percentage;
             functionButton8.FunctionYesOrNo = false;
             functionButton8.ImageName = null;
             functionButton8.LastArticleIsStock = false;
@@ -450,7 +450,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton7.FunctionArg1 = "50";
             functionButton7.FunctionArg2 = "";
             functionButton7.FunctionArg3 = "";
-            functionButton7.FunctionNumber = StandardUtilities.FnNumbers.DiscountPrcFromButton;
+            functionButton7.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Percentage;
             functionButton7.FunctionYesOrNo = false;
             functionButton7.ImageName = null;
             functionButton7.LastArticleIsStock = false;
@@ -498,7 +498,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton289.FunctionArg1 = "10";
             functionButton289.FunctionArg2 = "";
             functionButton289.FunctionArg3 = "";
-            functionButton289.FunctionNumber = StandardUtilities.FnNumbers.DiscountPrcFromButton;
+            functionButton289.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Percentage;
             functionButton289.FunctionYesOrNo = false;
             functionButton289.ImageName = null;
             functionButton289.LastArticleIsStock = false;
@@ -546,7 +546,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton291.FunctionArg1 = "";
             functionButton291.FunctionArg2 = "";
             functionButton291.FunctionArg3 = "";
-            functionButton291.FunctionNumber = StandardUtilities.FnNumbers.DiscountPrcFromButton;
+            functionButton291.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Percentage;
             functionButton291.FunctionYesOrNo = false;
             functionButton291.ImageName = null;
             functionButton291.LastArticleIsStock = false;

@@ -48,7 +48,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton287.FunctionArg1 = "10";
             this.functionButton287.FunctionArg2 = "";
             this.functionButton287.FunctionArg3 = "";
-            this.functionButton287.FunctionNumber = StandardUtilities.FnNumbers.ArticleByHandEx1;
+            this.functionButton287.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_PercentageAll;
             this.functionButton287.FunctionYesOrNo = false;
             this.functionButton287.ImageName = null;
             this.functionButton287.LastArticleIsStock = false;
@@ -95,7 +95,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton1.FunctionArg1 = "20";
             this.functionButton1.FunctionArg2 = "";
             this.functionButton1.FunctionArg3 = "";
-            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.ArticleByHandEx1;
+            this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_PercentageAll;
             this.functionButton1.FunctionYesOrNo = false;
             this.functionButton1.ImageName = null;
             this.functionButton1.LastArticleIsStock = false;
@@ -142,7 +142,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton2.FunctionArg1 = "50";
             this.functionButton2.FunctionArg2 = "";
             this.functionButton2.FunctionArg3 = "";
-            this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.ArticleByHandEx1;
+            this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_PercentageAll;
             this.functionButton2.FunctionYesOrNo = false;
             this.functionButton2.ImageName = null;
             this.functionButton2.LastArticleIsStock = false;
@@ -225,7 +225,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton125.FunctionArg1 = "0";
             this.functionButton125.FunctionArg2 = "";
             this.functionButton125.FunctionArg3 = "";
-            this.functionButton125.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionButton125.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionButton125.FunctionYesOrNo = false;
             this.functionButton125.ImageName = null;
             this.functionButton125.LastArticleIsStock = false;
@@ -276,7 +276,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.btnSep.FunctionArg1 = ".";
             this.btnSep.FunctionArg2 = "";
             this.btnSep.FunctionArg3 = "";
-            this.btnSep.FunctionNumber = StandardUtilities.FnNumbers.KeypadSep;
+            this.btnSep.FunctionNumber = StandardUtilities.FnNumbers.Text_AddSeparator;
             this.btnSep.FunctionYesOrNo = false;
             this.btnSep.ImageName = null;
             this.btnSep.LastArticleIsStock = false;
@@ -327,7 +327,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton124.FunctionArg1 = "00";
             this.functionButton124.FunctionArg2 = "";
             this.functionButton124.FunctionArg3 = "";
-            this.functionButton124.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionButton124.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionButton124.FunctionYesOrNo = false;
             this.functionButton124.ImageName = null;
             this.functionButton124.LastArticleIsStock = false;
@@ -378,7 +378,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton15.FunctionArg1 = "1";
             this.functionExButton15.FunctionArg2 = "";
             this.functionExButton15.FunctionArg3 = "";
-            this.functionExButton15.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionExButton15.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton15.FunctionYesOrNo = false;
             this.functionExButton15.ImageName = null;
             this.functionExButton15.LastArticleIsStock = false;
@@ -429,7 +429,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton16.FunctionArg1 = "2";
             this.functionExButton16.FunctionArg2 = "";
             this.functionExButton16.FunctionArg3 = "";
-            this.functionExButton16.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionExButton16.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton16.FunctionYesOrNo = false;
             this.functionExButton16.ImageName = null;
             this.functionExButton16.LastArticleIsStock = false;
@@ -480,7 +480,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton127.FunctionArg1 = "3";
             this.functionButton127.FunctionArg2 = "";
             this.functionButton127.FunctionArg3 = "";
-            this.functionButton127.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionButton127.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionButton127.FunctionYesOrNo = false;
             this.functionButton127.ImageName = null;
             this.functionButton127.LastArticleIsStock = false;
@@ -530,7 +530,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton17.FunctionArg1 = "4";
             this.functionExButton17.FunctionArg2 = "";
             this.functionExButton17.FunctionArg3 = "";
-            this.functionExButton17.FunctionNumber = StandardUtilities.FnNumbers.KeypadNum;
+            this.functionExButton17.FunctionNumber = StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton17.FunctionYesOrNo = false;
             this.functionExButton17.ImageName = null;
             this.functionExButton17.LastArticleIsStock = false;

@@ -22,7 +22,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton18.FunctionArg1 = "5";
             this.functionExButton18.FunctionArg2 = "";
             this.functionExButton18.FunctionArg3 = "";
-            this.functionExButton18.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_103;
+            this.functionExButton18.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton18.FunctionYesOrNo = false;
             this.functionExButton18.ImageName = null;
             this.functionExButton18.LastArticleIsStock = false;
@@ -72,7 +72,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton126.FunctionArg1 = "6";
             this.functionButton126.FunctionArg2 = "";
             this.functionButton126.FunctionArg3 = "";
-            this.functionButton126.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_103;
+            this.functionButton126.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Add;
             this.functionButton126.FunctionYesOrNo = false;
             this.functionButton126.ImageName = null;
             this.functionButton126.LastArticleIsStock = false;
@@ -119,7 +119,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton12.FunctionArg1 = "7";
             this.functionExButton12.FunctionArg2 = "";
             this.functionExButton12.FunctionArg3 = "";
-            this.functionExButton12.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_103;
+            this.functionExButton12.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton12.FunctionYesOrNo = false;
             this.functionExButton12.ImageName = null;
             this.functionExButton12.LastArticleIsStock = false;
@@ -169,7 +169,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton13.FunctionArg1 = "8";
             this.functionExButton13.FunctionArg2 = "";
             this.functionExButton13.FunctionArg3 = "";
-            this.functionExButton13.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_103;
+            this.functionExButton13.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton13.FunctionYesOrNo = false;
             this.functionExButton13.ImageName = null;
             this.functionExButton13.LastArticleIsStock = false;
@@ -219,7 +219,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionExButton14.FunctionArg1 = "9";
             this.functionExButton14.FunctionArg2 = "";
             this.functionExButton14.FunctionArg3 = "";
-            this.functionExButton14.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_103;
+            this.functionExButton14.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Add;
             this.functionExButton14.FunctionYesOrNo = false;
             this.functionExButton14.ImageName = null;
             this.functionExButton14.LastArticleIsStock = false;
@@ -266,7 +266,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton130.FunctionArg1 = "";
             this.functionButton130.FunctionArg2 = "";
             this.functionButton130.FunctionArg3 = "";
-            this.functionButton130.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_105;
+            this.functionButton130.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Enter;
             this.functionButton130.FunctionYesOrNo = false;
             this.functionButton130.ImageName = "enter_key_white.png";
             this.functionButton130.LastArticleIsStock = false;
@@ -317,7 +317,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton129.FunctionArg1 = "";
             this.functionButton129.FunctionArg2 = "";
             this.functionButton129.FunctionArg3 = "";
-            this.functionButton129.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_101;
+            this.functionButton129.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Clear;
             this.functionButton129.FunctionYesOrNo = false;
             this.functionButton129.ImageName = null;
             this.functionButton129.LastArticleIsStock = false;
@@ -367,7 +367,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton128.FunctionArg1 = "";
             this.functionButton128.FunctionArg2 = "";
             this.functionButton128.FunctionArg3 = "";
-            this.functionButton128.FunctionNumber = global::StandardUtilities.FnNumbers.Fn_106;
+            this.functionButton128.FunctionNumber = global::StandardUtilities.FnNumbers.Text_Backspace;
             this.functionButton128.FunctionYesOrNo = false;
             this.functionButton128.ImageName = null;
             this.functionButton128.LastArticleIsStock = false;

@@ -55,7 +55,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton242.FunctionArg1 = null;
 		functionButton242.FunctionArg2 = null;
 		functionButton242.FunctionArg3 = null;
-		functionButton242.FunctionNumber = FnNumbers.Discount_By_Amount;
+		functionButton242.FunctionNumber = FnNumbers.Receipt_Discount_Predefined;
 		functionButton242.FunctionYesOrNo = false;
 		functionButton242.ImageName = "tag_white32.png";
 		functionButton242.LastArticleIsStock = false;
@@ -103,7 +103,7 @@ internal partial class MenuPredefinedForm : Form
 		functionExButton19.FunctionArg1 = "";
 		functionExButton19.FunctionArg2 = "";
 		functionExButton19.FunctionArg3 = "";
-		functionExButton19.FunctionNumber = FnNumbers.Tables_Restore;
+		functionExButton19.FunctionNumber = FnNumbers.Split_Check;
 		functionExButton19.FunctionYesOrNo = false;
 		functionExButton19.ImageName = "tabs_white32.png";
 		functionExButton19.LastArticleIsStock = false;
@@ -151,7 +151,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton64.FunctionArg1 = "";
 		functionButton64.FunctionArg2 = "";
 		functionButton64.FunctionArg3 = "";
-		functionButton64.FunctionNumber = FnNumbers.Gift_Tickets_Relate;
+		functionButton64.FunctionNumber = FnNumbers.Receipt_Tip_Predefined;
 		functionButton64.FunctionYesOrNo = false;
 		functionButton64.ImageName = "gift_white32.png";
 		functionButton64.LastArticleIsStock = false;
@@ -199,7 +199,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton141.FunctionArg1 = "";
 		functionButton141.FunctionArg2 = "";
 		functionButton141.FunctionArg3 = "";
-		functionButton141.FunctionNumber = FnNumbers.Direct_Previous;
+		functionButton141.FunctionNumber = FnNumbers.Item_Transfer;
 		functionButton141.FunctionYesOrNo = false;
 		functionButton141.ImageName = "left_white32.png";
 		functionButton141.LastArticleIsStock = false;
@@ -247,7 +247,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton232.FunctionArg1 = null;
 		functionButton232.FunctionArg2 = null;
 		functionButton232.FunctionArg3 = null;
-		functionButton232.FunctionNumber = FnNumbers.Status_ExtrasWizardLastMenu;
+		functionButton232.FunctionNumber = FnNumbers.OrderState_Set;
 		functionButton232.FunctionYesOrNo = false;
 		functionButton232.ImageName = "coffee_white32.png";
 		functionButton232.LastArticleIsStock = false;
@@ -295,7 +295,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton77.FunctionArg1 = null;
 		functionButton77.FunctionArg2 = null;
 		functionButton77.FunctionArg3 = null;
-		functionButton77.FunctionNumber = FnNumbers.Modify_ArticlePrice_ToLastArticle;
+		functionButton77.FunctionNumber = FnNumbers.Label_Search;
 		functionButton77.FunctionYesOrNo = false;
 		functionButton77.ImageName = "tag_white32.png";
 		functionButton77.LastArticleIsStock = false;
@@ -343,7 +343,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton257.FunctionArg1 = null;
 		functionButton257.FunctionArg2 = null;
 		functionButton257.FunctionArg3 = null;
-		functionButton257.FunctionNumber = FnNumbers.Articles_SearchByPLUPattern;
+		functionButton257.FunctionNumber = FnNumbers.Label_ID;
 		functionButton257.FunctionYesOrNo = false;
 		functionButton257.ImageName = "tag_white32.png";
 		functionButton257.LastArticleIsStock = false;
@@ -432,7 +432,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton206.FunctionArg1 = "";
 		functionButton206.FunctionArg2 = "";
 		functionButton206.FunctionArg3 = "";
-		functionButton206.FunctionNumber = FnNumbers.Job_Unlock;
+		functionButton206.FunctionNumber = FnNumbers.Exit_NoLogout;
 		functionButton206.FunctionYesOrNo = false;
 		functionButton206.ImageName = "unlock_white32.png";
 		functionButton206.LastArticleIsStock = false;
@@ -487,7 +487,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton207.FunctionArg1 = "";
 		functionButton207.FunctionArg2 = "";
 		functionButton207.FunctionArg3 = "";
-		functionButton207.FunctionNumber = FnNumbers.Job_Lock;
+		functionButton207.FunctionNumber = FnNumbers.Logout;
 		functionButton207.FunctionYesOrNo = false;
 		functionButton207.ImageName = "lock_white24.png";
 		functionButton207.LastArticleIsStock = false;

@@ -41,7 +41,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton226.FunctionArg1 = "";
             functionButton226.FunctionArg2 = "";
             functionButton226.FunctionArg3 = "";
-            functionButton226.FunctionNumber = StandardUtilities.FnNumbers.Fn614;
+            functionButton226.FunctionNumber = StandardUtilities.FnNumbers.PriceLevel_Item_Clear;
             functionButton226.FunctionYesOrNo = false;
             functionButton226.ImageName = "currencies_white32.png";
             functionButton226.LastArticleIsStock = false;
@@ -92,7 +92,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton157.FunctionArg1 = "";
             functionButton157.FunctionArg2 = "";
             functionButton157.FunctionArg3 = "";
-            functionButton157.FunctionNumber = StandardUtilities.FnNumbers.Fn527;
+            functionButton157.FunctionNumber = StandardUtilities.FnNumbers.Item_Edit_Price;
             functionButton157.FunctionYesOrNo = false;
             functionButton157.ImageName = "currencies_white32.png";
             functionButton157.LastArticleIsStock = false;
@@ -141,7 +141,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton239.FunctionArg1 = "";
             functionButton239.FunctionArg2 = "";
             functionButton239.FunctionArg3 = "";
-            functionButton239.FunctionNumber = StandardUtilities.FnNumbers.Fn491;
+            functionButton239.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Refund;
             functionButton239.FunctionYesOrNo = false;
             functionButton239.ImageName = "cross_white32.png";
             functionButton239.LastArticleIsStock = false;
@@ -190,7 +190,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton156.FunctionArg1 = "";
             functionButton156.FunctionArg2 = "";
             functionButton156.FunctionArg3 = "";
-            functionButton156.FunctionNumber = StandardUtilities.FnNumbers.Fn526;
+            functionButton156.FunctionNumber = StandardUtilities.FnNumbers.Item_Edit_Modifiers;
             functionButton156.FunctionYesOrNo = false;
             functionButton156.ImageName = "plusminus_white32.png";
             functionButton156.LastArticleIsStock = false;
@@ -239,7 +239,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton228.FunctionArg1 = "";
             functionButton228.FunctionArg2 = "";
             functionButton228.FunctionArg3 = "";
-            functionButton228.FunctionNumber = StandardUtilities.FnNumbers.Fn613;
+            functionButton228.FunctionNumber = StandardUtilities.FnNumbers.PriceLevel_Item_Set;
             functionButton228.FunctionYesOrNo = false;
             functionButton228.ImageName = "currencies_white32.png";
             functionButton228.LastArticleIsStock = false;
@@ -288,7 +288,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton229.FunctionArg1 = "";
             functionButton229.FunctionArg2 = "";
             functionButton229.FunctionArg3 = "";
-            functionButton229.FunctionNumber = StandardUtilities.FnNumbers.Fn611;
+            functionButton229.FunctionNumber = StandardUtilities.FnNumbers.PriceLevel_Order_Set;
             functionButton229.FunctionYesOrNo = false;
             functionButton229.ImageName = "currencies_white32.png";
             functionButton229.LastArticleIsStock = false;
@@ -337,7 +337,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton71.FunctionArg1 = "";
             functionButton71.FunctionArg2 = "";
             functionButton71.FunctionArg3 = "";
-            functionButton71.FunctionNumber = StandardUtilities.FnNumbers.Fn604;
+            functionButton71.FunctionNumber = StandardUtilities.FnNumbers.TakeAway_Set;
             functionButton71.FunctionYesOrNo = false;
             functionButton71.ImageName = "basket_white32.png";
             functionButton71.LastArticleIsStock = false;
@@ -386,7 +386,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton227.FunctionArg1 = "";
             functionButton227.FunctionArg2 = "";
             functionButton227.FunctionArg3 = "";
-            functionButton227.FunctionNumber = StandardUtilities.FnNumbers.Fn605;
+            functionButton227.FunctionNumber = StandardUtilities.FnNumbers.TakeAway_Unset;
             functionButton227.FunctionYesOrNo = false;
             functionButton227.ImageName = "basket_white32.png";
             functionButton227.LastArticleIsStock = false;
@@ -437,7 +437,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton122.FunctionArg1 = null;
             functionButton122.FunctionArg2 = null;
             functionButton122.FunctionArg3 = null;
-            functionButton122.FunctionNumber = StandardUtilities.FnNumbers.Fn571;
+            functionButton122.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Discount_Predefined;
             functionButton122.FunctionYesOrNo = false;
             functionButton122.ImageName = "tag_white32.png";
             functionButton122.LastArticleIsStock = false;
@@ -486,7 +486,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton110.FunctionArg1 = null;
             functionButton110.FunctionArg2 = null;
             functionButton110.FunctionArg3 = null;
-            functionButton110.FunctionNumber = StandardUtilities.FnNumbers.Fn530;
+            functionButton110.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Predefined;
             functionButton110.FunctionYesOrNo = false;
             functionButton110.ImageName = "tag_white32.png";
             functionButton110.LastArticleIsStock = false;
@@ -535,7 +535,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC {
             functionButton241.FunctionArg1 = null;
             functionButton241.FunctionArg2 = null;
             functionButton241.FunctionArg3 = null;
-            functionButton241.FunctionNumber = StandardUtilities.FnNumbers.Fn530;
+            functionButton241.FunctionNumber = StandardUtilities.FnNumbers.Item_Discount_Predefined;
             functionButton241.FunctionYesOrNo = false;
             functionButton241.ImageName = "tag_white32.png";
             functionButton241.LastArticleIsStock = false;

@@ -24,7 +24,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton236.FunctionArg1 = (string) null;
       this.functionButton236.FunctionArg2 = (string) null;
       this.functionButton236.FunctionArg3 = (string) null;
-      this.functionButton236.FunctionNumber = StandardUtilities.FnNumbers.FN816;
+      this.functionButton236.FunctionNumber = StandardUtilities.FnNumbers.Delivery_CustomerName_Set;
       this.functionButton236.FunctionYesOrNo = false;
       this.functionButton236.ImageName = "mail_white32.png";
       this.functionButton236.LastArticleIsStock = false;
@@ -72,7 +72,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton237.FunctionArg1 = (string) null;
       this.functionButton237.FunctionArg2 = (string) null;
       this.functionButton237.FunctionArg3 = (string) null;
-      this.functionButton237.FunctionNumber = StandardUtilities.FnNumbers.FN817;
+      this.functionButton237.FunctionNumber = StandardUtilities.FnNumbers.Delivery_CustomerName_Clear;
       this.functionButton237.FunctionYesOrNo = false;
       this.functionButton237.ImageName = "mail_white32.png";
       this.functionButton237.LastArticleIsStock = false;
@@ -122,7 +122,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton250.FunctionArg1 = "15";
       this.functionButton250.FunctionArg2 = "";
       this.functionButton250.FunctionArg3 = "";
-      this.functionButton250.FunctionNumber = StandardUtilities.FnNumbers.FN592;
+      this.functionButton250.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Percentage;
       this.functionButton250.FunctionYesOrNo = false;
       this.functionButton250.ImageName = "gift_white32.png";
       this.functionButton250.LastArticleIsStock = false;
@@ -171,7 +171,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton251.FunctionArg1 = "50";
       this.functionButton251.FunctionArg2 = "";
       this.functionButton251.FunctionArg3 = "";
-      this.functionButton251.FunctionNumber = StandardUtilities.FnNumbers.FN591;
+      this.functionButton251.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Amount;
       this.functionButton251.FunctionYesOrNo = false;
       this.functionButton251.ImageName = "gift_white32.png";
       this.functionButton251.LastArticleIsStock = false;
@@ -220,7 +220,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton249.FunctionArg1 = "";
       this.functionButton249.FunctionArg2 = "";
       this.functionButton249.FunctionArg3 = "";
-      this.functionButton249.FunctionNumber = StandardUtilities.FnNumbers.FN591;
+      this.functionButton249.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Amount;
       this.functionButton249.FunctionYesOrNo = false;
       this.functionButton249.ImageName = "gift_white32.png";
       this.functionButton249.LastArticleIsStock = false;
@@ -267,7 +267,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton248.FunctionArg1 = "";
       this.functionButton248.FunctionArg2 = "";
       this.functionButton248.FunctionArg3 = "";
-      this.functionButton248.FunctionNumber = StandardUtilities.FnNumbers.FN590;
+      this.functionButton248.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Clear;
       this.functionButton248.FunctionYesOrNo = false;
       this.functionButton248.ImageName = "gift_white32.png";
       this.functionButton248.LastArticleIsStock = false;
@@ -316,7 +316,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton240.FunctionArg1 = "0";
       this.functionButton240.FunctionArg2 = "";
       this.functionButton240.FunctionArg3 = "";
-      this.functionButton240.FunctionNumber = StandardUtilities.FnNumbers.FN591;
+      this.functionButton240.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Amount;
       this.functionButton240.FunctionYesOrNo = false;
       this.functionButton240.ImageName = "gift_white32.png";
       this.functionButton240.LastArticleIsStock = false;
@@ -365,7 +365,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.functionButton247.FunctionArg1 = "";
       this.functionButton247.FunctionArg2 = "";
       this.functionButton247.FunctionArg3 = "";
-      this.functionButton247.FunctionNumber = StandardUtilities.FnNumbers.FN592;
+      this.functionButton247.FunctionNumber = StandardUtilities.FnNumbers.ServiceCharge_Percentage;
       this.functionButton247.FunctionYesOrNo = false;
       this.functionButton247.ImageName = "gift_white32.png";
       this.functionButton247.LastArticleIsStock = false;
@@ -466,7 +466,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.btnBegin.FunctionArg1 = (string) null;
       this.btnBegin.FunctionArg2 = (string) null;
       this.btnBegin.FunctionArg3 = (string) null;
-      this.btnBegin.FunctionNumber = StandardUtilities.FnNumbers.FN95005;
+      this.btnBegin.FunctionNumber = StandardUtilities.FnNumbers.Login_Popup;
       this.btnBegin.FunctionYesOrNo = false;
       this.btnBegin.ImageName = "unlock_white32.png";
       this.btnBegin.LastArticleIsStock = false;
@@ -514,7 +514,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
       this.btnEnd.FunctionArg1 = (string) null;
       this.btnEnd.FunctionArg2 = (string) null;
       this.btnEnd.FunctionArg3 = (string) null;
-      this.btnEnd.FunctionNumber = StandardUtilities.FnNumbers.FN95002;
+      this.btnEnd.FunctionNumber = StandardUtilities.FnNumbers.Logout;
       this.btnEnd.FunctionYesOrNo = false;
       this.btnEnd.ImageName = "lock_white24.png";
       this.btnEnd.LastArticleIsStock = false;

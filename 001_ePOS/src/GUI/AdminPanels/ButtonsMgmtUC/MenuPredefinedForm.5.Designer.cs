@@ -35,7 +35,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton193.FunctionArg1 = "";
             this.functionButton193.FunctionArg2 = "";
             this.functionButton193.FunctionArg3 = "";
-            this.functionButton193.FunctionNumber = StandardUtilities.FnNumbers.ZZ_SYNC_DATABASE;
+            this.functionButton193.FunctionNumber = StandardUtilities.FnNumbers.Loop_UpdateDeliveryAddress;
             this.functionButton193.FunctionYesOrNo = false;
             this.functionButton193.ImageName = "sync_white32.png";
             this.functionButton193.LastArticleIsStock = false;
@@ -86,7 +86,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton245.FunctionArg1 = "";
             this.functionButton245.FunctionArg2 = "";
             this.functionButton245.FunctionArg3 = "";
-            this.functionButton245.FunctionNumber = StandardUtilities.FnNumbers.__SMS_CUSTOMER_PRIVATE_TEXT_MESSAGE;
+            this.functionButton245.FunctionNumber = StandardUtilities.FnNumbers.SmsFactory_SendPaymentLink;
             this.functionButton245.FunctionYesOrNo = false;
             this.functionButton245.ImageName = "mail_white32.png";
             this.functionButton245.LastArticleIsStock = false;
@@ -138,7 +138,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton246.FunctionArg1 = "";
             this.functionButton246.FunctionArg2 = "";
             this.functionButton246.FunctionArg3 = "";
-            this.functionButton246.FunctionNumber = StandardUtilities.FnNumbers.__SMS_CUSTOMER_PRIVATE_TEXT_MESSAGE_WITH_BALANCE;
+            this.functionButton246.FunctionNumber = StandardUtilities.FnNumbers.SmsFactory_GetBalance;
             this.functionButton246.FunctionYesOrNo = false;
             this.functionButton246.ImageName = "currencies_white32.png";
             this.functionButton246.LastArticleIsStock = false;
@@ -241,7 +241,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton269.FunctionArg1 = null;
             this.functionButton269.FunctionArg2 = null;
             this.functionButton269.FunctionArg3 = null;
-            this.functionButton269.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_QTY_BACKOFFICE;
+            this.functionButton269.FunctionNumber = StandardUtilities.FnNumbers.Item_Qty_Edit;
             this.functionButton269.FunctionYesOrNo = false;
             this.functionButton269.ImageName = "search_white32.png";
             this.functionButton269.LastArticleIsStock = false;
@@ -293,7 +293,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton271.FunctionArg1 = "1";
             this.functionButton271.FunctionArg2 = null;
             this.functionButton271.FunctionArg3 = null;
-            this.functionButton271.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_QTY_BACKOFFICE;
+            this.functionButton271.FunctionNumber = StandardUtilities.FnNumbers.Item_Qty_Edit;
             this.functionButton271.FunctionYesOrNo = false;
             this.functionButton271.ImageName = "modifiers_white32.png";
             this.functionButton271.LastArticleIsStock = false;
@@ -345,7 +345,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton272.FunctionArg1 = "50";
             this.functionButton272.FunctionArg2 = null;
             this.functionButton272.FunctionArg3 = null;
-            this.functionButton272.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_QTY_BACKOFFICE;
+            this.functionButton272.FunctionNumber = StandardUtilities.FnNumbers.Item_Qty_Edit;
             this.functionButton272.FunctionYesOrNo = false;
             this.functionButton272.ImageName = "modifiers_white32.png";
             this.functionButton272.LastArticleIsStock = false;
@@ -397,7 +397,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton270.FunctionArg1 = null;
             this.functionButton270.FunctionArg2 = null;
             this.functionButton270.FunctionArg3 = null;
-            this.functionButton270.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_QTY_CLICK_BO;
+            this.functionButton270.FunctionNumber = StandardUtilities.FnNumbers.Item_Qty_Edit_Click;
             this.functionButton270.FunctionYesOrNo = false;
             this.functionButton270.ImageName = "modifiers_white32.png";
             this.functionButton270.LastArticleIsStock = false;
@@ -449,7 +449,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton273.FunctionArg1 = null;
             this.functionButton273.FunctionArg2 = null;
             this.functionButton273.FunctionArg3 = null;
-            this.functionButton273.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_QTY_CLEAR_ALL_BO;
+            this.functionButton273.FunctionNumber = StandardUtilities.FnNumbers.Item_Qty_ClearAll;
             this.functionButton273.FunctionYesOrNo = false;
             this.functionButton273.ImageName = "user_white32.png";
             this.functionButton273.LastArticleIsStock = false;
@@ -501,7 +501,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton292.FunctionArg1 = null;
             this.functionButton292.FunctionArg2 = null;
             this.functionButton292.FunctionArg3 = null;
-            this.functionButton292.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_ZERO_SOLD_CLICK;
+            this.functionButton292.FunctionNumber = StandardUtilities.FnNumbers.MenuItem_OutOfStock_Edit_Click;
             this.functionButton292.FunctionYesOrNo = false;
             this.functionButton292.ImageName = "modifiers_white32.png";
             this.functionButton292.LastArticleIsStock = false;
@@ -553,7 +553,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton286.FunctionArg1 = "50";
             this.functionButton286.FunctionArg2 = null;
             this.functionButton286.FunctionArg3 = null;
-            this.functionButton286.FunctionNumber = StandardUtilities.FnNumbers.TABLERANGES_ITEM_ZERO_SOLD;
+            this.functionButton286.FunctionNumber = StandardUtilities.FnNumbers.MenuItem_OutOfStock_Edit;
             this.functionButton286.FunctionYesOrNo = false;
             this.functionButton286.ImageName = "modifiers_white32.png";
             this.functionButton286.LastArticleIsStock = false;

@@ -34,7 +34,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton26.FunctionArg1 = null;
             functionButton26.FunctionArg2 = null;
             functionButton26.FunctionArg3 = null;
-            functionButton26.FunctionNumber = FnNumbers.ClockIn;
+            functionButton26.FunctionNumber = FnNumbers.Clock_In;
             functionButton26.FunctionYesOrNo = false;
             functionButton26.ImageName = "clockin_white32.png";
             functionButton26.LastArticleIsStock = false;
@@ -85,7 +85,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton23.FunctionArg1 = null;
             functionButton23.FunctionArg2 = null;
             functionButton23.FunctionArg3 = null;
-            functionButton23.FunctionNumber = FnNumbers.LogIn;
+            functionButton23.FunctionNumber = FnNumbers.Table_OpenBy_No;
             functionButton23.FunctionYesOrNo = false;
             functionButton23.ImageName = "tabs_white32.png";
             functionButton23.LastArticleIsStock = false;
@@ -136,7 +136,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton25.FunctionArg1 = null;
             functionButton25.FunctionArg2 = null;
             functionButton25.FunctionArg3 = null;
-            functionButton25.FunctionNumber = FnNumbers.UsersLogged;
+            functionButton25.FunctionNumber = FnNumbers.Employess_Popup;
             functionButton25.FunctionYesOrNo = false;
             functionButton25.ImageName = "users_white32.png";
             functionButton25.LastArticleIsStock = false;
@@ -187,7 +187,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton35.FunctionArg1 = null;
             functionButton35.FunctionArg2 = null;
             functionButton35.FunctionArg3 = null;
-            functionButton35.FunctionNumber = FnNumbers.MultiTask;
+            functionButton35.FunctionNumber = FnNumbers.Table_LinkUser;
             functionButton35.FunctionYesOrNo = false;
             functionButton35.ImageName = "plusminus_white32.png";
             functionButton35.LastArticleIsStock = false;
@@ -238,7 +238,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton36.FunctionArg1 = "ALL";
             functionButton36.FunctionArg2 = null;
             functionButton36.FunctionArg3 = null;
-            functionButton36.FunctionNumber = FnNumbers.MultiTask;
+            functionButton36.FunctionNumber = FnNumbers.Table_LinkUser;
             functionButton36.FunctionYesOrNo = false;
             functionButton36.ImageName = "check_white32.png";
             functionButton36.LastArticleIsStock = false;
@@ -289,7 +289,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton37.FunctionArg1 = "NONE";
             functionButton37.FunctionArg2 = null;
             functionButton37.FunctionArg3 = null;
-            functionButton37.FunctionNumber = FnNumbers.MultiTask;
+            functionButton37.FunctionNumber = FnNumbers.Table_LinkUser;
             functionButton37.FunctionYesOrNo = false;
             functionButton37.ImageName = "cross_white32.png";
             functionButton37.LastArticleIsStock = false;
@@ -340,7 +340,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton22.FunctionArg1 = null;
             functionButton22.FunctionArg2 = null;
             functionButton22.FunctionArg3 = null;
-            functionButton22.FunctionNumber = FnNumbers.WerkMgmt;
+            functionButton22.FunctionNumber = FnNumbers.Order_Add;
             functionButton22.FunctionYesOrNo = false;
             functionButton22.ImageName = "basket_white32.png";
             functionButton22.LastArticleIsStock = false;
@@ -391,7 +391,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton136.FunctionArg1 = null;
             functionButton136.FunctionArg2 = null;
             functionButton136.FunctionArg3 = null;
-            functionButton136.FunctionNumber = FnNumbers.Options;
+            functionButton136.FunctionNumber = FnNumbers.Recipe_Lookup;
             functionButton136.FunctionYesOrNo = false;
             functionButton136.ImageName = "coffee_white32.png";
             functionButton136.LastArticleIsStock = false;
@@ -442,7 +442,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton143.FunctionArg1 = "";
             functionButton143.FunctionArg2 = "";
             functionButton143.FunctionArg3 = "";
-            functionButton143.FunctionNumber = FnNumbers.LogOut;
+            functionButton143.FunctionNumber = FnNumbers.Table_Move;
             functionButton143.FunctionYesOrNo = false;
             functionButton143.ImageName = "left_white32.png";
             functionButton143.LastArticleIsStock = false;
@@ -493,7 +493,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton142.FunctionArg1 = "";
             functionButton142.FunctionArg2 = "";
             functionButton142.FunctionArg3 = "";
-            functionButton142.FunctionNumber = FnNumbers.LogOutAll;
+            functionButton142.FunctionNumber = FnNumbers.Tab_Move;
             functionButton142.FunctionYesOrNo = false;
             functionButton142.ImageName = "left_white32.png";
             functionButton142.LastArticleIsStock = false;
@@ -544,7 +544,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC // MenuPredefinedForm
             functionButton123.FunctionArg1 = null;
             functionButton123.FunctionArg2 = null;
             functionButton123.FunctionArg3 = null;
-            functionButton123.FunctionNumber = FnNumbers.MaitreCore;
+            functionButton123.FunctionNumber = FnNumbers.Clock_Break_End;
             functionButton123.FunctionYesOrNo = false;
             functionButton123.ImageName = "clockin_white32.png";
             functionButton123.LastArticleIsStock = false;

@@ -48,7 +48,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton145.FunctionArg1 = null;
             functionButton145.FunctionArg2 = null;
             functionButton145.FunctionArg3 = null;
-            functionButton145.FunctionNumber = StandardUtilities.FnNumbers.SyncMemoryTablesFromResponse;
+            functionButton145.FunctionNumber = StandardUtilities.FnNumbers.Switch_Database;
             functionButton145.FunctionYesOrNo = false;
             functionButton145.ImageName = "sync_white32.png";
             functionButton145.LastArticleIsStock = false;
@@ -96,7 +96,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton252.FunctionArg1 = null;
             functionButton252.FunctionArg2 = null;
             functionButton252.FunctionArg3 = null;
-            functionButton252.FunctionNumber = StandardUtilities.FnNumbers.PluTemporaryPriceInputFunction;
+            functionButton252.FunctionNumber = StandardUtilities.FnNumbers.GoTo_ODS;
             functionButton252.FunctionYesOrNo = false;
             functionButton252.ImageName = "modifiers_white32.png";
             functionButton252.LastArticleIsStock = false;
@@ -144,7 +144,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton132.FunctionArg1 = null;
             functionButton132.FunctionArg2 = null;
             functionButton132.FunctionArg3 = null;
-            functionButton132.FunctionNumber = StandardUtilities.FnNumbers.CashDrawerOpen;
+            functionButton132.FunctionNumber = StandardUtilities.FnNumbers.CashDrawer_KickOut;
             functionButton132.FunctionYesOrNo = false;
             functionButton132.ImageName = "home_white32.png";
             functionButton132.LastArticleIsStock = false;
@@ -192,7 +192,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton254.FunctionArg1 = null;
             functionButton254.FunctionArg2 = null;
             functionButton254.FunctionArg3 = null;
-            functionButton254.FunctionNumber = StandardUtilities.FnNumbers.PrintLastPaidInOut;
+            functionButton254.FunctionNumber = StandardUtilities.FnNumbers.PaidInOut_Reprint;
             functionButton254.FunctionYesOrNo = false;
             functionButton254.ImageName = "paidout_white32.png";
             functionButton254.LastArticleIsStock = false;
@@ -270,7 +270,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton162.FunctionArg1 = "";
             functionButton162.FunctionArg2 = "";
             functionButton162.FunctionArg3 = "";
-            functionButton162.FunctionNumber = StandardUtilities.FnNumbers.TabsSelect;
+            functionButton162.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Copy;
             functionButton162.FunctionYesOrNo = false;
             functionButton162.ImageName = "tabs_white32.png";
             functionButton162.LastArticleIsStock = false;
@@ -318,7 +318,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton163.FunctionArg1 = "last";
             functionButton163.FunctionArg2 = "";
             functionButton163.FunctionArg3 = "";
-            functionButton163.FunctionNumber = StandardUtilities.FnNumbers.TabsSelect;
+            functionButton163.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Copy;
             functionButton163.FunctionYesOrNo = false;
             functionButton163.ImageName = "document_white32.png";
             functionButton163.LastArticleIsStock = false;
@@ -366,7 +366,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton170.FunctionArg1 = "";
             functionButton170.FunctionArg2 = "";
             functionButton170.FunctionArg3 = "";
-            functionButton170.FunctionNumber = StandardUtilities.FnNumbers.TabsMergeSelection;
+            functionButton170.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             functionButton170.FunctionYesOrNo = false;
             functionButton170.ImageName = "sync_white32.png";
             functionButton170.LastArticleIsStock = false;
@@ -414,7 +414,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton167.FunctionArg1 = "";
             functionButton167.FunctionArg2 = "";
             functionButton167.FunctionArg3 = "";
-            functionButton167.FunctionNumber = StandardUtilities.FnNumbers.TabsDeselectAll;
+            functionButton167.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Search;
             functionButton167.FunctionYesOrNo = false;
             functionButton167.ImageName = "tabs_white32.png";
             functionButton167.LastArticleIsStock = false;
@@ -462,7 +462,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton4.FunctionArg1 = "";
             functionButton4.FunctionArg2 = "";
             functionButton4.FunctionArg3 = "";
-            functionButton4.FunctionNumber = StandardUtilities.FnNumbers.TabsDelete;
+            functionButton4.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Invoice;
             functionButton4.FunctionYesOrNo = false;
             functionButton4.ImageName = "tabs_white32.png";
             functionButton4.LastArticleIsStock = false;
@@ -510,7 +510,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton3.FunctionArg1 = "last";
             functionButton3.FunctionArg2 = "";
             functionButton3.FunctionArg3 = "";
-            functionButton3.FunctionNumber = StandardUtilities.FnNumbers.TabsDelete;
+            functionButton3.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Invoice;
             functionButton3.FunctionYesOrNo = false;
             functionButton3.ImageName = "document_white32.png";
             functionButton3.LastArticleIsStock = false;

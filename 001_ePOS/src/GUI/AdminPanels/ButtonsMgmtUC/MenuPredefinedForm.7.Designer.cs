@@ -41,7 +41,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton38).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton38).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton38).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton38).FunctionNumber = FnNumbers.PaidIn;
+            ((FunctionButtonRaw)this.functionButton38).FunctionNumber = FnNumbers.PaidIn_Enter;
             ((FunctionButtonRaw)this.functionButton38).FunctionYesOrNo = false;
             this.functionButton38.ImageName = "paidin_white32.png";
             ((FunctionButtonRaw)this.functionButton38).LastArticleIsStock = false;
@@ -90,7 +90,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton39).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton39).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton39).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton39).FunctionNumber = FnNumbers.PaidOut;
+            ((FunctionButtonRaw)this.functionButton39).FunctionNumber = FnNumbers.PaidOut_Enter;
             ((FunctionButtonRaw)this.functionButton39).FunctionYesOrNo = false;
             this.functionButton39.ImageName = "paidout_white32.png";
             ((FunctionButtonRaw)this.functionButton39).LastArticleIsStock = false;
@@ -139,7 +139,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton144).FunctionArg1 = "";
             ((FunctionButtonRaw)this.functionButton144).FunctionArg2 = "";
             ((FunctionButtonRaw)this.functionButton144).FunctionArg3 = "";
-            ((FunctionButtonRaw)this.functionButton144).FunctionNumber = FnNumbers.ChangeUser;
+            ((FunctionButtonRaw)this.functionButton144).FunctionNumber = FnNumbers.Table_Transfer_Empl;
             ((FunctionButtonRaw)this.functionButton144).FunctionYesOrNo = false;
             this.functionButton144.ImageName = "users_white32.png";
             ((FunctionButtonRaw)this.functionButton144).LastArticleIsStock = false;
@@ -188,7 +188,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton148).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton148).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton148).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton148).FunctionNumber = FnNumbers.OpenDrawer;
+            ((FunctionButtonRaw)this.functionButton148).FunctionNumber = FnNumbers.CashDrawer_Assign;
             ((FunctionButtonRaw)this.functionButton148).FunctionYesOrNo = false;
             this.functionButton148.ImageName = "currencies_white32.png";
             ((FunctionButtonRaw)this.functionButton148).LastArticleIsStock = false;
@@ -237,7 +237,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton146).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton146).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton146).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton146).FunctionNumber = FnNumbers.CloseDrawer;
+            ((FunctionButtonRaw)this.functionButton146).FunctionNumber = FnNumbers.CashDrawer_Cashup;
             ((FunctionButtonRaw)this.functionButton146).FunctionYesOrNo = false;
             this.functionButton146.ImageName = "currencies_white32.png";
             ((FunctionButtonRaw)this.functionButton146).LastArticleIsStock = false;
@@ -286,7 +286,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton166).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton166).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton166).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton166).FunctionNumber = FnNumbers.DebtState;
+            ((FunctionButtonRaw)this.functionButton166).FunctionNumber = FnNumbers.Balance_Payment;
             ((FunctionButtonRaw)this.functionButton166).FunctionYesOrNo = false;
             this.functionButton166.ImageName = "paidin_white32.png";
             ((FunctionButtonRaw)this.functionButton166).LastArticleIsStock = false;
@@ -335,7 +335,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton203).FunctionArg1 = "";
             ((FunctionButtonRaw)this.functionButton203).FunctionArg2 = "";
             ((FunctionButtonRaw)this.functionButton203).FunctionArg3 = "";
-            ((FunctionButtonRaw)this.functionButton203).FunctionNumber = FnNumbers.Reports;
+            ((FunctionButtonRaw)this.functionButton203).FunctionNumber = FnNumbers.End_Of_Day;
             ((FunctionButtonRaw)this.functionButton203).FunctionYesOrNo = false;
             this.functionButton203.ImageName = "reports_white32.png";
             ((FunctionButtonRaw)this.functionButton203).LastArticleIsStock = false;
@@ -384,7 +384,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton20).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton20).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton20).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton20).FunctionNumber = FnNumbers.ReportsUC;
+            ((FunctionButtonRaw)this.functionButton20).FunctionNumber = FnNumbers.Report_Flash;
             ((FunctionButtonRaw)this.functionButton20).FunctionYesOrNo = false;
             this.functionButton20.ImageName = "reports_white32.png";
             ((FunctionButtonRaw)this.functionButton20).LastArticleIsStock = false;
@@ -433,7 +433,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton159).FunctionArg1 = null;
             ((FunctionButtonRaw)this.functionButton159).FunctionArg2 = null;
             ((FunctionButtonRaw)this.functionButton159).FunctionArg3 = null;
-            ((FunctionButtonRaw)this.functionButton159).FunctionNumber = FnNumbers.ShiftPaidIn;
+            ((FunctionButtonRaw)this.functionButton159).FunctionNumber = FnNumbers.Float_Enter;
             ((FunctionButtonRaw)this.functionButton159).FunctionYesOrNo = false;
             this.functionButton159.ImageName = "paidin_white32.png";
             ((FunctionButtonRaw)this.functionButton159).LastArticleIsStock = false;
@@ -482,7 +482,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton160).FunctionArg1 = "";
             ((FunctionButtonRaw)this.functionButton160).FunctionArg2 = "";
             ((FunctionButtonRaw)this.functionButton160).FunctionArg3 = "";
-            ((FunctionButtonRaw)this.functionButton160).FunctionNumber = FnNumbers.ShiftOpenDrawer;
+            ((FunctionButtonRaw)this.functionButton160).FunctionNumber = FnNumbers.CashDrawer_Checkout;
             ((FunctionButtonRaw)this.functionButton160).FunctionYesOrNo = false;
             this.functionButton160.ImageName = "currencies_white32.png";
             ((FunctionButtonRaw)this.functionButton160).LastArticleIsStock = false;
@@ -531,7 +531,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             ((FunctionButtonRaw)this.functionButton231).FunctionArg1 = "";
             ((FunctionButtonRaw)this.functionButton231).FunctionArg2 = "";
             ((FunctionButtonRaw)this.functionButton231).FunctionArg3 = "";
-            ((FunctionButtonRaw)this.functionButton231).FunctionNumber = FnNumbers.SuspendedInvoices;
+            ((FunctionButtonRaw)this.functionButton231).FunctionNumber = FnNumbers.Receipt_PaymentChange;
             ((FunctionButtonRaw)this.functionButton231).FunctionYesOrNo = false;
             this.functionButton231.ImageName = "cross_white32.png";
             ((FunctionButtonRaw)this.functionButton231).LastArticleIsStock = false;

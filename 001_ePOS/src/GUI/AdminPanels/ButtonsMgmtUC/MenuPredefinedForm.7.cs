@@ -40,7 +40,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton169.FunctionArg1 = "";
             functionButton169.FunctionArg2 = "";
             functionButton169.FunctionArg3 = "";
-            functionButton169.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_Articles_vs_Warehouse_vs_SELECTED_POS;
+            functionButton169.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             functionButton169.FunctionYesOrNo = false;
             functionButton169.ImageName = "sync_white32.png";
             functionButton169.LastArticleIsStock = false;
@@ -91,7 +91,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton205.FunctionArg1 = "last";
             functionButton205.FunctionArg2 = "";
             functionButton205.FunctionArg3 = "";
-            functionButton205.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_POS_Shift_from_SELECTED_POS_to_another_POS;
+            functionButton205.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             functionButton205.FunctionYesOrNo = false;
             functionButton205.ImageName = "sync_white32.png";
             functionButton205.LastArticleIsStock = false;
@@ -142,7 +142,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton209.FunctionArg1 = "last";
             functionButton209.FunctionArg2 = "61fdef3a-0f33-4986-b6d6-2f9fd7e0aab4";
             functionButton209.FunctionArg3 = "";
-            functionButton209.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_POS_Shift_from_SELECTED_POS_to_another_POS;
+            functionButton209.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             functionButton209.FunctionYesOrNo = false;
             functionButton209.ImageName = "sync_white32.png";
             functionButton209.LastArticleIsStock = false;
@@ -193,7 +193,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton208.FunctionArg1 = "last";
             functionButton208.FunctionArg2 = "a56ac31e-4dff-4a98-b3c3-c493c892a110";
             functionButton208.FunctionArg3 = "";
-            functionButton208.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_POS_Shift_from_SELECTED_POS_to_another_POS;
+            functionButton208.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             functionButton208.FunctionYesOrNo = false;
             functionButton208.ImageName = "sync_white32.png";
             functionButton208.LastArticleIsStock = false;
@@ -244,7 +244,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton204.FunctionArg1 = "last";
             functionButton204.FunctionArg2 = "1e1b3505-28bd-428e-9520-0e1966da30c7";
             functionButton204.FunctionArg3 = "";
-            functionButton204.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_POS_Shift_from_SELECTED_POS_to_another_POS;
+            functionButton204.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             functionButton204.FunctionYesOrNo = false;
             functionButton204.ImageName = "sync_white32.png";
             functionButton204.LastArticleIsStock = false;
@@ -295,7 +295,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton215.FunctionArg1 = "last";
             functionButton215.FunctionArg2 = "1e1b3505-28bd-428e-9520-0e1966da30c7";
             functionButton215.FunctionArg3 = "";
-            functionButton215.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_Articles_vs_Warehouse_vs_SELECTED_POS;
+            functionButton215.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             functionButton215.FunctionYesOrNo = false;
             functionButton215.ImageName = "sync_white32.png";
             functionButton215.LastArticleIsStock = false;
@@ -346,7 +346,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton214.FunctionArg1 = "last";
             functionButton214.FunctionArg2 = "a56ac31e-4dff-4a98-b3c3-c493c892a110";
             functionButton214.FunctionArg3 = "";
-            functionButton214.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_Articles_vs_Warehouse_vs_SELECTED_POS;
+            functionButton214.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             functionButton214.FunctionYesOrNo = false;
             functionButton214.ImageName = "sync_white32.png";
             functionButton214.LastArticleIsStock = false;
@@ -397,7 +397,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton213.FunctionArg1 = "last";
             functionButton213.FunctionArg2 = "61fdef3a-0f33-4986-b6d6-2f9fd7e0aab4";
             functionButton213.FunctionArg3 = "";
-            functionButton213.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_Articles_vs_Warehouse_vs_SELECTED_POS;
+            functionButton213.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             functionButton213.FunctionYesOrNo = false;
             functionButton213.ImageName = "sync_white32.png";
             functionButton213.LastArticleIsStock = false;
@@ -448,7 +448,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton212.FunctionArg1 = "last";
             functionButton212.FunctionArg2 = "";
             functionButton212.FunctionArg3 = "";
-            functionButton212.FunctionNumber = StandardUtilities.FnNumbers.Synchronization_Articles_vs_Warehouse_vs_SELECTED_POS;
+            functionButton212.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             functionButton212.FunctionYesOrNo = false;
             functionButton212.ImageName = "sync_white32.png";
             functionButton212.LastArticleIsStock = false;
@@ -550,7 +550,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton230.FunctionArg1 = "1bd092f9-1fe7-4c04-b420-d3218b876c88";
             functionButton230.FunctionArg2 = "";
             functionButton230.FunctionArg3 = "";
-            functionButton230.FunctionNumber = StandardUtilities.FnNumbers.Payment_Safes_and_Cards;
+            functionButton230.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             functionButton230.FunctionYesOrNo = false;
             functionButton230.ImageName = "currencies_white32.png";
             functionButton230.LastArticleIsStock = false;

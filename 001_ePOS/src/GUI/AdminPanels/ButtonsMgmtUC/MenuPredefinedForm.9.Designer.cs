@@ -32,7 +32,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton173.FunctionArg1 = "D687710E-D99D-4938-BFC6-D4712552A95B";
             this.functionButton173.FunctionArg2 = "20";
             this.functionButton173.FunctionArg3 = "";
-            this.functionButton173.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton173.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton173.FunctionYesOrNo = false;
             this.functionButton173.ImageName = "currencies_white32.png";
             this.functionButton173.LastArticleIsStock = false;
@@ -83,7 +83,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton281.FunctionArg1 = "D687710E-D99D-4938-BFC6-D4712552A95B";
             this.functionButton281.FunctionArg2 = "50";
             this.functionButton281.FunctionArg3 = "";
-            this.functionButton281.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton281.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton281.FunctionYesOrNo = false;
             this.functionButton281.ImageName = "currencies_white32.png";
             this.functionButton281.LastArticleIsStock = false;
@@ -134,7 +134,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton14.FunctionArg1 = "D687710E-D99D-4938-BFC6-D4712552A95B";
             this.functionButton14.FunctionArg2 = "100";
             this.functionButton14.FunctionArg3 = "";
-            this.functionButton14.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton14.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton14.FunctionYesOrNo = false;
             this.functionButton14.ImageName = "currencies_white32.png";
             this.functionButton14.LastArticleIsStock = false;
@@ -185,7 +185,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton138.FunctionArg1 = "D687710E-D99D-4938-BFC6-D4712552A95B";
             this.functionButton138.FunctionArg2 = "200";
             this.functionButton138.FunctionArg3 = "";
-            this.functionButton138.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton138.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton138.FunctionYesOrNo = false;
             this.functionButton138.ImageName = "currencies_white32.png";
             this.functionButton138.LastArticleIsStock = false;
@@ -236,7 +236,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton216.FunctionArg1 = "F5C849AD-ADF1-4363-ABAC-73EC4FE01918";
             this.functionButton216.FunctionArg2 = "";
             this.functionButton216.FunctionArg3 = "";
-            this.functionButton216.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton216.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton216.FunctionYesOrNo = false;
             this.functionButton216.ImageName = "gift_white32.png";
             this.functionButton216.LastArticleIsStock = false;
@@ -287,7 +287,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton217.FunctionArg1 = "8A19573A-B335-4823-B071-8AA0EE4F1079";
             this.functionButton217.FunctionArg2 = "";
             this.functionButton217.FunctionArg3 = "";
-            this.functionButton217.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton217.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton217.FunctionYesOrNo = false;
             this.functionButton217.ImageName = "gift_white32.png";
             this.functionButton217.LastArticleIsStock = false;
@@ -338,7 +338,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton218.FunctionArg1 = "3F2B0E30-4B67-400D-A0B8-AEDCFF7C7F97";
             this.functionButton218.FunctionArg2 = "";
             this.functionButton218.FunctionArg3 = "";
-            this.functionButton218.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton218.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton218.FunctionYesOrNo = false;
             this.functionButton218.ImageName = "gift_white32.png";
             this.functionButton218.LastArticleIsStock = false;
@@ -389,7 +389,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton219.FunctionArg1 = "03A06E88-0C03-47B2-AE1D-FEB7AACF7040";
             this.functionButton219.FunctionArg2 = "";
             this.functionButton219.FunctionArg3 = "";
-            this.functionButton219.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton219.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton219.FunctionYesOrNo = false;
             this.functionButton219.ImageName = "home_white32.png";
             this.functionButton219.LastArticleIsStock = false;
@@ -440,7 +440,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton165.FunctionArg1 = "a8d8ab4d-ed52-4fea-9b82-edbdaa5c4c82";
             this.functionButton165.FunctionArg2 = "";
             this.functionButton165.FunctionArg3 = "";
-            this.functionButton165.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton165.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton165.FunctionYesOrNo = false;
             this.functionButton165.ImageName = "modifiers_white32.png";
             this.functionButton165.LastArticleIsStock = false;
@@ -491,7 +491,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton191.FunctionArg1 = "A6F0B7FA-89F6-42B4-9E80-F1DABD65E725";
             this.functionButton191.FunctionArg2 = "";
             this.functionButton191.FunctionArg3 = "";
-            this.functionButton191.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton191.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton191.FunctionYesOrNo = false;
             this.functionButton191.ImageName = "user_white32.png";
             this.functionButton191.LastArticleIsStock = false;
@@ -542,7 +542,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton155.FunctionArg1 = "1bd092f9-1fe7-4c04-b420-d3218b876c88";
             this.functionButton155.FunctionArg2 = "";
             this.functionButton155.FunctionArg3 = "";
-            this.functionButton155.FunctionNumber = StandardUtilities.FnNumbers.MenuPredefinedSet;
+            this.functionButton155.FunctionNumber = StandardUtilities.FnNumbers.Payment_Add;
             this.functionButton155.FunctionYesOrNo = false;
             this.functionButton155.ImageName = "users_white32.png";
             this.functionButton155.LastArticleIsStock = false;

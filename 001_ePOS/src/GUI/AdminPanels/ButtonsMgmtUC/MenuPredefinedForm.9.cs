@@ -40,7 +40,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton63.FunctionArg1 = "2";
         functionButton63.FunctionArg2 = "";
         functionButton63.FunctionArg3 = "";
-        functionButton63.FunctionNumber = StandardUtilities.FnNumbers.RCLPreselectCovNoDebug;
+        functionButton63.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
         functionButton63.FunctionYesOrNo = false;
         functionButton63.ImageName = null;
         functionButton63.LastArticleIsStock = false;
@@ -90,7 +90,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton62.FunctionArg1 = "3";
         functionButton62.FunctionArg2 = "";
         functionButton62.FunctionArg3 = "";
-        functionButton62.FunctionNumber = StandardUtilities.FnNumbers.RCLPreselectCovNoDebug;
+        functionButton62.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
         functionButton62.FunctionYesOrNo = false;
         functionButton62.ImageName = null;
         functionButton62.LastArticleIsStock = false;
@@ -140,7 +140,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton61.FunctionArg1 = "5";
         functionButton61.FunctionArg2 = "";
         functionButton61.FunctionArg3 = "";
-        functionButton61.FunctionNumber = StandardUtilities.FnNumbers.RCLPreselectCovNoDebug;
+        functionButton61.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
         functionButton61.FunctionYesOrNo = false;
         functionButton61.ImageName = null;
         functionButton61.LastArticleIsStock = false;
@@ -190,7 +190,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton60.FunctionArg1 = "10";
         functionButton60.FunctionArg2 = "";
         functionButton60.FunctionArg3 = "";
-        functionButton60.FunctionNumber = StandardUtilities.FnNumbers.RCLPreselectCovNoDebug;
+        functionButton60.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
         functionButton60.FunctionYesOrNo = false;
         functionButton60.ImageName = null;
         functionButton60.LastArticleIsStock = false;
@@ -240,7 +240,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton49.FunctionArg1 = "4";
         functionButton49.FunctionArg2 = "";
         functionButton49.FunctionArg3 = "";
-        functionButton49.FunctionNumber = StandardUtilities.FnNumbers.RCLPreselectCovNoDebug;
+        functionButton49.FunctionNumber = StandardUtilities.FnNumbers.Flag_Multiply;
         functionButton49.FunctionYesOrNo = false;
         functionButton49.ImageName = null;
         functionButton49.LastArticleIsStock = false;
@@ -290,7 +290,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton59.FunctionArg1 = "";
         functionButton59.FunctionArg2 = "";
         functionButton59.FunctionArg3 = "";
-        functionButton59.FunctionNumber = StandardUtilities.FnNumbers.AddOneButton;
+        functionButton59.FunctionNumber = StandardUtilities.FnNumbers.Item_Increase;
         functionButton59.FunctionYesOrNo = false;
         functionButton59.ImageName = "plus_32.png";
         functionButton59.LastArticleIsStock = false;
@@ -341,7 +341,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton58.FunctionArg1 = "";
         functionButton58.FunctionArg2 = "";
         functionButton58.FunctionArg3 = "";
-        functionButton58.FunctionNumber = StandardUtilities.FnNumbers.RemoveOneButton;
+        functionButton58.FunctionNumber = StandardUtilities.FnNumbers.Item_Decrease;
         functionButton58.FunctionYesOrNo = false;
         functionButton58.ImageName = "minus_32.png";
         functionButton58.LastArticleIsStock = false;
@@ -392,7 +392,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton53.FunctionArg1 = "";
         functionButton53.FunctionArg2 = "";
         functionButton53.FunctionArg3 = "";
-        functionButton53.FunctionNumber = StandardUtilities.FnNumbers.Remove;
+        functionButton53.FunctionNumber = StandardUtilities.FnNumbers.Basket_Select_All;
         functionButton53.FunctionYesOrNo = false;
         functionButton53.ImageName = null;
         functionButton53.LastArticleIsStock = false;
@@ -442,7 +442,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton52.FunctionArg1 = "";
         functionButton52.FunctionArg2 = "";
         functionButton52.FunctionArg3 = "";
-        functionButton52.FunctionNumber = StandardUtilities.FnNumbers.SetQuantity;
+        functionButton52.FunctionNumber = StandardUtilities.FnNumbers.Basket_Select_None;
         functionButton52.FunctionYesOrNo = false;
         functionButton52.ImageName = null;
         functionButton52.LastArticleIsStock = false;
@@ -492,7 +492,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton91.FunctionArg1 = "";
         functionButton91.FunctionArg2 = "";
         functionButton91.FunctionArg3 = "";
-        functionButton91.FunctionNumber = StandardUtilities.FnNumbers.PageUp;
+        functionButton91.FunctionNumber = StandardUtilities.FnNumbers.Basket_Up_End;
         functionButton91.FunctionYesOrNo = false;
         functionButton91.ImageName = "up_end_alt.png";
         functionButton91.LastArticleIsStock = false;
@@ -543,7 +543,7 @@ internal partial class MenuPredefinedForm : Form
         functionButton88.FunctionArg1 = "";
         functionButton88.FunctionArg2 = "";
         functionButton88.FunctionArg3 = "";
-        functionButton88.FunctionNumber = StandardUtilities.FnNumbers.LineUp;
+        functionButton88.FunctionNumber = StandardUtilities.FnNumbers.Basket_Up;
         functionButton88.FunctionYesOrNo = false;
         functionButton88.ImageName = "up_alt.png";
         functionButton88.LastArticleIsStock = false;

@@ -548,7 +548,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton253.FunctionArg1 = null;
             this.functionButton253.FunctionArg2 = null;
             this.functionButton253.FunctionArg3 = null;
-            this.functionButton253.FunctionNumber = StandardUtilities.FnNumbers.DisWrongItem;
+            this.functionButton253.FunctionNumber = StandardUtilities.FnNumbers.OrderState_Set;
             this.functionButton253.FunctionYesOrNo = false;
             this.functionButton253.ImageName = "coffee_white32.png";
             this.functionButton253.LastArticleIsStock = false;
@@ -599,7 +599,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton244.FunctionArg1 = "";
             this.functionButton244.FunctionArg2 = "";
             this.functionButton244.FunctionArg3 = "";
-            this.functionButton244.FunctionNumber = StandardUtilities.FnNumbers.KbGratuityAsDiscount1;
+            this.functionButton244.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Tip_Predefined;
             this.functionButton244.FunctionYesOrNo = false;
             this.functionButton244.ImageName = "gift_white32.png";
             this.functionButton244.LastArticleIsStock = false;
@@ -650,7 +650,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton168.FunctionArg1 = "";
             this.functionButton168.FunctionArg2 = "";
             this.functionButton168.FunctionArg3 = "";
-            this.functionButton168.FunctionNumber = StandardUtilities.FnNumbers.KbSyncToSecondaryKds;
+            this.functionButton168.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Customer_ReOrder;
             this.functionButton168.FunctionYesOrNo = false;
             this.functionButton168.ImageName = "sync_white32.png";
             this.functionButton168.LastArticleIsStock = false;
@@ -701,7 +701,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton158.FunctionArg1 = "";
             this.functionButton158.FunctionArg2 = "";
             this.functionButton158.FunctionArg3 = "";
-            this.functionButton158.FunctionNumber = StandardUtilities.FnNumbers.KbSyncOff;
+            this.functionButton158.FunctionNumber = StandardUtilities.FnNumbers.Receipt_ReOrder;
             this.functionButton158.FunctionYesOrNo = false;
             this.functionButton158.ImageName = "sync_white32.png";
             this.functionButton158.LastArticleIsStock = false;
@@ -752,7 +752,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             this.functionButton164.FunctionArg1 = "";
             this.functionButton164.FunctionArg2 = "";
             this.functionButton164.FunctionArg3 = "";
-            this.functionButton164.FunctionNumber = StandardUtilities.FnNumbers.KbOnOffOrderingByTableNumber;
+            this.functionButton164.FunctionNumber = StandardUtilities.FnNumbers.Receipt_Invoice;
             this.functionButton164.FunctionYesOrNo = false;
             this.functionButton164.ImageName = "tabs_white32.png";
             this.functionButton164.LastArticleIsStock = false;

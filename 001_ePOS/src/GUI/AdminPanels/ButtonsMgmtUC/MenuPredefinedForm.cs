@@ -57,7 +57,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton10.FunctionArg1 = "";
 		functionButton10.FunctionArg2 = "";
 		functionButton10.FunctionArg3 = "";
-		functionButton10.FunctionNumber = FnNumbers.FN_511;
+		functionButton10.FunctionNumber = FnNumbers.Item_Void;
 		functionButton10.FunctionYesOrNo = false;
 		functionButton10.ImageName = "trash_white32.png";
 		functionButton10.LastArticleIsStock = false;
@@ -105,7 +105,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton95.FunctionArg1 = null;
 		functionButton95.FunctionArg2 = null;
 		functionButton95.FunctionArg3 = null;
-		functionButton95.FunctionNumber = FnNumbers.FN_512;
+		functionButton95.FunctionNumber = FnNumbers.Order_Void;
 		functionButton95.FunctionYesOrNo = false;
 		functionButton95.ImageName = "trash_white32.png";
 		functionButton95.LastArticleIsStock = false;
@@ -153,7 +153,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton57.FunctionArg1 = "";
 		functionButton57.FunctionArg2 = "";
 		functionButton57.FunctionArg3 = "";
-		functionButton57.FunctionNumber = FnNumbers.FN_525;
+		functionButton57.FunctionNumber = FnNumbers.Item_ReOrder;
 		functionButton57.FunctionYesOrNo = false;
 		functionButton57.ImageName = "sync_white32.png";
 		functionButton57.LastArticleIsStock = false;
@@ -201,7 +201,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton85.FunctionArg1 = null;
 		functionButton85.FunctionArg2 = null;
 		functionButton85.FunctionArg3 = null;
-		functionButton85.FunctionNumber = FnNumbers.FN_731;
+		functionButton85.FunctionNumber = FnNumbers.Tag_Order_Set;
 		functionButton85.FunctionYesOrNo = false;
 		functionButton85.ImageName = "star_white32.png";
 		functionButton85.LastArticleIsStock = false;
@@ -249,7 +249,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton97.FunctionArg1 = null;
 		functionButton97.FunctionArg2 = null;
 		functionButton97.FunctionArg3 = null;
-		functionButton97.FunctionNumber = FnNumbers.FN_732;
+		functionButton97.FunctionNumber = FnNumbers.Tag_Order_Clear;
 		functionButton97.FunctionYesOrNo = false;
 		functionButton97.ImageName = "star_white32.png";
 		functionButton97.LastArticleIsStock = false;
@@ -299,7 +299,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton83.FunctionArg1 = null;
 		functionButton83.FunctionArg2 = null;
 		functionButton83.FunctionArg3 = null;
-		functionButton83.FunctionNumber = FnNumbers.FN_735;
+		functionButton83.FunctionNumber = FnNumbers.Tag_Item_Set;
 		functionButton83.FunctionYesOrNo = false;
 		functionButton83.ImageName = "tag_white32.png";
 		functionButton83.LastArticleIsStock = false;
@@ -347,7 +347,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton96.FunctionArg1 = null;
 		functionButton96.FunctionArg2 = null;
 		functionButton96.FunctionArg3 = null;
-		functionButton96.FunctionNumber = FnNumbers.FN_736;
+		functionButton96.FunctionNumber = FnNumbers.Tag_Item_Clear;
 		functionButton96.FunctionYesOrNo = false;
 		functionButton96.ImageName = "tag_white32.png";
 		functionButton96.LastArticleIsStock = false;
@@ -397,7 +397,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton150.FunctionArg1 = "";
 		functionButton150.FunctionArg2 = "";
 		functionButton150.FunctionArg3 = "";
-		functionButton150.FunctionNumber = FnNumbers.FN_722;
+		functionButton150.FunctionNumber = FnNumbers.Guest_Qty;
 		functionButton150.FunctionYesOrNo = false;
 		functionButton150.ImageName = "users_white32.png";
 		functionButton150.LastArticleIsStock = false;
@@ -445,7 +445,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton40.FunctionArg1 = "";
 		functionButton40.FunctionArg2 = "";
 		functionButton40.FunctionArg3 = "";
-		functionButton40.FunctionNumber = FnNumbers.FN_585;
+		functionButton40.FunctionNumber = FnNumbers.Recipe_Lookup;
 		functionButton40.FunctionYesOrNo = false;
 		functionButton40.ImageName = "document_white32.png";
 		functionButton40.LastArticleIsStock = false;
@@ -493,7 +493,7 @@ internal partial class MenuPredefinedForm : Form
 		functionButton81.FunctionArg1 = null;
 		functionButton81.FunctionArg2 = null;
 		functionButton81.FunctionArg3 = null;
-		functionButton81.FunctionNumber = FnNumbers.FN_505;
+		functionButton81.FunctionNumber = FnNumbers.Item_Buy_Lookup;
 		functionButton81.FunctionYesOrNo = false;
 		functionButton81.ImageName = "search_white32.png";
 		functionButton81.LastArticleIsStock = false;

@@ -34,7 +34,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton29.FunctionArg1 = null;
             functionButton29.FunctionArg2 = null;
             functionButton29.FunctionArg3 = null;
-            functionButton29.FunctionNumber = FnNumbers.ClockOut;
+            functionButton29.FunctionNumber = FnNumbers.Clock_Out;
             functionButton29.FunctionYesOrNo = false;
             functionButton29.ImageName = "clockout_white32.png";
             functionButton29.LastArticleIsStock = false;
@@ -82,7 +82,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton28.FunctionArg1 = null;
             functionButton28.FunctionArg2 = null;
             functionButton28.FunctionArg3 = null;
-            functionButton28.FunctionNumber = FnNumbers.ClockIn;
+            functionButton28.FunctionNumber = FnNumbers.Clock_In;
             functionButton28.FunctionYesOrNo = false;
             functionButton28.ImageName = "clockin_white32.png";
             functionButton28.LastArticleIsStock = false;
@@ -130,7 +130,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton45.FunctionArg1 = null;
             functionButton45.FunctionArg2 = null;
             functionButton45.FunctionArg3 = null;
-            functionButton45.FunctionNumber = FnNumbers.ClockOutAndOpenPages;
+            functionButton45.FunctionNumber = FnNumbers.Clock_Break_Start;
             functionButton45.FunctionYesOrNo = false;
             functionButton45.ImageName = "clockout_white32.png";
             functionButton45.LastArticleIsStock = false;
@@ -178,7 +178,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton30.FunctionArg1 = null;
             functionButton30.FunctionArg2 = null;
             functionButton30.FunctionArg3 = null;
-            functionButton30.FunctionNumber = FnNumbers.AddRow;
+            functionButton30.FunctionNumber = FnNumbers.Table_Merge;
             functionButton30.FunctionYesOrNo = false;
             functionButton30.ImageName = "expand_white32.png";
             functionButton30.LastArticleIsStock = false;
@@ -226,7 +226,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton31.FunctionArg1 = null;
             functionButton31.FunctionArg2 = null;
             functionButton31.FunctionArg3 = null;
-            functionButton31.FunctionNumber = FnNumbers.RemoveRow;
+            functionButton31.FunctionNumber = FnNumbers.Table_Unmerge;
             functionButton31.FunctionYesOrNo = false;
             functionButton31.ImageName = "collapse_white32.png";
             functionButton31.LastArticleIsStock = false;
@@ -274,7 +274,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton32.FunctionArg1 = null;
             functionButton32.FunctionArg2 = null;
             functionButton32.FunctionArg3 = null;
-            functionButton32.FunctionNumber = FnNumbers.FinishAndQuit;
+            functionButton32.FunctionNumber = FnNumbers.Exit_Application;
             functionButton32.FunctionYesOrNo = false;
             functionButton32.ImageName = "exit_white32.png";
             functionButton32.LastArticleIsStock = false;
@@ -322,7 +322,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton41.FunctionArg1 = null;
             functionButton41.FunctionArg2 = null;
             functionButton41.FunctionArg3 = null;
-            functionButton41.FunctionNumber = FnNumbers.PgDwn;
+            functionButton41.FunctionNumber = FnNumbers.Minimize_Application;
             functionButton41.FunctionYesOrNo = false;
             functionButton41.ImageName = "down_white32.png";
             functionButton41.LastArticleIsStock = false;
@@ -370,7 +370,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton9.FunctionArg1 = null;
             functionButton9.FunctionArg2 = null;
             functionButton9.FunctionArg3 = null;
-            functionButton9.FunctionNumber = FnNumbers.EnterEmployees;
+            functionButton9.FunctionNumber = FnNumbers.GoTo_Admin;
             functionButton9.FunctionYesOrNo = false;
             functionButton9.ImageName = "user_white32.png";
             functionButton9.LastArticleIsStock = false;
@@ -418,7 +418,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton17.FunctionArg1 = null;
             functionButton17.FunctionArg2 = null;
             functionButton17.FunctionArg3 = null;
-            functionButton17.FunctionNumber = FnNumbers.PersistentSetup;
+            functionButton17.FunctionNumber = FnNumbers.Miscellaneous_Popup;
             functionButton17.FunctionYesOrNo = false;
             functionButton17.ImageName = "gears_white32.png";
             functionButton17.LastArticleIsStock = false;
@@ -466,7 +466,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton176.FunctionArg1 = null;
             functionButton176.FunctionArg2 = null;
             functionButton176.FunctionArg3 = null;
-            functionButton176.FunctionNumber = FnNumbers.ViewKitchenStationStatuses;
+            functionButton176.FunctionNumber = FnNumbers.GoTo_KDS;
             functionButton176.FunctionYesOrNo = false;
             functionButton176.ImageName = "modifiers_white32.png";
             functionButton176.LastArticleIsStock = false;
@@ -514,7 +514,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             functionButton15.FunctionArg1 = "";
             functionButton15.FunctionArg2 = "";
             functionButton15.FunctionArg3 = "";
-            functionButton15.FunctionNumber = FnNumbers.Currencies;
+            functionButton15.FunctionNumber = FnNumbers.CashDrawer_History;
             functionButton15.FunctionYesOrNo = false;
             functionButton15.ImageName = "currencies_white32.png";
             functionButton15.LastArticleIsStock = false;

@@ -119,7 +119,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
                         // Table receipts and other receipts are opened through different function
                         // numbers. Without an owner panel the click does nothing but still reports
                         // as handled.
-                        OwnerMainPanel?.CallFunction(receipt, receipt.IsTable ? FnNumbers.RestaurantView : FnNumbers.DeliveryView);
+                        OwnerMainPanel?.CallFunction(receipt, receipt.IsTable ? FnNumbers.Table_OpenBy_ID : FnNumbers.Tab_OpenBy_ID);
                     }
                     else if (AppSetts.RestaurantShowPopupWhenLoggedOut)
                     {

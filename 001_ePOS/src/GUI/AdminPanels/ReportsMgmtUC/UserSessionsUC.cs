@@ -47,7 +47,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
         private Krypton.Toolkit.KryptonPanel pSimpleSearch;
         private Krypton.Toolkit.KryptonCheckBox bAdvancedSearch;
         private Krypton.Toolkit.KryptonPanel pAdvancedSearch;
-        private ePOS.GUI.Controls.Report.FilterDateCustom filterDates;
+        private ePOS.GUI.Controls.Report.FilterCalendarsCustom filterDates;
         private System.Windows.Forms.ContextMenuStrip cmsMain;
         private System.Windows.Forms.ToolStripMenuItem itemSelectAll;
         private System.Windows.Forms.ToolStripMenuItem itemUnselectAll;
@@ -347,7 +347,7 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
             this.btnUser_Clear = new Krypton.Toolkit.KryptonButton();
             this.btnCR_Clear = new Krypton.Toolkit.KryptonButton();
             this.pSimpleSearch = new Krypton.Toolkit.KryptonPanel();
-            this.filterDates = new ePOS.GUI.Controls.Report.FilterDateCustom();
+            this.filterDates = new ePOS.GUI.Controls.Report.FilterCalendarsCustom();
             this.bAdvancedSearch = new Krypton.Toolkit.KryptonCheckBox();
             this.bStatus = new Krypton.Toolkit.KryptonCheckBox();
             this.btnSearch = new Krypton.Toolkit.KryptonButton();

@@ -54,10 +54,8 @@ namespace ePOS.GUI.MainPanels.Order
 
                 IList <Articles> ilstLabels = Articles.ListLabels(
                     dbScope: null
-                    , loadDetails: true
                     , labelGroup: octg
-                    , loadEOD: false
-                    , retLinkSelect: new[]
+                    , eagerProperties: new[]
                     {
                         "article2devgroups"
                         , "image"
@@ -151,11 +149,8 @@ namespace ePOS.GUI.MainPanels.Order
                     // The void runs without an opposite receipt and without basket logging; it may
                     // ask for authorisation, which the user can abort.
                     RR rrV1 = Func_Article_Void_RAW(
-                        receipt: rc, ritems: l_items1, 
-                        isAborted: out isCancelled, authUser: out tUserAuth, 
-                        createOppositeReceipt: false, 
-                        isMoveToNewTable: false, 
-                        logBasket: false
+                        receipt: rc, ritemsToVoid: l_items1, 
+                        actionCancelled: out isCancelled, exeUser: out tUserAuth
                     );
                     // On an aborted void nothing has changed, so the new label is not added.
                     if (isCancelled) { return(false); }
@@ -171,10 +166,12 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 // The label goes in as a single purchase line with qty 1.
-                RR rr = DbOrder.ArticlePurchaseOrRefund(receipt: rc, session: DbVars.session
-                    , receiptName: receiptName
-                    , article: artLabel
-                    , qty: 1
+                RR rr = DbOrder.ArticlePurchaseOrRefund(dbScope: null, receipt: rc, ritemPriceLevel: null, ringupSession: DbVars.session
+                    , articleReceiptName: receiptName
+                    , article: artLabel, buyModifTemp: null, buyModifItemActs: null, buyOneBrutto: 0
+                    , buyMeasure: 1, buyOneTaxrate: 0, exRitemType: null, groupByMode: AppSetts.Receipt_GroupByMode, menuItem: null
+                    , overrideGrouping: false, overrideGroupbyId: null, overrideGroupbyName: null, overrideGroupbyDw: 0
+                    , forceScale: false, splitEachQty: false, purchaseOutOfStock: false
                 );
                 if (rr.IsNotOk())
                 {
@@ -257,13 +254,15 @@ namespace ePOS.GUI.MainPanels.Order
 				
 				// The line is forced into the fixed kitchen note group and display weight,
 				// whatever group the article has, so notes are grouped apart from menu groups.
-				RR rr = DbOrder.ArticlePurchaseOrRefund(receipt: rc, session: DbVars.session
-					, receiptName: receiptName
-					, article: artKN
-					, qty: 1
-					, groupId: Groups.KitchenNoteId
-					, groupName: "*** KITCHEN NOTE ***"
-					, displayWeight: Groups.KitchenNoteDisplayWeight
+				RR rr = DbOrder.ArticlePurchaseOrRefund(dbScope: null, receipt: rc, ritemPriceLevel: null, ringupSession: DbVars.session
+					, articleReceiptName: receiptName
+					, article: artKN, buyModifTemp: null, buyModifItemActs: null, buyOneBrutto: 0
+					, buyMeasure: 1, buyOneTaxrate: 0, exRitemType: null, groupByMode: AppSetts.Receipt_GroupByMode, menuItem: null
+					, overrideGrouping: true
+					, overrideGroupbyId: Groups.KitchenNoteId
+					, overrideGroupbyName: "*** KITCHEN NOTE ***"
+					, overrideGroupbyDw: Groups.KitchenNoteDisplayWeight
+					, forceScale: false, splitEachQty: false, purchaseOutOfStock: false
 				);
 				if (rr.IsNotOk())
 				{
@@ -315,13 +314,14 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // Item-level free of charge uses rounding, unlike the whole-order variants.
                 RR rr = DbOrder.FocReceiptOrRItems(
-                    receipt: rc
-                    , ritems: ilstRItems
-                    , onReceiptLevel: false
-                    , setFoc: true
-                    , isRounding: true
-                    , fnNumber: FnNumbers.FOC_Item_Set
-                    , careUser: careUser
+                    dbScope: null
+                    , receipt: rc
+                    , ritemsToFoc: ilstRItems
+                    , setReceipt: false
+                    , setRItems: true
+                    , isFOC: true
+                    , fnnr: FnNumbers.FOC_Item_Set
+                    , exeUser: careUser
                 );
                 if (rr.IsNotOk())
                 {
@@ -365,13 +365,14 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 RR rr = DbOrder.FocReceiptOrRItems(
-                    receipt: rc
-                    , ritems: ilstRItems
-                    , onReceiptLevel: false
-                    , setFoc: false
-                    , isRounding: true
-                    , fnNumber: FnNumbers.FOC_Item_Clear
-                    , careUser: careUser
+                    dbScope: null
+                    , receipt: rc
+                    , ritemsToFoc: ilstRItems
+                    , setReceipt: false
+                    , setRItems: true
+                    , isFOC: false
+                    , fnnr: FnNumbers.FOC_Item_Clear
+                    , exeUser: careUser
                 );
                 if (rr.IsNotOk())
                 {
@@ -411,13 +412,14 @@ namespace ePOS.GUI.MainPanels.Order
                 // No items are passed at receipt level; the whole receipt is affected and no
                 // rounding is applied.
                 RR rr = DbOrder.FocReceiptOrRItems(
-                    receipt: rc
-                    , ritems: null
-                    , onReceiptLevel: true
-                    , setFoc: true
-                    , isRounding: false
-                    , fnNumber: FnNumbers.FOC_Order_Set
-                    , careUser: careUser
+                    dbScope: null
+                    , receipt: rc
+                    , ritemsToFoc: null
+                    , setReceipt: true
+                    , setRItems: false
+                    , isFOC: true
+                    , fnnr: FnNumbers.FOC_Order_Set
+                    , exeUser: careUser
                 );
                 if (rr.IsNotOk())
                 {
@@ -454,13 +456,14 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 RR rr = DbOrder.FocReceiptOrRItems(
-                    receipt: rc
-                    , ritems: null
-                    , onReceiptLevel: true
-                    , setFoc: false
-                    , isRounding: false
-                    , fnNumber: FnNumbers.FOC_Order_Clear
-                    , careUser: careUser
+                    dbScope: null
+                    , receipt: rc
+                    , ritemsToFoc: null
+                    , setReceipt: true
+                    , setRItems: false
+                    , isFOC: false
+                    , fnnr: FnNumbers.FOC_Order_Clear
+                    , exeUser: careUser
                 );
                 if (rr.IsNotOk())
                 {

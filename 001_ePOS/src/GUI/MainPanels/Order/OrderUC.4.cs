@@ -365,7 +365,7 @@ namespace ePOS.GUI.MainPanels.Order
                         break;
 
                     case FnNumbers.Tag_Order_Set:
-                        MainHelper.Func_Tag_Bill_Set(DbVars.receipt, arg1);
+                        MainHelper.Func_Tag_Bill_Set(DbVars.receipt, arg1, true);
                         break;
 
                     case FnNumbers.Tag_Order_Clear:

@@ -305,8 +305,8 @@ namespace ePOS.GUI.MainPanels.Order
                     if (!levelCorrect) return;
                 }
 
-                var resExe = DbOrder.Multiplicate(receipt: receipt, modifiedRItems: ritems, valuePlusMinus: valPlusMinus,
-                                                  approveOutOfStock: true, dbf: FnNumbers.Item_Decrease, overridePowerSec: admin != null, exeUser: admin);
+                var resExe = DbOrder.Multiplicate(dbScope: null, receipt: receipt, ritems: ritems, valuePlusMinus: valPlusMinus,
+                                                  purchaseOutOfStock: true, fnnr: FnNumbers.Item_Decrease, exeUser: admin);
                 if (resExe != null && resExe.IsError) SetStatus(resExe.Text, resExe.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });  //delegate to children & reseat CurrentCtrlBasket
@@ -423,8 +423,8 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // Re-orders the selected items with the security check overridden and no executing
                 // user, so this path asks for no level.
-                var resExe = DbOrder.ReOrderItems(receipt: receipt, resourceReceipt: null, resourceRItems: ritems, disableEvents: false, 
-                                                  procedure: FnNumbers.Item_ReOrder, overridePowerSec: true, exeUser: null);
+                var resExe = DbOrder.ReOrderItems(dbScope: null, receipt: receipt, oldReceipt: null, oldRitems: ritems, refreshPrices: false, 
+                                                  fnnr: FnNumbers.Item_ReOrder, exeUser: null);
                 if (resExe != null && resExe.IsError) SetStatus(resExe.Text, resExe.IsError);
 
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = DbVars.receipt });  //delegate to children & reseat CurrentCtrlBasket
@@ -451,7 +451,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // One level check covers the whole re-order, including the customer and receipt
                 // pickers that follow.
-                var userLevelCorrect = MainHelper.CheckLevel("secpro_reorderreceipt", null, out var admin, allowIdentical: true, allowNonCashJob: true);
+                var userLevelCorrect = MainHelper.CheckLevel("secpro_reorderreceipt", null, out var admin);
                 if (!userLevelCorrect) return;
 
                 var isReorderLast = modeStr?.ToLower() == "last";
@@ -474,7 +474,7 @@ namespace ePOS.GUI.MainPanels.Order
                 RR resExe;
                 if (isReorderLast)
                 {
-                    var lastItemsReceiptId = Receipts.GetLastFinishedPurchaseReceiptId(mainPriceLevelSearch: priceLevelSearch, customerSearch: customerSearch);
+                    var lastItemsReceiptId = Receipts.GetLastFinishedPurchaseReceiptId(dbScope: null, receiptPriceLevel: priceLevelSearch, receiptCustomer: customerSearch);
                     // A default id means no finished purchase was found.
                     receiptToReOrder = lastItemsReceiptId != default ? Receipts.Get(null, lastItemsReceiptId, "ritems") : null;
                     if (receiptToReOrder == null)
@@ -495,8 +495,8 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 //and re-order
-                resExe = DbOrder.ReOrderItems(receipt: receipt, resourceReceipt: receiptToReOrder, resourceRItems: receiptToReOrder.ritems.ToList(),
-                                              disableEvents: true, procedure: FnNumbers.Receipt_ReOrder, overridePowerSec: true, exeUser: admin);
+                resExe = DbOrder.ReOrderItems(dbScope: null, receipt: receipt, oldReceipt: receiptToReOrder, oldRitems: receiptToReOrder.ritems.ToList(),
+                                              refreshPrices: true, fnnr: FnNumbers.Receipt_ReOrder, exeUser: admin);
 
                 //feedback
                 if (resExe != null && resExe.IsError)

@@ -39,7 +39,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 //Check Levels
                 Users user;
-                if (!MainHelper.CheckLevel("secpro_printguestcheck", out user)) return;
+                if (!MainHelper.CheckLevel("secpro_printguestcheck", null, out user)) return;
 
                 // Select Receipts to Print
                 IList<Receipts> receiptsToPrint = null;
@@ -74,7 +74,7 @@ namespace ePOS.GUI.MainPanels.Order
                     // needs a second level check. When it returns an approving user, that user
                     // replaces the first one for printing.
                     Users user_reprint;
-                    if (!MainHelper.CheckLevel("secpro_reprintguestcheck", out user_reprint)) return;
+                    if (!MainHelper.CheckLevel("secpro_reprintguestcheck", null, out user_reprint)) return;
                     if (user_reprint != null)
                         user = user_reprint;
                 }
@@ -143,7 +143,7 @@ namespace ePOS.GUI.MainPanels.Order
             try
             {
                 Users user;
-                if (!MainHelper.CheckLevel("secpro_resendkitchen", out user)) return;
+                if (!MainHelper.CheckLevel("secpro_resendkitchen", null, out user)) return;
 
                 MainHelper.SendToKitchen(DbVars.allreceipts, null, false, true, true);
                 OnReloadBasket(this, new ReloadBasket_Args {receipt = DbVars.receipt});

@@ -27,7 +27,7 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // The menu item can be found while the article is null. In that case the active
                 // and stock checks below are skipped and only the menu item's price is used.
-                Articles articleToAdd = MainHelper.Sender2Article(sender, out MenuItems menuItemToAdd, eMultiPriLvl: null, cateId: null, strId: strMenuItemId, delim: "*");
+                Articles articleToAdd = MainHelper.Sender2Article(sender, out MenuItems menuItemToAdd, strMenuItemId: strMenuItemId);
                 if (menuItemToAdd == null) {
                     SetStatus("Free-Modifier not found", true);
                     return;
@@ -37,10 +37,10 @@ namespace ePOS.GUI.MainPanels.Order
                         SetStatus(articleToAdd.name + " is disabled", true);
                         return;
                     } else if (IsStockQtyMode) {
-                        MainHelper.Func_Article_Qty_Edit_Lookup(articleToAdd: articleToAdd, ownerForm: null);
+                        MainHelper.Func_Article_Qty_Edit_Lookup(article: articleToAdd);
                         return;
                     } else if (IsOutOfStockMode) {
-                        MainHelper.Func_MenuItem_OutOfStock_Edit_Lookup(sender: sender as GUIs.Common.All.FunctionButton, menuItemToAdj: menuItemToAdd, ownerForm: null);
+                        MainHelper.Func_MenuItem_OutOfStock_Edit_Lookup(btn: sender as GUIs.Common.All.FunctionButton, menuItem: menuItemToAdd);
                         return;
                     }
                 }
@@ -83,7 +83,7 @@ namespace ePOS.GUI.MainPanels.Order
                 foreach (RItems rItem in rItems) {
                     // A missing price level gives an empty Prices object, so the modifier is added
                     // at that object's default price rather than failing.
-                    Prices articlePrice = menuItemToAdd.GetPrice(priceLvl: rItem.PriceLevelExe, fallbackToNICheapestPrice: false) ?? new Prices();
+                    Prices articlePrice = menuItemToAdd.GetPrice(pl: rItem.PriceLevelExe) ?? new Prices();
 
                     // An explicit price from the button always wins over both the catalogue price
                     // and the open-price prompt.
@@ -113,8 +113,8 @@ namespace ePOS.GUI.MainPanels.Order
                         break;
 
                     if ((r = StandardDataDb.Provider.DbOrder.ItemSetFreeModifier(
-                        dbScope: null, receipt: receipt, parentRItems: new List<RItems> { rItem }, modifierItemQty: qtyToAdd, modifierItemOnePrice: articlePrice.brutto,
-                        modifierItemDescriptionX: strFrModToAddValid, modifierItem: menuItemToAdd, recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
+                        dbScope: null, receipt: receipt, ritems: new List<RItems> { rItem }, buyMeasure: qtyToAdd, buyOneBrutto: articlePrice.brutto,
+                        overrideReceiptName: strFrModToAddValid, buymenuItem: menuItemToAdd, handleAuditTrail: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                     )).IsNotOk()) break;
 
                     // With several items the basket is reloaded after each add so every change
@@ -183,9 +183,9 @@ namespace ePOS.GUI.MainPanels.Order
                 if (deleteRes?.iscomment == true)
                     TouchKeyboardPopup.ShowPopup("Enter COMMENT for Void Reason (" + deleteRes.name + "):", null, out deleteReason);
 
-                RR r = StandardDataDb.Provider.DbOrder.ItemVoidFreeModifiers(dbScope: null, receipt: receipt, rItemParent: r2Act, rItemChildren: rItemsChildrenToRemove,
-                    deleteResult: deleteRes, deleteReasonCommentX: deleteReason,
-                    recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
+                RR r = StandardDataDb.Provider.DbOrder.ItemVoidFreeModifiers(dbScope: null, receipt: receipt, ritem: r2Act, childRItemsToRemove: rItemsChildrenToRemove,
+                    deleteCode: deleteRes, deleteCodeComment: deleteReason,
+                    handleAuditTrail: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                 );
                 if (r.IsNotOk()) SetStatus(r);
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = StandardDataDb.Provider.DbVars.receipt, selectedObject = r.GetTag() });
@@ -227,8 +227,8 @@ namespace ePOS.GUI.MainPanels.Order
                         return;
                     descr = strDescr;
                 }
-                RR r = StandardDataDb.Provider.DbOrder.ItemTagModifiers(dbScope: null, receipt: receipt, rItemParent: r2Act, rItemsChild: frmEdit.ResultChildRItems,
-                    descriptionXX: descr, recalcOrder: true
+                RR r = StandardDataDb.Provider.DbOrder.ItemTagModifiers(dbScope: null, receipt: receipt, ritem: r2Act, childRItemsToTag: frmEdit.ResultChildRItems,
+                    tag: descr
                 );
                 if (r.IsNotOk()) SetStatus(r);
                 OnReloadBasket(this, new ReloadBasket_Args() { receipt = StandardDataDb.Provider.DbVars.receipt, selectedObject = r.GetTag() });
@@ -266,10 +266,10 @@ namespace ePOS.GUI.MainPanels.Order
                 // They are preselected in the editor and left out of the stock prompt.
                 List<RItems> existingModifRitems = ritemToEdit.childritems.Where(c => c.IsActiveStatus && c.IsNormalModifier && c.modiftempid == ritemToEdit.modiftempid).ToList();
                 if (!HandleArticleModifiers_RAW(
-                    showTabSetsOnly: false, ritemToEdit.articlename, ritemToEdit.modiftempid, receipt: receipt, priceLvl: ritemToEdit.pricelvl,
-                    onePrice: ritemToEdit.one_brutto, ritemToEditQty: ritemToEdit.total_measure, existingModifRitems: existingModifRitems,
-                    resultMdfTemplate: out ModifTemplates resultMdfTemplate, resultModifActList: out IList<(ModifItemActs, decimal?)> resultModifActList,
-                    StopStockOutSell: out bool StopStockOutSell3
+                    isNewItem: false, ritemToEdit.articlename, ritemToEdit.modiftempid, receipt: receipt, ritemPriceLevel: ritemToEdit.pricelvl,
+                    parentOneBrutto: ritemToEdit.one_brutto, totalMeasure: ritemToEdit.total_measure, existingModifRItems: existingModifRitems,
+                    cachedModifTemp: out ModifTemplates resultMdfTemplate, newModifItemActs: out IList<(ModifItemActs, decimal?)> resultModifActList,
+                    modifsOutOfStockApproved: out bool StopStockOutSell3
                 )) return;
 
                 // The stock check runs only for newly added modifier acts, scaled by the item's
@@ -283,8 +283,8 @@ namespace ePOS.GUI.MainPanels.Order
                 }
 
                 RR r = StandardDataDb.Provider.DbOrder.ItemEditModifiers(
-                    dbScope: null, receipt: receipt, itemToChangeModif: ritemToEdit, modiftempid: resultMdfTemplate, modifactidList: resultModifActList,
-                    StopStockOutSell: StopStockOutSell3, recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail1
+                    dbScope: null, receipt: receipt, ritem: ritemToEdit, buyModifTemp: resultMdfTemplate, buyModifItemActs: resultModifActList,
+                    purchaseOutOfStock: StopStockOutSell3, handleAuditTrail: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail1
                 );
                 // Only errors are shown. Warnings or info text from the result are dropped.
                 if (r?.IsError == true)
@@ -327,7 +327,7 @@ namespace ePOS.GUI.MainPanels.Order
                     if (GUIs.Common.Popup.YesNoForm.ShowPopup(string.Format("Are you sure you want to set {0:N2} price?", newPrice)) != true)
                         return;
 
-                RR r = StandardDataDb.Provider.DbOrder.ItemEditPrice(null, receipt, ritemToEdit, newPrice: newPrice.Value, recalcOrder: true, exeUser: exeUser);
+                RR r = StandardDataDb.Provider.DbOrder.ItemEditPrice(null, receipt, ritemToEdit, newOneBrutto: newPrice.Value, exeUser: exeUser);
                 if (r?.IsError == true)
                     SetStatus(r.Text, r.IsError);
                 OnReloadBasket(this, new ReloadBasket_Args { receipt = StandardDataDb.Provider.DbVars.receipt, selectedObject = ritemToEdit });
@@ -442,9 +442,9 @@ namespace ePOS.GUI.MainPanels.Order
                     TouchKeyboardPopup.ShowPopup("Enter COMMENT for Void Reason (" + deleteRes.name + "):", null, out deleteReason);
 
                 //--- final process
-                return StandardDataDb.Provider.DbOrder.VoidRItems(dbScope: null, receipt: receipt, rItemsToVoid: ritemsToVoid, deleteQty: voidSingleRItemQty,
-                    deleteCodes: deleteRes, deleteReason: deleteReason,
-                    recalcOrder: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
+                return StandardDataDb.Provider.DbOrder.VoidRItems(dbScope: null, receipt: receipt, ritems: ritemsToVoid, qtyToVoid: voidSingleRItemQty,
+                    deleteCode: deleteRes, deleteCodeComment: deleteReason,
+                    handleAuditTrail: true, exeUser: exeUser, fnNrAuditTrail: fnNrAuditTrail
                 );
             } catch (Exception ex) {
                 TraceHelper.Ex(ex);

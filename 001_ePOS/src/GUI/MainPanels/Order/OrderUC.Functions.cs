@@ -508,34 +508,12 @@ namespace ePOS.GUI.MainPanels.Order
 
         /*--------------------------------------------------------------------------------------------*/
 
-        private async void Func_SmsFactory_SendPaymentLink()
-        {
-            // Get Receipt and check if OK
-            var r = DbVars.receipt;
-            if (!r.IsNotNullAndNotFinalized(false))
-                return;
-
-            // Send a payment link with all open payments
-            (var res2, var _, var errorText) = await MainHelper.SmsFactory_SendPaymentLink(r);
-
-            // Check if OK
-            if (res2.IsNotOk())
-            {
-                SetStatus(res2, false, null);
-                return;
-            }
-
-            // Set SENDPAY flag
-            r.setpaylink?.SetBoolean(true, PayrollParams.PAYPARAM_SETPAYLINK);
-
-            // Save Receipt
-            var res3 = r.Save();
-            if (res3.IsNotOk())
-            {
-                SetStatus(res3, false, null);
-                return;
-            }
-        }
+        /// <summary>
+        /// Sends the payment link of the open receipt by SMS: the same job as
+        /// Func_Order_SnapScanSmsPaymentLink, which does it with the link, SMS and receipt members
+        /// that exist.
+        /// </summary>
+        private void Func_SmsFactory_SendPaymentLink() => Func_Order_SnapScanSmsPaymentLink();
 
         /*--------------------------------------------------------------------------------------------*/
 

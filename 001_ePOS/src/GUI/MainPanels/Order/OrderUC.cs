@@ -63,7 +63,7 @@ namespace ePOS.GUI.MainPanels.Order
                 // A tick that comes after the user has already left does nothing more than stop
                 // the timer.
                 if (!IsLoggedIn) return;
-                Func_ExitOrLogout(forceLogout: true, isLogoutTimer: true, allowCancel: true);
+                Func_ExitOrLogout(logoutUser: true, enableLogoutTimeout: true);
             }
             catch (Exception ex)
             {

@@ -109,7 +109,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
             try {
                 if (e.KeyCode == Keys.F1) {
                     if (e.Modifiers == Keys.Control) {
-                        MainHelper.Func_Clock_Out();
+                        MainHelper.Func_Clock_Out(null);
                     }
                     else {
                         Func_Logout();
@@ -119,7 +119,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
 
                 if (e.KeyCode == Keys.F2) {
                     if (e.Modifiers == Keys.Control) {
-                        MainHelper.Func_Clock_In();
+                        MainHelper.Func_Clock_In(null);
                     }
                     else {
                         Func_LoginPopup();
@@ -1275,16 +1275,16 @@ namespace ePOS.GUI.MainPanels.Restaurant
                         break;
                     //clockin/out
                     case FnNumbers.Clock_In:
-                        MainHelper.Func_Clock_In();
+                        MainHelper.Func_Clock_In(null);
                         break;
                     case FnNumbers.Clock_Out:
-                        MainHelper.Func_Clock_Out();
+                        MainHelper.Func_Clock_Out(null);
                         break;
                     case FnNumbers.Clock_Break_Start:
-                        MainHelper.Func_Clock_Break_Start();
+                        MainHelper.Func_Clock_Break_Start(null);
                         break;
                     case FnNumbers.Clock_Break_End:
-                        MainHelper.Func_Clock_Break_End();
+                        MainHelper.Func_Clock_Break_End(null);
                         break;
                     case FnNumbers.Employess_Popup:
                         MainHelper.Func_Empl();

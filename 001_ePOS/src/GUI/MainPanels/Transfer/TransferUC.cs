@@ -142,17 +142,12 @@ namespace ePOS.GUI.MainPanels.Transfer
                     if (c.SelectedReceipts != null)
                     {
                         // Releasing only ids that are not Guid.Empty skips tabs or tables created
-                        // on this screen but never saved, since they hold no lock yet. The release
-                        // is forced so it succeeds even when another user started the activation.
+                        // on this screen but never saved, since they hold no lock yet.
                         List<Receipts> receipts_to_release =
                             c.SelectedReceipts
                             .Where(r => r.id != Guid.Empty)
                             .ToList();
-                        DbRestaurant.DeactivateReceipts(
-                            dbScope: null,
-                            receipts: receipts_to_release,
-                            use_forced_deactivate: true, use_forced_deactivate_receipts: null, use_forced_deactivate_by: null,
-                            create_old_receipt_file_data: false);
+                        DbRestaurant.DeactivateReceipts(dbScope: null, allreceipts: receipts_to_release);
                     }
                     // Clearing the selection after the release means a later Deactivate or Cancel
                     // finds nothing left to unlock and cannot release the same receipts twice.
@@ -243,9 +238,9 @@ namespace ePOS.GUI.MainPanels.Transfer
 								if(!MainHelper.Func_Apply_SplitTransfer(
 									x,
 									FnNumbers.Item_Transfer,
-									use_audit_trail_on_items: true,
-									user_that_started_fn: AuditTrailExeUser,
-									to_user: x.SelectedUser))
+									handleAuditTrial: true,
+									auditTrialExeUser: AuditTrailExeUser,
+									transferUser: x.SelectedUser))
 								{
 									return;
 								}
@@ -257,11 +252,7 @@ namespace ePOS.GUI.MainPanels.Transfer
                                     x.SelectedReceipts
                                     .Where(r2 => r2.id != Guid.Empty)
                                     .ToList();
-                                DbRestaurant.DeactivateReceipts(
-                                    dbScope: null,
-                                    receipts: receipts_to_release,
-                                    use_forced_deactivate: true, use_forced_deactivate_receipts: null, use_forced_deactivate_by: null,
-                                    create_old_receipt_file_data: false);
+                                DbRestaurant.DeactivateReceipts(dbScope: null, allreceipts: receipts_to_release);
                             }
 							// After applying or discarding, the screen goes back one level to the
 							// employee's order list. If only an employee is selected, it goes back
@@ -298,9 +289,9 @@ namespace ePOS.GUI.MainPanels.Transfer
 				if(MainHelper.Func_Apply_SplitTransfer(
 						x,
 						FnNumbers.Item_Transfer,
-						use_audit_trail_on_items: true,
-						user_that_started_fn: AuditTrailExeUser,
-						to_user: x.SelectedUser))
+						handleAuditTrial: true,
+						auditTrialExeUser: AuditTrailExeUser,
+						transferUser: x.SelectedUser))
 				{
 					// The selection is cleared before leaving so that Deactivate does not
 					// force-release receipts that were just saved by the transfer.
@@ -490,7 +481,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 				if (YesNoForm.ShowPopup("Clock IN " + to_user.name + "?") == true)
 				{
-					if (MainHelper.Func_Clock_In(to_user: to_user))
+					if (MainHelper.Func_Clock_In(to_user))
 					{
 						GUIs.Common.All.FunctionButton.SetUserAdditionalFields(fb, to_user);
 					}
@@ -638,7 +629,7 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 				if (deskToOpen == null)
 				{
-					deskToOpen = MainHelper.Raw_Table_Open_By_No();
+					deskToOpen = MainHelper.Raw_Table_Open_By_No(null);
 					if (deskToOpen == null)
 					{
 						return;

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using GUIs.Keyboard;
+using StandardDataDb.Entities;
+
+namespace ePOS.GUI.Controls.Settings
+{
+    /// <summary>
+    /// A settings page for SettingsForm: one row per app setting with its editor (a check box for
+    /// a flag, a text box for text or a number, a list for a security profile), filled from the
+    /// cached settings. SaveSettings writes back through AppSetts the rows whose value changed,
+    /// for the page's cash register or store-wide when it has none. Pages with their own layout
+    /// override SaveSettings.
+    /// </summary>
+    internal class SettingsPage : UserControl
+    {
+        public enum SettKind { Bool, Str, Int, Decimal, SecProfile }
+
+        public class Sett
+        {
+            public string Name;
+            public string Label;
+            public SettKind Kind;
+        }
+
+        protected static Sett B(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Bool };
+        protected static Sett S(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Str };
+        protected static Sett I(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Int };
+        protected static Sett D(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Decimal };
+        protected static Sett P(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.SecProfile };
+
+        private readonly CashRegisters cashRegister;
+        private readonly List<(Sett Sett, Control Editor, string Loaded)> rows = new List<(Sett, Control, string)>();
+
+        public SettingsPage()
+        {
+            Font = new Font("Verdana", 8.25F);
+        }
+
+        protected SettingsPage(string title, params Sett[] setts) : this(title, null, setts)
+        {
+        }
+
+        protected SettingsPage(string title, CashRegisters cashRegister, params Sett[] setts) : this()
+        {
+            Text = title;
+            this.cashRegister = cashRegister;
+
+            var table = new TableLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, ColumnCount = 2, Padding = new Padding(8) };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 320F));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+
+            var profiles = setts.Any(x => x.Kind == SettKind.SecProfile) ? SecProfiles.List(null) : null;
+
+            foreach (var sett in setts)
+            {
+                Control editor;
+                switch (sett.Kind)
+                {
+                    case SettKind.Bool:
+                        editor = new CheckBox { AutoSize = true, Checked = AppSetts.GetCachedBool(sett.Name, false, cashRegister) };
+                        break;
+                    case SettKind.SecProfile:
+                        var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", Anchor = AnchorStyles.Left | AnchorStyles.Right };
+                        // The first entry (no profile) clears the setting.
+                        combo.Items.Add("");
+                        foreach (var profile in profiles ?? new List<SecProfiles>())
+                            combo.Items.Add(profile);
+                        var current = AppSetts.GetCachedSecProfile(sett.Name, cashRegister);
+                        combo.SelectedIndex = Math.Max(0, combo.Items.IndexOf(profiles?.FirstOrDefault(x => x.id.Equals(current?.id))));
+                        editor = combo;
+                        break;
+                    default:
+                        editor = new TextBoxKB { Anchor = AnchorStyles.Left | AnchorStyles.Right, Text = LoadText(sett) };
+                        break;
+                }
+
+                var indRow = table.RowCount++;
+                table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+                table.Controls.Add(new Label { Text = sett.Label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, indRow);
+                table.Controls.Add(editor, 1, indRow);
+                rows.Add((sett, editor, ValueOf(editor)));
+            }
+
+            Controls.Add(table);
+            Size = new Size(720, Math.Min(40 + 30 * setts.Length, 720));
+        }
+
+        private string LoadText(Sett sett)
+        {
+            switch (sett.Kind)
+            {
+                case SettKind.Int:
+                    return AppSetts.GetCachedIntNullable(sett.Name, null, cashRegister)?.ToString();
+                case SettKind.Decimal:
+                    return AppSetts.GetCachedDecimalNullable(sett.Name, null, cashRegister)?.ToString();
+                default:
+                    return AppSetts.GetCachedStr(sett.Name, null, cashRegister);
+            }
+        }
+
+        private static string ValueOf(Control editor)
+        {
+            if (editor is CheckBox check)
+                return check.Checked.ToString();
+            if (editor is ComboBox combo)
+                return (combo.SelectedItem as SecProfiles)?.id.ToString();
+            return editor.Text;
+        }
+
+        /// <summary>
+        /// Writes the changed rows. An empty text box, or a number that does not parse, clears the
+        /// setting.
+        /// </summary>
+        public virtual void SaveSettings()
+        {
+            foreach (var row in rows.Where(x => ValueOf(x.Editor) != x.Loaded))
+            {
+                var text = row.Editor.Text;
+                switch (row.Sett.Kind)
+                {
+                    case SettKind.Bool:
+                        AppSetts.SetBool(null, row.Sett.Name, ((CheckBox)row.Editor).Checked, cashRegister);
+                        break;
+                    case SettKind.Int:
+                        AppSetts.SetInt(null, row.Sett.Name, int.TryParse(text, out var intVal) ? intVal : (int?)null, cashRegister);
+                        break;
+                    case SettKind.Decimal:
+                        AppSetts.SetDecimal(null, row.Sett.Name, decimal.TryParse(text, out var decVal) ? decVal : (decimal?)null, cashRegister);
+                        break;
+                    case SettKind.SecProfile:
+                        AppSetts.SetSecProfile(null, row.Sett.Name, ((ComboBox)row.Editor).SelectedItem as SecProfiles, cashRegister);
+                        break;
+                    default:
+                        AppSetts.SetStr(null, row.Sett.Name, string.IsNullOrEmpty(text) ? null : text, cashRegister);
+                        break;
+                }
+            }
+        }
+    }
+}
