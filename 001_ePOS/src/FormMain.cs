@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ePOS.GUI.Controls.Restaurant;
 using ePOS.GUI.Forms;
 using ePOS.GUI.MainPanels.Admin;
 using ePOS.GUI.MainPanels.Customer;
@@ -40,14 +41,25 @@ namespace ePOS
 
 		// ----------------------- MAIN PANELS --------------------------------- //
 		// Each main panel is made when first used.
-		internal RestaurantUC ucRestaurant => field ??= new RestaurantUC();
-		internal OrderUC ucOrder => field ??= new OrderUC();
-		internal SettleUC ucSettle => field ??= new SettleUC();
-		internal SplitUC ucSplit => field ??= new SplitUC();
-		internal TransferUC ucTransfer => field ??= new TransferUC();
-		internal KdsUC ucKds => field ??= new KdsUC();
-		internal OdsUC ucOds => field ??= new OdsUC();
-		internal AdminUC ucAdmin => field ??= new AdminUC();
+		internal RestaurantUC ucRestaurant => field ??= Made(() => new RestaurantUC());
+		internal OrderUC ucOrder => field ??= Made(() => new OrderUC());
+		internal SettleUC ucSettle => field ??= Made(() => new SettleUC());
+		internal SplitUC ucSplit => field ??= Made(() => new SplitUC());
+		internal TransferUC ucTransfer => field ??= Made(() => new TransferUC());
+		internal KdsUC ucKds => field ??= Made(() => new KdsUC());
+		internal OdsUC ucOds => field ??= Made(() => new OdsUC());
+		internal AdminUC ucAdmin => field ??= Made(() => new AdminUC());
+
+		/// <summary>
+		/// A panel's constructor makes itself the current panel while it builds, then clears it:
+		/// the panel that was current stays current.
+		/// </summary>
+		private static T Made<T>(Func<T> make)
+		{
+			MainUserControl current = GuiVars.CurrentMainPanel;
+			try { return make(); }
+			finally { GuiVars.CurrentMainPanel = current; }
+		}
 
 		/// <summary>The panel each mode starts with.</summary>
 		private MainUserControl WelcomePanel()
@@ -193,6 +205,7 @@ namespace ePOS
 				if (!CashRegisters.Startup(null, cfgProfile.crnr ?? -1, false, out _) || DbVars.cashregister == null)
 					return new RR("Unable to initialize POS Terminal in database!", true);
 
+				PreloadCaches(true);
 				AppSetts.ReloadCache(null, AppSetts.PreCachedListVid, applyPreCache: true);
 				PriceLevels.ReloadCache(null, PriceLevels.PreCachedListVid, applyPreCache: true);
 				Currencies.ReloadCache(null, Currencies.PreCachedListVid, applyPreCache: true);
@@ -206,6 +219,22 @@ namespace ePOS
 				ex.Ex(GetType());
 				return new RR(ex);
 			}
+		}
+
+		/// <summary>
+		/// Loads the lists the panels take over when they activate (ReloadCache with their
+		/// PreCachedListVid): all of them with force, else those whose database version moved.
+		/// </summary>
+		private static void PreloadCaches(bool force)
+		{
+			AppSetts.ReloadCache(null, force ? null : BaseEntity<AppSetts>.RefreshLastRemoteVid(null), false);
+			PriceLevels.ReloadCache(null, force ? null : BaseEntity<PriceLevels>.RefreshLastRemoteVid(null), false);
+			Users.ReloadCache(null, force ? null : BaseEntity<Users>.RefreshLastRemoteVid(null), false);
+			Currencies.ReloadCache(null, force ? null : BaseEntity<Currencies>.RefreshLastRemoteVid(null), false);
+			Menus.ReloadCache(null, force ? null : BaseEntity<Menus>.RefreshLastRemoteVid(null), false);
+			Payments.ReloadCache(null, force ? null : BaseEntity<Payments>.RefreshLastRemoteVid(null), false);
+			ModifTemplates.ReloadCache(null, force ? null : BaseEntity<ModifTemplates>.RefreshLastRemoteVid(null), false);
+			FloorsTab.ReloadCache(null, force ? null : BaseEntity<FlexPanels>.RefreshLastRemoteVid(null));
 		}
 
 		/// <summary>Signs a user in on this terminal with the password asked for.</summary>
@@ -305,6 +334,7 @@ namespace ePOS
 			try
 			{
 				DbFactory.ConnectionHandle();
+				PreloadCaches(false);
 				RefreshCurrents();
 			}
 			catch (Exception ex)

@@ -143,6 +143,14 @@ namespace Krypton.Toolkit
         public void BeginInit() { }
         public void EndInit() { }
 
+        // Mono leaves the docked Panel at its first size when the group box is sized while its
+        // layout is suspended (ResumeLayout(false)), so the Panel follows every size change.
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (Panel != null) Panel.Bounds = DisplayRectangle;
+        }
+
         private void ApplyStates()
         {
             Text = Values.Heading;

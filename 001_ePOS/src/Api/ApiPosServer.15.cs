@@ -351,10 +351,10 @@ namespace ePOS.Api
 
             // The Content-Type check is skipped when the skip header is present. An empty
             // Content-Type passes, and text/plain is accepted alongside application/json.
-            if (string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["skip_onlineorderapi_conttypchk"]) &&
-                !string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["Content-Type"]) &&
-                HttpContext.Current.Request.Headers["Content-Type"] != "application/json" &&
-                HttpContext.Current.Request.Headers["Content-Type"].StrVal() != "text/plain")
+            if (string.IsNullOrWhiteSpace(WebOperationContext.Current.IncomingRequest.Headers["skip_onlineorderapi_conttypchk"]) &&
+                !string.IsNullOrWhiteSpace(WebOperationContext.Current.IncomingRequest.Headers["Content-Type"]) &&
+                WebOperationContext.Current.IncomingRequest.Headers["Content-Type"] != "application/json" &&
+                WebOperationContext.Current.IncomingRequest.Headers["Content-Type"].StrVal() != "text/plain")
                 {
                 RRHelper.SetError(rrApi, "API bad request. Incorrect Content-Type header (must be 'application/json').");
                 }
@@ -366,7 +366,7 @@ namespace ePOS.Api
                 if (RRHelper.IsNotOk(rrApiAuth))
                     {
                     RRHelper.SetError(rrApi, "Unauthorized, access_token = " +
-                        (string.IsNullOrWhiteSpace(HttpContext.Current.Request.Headers["access_token"]) ? "(empty)" : "(OK)") +
+                        (string.IsNullOrWhiteSpace(WebOperationContext.Current.IncomingRequest.Headers["access_token"]) ? "(empty)" : "(OK)") +
                         ": " + RRHelper.GetText(rrApiAuth));
                     }
                 else

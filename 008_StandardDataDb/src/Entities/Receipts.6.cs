@@ -33,7 +33,7 @@ namespace StandardDataDb.Entities
                     futureEagerLoad.WhereRestrictionOn(r => r.status).IsIn(receiptStatuses.Select(rs => (int)rs).ToList());
 
                 if (LinqHelper.IsNotNOE(orderStateIds))
-                    futureEagerLoad.WhereRestrictionOn(r => r.orderstate).IsIn(orderStateIds);
+                    futureEagerLoad.WhereRestrictionOn(r => r.orderstate.id).IsIn(orderStateIds);
 
                 // Receipts with no cashup belong to the current, still-open end of day.
                 if (openEodOnly)

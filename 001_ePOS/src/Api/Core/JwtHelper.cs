@@ -29,7 +29,7 @@ namespace ePOS.Api.Core
                 using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
                     rng.GetBytes(b);
                 key = Convert.ToBase64String(b);
-                AppSetts.SetStr(dbScope, KeySettingName, key);
+                AppSetts.SetStr(null, KeySettingName, key);    // its own transaction: the Login scope runs none, so nothing of it is written
             }
 
             DateTime exp = DateTime.UtcNow.AddSeconds(ttlSec);

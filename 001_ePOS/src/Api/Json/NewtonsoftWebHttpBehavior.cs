@@ -39,6 +39,30 @@ namespace ePOS.Api.Json
 			return new NewtonsoftJsonDispatchFormatter(operation, endpoint);
 		}
 
+		/// <summary>
+		/// Mono's own web error handler answers only a missing endpoint; any other failed request is
+		/// written as a SOAP fault that the web encoder cannot write, and the process ends. It gets
+		/// what .NET's web behaviour gives it: an HTTP 500 with no body.
+		/// </summary>
+		protected override void AddServerErrorHandlers(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+		{
+			base.AddServerErrorHandlers(endpoint, endpointDispatcher);
+			endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new HttpErrorHandler());
+		}
+
+		private class HttpErrorHandler : IErrorHandler
+		{
+			public bool HandleError(Exception error) => false;
+
+			public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
+			{
+				if (fault != null)
+					return;
+				fault = Message.CreateMessage(version, null);
+				fault.Properties.Add(HttpResponseMessageProperty.Name, new HttpResponseMessageProperty { StatusCode = HttpStatusCode.InternalServerError });
+			}
+		}
+
 		private class NewtonsoftJsonDispatchFormatter : IDispatchMessageFormatter
 		{
 			private readonly OperationDescription operation;

@@ -519,8 +519,8 @@ namespace ePOS.GUI.MainPanels
                 return null; // Close (X) was clicked
             }
 
-            // The discount lines and prices come from the service response. discountAmount is
-            // passed separately as the custom amount and is not checked against that response.
+            // The discount lines and prices come from the service response; discountAmount only
+            // labels the progress text. The response is stored as the receipt's redeem order.
             var orderOut = new OutOrders(Receipts.ReceiptOrginType.LoyaltyBox, OutOrders.OutOrderStatus.Finished, receipt, StandardUtilities.XmlHelper.SerializeToXml(apiResp, compressStringGZipInBase64: true), "GZIP_XML", rawIdObj: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.GetTransactionId(apiResp?.identification, receipt), isExStatusError: StandardDataDb.LoyaltyBoxService.LoyaltyBoxHelper.IsError(apiResp)).SetResponseName("Redeem");
             orderOut.Save();
             RR rr = StandardDataDb.Provider.DbLoyaltyBox.ApplyDiscount(null, receipt, orderOut, apiResp);

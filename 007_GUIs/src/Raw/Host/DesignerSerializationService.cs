@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 
 namespace GUIs.Raw.Host

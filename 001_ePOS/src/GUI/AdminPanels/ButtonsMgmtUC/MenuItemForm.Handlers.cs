@@ -236,11 +236,22 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         // Function
 
         /// <summary>
-        /// The predefined functions picker (MenuPredefinedForm) is not part of the build, so the
-        /// button does nothing.
+        /// Opens the predefined functions picker (MenuPredefinedForm) and puts the chosen function
+        /// and its arguments into the function fields; a cancel (null Result) leaves them as they
+        /// were.
         /// </summary>
         private void btnPredefinedFunctions_Click(object sender, EventArgs e)
         {
+            var frm = new MenuPredefinedForm();
+            GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
+            if (frm.Result != null)
+            {
+                cbFunctionNr.SelectedItem = frm.Result.FnNumber.ToString();
+                tbFnArg1.Text = frm.Result.FnArg1;
+                tbFnArg2.Text = frm.Result.FnArg2;
+                tbFnArg3.Text = frm.Result.FnArg3;
+                bFnYesNo.Checked = frm.Result.FnYesNo;
+            }
         }
 
         //

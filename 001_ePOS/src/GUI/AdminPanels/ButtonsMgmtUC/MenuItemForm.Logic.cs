@@ -88,7 +88,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                     m.fnnrEnum = FnNumbers.NotSet;
                     m.linkmenucat = a;
 
-                    // If neither link-mode radio is checked the mode falls back to None, the same
+                    // If neither link-mode radio is checked the mode falls back to GoTo, the same
                     // value set in the reset above.
                     if (rbLinkModeEmbed.Checked)
                         m.linkmodeEnum = MenuItems.LinkMode.Embed;
@@ -216,7 +216,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 GetFields(m);
                 // The preview is built from a throwaway MenuItems filled by GetFields, so it
                 // always reflects the current controls without touching the entity being edited.
-                // FunctionNumber is forced to LinkSme_01 after construction, overriding the value
+                // FunctionNumber is forced to NotSet after construction, overriding the value
                 // GetFields chose for the tab.
                 btnPreview = new FunctionButton(m, null, m.article != null, null) { FunctionNumber = FnNumbers.NotSet, EditMode = true, Dock = DockStyle.Fill };
                 // The old preview button is disposed before the new one is added; every text,
