@@ -40,26 +40,16 @@ namespace ePOS
 		private Timer timerPing;
 
 		// ----------------------- MAIN PANELS --------------------------------- //
-		// Each main panel is made when first used.
-		internal RestaurantUC ucRestaurant => field ??= Made(() => new RestaurantUC());
-		internal OrderUC ucOrder => field ??= Made(() => new OrderUC());
-		internal SettleUC ucSettle => field ??= Made(() => new SettleUC());
-		internal SplitUC ucSplit => field ??= Made(() => new SplitUC());
-		internal TransferUC ucTransfer => field ??= Made(() => new TransferUC());
-		internal KdsUC ucKds => field ??= Made(() => new KdsUC());
-		internal OdsUC ucOds => field ??= Made(() => new OdsUC());
-		internal AdminUC ucAdmin => field ??= Made(() => new AdminUC());
-
-		/// <summary>
-		/// A panel's constructor makes itself the current panel while it builds, then clears it:
-		/// the panel that was current stays current.
-		/// </summary>
-		private static T Made<T>(Func<T> make)
-		{
-			MainUserControl current = GuiVars.CurrentMainPanel;
-			try { return make(); }
-			finally { GuiVars.CurrentMainPanel = current; }
-		}
+		// The main panels, all made at the start before any is shown (each one's constructor clears
+		// GuiVars.CurrentMainPanel).
+		internal RestaurantUC ucRestaurant { get; private set; }
+		internal OrderUC ucOrder { get; private set; }
+		internal SettleUC ucSettle { get; private set; }
+		internal SplitUC ucSplit { get; private set; }
+		internal TransferUC ucTransfer { get; private set; }
+		internal KdsUC ucKds { get; private set; }
+		internal OdsUC ucOds { get; private set; }
+		internal AdminUC ucAdmin { get; private set; }
 
 		/// <summary>The panel each mode starts with.</summary>
 		private MainUserControl WelcomePanel()
@@ -128,6 +118,22 @@ namespace ePOS
 				if (rr.IsNotOk())
 				{
 					MessageBox.Show(this, rr.GetText(), AppHelper.APPNAME_LONG, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.Close();
+					return;
+				}
+
+				ucRestaurant = new RestaurantUC();
+				ucOrder = new OrderUC();
+				ucSettle = new SettleUC();
+				ucSplit = new SplitUC();
+				ucTransfer = new TransferUC();
+				ucKds = new KdsUC();
+				ucOds = new OdsUC();
+				ucAdmin = new AdminUC();
+
+				// The back office opens for a signed-in user only.
+				if ((ArgsHelper.ApplicationMode == ArgsHelper.AppMode.admin || ArgsHelper.ApplicationMode == ArgsHelper.AppMode.config) && LoginPopup() != DialogResult.OK)
+				{
 					this.Close();
 					return;
 				}
@@ -306,11 +312,12 @@ namespace ePOS
 			}
 		}
 
+		/// <summary>Shows the database, user and clock; the open end of day is read again unless given.</summary>
 		public void RefreshCurrents(Eods eod = null)
 		{
 			try
 			{
-				RR rr = DbVars.ValidateCurrent(null);
+				RR rr = DbVars.ValidateCurrent(null, false, eod == null);
 				tsError.Text = rr.IsNotOk() ? rr.GetText() : null;
 				tsError.Visible = rr.IsNotOk();
 				tsDatabase.Text = DbVars.cfg != null ? $"'{DbVars.CurrentCfgSqlInstanceName}' : '{DbVars.CurrentCfgDbName}'" : string.Empty;

@@ -24,9 +24,13 @@ namespace GUIs
             return e != null && (e.KeyChar == Prefix || e.KeyChar == Suffix);
         }
 
+        /// <summary>
+        /// The prefix, the suffix, or Enter (13 or 10), which ends typed data as the suffix ends a
+        /// reader's.
+        /// </summary>
         public static bool IsPrefixSuffix_KeyDown(KeyEventArgs e)
         {
-            return e != null && (e.KeyValue == Prefix || e.KeyValue == Suffix);
+            return e != null && (e.KeyValue == Prefix || e.KeyValue == Suffix || e.KeyValue == 13 || e.KeyValue == 10);
         }
     }
 }
