@@ -123,6 +123,17 @@ namespace Tests
         }
 
         [Fact]
+        public void A_user_added_through_the_user_form_signs_in_with_the_pin_typed()
+        {
+            var add = EditForm("SystemMgmtUC.UserForm", "NEW", null, Screen("SystemMgmtUC.UsersUC"));
+            var user = (Users)Get(add, "User");
+            user.name = "Bob";
+            user.pass = "5678";
+            Assert.True(Ok(add));
+            Assert.Equal(user.id, Users.GetByPassword(null, "5678")?.id);
+        }
+
+        [Fact]
         public void Restaurant_tables_are_added_edited_deleted_and_a_taken_number_is_refused() =>
             AddEditDelete<Desks>("RestaurantMgmtUC", "DesksUC", "DeskForm", "Desk",
                 d => d.nr = 901, d => { }, d => d.nr = 902, d => d.nr);

@@ -125,6 +125,20 @@ namespace Tests
         }
 
         [Fact]
+        public void Terminal_permissions_page_opens_with_no_profile_set_and_stores_the_chosen_one()
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            var type = EPos.GetType("ePOS.GUI.Controls.Settings.Sett_TerminalPermissions", true);
+            var page = (UserControl)Activator.CreateInstance(type, true);
+            var combo = page.Controls[0].Controls.OfType<ComboBox>().First();
+            Assert.Equal(0, combo.SelectedIndex);
+            combo.SelectedIndex = 1;
+            type.GetMethod("SaveSettings").Invoke(page, null);
+            var again = (UserControl)Activator.CreateInstance(type, true);
+            Assert.Equal(((SecProfiles)combo.SelectedItem).id, ((SecProfiles)again.Controls[0].Controls.OfType<ComboBox>().First().SelectedItem).id);
+        }
+
+        [Fact]
         public void Messages_screen_lists_adds_edits_and_deletes_the_users_messages()
         {
             AddEditDelete<Messages>("ReportsMgmtUC.MessagesUC", m => { m.title = "Hi"; m.fromuser = DbVars.user; m.touser = DbVars.user; }, m => m.body = "see you", m => m.body);

@@ -48,6 +48,7 @@ namespace Tests
             ((WebHttpBinding)ep.Binding).ContentTypeMapper = new RawContentTypeMapper();
             ep.Behaviors.Add(new CorsEnabledBehavior());
             host.Open();
+            System.Transactions.Transaction.Current = null; // as FormService.WcfLocalServiceReload after Open
             var login = Call("Login", new { Username = "Admin", Password = "1234" }, null).Body;
             return (string)login["Token"];
         });

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using NHibernate.Linq;
 using Npgsql;
@@ -86,6 +87,31 @@ namespace Tests
             Assert.Equal(2, sold.Count);
             Assert.Equal((2, 15m), (sold["Burger"].total_qty, sold["Burger"].total_brutto));
             Assert.Equal((1, 10m), (sold["Salad"].total_qty, sold["Salad"].total_brutto));
+
+            // The invoice of one receipt reads the receipt's payments and items after its query.
+            Receipts receipt;
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+                receipt = s.Query<Receipts>().First(r => r.total_brutto == 15m);
+            var invoice = BaseReportUI.CreateReportUI(new Reports(Reports.ReportType.Invoice, "Invoice"), new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.Receipt,
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Receipt, receipt)) });
+            Assert.True(invoice.Generate());
+            Assert.Equal(15m, Rows<RPayments>(invoice.SetLocalReport(null), "rpaymentsDS").Single().total_brutto);
+
+            // The terminal's flash reports (ReportSetsForm, internal): each set comes with its reports.
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var set = new ReportSets { name = "Sales", isactive = true, run_visible = true };
+                s.Save(set);
+                s.Save(new Reports(Reports.ReportType.Sales_Summary, "Sales Summary") { reportset = set, isactive = true, run_visible = true });
+                tx.Commit();
+            }
+            using (var form = (Form)Activator.CreateInstance(typeof(ePOS.Program).Assembly.GetType("ePOS.GUI.Forms.ReportSetsForm"), true))
+            {
+                form.Show();
+                var tab = form.Controls.Cast<Control>().Single(c => c.GetType().Name == "ReportsTab");
+                Assert.Equal("Sales Summary", ((Reports)tab.GetType().GetProperty("CurrentReport").GetValue(tab)).name);
+            }
         }
     }
 }

@@ -100,6 +100,8 @@ namespace ePOS
 			this.Text = AppHelper.APPNAME_LONG;
 			this.FormClosing += new FormClosingEventHandler(this.FormMain_FormClosing);
 			this.Load += new EventHandler(this.FormMain_Load);
+			// The start skips the panel's focus (IsStartingAppInProgress): the PIN box gets it once shown.
+			this.Shown += (s, e) => GuiVars.CurrentMainPanel?.SetFocus();
 		}
 
 		private void FormMain_Load(object sender, EventArgs e)

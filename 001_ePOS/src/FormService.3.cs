@@ -337,6 +337,9 @@ namespace ePOS
                 }
 
                 SvcHostLocalService.Open();
+                // Mono's ServiceHost.Open leaves an ambient transaction on the calling (UI) thread,
+                // which every later database session of that thread would enlist in and never commit.
+                System.Transactions.Transaction.Current = null;
 
                 return true;
             }

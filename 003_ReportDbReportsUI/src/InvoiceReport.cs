@@ -61,7 +61,7 @@ namespace ReportDb.ReportsUI
                 var id = f.Receipt!.id;
                 if (id == Guid.Empty)
                     return false;
-                Receipt = Receipts.Get(null, id);
+                Receipt = Receipts.Get(null, id, "*");
                 if (Receipt == null)
                 {
                     // An id that matches no stored receipt counts as a failure, unlike an empty

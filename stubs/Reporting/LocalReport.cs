@@ -27,7 +27,7 @@ namespace Microsoft.Reporting.WinForms
 			foreach (var ds in DataSources)
 			{
 				sb.AppendLine().AppendLine(ds.Name);
-				var rows = (ds.Value as IEnumerable)?.Cast<object>().ToList();
+				var rows = (ds.Value as IEnumerable)?.Cast<object>().Where(r => r != null).ToList();
 				if (rows == null || rows.Count == 0) continue;
 				var props = rows[0].GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0).ToList();
 				sb.AppendLine(string.Join("\t", props.Select(p => p.Name)));

@@ -37,11 +37,13 @@ namespace StandardDataDb.Api
         }
 
         /// <summary>
-        /// The relay address of a service path in the given relay namespace.
+        /// The relay address of a service path in the given relay namespace (a namespace with a dot
+        /// is already the host, as in ServiceBusHelper).
         /// </summary>
         public static string GetWcfAzureRelayUrl(bool useHttps, string azureNamespace, string servicePath)
         {
-            return $"{(useHttps ? "https" : "http")}://{azureNamespace}.servicebus.windows.net/{servicePath}";
+            string host = azureNamespace.Contains(".") ? azureNamespace : azureNamespace + ".servicebus.windows.net";
+            return $"{(useHttps ? "https" : "http")}://{host}/{servicePath}";
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using StandardDataDb.Entities;
 using StandardDataDb.Provider;
+using StandardUtilities;
 using System;
 using System.Windows.Forms;
 
@@ -14,7 +15,12 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         public UserForm(GlobalUserControl.FormMode mode, Users ent, EntityUserControl<Users> uc)
             : base(mode, ent, uc)
         {
+            loadedPass = Entity.pass;
         }
+
+        // The grid shows the stored MD5 hash of the PIN; a PIN typed over it is stored hashed,
+        // as sign-in compares hashes.
+        string loadedPass;
 
         public Users User => Entity;
 
@@ -36,6 +42,8 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
 
         public override bool Save()
         {
+            if (Entity.pass != loadedPass && !string.IsNullOrEmpty(Entity.pass))
+                loadedPass = Entity.pass = HashHelper.MD5Hash(Entity.pass.Trim());
             return ValidateUserSecurityProfiles(Mode, Entity, Entity.secprofile_in, Entity.secprofile_out, null, null, null) && base.Save();
         }
     }

@@ -70,7 +70,7 @@ namespace ePOS.GUI.Controls.Settings
                         foreach (var profile in profiles ?? new List<SecProfiles>())
                             combo.Items.Add(profile);
                         var current = AppSetts.GetCachedSecProfile(sett.Name, cashRegister);
-                        combo.SelectedIndex = Math.Max(0, combo.Items.IndexOf(profiles?.FirstOrDefault(x => x.id.Equals(current?.id))));
+                        combo.SelectedIndex = Math.Max(0, combo.Items.IndexOf((object)profiles?.FirstOrDefault(x => x.id.Equals(current?.id)) ?? ""));
                         editor = combo;
                         break;
                     default:
@@ -84,6 +84,9 @@ namespace ePOS.GUI.Controls.Settings
                 table.Controls.Add(editor, 1, indRow);
                 rows.Add((sett, editor, ValueOf(editor)));
             }
+            // An empty last row takes the spare height, so the last setting's row keeps its size.
+            table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            table.RowCount++;
 
             Controls.Add(table);
             Size = new Size(720, Math.Min(40 + 30 * setts.Length, 720));
