@@ -192,7 +192,8 @@ namespace ePOS
 
 		/// <summary>
 		/// Connects to the profile's database: on success it becomes the current one, the POS
-		/// terminal of the profile is started and the caches are reloaded. Returns null on success.
+		/// terminal of the profile is started, the caches are reloaded and its devices are opened.
+		/// Returns null on success.
 		/// </summary>
 		public RR SwitchDatabase(ConfigProfiles cfgProfile)
 		{
@@ -218,6 +219,7 @@ namespace ePOS
 				PriceLevels.ReloadCache(null, PriceLevels.PreCachedListVid, applyPreCache: true);
 				Currencies.ReloadCache(null, Currencies.PreCachedListVid, applyPreCache: true);
 				CultureHelper.Init(AppSetts.LanguageChangeCode, Currencies.DefaultSymbol);
+				Devices.DeviceManager.Inititalize(this);
 
 				DbEvents.OnReloadDatabase(this, EventArgs.Empty);
 				return null;

@@ -48,7 +48,7 @@ partial class SplitNavigation
         this.functionButton1.FunctionArg1 = null;
         this.functionButton1.FunctionArg2 = null;
         this.functionButton1.FunctionArg3 = null;
-        this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.Split_Evenly;
+        this.functionButton1.FunctionNumber = StandardUtilities.FnNumbers.Order_Add;
         this.functionButton1.FunctionYesOrNo = false;
         this.functionButton1.ImageName = null;
         this.functionButton1.Name = "functionButton1";
@@ -91,7 +91,7 @@ partial class SplitNavigation
         this.functionButton3.FunctionArg1 = null;
         this.functionButton3.FunctionArg2 = null;
         this.functionButton3.FunctionArg3 = null;
-        this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_UnsplitItem;
+        this.functionButton3.FunctionNumber = StandardUtilities.FnNumbers.Logout;
         this.functionButton3.FunctionYesOrNo = false;
         this.functionButton3.ImageName = null;
         this.functionButton3.Name = "functionButton3";
@@ -135,7 +135,7 @@ partial class SplitNavigation
         this.functionButton2.FunctionArg1 = null;
         this.functionButton2.FunctionArg2 = null;
         this.functionButton2.FunctionArg3 = null;
-        this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.Flag_Split_SplitItem;
+        this.functionButton2.FunctionNumber = StandardUtilities.FnNumbers.Finalize;
         this.functionButton2.FunctionYesOrNo = false;
         this.functionButton2.ImageName = null;
         this.functionButton2.Name = "functionButton2";
