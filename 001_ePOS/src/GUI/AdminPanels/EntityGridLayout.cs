@@ -5,8 +5,8 @@ namespace ePOS.GUI.AdminPanels
 {
     /// <summary>
     /// The grid, binding source, crud buttons, navigation and grid menu of the admin screens that
-    /// have no designer file, built in code onto the screen; the screen hands them to
-    /// EntityUserControl through its overrides. The grid shows the entity properties the screen
+    /// have no designer file, built in code onto the screen; it registers itself with the screen,
+    /// whose EntityUserControl grid members fall back to it. The grid shows the entity properties the screen
     /// names (plus a hidden id column, which the export needs) and is edited through the screen's
     /// edit form.
     /// </summary>
@@ -61,11 +61,28 @@ namespace ePOS.GUI.AdminPanels
             host.Controls.Add(Dgv);
             host.Controls.Add(CrudButtons);
             host.Controls.Add(Navigation);
+            ((IEntityGridLayoutHost)host).GridLayout = this;
         }
 
         static Button NewButton(string name, string text)
         {
             return new Button() { Name = name, Text = text, Size = new Size(128, 56), Font = new Font("Verdana", 10F, FontStyle.Bold) };
         }
+    }
+
+    /// <summary>
+    /// A screen an EntityGridLayout registers itself with.
+    /// </summary>
+    internal interface IEntityGridLayoutHost
+    {
+        EntityGridLayout GridLayout { get; set; }
+    }
+
+    internal partial class EntityUserControl<T> : IEntityGridLayoutHost
+    {
+        /// <summary>
+        /// The grid built in code by EntityGridLayout, if the screen has one; the grid members fall back to it.
+        /// </summary>
+        public EntityGridLayout GridLayout { get; set; }
     }
 }

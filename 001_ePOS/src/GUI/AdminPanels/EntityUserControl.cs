@@ -110,32 +110,32 @@ namespace ePOS.GUI.AdminPanels
         /// <summary>
         /// Main grid
         /// </summary>
-        public virtual GUIs.Raw.FastKryptonDataGridView Dgv { get { return null; } }
+        public virtual GUIs.Raw.FastKryptonDataGridView Dgv { get { return GridLayout?.Dgv; } }
 
         /// <summary>
         /// Mainlist bindingsource
         /// </summary>
-        public virtual BindingSource Bs { get { return null; } }
+        public virtual BindingSource Bs { get { return GridLayout?.Bs; } }
 
         /// <summary>
         /// Overall panel holding all crud buttons
         /// </summary>
-        public virtual Panel CrudButtons { get { return null; } }
+        public virtual Panel CrudButtons { get { return GridLayout?.CrudButtons; } }
 
         /// <summary>
         /// Button to delete an entity
         /// </summary>
-        public virtual Control DeleteButton { get { return null; } }
+        public virtual Control DeleteButton { get { return GridLayout?.DeleteButton; } }
 
         /// <summary>
         /// Edit an entity
         /// </summary>
-        public virtual Control EditButton { get { return null; } }
+        public virtual Control EditButton { get { return GridLayout?.EditButton; } }
 
         /// <summary>
         /// Add an entity
         /// </summary>
-        public virtual Control AddButton { get { return null; } }
+        public virtual Control AddButton { get { return GridLayout?.AddButton; } }
 
         /// <summary>
         /// Duplicate an entity
@@ -157,7 +157,7 @@ namespace ePOS.GUI.AdminPanels
         /// </summary>
         public virtual Control ExportButton { get { return null; } }
 
-        public virtual GUIs.Common.Admin.UpDownNavigation NavigationUpDown { get { return null; } }
+        public virtual GUIs.Common.Admin.UpDownNavigation NavigationUpDown { get { return GridLayout?.Navigation; } }
 
         public virtual GUIs.Common.Admin.DgvStatusPanel DgvStatus { get; set; } = null;
 
@@ -166,27 +166,27 @@ namespace ePOS.GUI.AdminPanels
         /// <summary>
         /// Main cms menu strip for the grid
         /// </summary>
-        public virtual ContextMenuStrip CmsMenu { get { return null; } }
+        public virtual ContextMenuStrip CmsMenu { get { return GridLayout?.CmsMenu; } }
 
         /// <summary>
         /// Grid cms sub menu item - Select All
         /// </summary>
-        public virtual ToolStripMenuItem CmsMenuItem_SelectAll { get { return null; } }
+        public virtual ToolStripMenuItem CmsMenuItem_SelectAll { get { return GridLayout?.ItemSelectAll; } }
 
         /// <summary>
         /// Grid cms sub menu item - Select None
         /// </summary>
-        public virtual ToolStripMenuItem CmsMenuItem_SelectNone { get { return null; } }
+        public virtual ToolStripMenuItem CmsMenuItem_SelectNone { get { return GridLayout?.ItemSelectNone; } }
 
         /// <summary>
         /// Grid cms sub menu item - Column config
         /// </summary>
-        public virtual ToolStripMenuItem CmsMenuItem_ConfigColumns { get { return null; } }
+        public virtual ToolStripMenuItem CmsMenuItem_ConfigColumns { get { return GridLayout?.ItemConfigColumns; } }
 
         /// <summary>
         /// Grid cms sub menu item - Export
         /// </summary>
-        public virtual ToolStripMenuItem CmsMenuItem_Export { get { return null; } }
+        public virtual ToolStripMenuItem CmsMenuItem_Export { get { return GridLayout?.ItemExport; } }
 
         #endregion Gui External Components
 

@@ -13,20 +13,14 @@ namespace ePOS.GUI.Forms
 	/// holds one line per payment on OK (IsSuccess). Reviewing the order history is not offered
 	/// from this form.
 	/// </summary>
-	internal class CashupDeclareForm : Form
+	internal class CashupDeclareForm : DialogForm
 	{
 		public bool IsSuccess { get; private set; }
 		public List<CashupPayments> ResultCachupPayments { get; private set; }
 
 		public CashupDeclareForm(Cashups cashup, Dictionary<Payments, decimal> dictExpected, bool showExpectedAmounts, int? setExpectedAmounts, bool allowReviewOrderHistory)
+			: base("Declare Cashup #" + cashup.name, new Size(560, 560))
 		{
-			Text = "Declare Cashup #" + cashup.name;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(560, 560);
-
 			var font = new Font("Verdana", 12F);
 			var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, AutoScroll = true, Padding = new Padding(8) };
 			var boxes = new List<(Payments, TextBox)>();
@@ -40,9 +34,7 @@ namespace ePOS.GUI.Forms
 				boxes.Add((payment, tb));
 			}
 
-			var btnOk = new Button { Text = "Declare", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AddOkCancel("Declare", (s, e) =>
 			{
 				// An empty box counts as zero; anything else must read as an amount.
 				var result = new List<CashupPayments>();
@@ -56,13 +48,7 @@ namespace ePOS.GUI.Forms
 				ResultCachupPayments = result;
 				IsSuccess = true;
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(table);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+			}, table);
 		}
 	}
 }

@@ -10,17 +10,11 @@ namespace ePOS.GUI.Forms
 	/// Combo popup of a menu: the linked category's buttons; each tap is handled by the menu that
 	/// opened it (as a tap on its own buttons), until Done.
 	/// </summary>
-	internal class ComboForm : Form
+	internal class ComboForm : DialogForm
 	{
 		public ComboForm(string title, MenuTab parentMenuTab, MenuCategories linkMenuCat, PriceLevels receiptPriceLevel)
+			: base(title, new Size(800, 600))
 		{
-			Text = title;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(800, 600);
-
 			var step = new MenuStep(parentMenuTab, linkMenuCat, receiptPriceLevel) { Dock = DockStyle.Fill };
 			var btnDone = new Button { Text = "Done", Dock = DockStyle.Bottom, Height = 60, DialogResult = DialogResult.OK };
 			Controls.Add(step);

@@ -9,32 +9,15 @@ namespace ePOS.GUI.Forms
 	/// Choice of the void reason: one button per active delete code; ResultDeleteCode is the one
 	/// tapped, null when cancelled.
 	/// </summary>
-	internal class DeleteCodesForm : Form
+	internal class DeleteCodesForm : ChoiceForm
 	{
 		public DeleteCodes ResultDeleteCode { get; private set; }
 
 		public DeleteCodesForm()
+			: base("Void Reason", new Size(480, 560), new Size(440, 60), 12F)
 		{
-			Text = "Void Reason";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(480, 560);
-
-			var list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, Padding = new Padding(8) };
 			foreach (var code in DeleteCodes.List(null, true))
-			{
-				var btn = new Button { Text = code.name, Size = new Size(440, 60), Font = new Font("Verdana", 12F), Tag = code };
-				btn.Click += (s, e) => { ResultDeleteCode = (DeleteCodes)((Button)s).Tag; DialogResult = DialogResult.OK; };
-				list.Controls.Add(btn);
-			}
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Right, DialogResult = DialogResult.Cancel };
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(list);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+				AddChoice(code.name, () => ResultDeleteCode = code);
 		}
 	}
 }

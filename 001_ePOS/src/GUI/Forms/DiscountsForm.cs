@@ -10,19 +10,13 @@ namespace ePOS.GUI.Forms
 	/// a discount that needs a VIP card is only taken after its card is scanned here.
 	/// ResultDiscount is the one chosen, null when cancelled.
 	/// </summary>
-	internal class DiscountsForm : Form
+	internal class DiscountsForm : DialogForm
 	{
 		public Discounts ResultDiscount { get; private set; }
 
 		public DiscountsForm(bool itemsMode, bool receiptMode)
+			: base("Discounts", new Size(480, 560))
 		{
-			Text = "Discounts";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(480, 560);
-
 			var list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, Padding = new Padding(8) };
 			foreach (var discount in Discounts.List(null, itemsMode, receiptMode, true))
 			{

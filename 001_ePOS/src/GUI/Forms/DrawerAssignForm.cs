@@ -13,17 +13,11 @@ namespace ePOS.GUI.Forms
 	/// Assigns a cash drawer of this register to a clocked-in employee, or takes it back:
 	/// choose the employee and the drawer, then Assign or Unassign.
 	/// </summary>
-	internal class DrawerAssignForm : Form
+	internal class DrawerAssignForm : DialogForm
 	{
 		public DrawerAssignForm()
+			: base("Cash Drawer Assign", new Size(640, 480))
 		{
-			Text = "Cash Drawer Assign";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(640, 480);
-
 			var font = new Font("Verdana", 12F);
 			var users = Users.List(null, true, null).ToList();
 			var lbUsers = new ListBox { Dock = DockStyle.Fill, Font = font, IntegralHeight = false };

@@ -13,21 +13,15 @@ namespace ePOS.GUI.Forms
 	/// form also hands back what to do with the chosen one (ResultFn: clock in or out, start or
 	/// end a break); otherwise OK just picks.
 	/// </summary>
-	internal class EmployessForm : Form
+	internal class EmployessForm : DialogForm
 	{
 		public bool ResultSuccess { get; private set; }
 		public Users ResultUser { get; private set; }
 		public FnNumbers ResultFn { get; private set; }
 
 		public EmployessForm(string caption, Users selectedUser, IList<Users> users, bool showClockButtons = true)
+			: base(caption, new Size(640, 560))
 		{
-			Text = caption;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(640, 560);
-
 			var lbUsers = new ListBox { Dock = DockStyle.Fill, Font = new Font("Verdana", 12F), IntegralHeight = false };
 			foreach (var user in users)
 				lbUsers.Items.Add(user.name + (user.IsClockedIn ? "  (clocked in)" : ""));

@@ -13,23 +13,18 @@ namespace ePOS.GUI.Forms
 	/// Export of an admin grid: the visible columns of the selected rows (all rows when none is
 	/// selected) to a CSV file the user picks. The id column tells which rows are entities.
 	/// </summary>
-	internal class ExportEntityForm : Form
+	internal class ExportEntityForm : DialogForm
 	{
 		readonly DataGridView dgv;
 		readonly DataGridViewColumn idColumn;
 		readonly string tableName;
 
 		public ExportEntityForm(DataGridView dgv, DataGridViewColumn idColumn, string configSuffix, string tableName)
+			: base("Print / Export - " + (configSuffix ?? tableName), new Size(420, 90))
 		{
 			this.dgv = dgv;
 			this.idColumn = idColumn;
 			this.tableName = tableName ?? configSuffix;
-			Text = "Print / Export - " + (configSuffix ?? tableName);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(420, 90);
 
 			var btnCsv = new Button { Name = "btnCsv", Text = "Export to CSV...", Size = new Size(200, 60), Location = new Point(8, 15) };
 			btnCsv.Click += (s, e) => ExportCsv();

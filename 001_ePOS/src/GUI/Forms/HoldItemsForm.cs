@@ -12,36 +12,22 @@ namespace ePOS.GUI.Forms
 	/// items with the initial selection ticked; ResultRItems holds the ticked ones on OK, null
 	/// when cancelled.
 	/// </summary>
-	internal class HoldItemsForm : Form
+	internal class HoldItemsForm : DialogForm
 	{
 		public IList<RItems> ResultRItems { get; private set; }
 
 		public HoldItemsForm(bool isHold, IList<RItems> allItems, IList<RItems> initSelection)
+			: base(isHold ? "Hold Items" : "Unhold Items", new Size(520, 560))
 		{
-			Text = isHold ? "Hold Items" : "Unhold Items";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(520, 560);
-
 			var clbItems = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, Font = new Font("Verdana", 12F), IntegralHeight = false };
 			foreach (var ritem in allItems)
 				clbItems.Items.Add(ritem.total_measure.ToString("0.###") + " x " + ritem.articlename, initSelection?.Contains(ritem) == true);
 
-			var btnOk = new Button { Text = isHold ? "Hold" : "Unhold", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AddOkCancel(isHold ? "Hold" : "Unhold", (s, e) =>
 			{
 				ResultRItems = clbItems.CheckedIndices.Cast<int>().Select(i => allItems[i]).ToList();
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(clbItems);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+			}, clbItems);
 		}
 	}
 }

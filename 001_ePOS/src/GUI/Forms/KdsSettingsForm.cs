@@ -10,17 +10,11 @@ namespace ePOS.GUI.Forms
 	/// The kitchen screen's layout for this station: how many tickets across and down (the
 	/// kdscolumns and kdsrows settings of its cash register).
 	/// </summary>
-	internal class KdsSettingsForm : Form
+	internal class KdsSettingsForm : DialogForm
 	{
 		public KdsSettingsForm()
+			: base("KDS Settings", new Size(420, 240))
 		{
-			Text = "KDS Settings";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(420, 240);
-
 			var font = new Font("Verdana", 14F);
 			var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2, Padding = new Padding(8) };
 			var nudColumns = new NumericUpDown { Font = font, Minimum = 1, Maximum = 10, Value = Math.Min(10, Math.Max(1, AppSetts.KdsColumns)) };
@@ -30,20 +24,12 @@ namespace ePOS.GUI.Forms
 			table.Controls.Add(new Label { Text = "Rows:", Font = font, AutoSize = true }, 0, 1);
 			table.Controls.Add(nudRows, 1, 1);
 
-			var btnOk = new Button { Text = "Save", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AddOkCancel("Save", (s, e) =>
 			{
 				AppSetts.SetInt(null, "kdscolumns", (int)nudColumns.Value, DbVars.cashregister);
 				AppSetts.SetInt(null, "kdsrows", (int)nudRows.Value, DbVars.cashregister);
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(table);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+			}, table);
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace ePOS.GUI.Forms
 	/// Text entry for the basket's input box: ResultText on OK (ResultSuccess). No function key
 	/// is offered here, so ResultFn stays null and the caller only sets the text.
 	/// </summary>
-	internal class KeypadForm : Form
+	internal class KeypadForm : DialogForm
 	{
 		public bool ResultSuccess { get; private set; }
 		public string ResultText { get; private set; }
@@ -20,25 +20,10 @@ namespace ePOS.GUI.Forms
 		public bool ResultFnYesNo { get; private set; }
 
 		public KeypadForm(string text)
+			: base("Keyboard", new Size(520, 160))
 		{
-			Text = "Keyboard";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(520, 160);
-
 			var tbText = new TextBox { Dock = DockStyle.Top, Font = new Font("Verdana", 16F), Text = text };
-			var btnOk = new Button { Text = "OK", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) => { ResultText = tbText.Text; ResultSuccess = true; DialogResult = DialogResult.OK; };
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(tbText);
-			Controls.Add(bottom);
-			AcceptButton = btnOk;
-			CancelButton = btnCancel;
+			AcceptButton = AddOkCancel("OK", (s, e) => { ResultText = tbText.Text; ResultSuccess = true; DialogResult = DialogResult.OK; }, tbText);
 		}
 	}
 }

@@ -11,20 +11,14 @@ namespace ePOS.GUI.Forms
 	/// tapped (null when cancelled) and ResultLabelReceiptName the name typed for it, null when
 	/// none was typed.
 	/// </summary>
-	internal class LabelMsgForm : Form
+	internal class LabelMsgForm : DialogForm
 	{
 		public Articles ResultLabelArticle { get; private set; }
 		public string ResultLabelReceiptName { get; private set; }
 
 		public LabelMsgForm(Groups labelGroup, IList<Articles> labels, string title = null, string caption = null)
+			: base(title ?? (labelGroup?.name ?? "Labels"), new Size(720, 560))
 		{
-			Text = title ?? (labelGroup?.name ?? "Labels");
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(720, 560);
-
 			var font = new Font("Verdana", 11F);
 			var lCaption = new Label { Dock = DockStyle.Top, Height = 30, Font = font, Text = caption ?? "Select Label (name optional):" };
 			var tbName = new TextBox { Dock = DockStyle.Top, Font = font };

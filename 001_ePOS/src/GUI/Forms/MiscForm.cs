@@ -12,7 +12,7 @@ namespace ePOS.GUI.Forms
 	/// button is handed back (ResultFnButton, its Tag is the menu item) for the caller to run.
 	/// Reload returns the form itself so it can be shown straight away.
 	/// </summary>
-	internal class MiscForm : Form
+	internal class MiscForm : DialogForm
 	{
 		public bool ResultSuccess { get; private set; }
 		public FunctionButton ResultFnButton { get; private set; }
@@ -20,14 +20,8 @@ namespace ePOS.GUI.Forms
 		private readonly FlowLayoutPanel flpButtons;
 
 		public MiscForm()
+			: base("Misc", new Size(720, 560))
 		{
-			Text = "Misc";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(720, 560);
-
 			flpButtons = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, Padding = new Padding(8) };
 			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
 			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Right, DialogResult = DialogResult.Cancel };

@@ -15,7 +15,7 @@ namespace ePOS.GUI.Forms
 	/// not. The form is kept per template and re-initialised (ReinitAll) for each article; the
 	/// checked items start from the template's defaults, or from the item's existing modifiers.
 	/// </summary>
-	internal class ModifierForm : Form
+	internal class ModifierForm : DialogForm
 	{
 		private readonly ModifTemplates modifTemplate;
 		private readonly Label lTitle;
@@ -33,15 +33,9 @@ namespace ePOS.GUI.Forms
 		public bool HasUnsellableDefaults => itemActs.Any(ia => ia.isselected && IsOutOfStock(ia));
 
 		public ModifierForm(ModifTemplates modTemp)
+			: base(modTemp.name, new Size(560, 600))
 		{
 			modifTemplate = modTemp;
-
-			Text = modTemp.name;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(560, 600);
 
 			lTitle = new Label { Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleCenter, Font = new Font("Verdana", 12F, FontStyle.Bold) };
 			clbItems = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, Font = new Font("Verdana", 12F), IntegralHeight = false };

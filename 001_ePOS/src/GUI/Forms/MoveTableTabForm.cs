@@ -12,7 +12,7 @@ namespace ePOS.GUI.Forms
 	/// ResultEnableMoveMode set, and the floor hands the picks back through SetSource and
 	/// SetDestinationTable before showing it again. A table can also go to a new tab by name.
 	/// </summary>
-	internal class MoveTableTabForm : Form
+	internal class MoveTableTabForm : DialogForm
 	{
 		public bool IsMoveTable { get; private set; }
 
@@ -30,15 +30,9 @@ namespace ePOS.GUI.Forms
 		private readonly TextBox tbTabTo;
 
 		public MoveTableTabForm(bool moveTableMode)
+			: base(moveTableMode ? "Move Table" : "Move Tab", new Size(520, 320))
 		{
 			IsMoveTable = moveTableMode;
-
-			Text = moveTableMode ? "Move Table" : "Move Tab";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(520, 320);
 
 			var font = new Font("Verdana", 12F);
 			lFrom = new Label { Dock = DockStyle.Top, Height = 50, Font = font, TextAlign = ContentAlignment.MiddleLeft };

@@ -11,19 +11,14 @@ namespace ePOS.GUI.Forms
 	/// configured on this terminal, so the form only reports that the payment was not performed:
 	/// ResultRR is an error and the caller leaves the line unsent.
 	/// </summary>
-	internal class OneScanPaymentForm : Form
+	internal class OneScanPaymentForm : DialogForm
 	{
 		public RR ResultRR { get; private set; }
 
 		public OneScanPaymentForm(Receipts receipt, RPayments rpayment)
+			: base("PayFast", new Size(420, 160))
 		{
 			ResultRR = new RR("PayFast payment was not performed: no PayFast service is configured", true);
-			Text = "PayFast";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(420, 160);
 
 			var lInfo = new Label { Dock = DockStyle.Fill, Font = new Font("Verdana", 12F), TextAlign = ContentAlignment.MiddleCenter,
 				Text = (rpayment?.total_brutto ?? 0m).ToString("C") + Environment.NewLine + ResultRR.Text };

@@ -8,20 +8,14 @@ namespace ePOS.GUI.Forms
 	/// Price (and quantity, or weight for a scale article) of an open-price item. ResultPrice and
 	/// ResultQty are both set on OK and both null when cancelled.
 	/// </summary>
-	internal class OpenPriceForm : Form
+	internal class OpenPriceForm : DialogForm
 	{
 		public decimal? ResultPrice { get; private set; }
 		public decimal? ResultQty { get; private set; }
 
 		public OpenPriceForm(string receiptItemName, decimal? defaultPrice, decimal? defaultQty, bool useScale)
+			: base(receiptItemName, new Size(420, 260))
 		{
-			Text = receiptItemName;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(420, 260);
-
 			var font = new Font("Verdana", 14F);
 			var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2, Padding = new Padding(8) };
 			var tbPrice = new TextBox { Font = font, Dock = DockStyle.Fill, Text = defaultPrice?.ToString("0.00") };
@@ -31,9 +25,7 @@ namespace ePOS.GUI.Forms
 			table.Controls.Add(new Label { Text = useScale ? "Weight:" : "Qty:", Font = font, AutoSize = true }, 0, 1);
 			table.Controls.Add(tbQty, 1, 1);
 
-			var btnOk = new Button { Text = "OK", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AcceptButton = AddOkCancel("OK", (s, e) =>
 			{
 				// Both values must read as numbers and the quantity must not be zero.
 				if (!decimal.TryParse(tbPrice.Text, out decimal price) || !decimal.TryParse(tbQty.Text, out decimal qty) || qty == decimal.Zero)
@@ -41,14 +33,7 @@ namespace ePOS.GUI.Forms
 				ResultPrice = price;
 				ResultQty = qty;
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(table);
-			Controls.Add(bottom);
-			AcceptButton = btnOk;
-			CancelButton = btnCancel;
+			}, table);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ePOS.GUI.Forms
 	/// null when closed; with the "All" button ResultAll is set instead. For a switch the current
 	/// order is left out of the list and there is no "All" button.
 	/// </summary>
-	internal class OrdersForm : Form
+	internal class OrdersForm : DialogForm
 	{
 		public Receipts ResultReceipt { get; private set; }
 		public bool ResultAll { get; private set; }
@@ -23,14 +23,8 @@ namespace ePOS.GUI.Forms
 		}
 
 		public OrdersForm(string title, IList<Receipts> receipts, Receipts currentReceipt, bool isSwitch, bool showDesk = false, bool showTotal = true)
+			: base(title, new Size(480, 560))
 		{
-			Text = title;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(480, 560);
-
 			var list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, Padding = new Padding(8) };
 			foreach (Receipts r in receipts.Where(r => !isSwitch || r != currentReceipt).OrderBy(r => r.guestnr))
 			{

@@ -10,32 +10,15 @@ namespace ePOS.GUI.Forms
 	/// Choice of a price level: one button per level; ResultPriceLevel is the one tapped, null
 	/// when cancelled.
 	/// </summary>
-	internal class PriceLevelsForm : Form
+	internal class PriceLevelsForm : ChoiceForm
 	{
 		public PriceLevels ResultPriceLevel { get; private set; }
 
 		public PriceLevelsForm(IList<PriceLevels> priceLevels, string title)
+			: base(title, new Size(480, 560), new Size(440, 60), 12F)
 		{
-			Text = title;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(480, 560);
-
-			var list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, Padding = new Padding(8) };
 			foreach (var pl in priceLevels ?? new List<PriceLevels>())
-			{
-				var btn = new Button { Text = pl.name, Size = new Size(440, 60), Font = new Font("Verdana", 12F), Tag = pl };
-				btn.Click += (s, e) => { ResultPriceLevel = (PriceLevels)((Button)s).Tag; DialogResult = DialogResult.OK; };
-				list.Controls.Add(btn);
-			}
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Right, DialogResult = DialogResult.Cancel };
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(list);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+				AddChoice(pl.name, () => ResultPriceLevel = pl);
 		}
 	}
 }

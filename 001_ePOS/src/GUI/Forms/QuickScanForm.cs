@@ -12,21 +12,15 @@ namespace ePOS.GUI.Forms
 	/// with its own name, the barcode and (when given) a price, saved at once. From the till the
 	/// new article can also be bought straight away ("Save and Buy").
 	/// </summary>
-	internal class QuickScanForm : Form
+	internal class QuickScanForm : DialogForm
 	{
 		public bool IsSaveSuccess { get; private set; }
 		public bool IsBuyButtonPressed { get; private set; }
 		public Articles ResultArticle { get; private set; }
 
 		public QuickScanForm(string barcode, decimal? price, IList<Articles> masters, bool isAdmin)
+			: base("New Article for Barcode " + barcode, new Size(520, 560))
 		{
-			Text = "New Article for Barcode " + barcode;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(520, 560);
-
 			var font = new Font("Verdana", 12F);
 			var lbMasters = new ListBox { Dock = DockStyle.Fill, Font = font, IntegralHeight = false, DisplayMember = "name" };
 			foreach (var master in masters.OrderBy(a => a.name))

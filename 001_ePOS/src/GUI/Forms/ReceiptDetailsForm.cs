@@ -13,17 +13,11 @@ namespace ePOS.GUI.Forms
 	/// editCustomer the customer fields of the order (name, mobile, address, instructions) can be
 	/// changed and are saved on OK.
 	/// </summary>
-	internal class ReceiptDetailsForm : Form
+	internal class ReceiptDetailsForm : DialogForm
 	{
 		public ReceiptDetailsForm(Receipts receipt, bool editCustomer)
+			: base("Order " + receipt.Number, new Size(560, 640))
 		{
-			Text = "Order " + receipt.Number;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(560, 640);
-
 			var font = new Font("Verdana", 11F);
 			var details = string.Join("\r\n", new[]
 			{
@@ -43,9 +37,7 @@ namespace ePOS.GUI.Forms
 			var tbAddress = AddField(table, 2, "Address:", receipt.deliveryaddress, font);
 			var tbInstr = AddField(table, 3, "Instructions:", receipt.deliveryinstr, font);
 
-			var btnOk = new Button { Text = "OK", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AddOkCancel("OK", (s, e) =>
 			{
 				// Only changed fields are saved, each through its own order call (with audit trail).
 				if (editCustomer)
@@ -62,14 +54,7 @@ namespace ePOS.GUI.Forms
 					}
 				}
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(tbDetails);
-			Controls.Add(table);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+			}, tbDetails, table);
 		}
 
 		private static TextBox AddField(TableLayoutPanel table, int row, string label, string value, Font font)

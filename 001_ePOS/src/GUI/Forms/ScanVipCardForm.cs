@@ -11,20 +11,14 @@ namespace ePOS.GUI.Forms
 	/// entity found, null when cancelled. The optional popup button (e.g. a customer lookup)
 	/// closes the form with ResultPopupClicked set instead.
 	/// </summary>
-	internal class ScanVipCardForm : Form
+	internal class ScanVipCardForm : DialogForm
 	{
 		public object ResultEnt { get; private set; }
 		public bool ResultPopupClicked { get; private set; }
 
 		public ScanVipCardForm(string title, object requiredEnt, Func<string, object> getByVipCard, bool showPopupButton = false, string popupButtonText = null)
+			: base(title ?? "Scan VIP Card", new Size(460, 220))
 		{
-			Text = title ?? "Scan VIP Card";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(460, 220);
-
 			var font = new Font("Verdana", 16F);
 			var lInfo = new Label { Dock = DockStyle.Top, Height = 40, Font = font, Text = "Scan card:" };
 			var tbCard = new TextBox { Dock = DockStyle.Top, Font = font, UseSystemPasswordChar = true };

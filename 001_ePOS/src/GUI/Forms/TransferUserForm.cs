@@ -12,7 +12,7 @@ namespace ePOS.GUI.Forms
 	/// All of the source employee's tables or tabs go: ResultTables and ResultTabs stay null,
 	/// which the transfer reads as "all".
 	/// </summary>
-	internal class TransferUserForm : Form
+	internal class TransferUserForm : DialogForm
 	{
 		public bool ResultSuccess { get; private set; }
 		public Users ResultUserFrom { get; private set; }
@@ -21,14 +21,8 @@ namespace ePOS.GUI.Forms
 		public List<Desks> ResultTables { get; private set; }
 
 		public TransferUserForm(bool transferTables)
+			: base(transferTables ? "Transfer Tables" : "Transfer Tabs", new Size(640, 520))
 		{
-			Text = transferTables ? "Transfer Tables" : "Transfer Tabs";
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MinimizeBox = MaximizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(640, 520);
-
 			var font = new Font("Verdana", 12F);
 			var lbFrom = new ListBox { Dock = DockStyle.Fill, Font = font, IntegralHeight = false, DisplayMember = "name" };
 			var lbTo = new ListBox { Dock = DockStyle.Fill, Font = font, IntegralHeight = false, DisplayMember = "name" };
@@ -46,9 +40,7 @@ namespace ePOS.GUI.Forms
 			table.Controls.Add(lbFrom, 0, 1);
 			table.Controls.Add(lbTo, 1, 1);
 
-			var btnOk = new Button { Text = "Transfer", Size = new Size(140, 60), Dock = DockStyle.Right };
-			var btnCancel = new Button { Text = "Cancel", Size = new Size(140, 60), Dock = DockStyle.Left, DialogResult = DialogResult.Cancel };
-			btnOk.Click += (s, e) =>
+			AddOkCancel("Transfer", (s, e) =>
 			{
 				// Both employees must be chosen and differ.
 				var from = lbFrom.SelectedItem as Users;
@@ -59,13 +51,7 @@ namespace ePOS.GUI.Forms
 				ResultUserTo = to;
 				ResultSuccess = true;
 				DialogResult = DialogResult.OK;
-			};
-			var bottom = new Panel { Dock = DockStyle.Bottom, Height = 76, Padding = new Padding(8) };
-			bottom.Controls.Add(btnOk);
-			bottom.Controls.Add(btnCancel);
-			Controls.Add(table);
-			Controls.Add(bottom);
-			CancelButton = btnCancel;
+			}, table);
 		}
 	}
 }

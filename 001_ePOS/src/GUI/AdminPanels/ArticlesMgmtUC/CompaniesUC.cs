@@ -9,27 +9,13 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
     /// </summary>
     internal class CompaniesUC : VS.VSCompaniesUC
     {
-        readonly EntityGridLayout layout;
-
         public CompaniesUC()
         {
-            layout = new EntityGridLayout(this, "name", "descr", "creditmax", "creditmax_daily", "isactive");
+            new EntityGridLayout(this, "name", "descr", "creditmax", "creditmax_daily", "isactive");
             Text = "Companies";
             Dock = DockStyle.Fill;
         }
 
-        public override GUIs.Raw.FastKryptonDataGridView Dgv => layout.Dgv;
-        public override BindingSource Bs => layout.Bs;
-        public override Panel CrudButtons => layout.CrudButtons;
-        public override Control AddButton => layout.AddButton;
-        public override Control EditButton => layout.EditButton;
-        public override Control DeleteButton => layout.DeleteButton;
-        public override GUIs.Common.Admin.UpDownNavigation NavigationUpDown => layout.Navigation;
-        public override ContextMenuStrip CmsMenu => layout.CmsMenu;
-        public override ToolStripMenuItem CmsMenuItem_SelectAll => layout.ItemSelectAll;
-        public override ToolStripMenuItem CmsMenuItem_SelectNone => layout.ItemSelectNone;
-        public override ToolStripMenuItem CmsMenuItem_ConfigColumns => layout.ItemConfigColumns;
-        public override ToolStripMenuItem CmsMenuItem_Export => layout.ItemExport;
         public override string SecProfileAppSettsName => "secpro_bo_customers";
 
         public override bool Activate() => TemplateBeginReloadEnd(false);

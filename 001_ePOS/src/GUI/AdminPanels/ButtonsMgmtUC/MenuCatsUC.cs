@@ -11,8 +11,6 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
     /// </summary>
     internal class MenuCatsUC : EntityUserControl<MenuCategories>
     {
-        readonly EntityGridLayout layout;
-
         /// <summary>
         /// Menus whose categories are listed; null lists the categories of every menu.
         /// </summary>
@@ -20,15 +18,16 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 
         public MenuCatsUC()
         {
-            layout = new EntityGridLayout(this, "MenuNameDisplay", "name", "descr", "isactive");
+            new EntityGridLayout(this, "MenuNameDisplay", "name", "descr", "isactive");
             Text = "Menu Categories";
             Dock = DockStyle.Fill;
         }
 
-        public override GUIs.Raw.FastKryptonDataGridView Dgv => layout.Dgv;
-        public override BindingSource Bs => layout.Bs;
-        public override Panel CrudButtons => layout.CrudButtons;
-        public override GUIs.Common.Admin.UpDownNavigation NavigationUpDown => layout.Navigation;
+        // The popup only picks a category: no crud buttons or grid menu are wired.
+        public override Control AddButton => null;
+        public override Control EditButton => null;
+        public override Control DeleteButton => null;
+        public override ContextMenuStrip CmsMenu => null;
         public override string SecProfileAppSettsName => "secpro_bo_items";
 
         public override bool Activate() => TemplateBeginReloadEnd(false);

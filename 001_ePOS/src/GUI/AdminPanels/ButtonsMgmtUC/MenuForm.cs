@@ -1,7 +1,12 @@
+using ePOS.GUI.Controls.Menu;
+using GUIs;
+using GUIs.Common.All;
+using Krypton.Toolkit;
 using StandardDataDb.Entities;
 using StandardPure;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
@@ -10,7 +15,8 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
     /// Plain edit form of a menu: a property grid over the menu that MenusUC hands to Reload,
     /// stored on SAVE through the screen's ApplyEditForm (the entity's own Save/Update and its
     /// validation). The form can be reloaded and shown again; IsSuccess and MenuEnt tell the
-    /// caller the outcome of the last showing.
+    /// caller the outcome of the last showing. Beside the grid the menu's buttons stand in a MenuTab
+    /// in edit mode, where a double-click on a cell opens its button in MenuItemForm.
     /// </summary>
     internal class MenuForm : Form
     {
@@ -19,21 +25,28 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         GlobalUserControl.FormMode Mode;
         EntityUserControl<Menus> Uc;
         readonly PropertyGrid pgMenu;
+        readonly MenuTab menuTab;
+        KryptonPanel lastClickedCell;
+        DateTime lastClickedAt;
 
         public MenuForm()
         {
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(640, 720);
+            ClientSize = new Size(1240, 720);
 
-            pgMenu = new PropertyGrid() { Name = "pgMenu", Dock = DockStyle.Fill, ToolbarVisible = false };
+            pgMenu = new PropertyGrid() { Name = "pgMenu", Dock = DockStyle.Left, Width = 400, ToolbarVisible = false };
+            menuTab = new MenuTab() { Name = "menuTab", Dock = DockStyle.Fill, EditMode = true };
+            menuTab.CellClicked += MenuTab_CellClicked;
+            menuTab.CellDoubleClicked += MenuTab_CellDoubleClicked;
             var panelButtons = new Panel() { Dock = DockStyle.Bottom, Height = 64 };
             var btnOk = new Button() { Name = "btnOk", Text = "&SAVE", Dock = DockStyle.Right, Width = 160 };
             var btnCancel = new Button() { Name = "btnCancel", Text = "&CANCEL", Dock = DockStyle.Left, Width = 160, DialogResult = DialogResult.Cancel };
             btnOk.Click += (s, e) => Save();
             panelButtons.Controls.Add(btnOk);
             panelButtons.Controls.Add(btnCancel);
+            Controls.Add(menuTab);
             Controls.Add(pgMenu);
             Controls.Add(panelButtons);
             AcceptButton = btnOk;
@@ -48,6 +61,55 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             IsSuccess = false;
             Text = uc != null ? uc.GetFormTitle(mode, Menus.ClassName, ent.isactive) : mode + " " + Menus.ClassName;
             pgMenu.SelectedObject = ent;
+            // The tab shows the stored menu with its categories and buttons (none for a new one).
+            menuTab.FixedMenu = ent.id == Guid.Empty ? null : ent.ReGet(null, "*");
+            menuTab.Reload(menuTab.FixedMenu);
+        }
+
+        /// <summary>
+        /// A button fills its cell and keeps double-clicks to itself (its clicks come as
+        /// CellClicked), so two clicks on a cell with a button within the double-click time are
+        /// its double-click.
+        /// </summary>
+        void MenuTab_CellClicked(object sender, EventArgs e)
+        {
+            var cell = (KryptonPanel)sender;
+            var twice = cell.HasChildren && cell == lastClickedCell && (DateTime.Now - lastClickedAt).TotalMilliseconds <= SystemInformation.DoubleClickTime;
+            lastClickedCell = twice ? null : cell;
+            lastClickedAt = DateTime.Now;
+            if (twice)
+                MenuTab_CellDoubleClicked(sender, e);
+        }
+
+        /// <summary>
+        /// A cell holding a button opens it in EDIT mode, an empty cell a NEW button at that cell
+        /// (category, page, column, row); on OK the button is stored and put into the cell.
+        /// </summary>
+        void MenuTab_CellDoubleClicked(object sender, EventArgs e)
+        {
+            try
+            {
+                var cell = (KryptonPanel)sender;
+                var step = menuTab.CurrentMenuStep;
+                var menuCat = (MenuCategories)step.Tag;
+                var pos = ((TableLayoutPanel)cell.Parent).GetPositionFromControl(cell);
+                var item = cell.Controls.OfType<FunctionButton>().FirstOrDefault()?.Tag as MenuItems;
+                var frm = new MenuItemForm(item != null ? GlobalUserControl.FormMode.EDIT : GlobalUserControl.FormMode.NEW, menuTab,
+                    item ?? new MenuItems() { menucat = menuCat, page = step.CurrentPageIndex, posx = pos.Column, posy = pos.Row });
+                GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
+                if (!frm.IsSuccess)
+                    return;
+                var rr = frm.MenuItem.SaveOrUpdate();
+                if (rr.IsNotOk())
+                {
+                    MessageBox.Show("Error: cannot save '" + frm.MenuItem.DisplayName + "'\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                if (item == null && menuCat.menuitems.IsInit())
+                    menuCat.menuitems.Add(frm.MenuItem);
+                menuTab.AddUpdateItem(menuCat, frm.MenuItem);
+            }
+            catch (Exception ex) { TraceHelper.Ex(ex); }
         }
 
         /// <summary>

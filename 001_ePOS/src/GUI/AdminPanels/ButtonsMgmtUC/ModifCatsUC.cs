@@ -9,19 +9,18 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
     /// </summary>
     internal class ModifCatsUC : EntityUserControl<ModifCategories>
     {
-        readonly EntityGridLayout layout;
-
         public ModifCatsUC()
         {
-            layout = new EntityGridLayout(this, "ModifTemplateName", "name", "descr", "isactive");
+            new EntityGridLayout(this, "ModifTemplateName", "name", "descr", "isactive");
             Text = "Modifier Categories";
             Dock = DockStyle.Fill;
         }
 
-        public override GUIs.Raw.FastKryptonDataGridView Dgv => layout.Dgv;
-        public override BindingSource Bs => layout.Bs;
-        public override Panel CrudButtons => layout.CrudButtons;
-        public override GUIs.Common.Admin.UpDownNavigation NavigationUpDown => layout.Navigation;
+        // The popup only picks a category: no crud buttons or grid menu are wired.
+        public override Control AddButton => null;
+        public override Control EditButton => null;
+        public override Control DeleteButton => null;
+        public override ContextMenuStrip CmsMenu => null;
         public override string SecProfileAppSettsName => "secpro_bo_items";
 
         public override bool Activate() => TemplateBeginReloadEnd(false);

@@ -9,27 +9,13 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
     /// </summary>
     internal class RestaurantDesignerUC : VS.VSRestaurantDesignerUC
     {
-        readonly EntityGridLayout layout;
-
         public RestaurantDesignerUC()
         {
-            layout = new EntityGridLayout(this, "name", "descr", "ctrltype", "isactive");
+            new EntityGridLayout(this, "name", "descr", "ctrltype", "isactive");
             Text = "Restaurant Designer";
             Dock = DockStyle.Fill;
         }
 
-        public override GUIs.Raw.FastKryptonDataGridView Dgv => layout.Dgv;
-        public override BindingSource Bs => layout.Bs;
-        public override Panel CrudButtons => layout.CrudButtons;
-        public override Control AddButton => layout.AddButton;
-        public override Control EditButton => layout.EditButton;
-        public override Control DeleteButton => layout.DeleteButton;
-        public override GUIs.Common.Admin.UpDownNavigation NavigationUpDown => layout.Navigation;
-        public override ContextMenuStrip CmsMenu => layout.CmsMenu;
-        public override ToolStripMenuItem CmsMenuItem_SelectAll => layout.ItemSelectAll;
-        public override ToolStripMenuItem CmsMenuItem_SelectNone => layout.ItemSelectNone;
-        public override ToolStripMenuItem CmsMenuItem_ConfigColumns => layout.ItemConfigColumns;
-        public override ToolStripMenuItem CmsMenuItem_Export => layout.ItemExport;
         public override string SecProfileAppSettsName => "secpro_bo_floordesigner";
 
         public override bool Activate() => TemplateBeginReloadEnd(false);
