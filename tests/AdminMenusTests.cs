@@ -123,6 +123,39 @@ namespace Tests
         }
 
         [Fact]
+        public void A_double_click_on_an_empty_cell_of_the_menu_form_stores_a_new_button_through_MenuItemForm()
+        {
+            var uc = Screen("ButtonsMgmtUC.MenusUC");
+            var menu = new Menus(null, true) { name = "Bar", ctrlmodeEnum = FlexPanels.CtrlModes.Order, typeEnum = Menus.MenuType.ItemsMiddle };
+            var cat = new MenuCategories { name = "Drinks", rows = 2, columns = 3, pages = 1, isvisible = true, menu = menu };
+            var article = new Articles { name = "Espresso" };
+            Assert.True(menu.Save().IsOk() && cat.Save().IsOk() && article.Save(null).IsOk());
+
+            var form = (Form)Activator.CreateInstance(EPos.GetType(Ns + "ButtonsMgmtUC.MenuForm", true), true);
+            Call(form, "Reload", Mode("EDIT"), menu.ReGet(null), uc);
+            form.Show();
+            var step = Get(Get(form, "menuTab"), "CurrentMenuStep");
+            var cell = ((System.Collections.Generic.List<TableLayoutPanel>)Get(step, "pageTables"))[0].GetControlFromPosition(1, 0);
+            using (var timer = new Timer { Interval = 100 })
+            {
+                // The button editor opens modal: the article is picked and OK pressed on it.
+                timer.Tick += (s, e) =>
+                {
+                    var itemForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MenuItemForm");
+                    if (itemForm == null) return;
+                    Call(Get(itemForm, "cbArticle"), "SetEntity", article);
+                    Call(itemForm, "btnOK_Click", itemForm, EventArgs.Empty);
+                };
+                timer.Start();
+                Call(form, "MenuTab_CellDoubleClicked", cell, EventArgs.Empty);
+            }
+
+            var item = Menus.Get(null, menu.id, "*").menucats.Single().menuitems.Single();
+            Assert.Equal(new object[] { 1, 0, article.id, FnNumbers.Item_Buy_ID }, new object[] { item.posx, item.posy, item.article.id, item.fnnrEnum });
+            Assert.Single(cell.Controls);
+        }
+
+        [Fact]
         public void Modifier_templates_are_added_edited_deleted_and_an_empty_name_is_refused()
         {
             var uc = Screen("ButtonsMgmtUC.ModifTemplatesUC");

@@ -56,7 +56,17 @@ namespace Tests
         private static List<string> Receive(FormService service, RecordingReceiver receiver, ServiceBusReceivedMessage msg)
         {
             var handler = typeof(FormService).GetMethod("ServiceBusRecv_ProcessMessageAsync", BindingFlags.Instance | BindingFlags.NonPublic);
-            ((Task)handler.Invoke(service, new object[] { new ProcessMessageEventArgs(msg, receiver, CancellationToken.None) })).Wait();
+            // As in the program: the window's thread owns its controls and pumps the logs the handler's
+            // worker threads hand to it (Mono's WinForms fails on a control touched from another thread).
+            _ = service.Handle;
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            var task = (Task)handler.Invoke(service, new object[] { new ProcessMessageEventArgs(msg, receiver, CancellationToken.None) });
+            SynchronizationContext.SetSynchronizationContext(context);
+            while (!task.IsCompleted)
+                Application.DoEvents();
+            task.Wait();
+            Application.DoEvents();
             var lbLogs = (ListBox)typeof(FormService).GetField("lbLogs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
             return lbLogs.Items.Cast<object>().Select(i => i.ToString()).ToList();
         }
@@ -74,10 +84,13 @@ namespace Tests
             }
         }
 
+        /// <summary>One service window for the message tests (Mono's WinForms trips over windows made and destroyed in a row).</summary>
+        private static readonly Lazy<FormService> Service = new Lazy<FormService>(() => (FormService)Program.CreateMainWindow(new[] { "service" }));
+
         [Fact]
         public void Multisite_message_checks_content_type_and_version()
         {
-            using (var service = (FormService)Program.CreateMainWindow(new[] { "service" }))
+            var service = Service.Value;
             {
                 var receiver = new RecordingReceiver();
                 var wrongType = Msg(Encoding.UTF8.GetBytes("x"), "text/plain", VersionHelper.AppVersionString);
@@ -98,7 +111,7 @@ namespace Tests
         [Fact]
         public void Multisite_split_gzip_message_is_joined_from_its_chunks()
         {
-            using (var service = (FormService)Program.CreateMainWindow(new[] { "service" }))
+            var service = Service.Value;
             {
                 var receiver = new RecordingReceiver();
                 string sessionId = Guid.NewGuid().ToString();

@@ -339,11 +339,13 @@ namespace StandardDataDb.Entities
             {
                 isTransformToRoot = true;
                 cri.Fetch(SelectMode.Fetch, d => d.kritems)
+                    .Fetch(SelectMode.Fetch, d => d.kritems.First().childkritems)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.receipt)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.pricelvl)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.article)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.article.article2devgroups)
+                    .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.article.article2devgroups.First().devgroup)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.article.article2devgroups.First().devgroup.devconf2devgroups)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.parentritem)
                     .Fetch(SelectMode.Fetch, d => d.kritems.First().ritem.childritems)
