@@ -146,7 +146,7 @@ namespace GUIs.Common.Split
                     }
 
                     CheckLine checkLine = CreateExtraBasketLine(orgR);
-                    table1.Controls.Add(checkLine);
+                    table1.Controls.Add(checkLine, table1.Controls.Count % MaxColumnsCount, table1.Controls.Count / MaxColumnsCount);
                 }
 
                 tabLines.NavigatorMode = tabLines.Pages.Count > 1 ? NavigatorMode.BarCheckButtonGroupOutside : NavigatorMode.HeaderGroupTab;
@@ -243,7 +243,7 @@ namespace GUIs.Common.Split
                 };
 
                 CheckLine linesRight = CreateExtraBasketLine(receipt);
-                table.Controls.Add(linesRight);
+                table.Controls.Add(linesRight, table.Controls.Count % MaxColumnsCount, table.Controls.Count / MaxColumnsCount);
 
                 return linesRight;
             }
@@ -605,8 +605,8 @@ namespace GUIs.Common.Split
                 prevBasketLine.BasketCtrl.CurrentRItems.Clear();
                 newBasketLine.BasketCtrl.CurrentRItems.Clear();
 
-                newBasketLine.BasketCtrl.Reload(newReceipt);
-                prevBasketLine.BasketCtrl.Reload(prevReceipt);
+                newBasketLine.Reload(newReceipt);
+                prevBasketLine.Reload(prevReceipt);
 
                 return true;
             }
@@ -695,7 +695,7 @@ namespace GUIs.Common.Split
                     Receipts receipt = (Receipts)basketLine.Tag;
                     receipt.CalculateTotals(null);
                     basketLine.BasketCtrl.CurrentRItems.Clear();
-                    basketLine.BasketCtrl.Reload(receipt);
+                    basketLine.Reload(receipt);
                 }
 
                 return true;
@@ -842,7 +842,7 @@ namespace GUIs.Common.Split
                     {
                         basketLine.BasketCtrl.CurrentRItems.Clear();
                     }
-                    basketLine.BasketCtrl.Reload(receipt);
+                    basketLine.Reload(receipt);
                 }
 
                 return true;
@@ -987,12 +987,12 @@ namespace GUIs.Common.Split
 
                     receiptInSplit.CalculateTotals(null);
                     basketLine.BasketCtrl.CurrentRItems.Clear();
-                    basketLine.BasketCtrl.Reload(receiptInSplit);
+                    basketLine.Reload(receiptInSplit);
                 }
 
                 receipt.CalculateTotals(null);
                 CurrentBasketLine.BasketCtrl.CurrentRItems.Clear();
-                CurrentBasketLine.BasketCtrl.Reload(receipt);
+                CurrentBasketLine.Reload(receipt);
 
                 return true;
             }
