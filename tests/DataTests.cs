@@ -97,5 +97,41 @@ namespace Tests
                     Assert.Equal(noCascade ? 0 : 1, s.Get<Receipts>(receipt.id).ritems.Count);
             }
         }
+
+        [Fact]
+        public void Nav_menus_and_reports_scripts_run_twice_and_hold_every_back_office_screen_and_report()
+        {
+            Assert.Null(Created.Value);
+            string script;
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.nav_menus_postgresql.sql"))
+                script = new StreamReader(s).ReadToEnd();
+            Assert.Null(SqlHelper.SqlTransaction_BulkScript(Cs, script));
+            Assert.Null(SqlHelper.SqlTransaction_BulkScript(Cs, script));
+            var fnnrs = new List<int>();
+            using (var conn = new NpgsqlConnection(Cs))
+            {
+                conn.Open();
+                using (var r = new NpgsqlCommand("SELECT i.fnnr FROM menuitems i JOIN menucats c ON c.id = i.menucatid JOIN appsetts a ON a.valueid = c.menuid AND a.name = 'menudef_10_13'", conn).ExecuteReader())
+                    while (r.Read())
+                        fnnrs.Add(r.GetInt32(0));
+            }
+            var admin = Enum.GetValues(typeof(FnNumbers)).Cast<FnNumbers>().Where(f => f.ToString().StartsWith("GoTo_Admin_")).Select(f => (int)f);
+            Assert.Equal(admin.OrderBy(f => f), fnnrs.OrderBy(f => f));
+
+            // New Install -> Restore Reports: every report type once, each with a filter its report reads.
+            string reports = new System.Resources.ResourceManager("ePOS.Properties.Resources", typeof(ePOS.Program).Assembly).GetString("sql_reports");
+            Assert.Null(SqlHelper.SqlTransaction_BulkScript(Cs, reports));
+            Assert.Null(SqlHelper.SqlTransaction_BulkScript(Cs, reports));
+            var filters = new Dictionary<int, int>();
+            using (var conn = new NpgsqlConnection(Cs))
+            {
+                conn.Open();
+                using (var r = new NpgsqlCommand("SELECT p.type, f.type FROM reports p JOIN reportfilters f ON f.reportid = p.id", conn).ExecuteReader())
+                    while (r.Read())
+                        filters.Add(r.GetInt32(0), r.GetInt32(1));
+            }
+            foreach (Reports.ReportType type in Enum.GetValues(typeof(Reports.ReportType)))
+                Assert.Contains((ReportFilters.ReportFilterType)filters[(int)type], ReportDb.ReportsUI.BaseReportUI.GetUISupportedFilterTypes(type));
+        }
     }
 }

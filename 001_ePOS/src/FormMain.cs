@@ -68,8 +68,8 @@ namespace ePOS
 		public virtual string EPOS_CONTACT_TEL => null;
 		public virtual string EPOS_CONTACT_FAX => null;
 		public virtual string EPOS_CONTACT_EMAIL => null;
-		/// <summary>The navigation menus install script: not part of the sources.</summary>
-		public virtual string EPOS_NAV_MENUS_SQL => null;
+		/// <summary>The navigation menus install script (008 Sql/nav_menus_postgresql.sql).</summary>
+		public virtual string EPOS_NAV_MENUS_SQL => new System.IO.StreamReader(typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.nav_menus_postgresql.sql")).ReadToEnd();
 
 		public FormMain()
 		{

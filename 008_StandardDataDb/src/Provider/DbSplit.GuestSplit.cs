@@ -38,7 +38,7 @@ namespace StandardDataDb.Provider
                 if (ritemsToRemove.IsNotNOE()) { foreach (var i in ritemsToRemove.Where(i => i.id != Guid.Empty)) { i.SetVoidedStatus(RItems.RItemStatus.Deleted, null, null, dbs.CreatedUTC, DbVars.user); i.SaveOrUpdate(dbs); } }
                 foreach (var r in allReceipts)
                 {
-                    if (fnnr == FnNumbers.Split_Check) // 559:FinalizeSplit
+                    if (fnnr == FnNumbers.Item_Transfer) // 559:FinalizeSplit
                     {
                         // A new receipt created during a finalized split gets its own closed
                         // internal session for the transfer user; without a transfer user it is
@@ -89,7 +89,7 @@ namespace StandardDataDb.Provider
                     }
                     //RItem VERSION + AUDIT TRAIL END
                 }
-                if (fnnr == FnNumbers.Split_Check) // 559:FinalizeSplit //--Cancel all other Receipts so that only the TransferReceipt is printed
+                if (fnnr == FnNumbers.Item_Transfer) // 559:FinalizeSplit //--Cancel all other Receipts so that only the TransferReceipt is printed
                 {
                     var receiptsToDeactivate = new List<Receipts>();
                     var receiptsToKeep = new List<Receipts>();

@@ -34,7 +34,7 @@ namespace GUIs.Common.Transfer
                 CtrlHelper.ControlsClearAndDispose(flowReceipts);
                 if (user != null)
                 {
-                    var receipts = Receipts.ListPending(null).Where(r => r.UserId == user.id && (currentReceipt == null || r.id != currentReceipt.id));
+                    var receipts = Receipts.ListPending(null, null, "@").Where(r => r.UserId == user.id && (currentReceipt == null || r.id != currentReceipt.id));
                     foreach (var receipt in receipts.OrderBy(r => r.created))
                     {
                         Control btn;
