@@ -91,43 +91,39 @@ namespace Tests
         public void Multisite_message_checks_content_type_and_version()
         {
             var service = Service.Value;
-            {
-                var receiver = new RecordingReceiver();
-                var wrongType = Msg(Encoding.UTF8.GetBytes("x"), "text/plain", VersionHelper.AppVersionString);
-                var logs = Receive(service, receiver, wrongType);
-                Assert.Contains(logs, l => l.Contains("invalid ContentType 'text/plain'"));
-                Assert.Contains(wrongType, receiver.Completed);
+            var receiver = new RecordingReceiver();
+            var wrongType = Msg(Encoding.UTF8.GetBytes("x"), "text/plain", VersionHelper.AppVersionString);
+            var logs = Receive(service, receiver, wrongType);
+            Assert.Contains(logs, l => l.Contains("invalid ContentType 'text/plain'"));
+            Assert.Contains(wrongType, receiver.Completed);
 
-                var oldVersion = Msg(Encoding.UTF8.GetBytes("{\"tablename\":\"sites\"}"), "application/json", VersionHelper.AppVersion.Major == 0 && VersionHelper.AppVersion.Minor == 0 ? "9.9" : "0.0");
-                logs = Receive(service, receiver, oldVersion);
-                Assert.Contains(logs, l => l.Contains("test sync invalid version"));
+            var oldVersion = Msg(Encoding.UTF8.GetBytes("{\"tablename\":\"sites\"}"), "application/json", VersionHelper.AppVersion.Major == 0 && VersionHelper.AppVersion.Minor == 0 ? "9.9" : "0.0");
+            logs = Receive(service, receiver, oldVersion);
+            Assert.Contains(logs, l => l.Contains("test sync invalid version"));
 
-                var badJson = Msg(Encoding.UTF8.GetBytes("{not json"), "application/json", VersionHelper.AppVersionString);
-                logs = Receive(service, receiver, badJson);
-                Assert.Contains(logs, l => l.Contains("test sync invalid JSON data [message ignored]"));
-            }
+            var badJson = Msg(Encoding.UTF8.GetBytes("{not json"), "application/json", VersionHelper.AppVersionString);
+            logs = Receive(service, receiver, badJson);
+            Assert.Contains(logs, l => l.Contains("test sync invalid JSON data [message ignored]"));
         }
 
         [Fact]
         public void Multisite_split_gzip_message_is_joined_from_its_chunks()
         {
             var service = Service.Value;
-            {
-                var receiver = new RecordingReceiver();
-                string sessionId = Guid.NewGuid().ToString();
-                byte[] body = Gzip("{\"tablename\":\"sites\",\"descr\":\"split\"}");
-                int half = body.Length / 2;
-                var first = Msg(body.Take(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 1, gzip: true);
-                var second = Msg(body.Skip(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 2, gzip: true);
+            var receiver = new RecordingReceiver();
+            string sessionId = Guid.NewGuid().ToString();
+            byte[] body = Gzip("{\"tablename\":\"sites\",\"descr\":\"split\"}");
+            int half = body.Length / 2;
+            var first = Msg(body.Take(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 1, gzip: true);
+            var second = Msg(body.Skip(half).ToArray(), null, VersionHelper.AppVersionString, sessionId, 2, 2, gzip: true);
 
-                Receive(service, receiver, first);
-                Assert.True(File.Exists(Path.Combine(CacheHelper.GetMultisiteRecvDirPath(sessionId), "1.bin")));
+            Receive(service, receiver, first);
+            Assert.True(File.Exists(Path.Combine(CacheHelper.GetMultisiteRecvDirPath(sessionId), "1.bin")));
 
-                var logs = Receive(service, receiver, second);
-                Assert.Contains(logs, l => l.Contains("[2/2]: test sync"));
-                Assert.DoesNotContain(logs, l => l.Contains("invalid JSON data from 2 chunks"));
-                Assert.Contains(logs, l => l.Contains("test sync sync receive disabled") || l.Contains("test sync sync disabled for 'sites'") || l.Contains("test sync returned:"));
-            }
+            var logs = Receive(service, receiver, second);
+            Assert.Contains(logs, l => l.Contains("[2/2]: test sync"));
+            Assert.DoesNotContain(logs, l => l.Contains("invalid JSON data from 2 chunks"));
+            Assert.Contains(logs, l => l.Contains("test sync sync receive disabled") || l.Contains("test sync sync disabled for 'sites'") || l.Contains("test sync returned:"));
         }
     }
 }
