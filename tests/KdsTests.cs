@@ -118,6 +118,29 @@ namespace Tests
             Assert.All(shown.kritems, k => Assert.True(k.childkritems.IsInit())); // the KDS basket lists them
         }
 
+        /// <summary>The service window's ODS step (SQL Server's UPDATE ... OUTPUT ... FROM, run in its PostgreSQL form).</summary>
+        [Fact]
+        public void A_paid_order_whose_tickets_are_all_bumped_moves_from_preparing_to_bumped()
+        {
+            var receipt = Order();
+            var cr = CashRegisters.GetByNrPOSorKDS(null, 1);
+            Save(new KTickets(KTickets.KTicketType.Sent, KTickets.KTicketStatus.Bumped, receipt, 1, DateTime.UtcNow, cr));
+            using (var conn = new NpgsqlConnection(Cs + ";Pooling=false"))
+            {
+                conn.Open();
+                var paid = new NpgsqlCommand("UPDATE receipts SET status = @finished, isbusy = false, orderstateid = @preparing WHERE id = @id", conn);
+                paid.Parameters.AddWithValue("finished", (int)Receipts.ReceiptStatus.Finished);
+                paid.Parameters.AddWithValue("preparing", OrderStates.PreparingId);
+                paid.Parameters.AddWithValue("id", receipt.id);
+                paid.ExecuteNonQuery();
+
+                Assert.Equal(new[] { receipt.id }, Receipts.SetFinishedNotBusyToBumped_WhenAllKTicketsAreBumped(null, OrderStates.BumpedId, new[] { receipt.id }));
+                var state = new NpgsqlCommand("SELECT orderstateid FROM receipts WHERE id = @id", conn);
+                state.Parameters.AddWithValue("id", receipt.id);
+                Assert.Equal(OrderStates.BumpedId, (Guid)state.ExecuteScalar());
+            }
+        }
+
         [Fact]
         public void A_price_read_with_its_article_carries_its_tax_rate()
         {
