@@ -157,12 +157,6 @@ namespace StandardDataDb.Entities
         [System.Text.Json.Serialization.JsonIgnore]
         public virtual bool IsCashRegisterSetting => cashregister != null;
 
-        /// <summary>
-        /// Rows of an API auth or a report belong to that owner and are left out of the cache.
-        /// </summary>
-        [JsonIgnore]
-        [System.Text.Json.Serialization.JsonIgnore]
-        public virtual bool IsOwnedSetting => apiauth != null || report != null;
         #endregion
 
         #region Security profile setting names
@@ -268,12 +262,6 @@ namespace StandardDataDb.Entities
         public static bool GetCachedBool(string sname, bool defaultValue = false, CashRegisters cashRegister = null, UserJobs userjobs = null, Users user = null)
         {
             return GetCached(sname, cashRegister, userjobs, user)?.valuebool ?? defaultValue;
-        }
-
-        public static bool? GetCachedBoolNullable(string sname, bool? defaultValue = null, CashRegisters cashRegister = null, UserJobs userjobs = null, Users user = null)
-        {
-            var ret = GetCached(sname, cashRegister, userjobs, user);
-            return ret != null ? ret.valuebool : defaultValue;
         }
 
         public static DateTime GetCachedDateTime(string sname, DateTime defaultValue = default, CashRegisters cashRegister = null, UserJobs userjobs = null, Users user = null)
@@ -1406,12 +1394,6 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "onlinereportspingv1", value);
         }
 
-        public static bool OOApi_AutoRelease
-        {
-            get => GetCachedBool("ooapi_autorelease", false);
-            set => SetBool(null, "ooapi_autorelease", value);
-        }
-
         public static bool OOApi_Enabled
         {
             get => GetCachedBool("ooapi_enabled", false);
@@ -1427,12 +1409,6 @@ namespace StandardDataDb.Entities
         public static Payments OOApi_Orders_Cash => GetCachedEntity<Payments>("ooapi_orders_cashid");
 
         public static Payments OOApi_Orders_CreditCard => GetCachedEntity<Payments>("ooapi_orders_creditcardid");
-
-        public static string OOApi_Orders_DDS
-        {
-            get => GetCachedStr("ooapi_orders_dds");
-            set => SetStr(null, "ooapi_orders_dds", value);
-        }
 
         public static PriceLevels OOApi_Orders_DeliveryPl => GetCachedEntity<PriceLevels>("ooapi_orders_deliveryplid");
 
@@ -1483,16 +1459,6 @@ namespace StandardDataDb.Entities
             get => GetCachedStr("phonechangecode");
             set => SetStr(null, "phonechangecode", value);
         }
-
-        public static string PosDocApiDefOperator
-        {
-            get => GetCachedStr("posdocapidefoperator");
-            set => SetStr(null, "posdocapidefoperator", value);
-        }
-
-        public static Guid? PosDocApiDefOperatorIdAsGuid => GetCachedIdNullable("posdocapidefoperatoridasguid");
-
-        public static int PostReceipts_StatusMinDefGuid => GetCachedInt("postreceipts_statusmindefguid", 0);
 
         public static bool PrinterCU_VatTotalV2
         {

@@ -12,7 +12,7 @@ namespace ePOS.GUI.AdminPanels
     /// stored on SAVE through the screen's ApplyEditForm, i.e. the entity's own Save/Update and
     /// its validation. IsSuccess tells the caller whether the entity was stored.
     /// </summary>
-    internal class EntityEditForm<T> : Form where T : BaseEntity<T>
+    internal class EntityEditForm<T> : Forms.DialogForm where T : BaseEntity<T>
     {
         public bool IsSuccess;
         public T Entity { get; private set; }
@@ -20,6 +20,7 @@ namespace ePOS.GUI.AdminPanels
         readonly EntityUserControl<T> Uc;
 
         public EntityEditForm(GlobalUserControl.FormMode mode, T ent, EntityUserControl<T> uc)
+            : base(uc != null ? uc.GetFormTitle(mode, BaseEntity<T>.ClassName) : mode + " " + BaseEntity<T>.ClassName, new Size(640, 720))
         {
             Mode = mode;
             Uc = uc;
@@ -29,23 +30,8 @@ namespace ePOS.GUI.AdminPanels
                 ent = ent.ShallowCopyNoId();
             Entity = ent;
 
-            Text = uc != null ? uc.GetFormTitle(mode, BaseEntity<T>.ClassName) : mode + " " + BaseEntity<T>.ClassName;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(640, 720);
-
             var grid = new PropertyGrid() { Name = "pgEntity", Dock = DockStyle.Fill, SelectedObject = Entity, ToolbarVisible = false };
-            var panelButtons = new Panel() { Dock = DockStyle.Bottom, Height = 64 };
-            var btnOk = new Button() { Name = "btnOk", Text = "&SAVE", Dock = DockStyle.Right, Width = 160 };
-            var btnCancel = new Button() { Name = "btnCancel", Text = "&CANCEL", Dock = DockStyle.Left, Width = 160, DialogResult = DialogResult.Cancel };
-            btnOk.Click += (s, e) => Save();
-            panelButtons.Controls.Add(btnOk);
-            panelButtons.Controls.Add(btnCancel);
-            Controls.Add(grid);
-            Controls.Add(panelButtons);
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
+            AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), grid);
         }
 
         /// <summary>

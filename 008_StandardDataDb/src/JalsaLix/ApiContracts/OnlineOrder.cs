@@ -185,12 +185,10 @@ namespace JalsaLix.ApiContracts.OnlineOrder
         public string CustomerAddress { get; set; }
         public string DeviceApiOrderId { get; set; }
         public string deviceorderid { get; set; }
-        public int DeviceType { get; set; }
         public string ExternalId { get; set; }
         public List<OrderItem_Api> Items { get; set; }
         public string MainCourses { get; set; }
         public string MenuItems { get; set; }
-        public string OnlinePaymentType { get; set; }
         public string OrderNr { get; set; }
         public List<string> OrderPromotions { get; set; }
         public string Payment { get; set; }
@@ -309,6 +307,5 @@ namespace JalsaLix.ApiContracts.OnlineOrder
         public GetOrder_ApiResponse Order { get; set; }
         public Guid OrderId { get; set; }
         public string OrderTranNo { get; set; }
-        public ulong OrderUnixTimeInMilliSeconds { get; set; }
     }
 }

@@ -18,7 +18,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
     /// caller the outcome of the last showing. Beside the grid the menu's buttons stand in a MenuTab
     /// in edit mode, where a double-click on a cell opens its button in MenuItemForm.
     /// </summary>
-    internal class MenuForm : Form
+    internal class MenuForm : Forms.DialogForm
     {
         public bool IsSuccess;
         public Menus MenuEnt;
@@ -29,28 +29,13 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         KryptonPanel lastClickedCell;
         DateTime lastClickedAt;
 
-        public MenuForm()
+        public MenuForm() : base(Menus.ClassName, new Size(1240, 720))
         {
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(1240, 720);
-
             pgMenu = new PropertyGrid() { Name = "pgMenu", Dock = DockStyle.Left, Width = 400, ToolbarVisible = false };
             menuTab = new MenuTab() { Name = "menuTab", Dock = DockStyle.Fill, EditMode = true };
             menuTab.CellClicked += MenuTab_CellClicked;
             menuTab.CellDoubleClicked += MenuTab_CellDoubleClicked;
-            var panelButtons = new Panel() { Dock = DockStyle.Bottom, Height = 64 };
-            var btnOk = new Button() { Name = "btnOk", Text = "&SAVE", Dock = DockStyle.Right, Width = 160 };
-            var btnCancel = new Button() { Name = "btnCancel", Text = "&CANCEL", Dock = DockStyle.Left, Width = 160, DialogResult = DialogResult.Cancel };
-            btnOk.Click += (s, e) => Save();
-            panelButtons.Controls.Add(btnOk);
-            panelButtons.Controls.Add(btnCancel);
-            Controls.Add(menuTab);
-            Controls.Add(pgMenu);
-            Controls.Add(panelButtons);
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
+            AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), menuTab, pgMenu);
         }
 
         public void Reload(GlobalUserControl.FormMode mode, Menus ent, EntityUserControl<Menus> uc)

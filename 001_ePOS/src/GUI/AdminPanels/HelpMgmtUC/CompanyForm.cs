@@ -13,7 +13,7 @@ namespace ePOS.GUI.AdminPanels.HelpMgmtUC
     /// the help page shows (Env), one box each, stored with AppSetts.SetStr on SAVE.
     /// IsSuccess tells the caller whether they were stored.
     /// </summary>
-    internal class CompanyForm : Form
+    internal class CompanyForm : Forms.DialogForm
     {
         public bool IsSuccess;
 
@@ -22,14 +22,8 @@ namespace ePOS.GUI.AdminPanels.HelpMgmtUC
 
         readonly Dictionary<string, TextBox> boxes = new Dictionary<string, TextBox>();
 
-        public CompanyForm()
+        public CompanyForm() : base("Registered company", new Size(560, 40 * Settings.Length + 80))
         {
-            Text = "Registered company";
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(560, 40 * Settings.Length + 80);
-
             var table = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
             foreach (var s in Settings)
             {
@@ -38,16 +32,7 @@ namespace ePOS.GUI.AdminPanels.HelpMgmtUC
                 table.Controls.Add(new Label() { Text = s.Substring("company_".Length), AutoSize = true, Anchor = AnchorStyles.Left });
                 table.Controls.Add(tb);
             }
-            var panelButtons = new Panel() { Dock = DockStyle.Bottom, Height = 64 };
-            var btnOk = new Button() { Name = "btnOk", Text = "&SAVE", Dock = DockStyle.Right, Width = 160 };
-            var btnCancel = new Button() { Name = "btnCancel", Text = "&CANCEL", Dock = DockStyle.Left, Width = 160, DialogResult = DialogResult.Cancel };
-            btnOk.Click += (s, e) => Save();
-            panelButtons.Controls.Add(btnOk);
-            panelButtons.Controls.Add(btnCancel);
-            Controls.Add(table);
-            Controls.Add(panelButtons);
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
+            AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), table);
         }
 
         public bool Save()
