@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 {
     /// <summary>
-    /// Restaurant floor panels (FlexPanels of the restaurant mode) admin screen: lists, adds, edits and deletes through the base control; the grid
-    /// and buttons are built by EntityGridLayout, the edit form is EntityEditForm.
+    /// Restaurant floor panels (FlexPanels of the restaurant mode) admin screen: lists and deletes
+    /// through the base control (grid and buttons built by EntityGridLayout); New and Edit open the
+    /// floor designer, which lays out every floor.
     /// </summary>
     internal class RestaurantDesignerUC : VS.VSRestaurantDesignerUC
     {
@@ -27,15 +28,15 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
             return base.TemplateReloadMainlist(forceReload);
         }
 
-        public override FlexPanels PerformAdd() => PerformEditForm(GlobalUserControl.FormMode.NEW, null);
-        public override FlexPanels PerformEdit(FlexPanels ent) => PerformEditForm(GlobalUserControl.FormMode.EDIT, ent);
+        public override FlexPanels PerformAdd() => OpenFloorDesigner();
+        public override FlexPanels PerformEdit(FlexPanels ent) => OpenFloorDesigner();
 
-        FlexPanels PerformEditForm(GlobalUserControl.FormMode mode, FlexPanels ent)
+        /// <summary>The designer saves the floors itself; the list is read again when it closes.</summary>
+        FlexPanels OpenFloorDesigner()
         {
-            // The form stores the entity through ApplyEditForm (the entity's validation).
-            var frm = new EntityEditForm<FlexPanels>(mode, ent, this);
-            GUIs.GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
-            return frm.IsSuccess ? frm.Entity : null;
+            GUIs.GUIsHelper.ShowDialogFormMainAndDispose(new ButtonsMgmtUC.FloorDesignerForm(), this);
+            Reload();
+            return null;
         }
     }
 }
