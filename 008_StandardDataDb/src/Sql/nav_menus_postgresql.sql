@@ -88,7 +88,8 @@ INSERT INTO menucats (id, name, displayweight, rows, columns, pages, isvisible, 
 INSERT INTO menuitems (name, fnnr, fnarg1, posx, posy, rowspan, colspan, backcolor, fontcolor, isactive, menucatid) VALUES
  ('New Tab', 235, NULL, 0, 0, 1, 1, -12156236, -1, true, 'ba000000-0000-0000-0002-000000000008'),
  ('Misc', 15500, NULL, 1, 0, 1, 1, -12156236, -1, true, 'ba000000-0000-0000-0002-000000000008'),
- ('Logout', 95002, NULL, 2, 0, 1, 1, -12156236, -1, true, 'ba000000-0000-0000-0002-000000000008');
+ ('Reports', 1201, NULL, 2, 0, 1, 1, -12156236, -1, true, 'ba000000-0000-0000-0002-000000000008'),
+ ('Logout', 95002, NULL, 3, 0, 1, 1, -12156236, -1, true, 'ba000000-0000-0000-0002-000000000008');
 
 -- Order navigation: ctrlmode 1, type 10
 INSERT INTO menus (id, name, ctrlmode, type, isactive) VALUES ('ba000000-0000-0000-0001-000000000003', 'Order navigation', 1, 10, true);
