@@ -6,7 +6,8 @@ namespace ePOS
 {
     /// <summary>
     /// The program's start: the first argument picks the mode (see ArgsHelper), and the mode picks
-    /// the window: the service window for 'service', the terminal's main form for the others.
+    /// the window: the service window for 'service', the configuration window for 'config', the
+    /// terminal's main form for the others.
     /// </summary>
     public static class Program
     {
@@ -25,6 +26,8 @@ namespace ePOS
             TelHelper.PhoneNumberToInternationalMethod = Utilities.PhoneHelper.PhoneNumberToInternational;
             if (ArgsHelper.IsMode_Service)
                 return new FormService();
+            if (ArgsHelper.IsMode_Config)
+                return new FormConfig();
             return new FormMain();
         }
     }
