@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Devices;
+using GUIs.Common.Kitchen;
+using Microsoft.PointOfService;
 using Npgsql;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -41,10 +45,11 @@ namespace Tests
             return clockIn.IsNotOk() ? clockIn.Text : null;
         });
 
-        static Articles Article(string name, decimal price)
+        static Articles Article(string name, decimal price, DevGroups kitchen = null)
         {
             var a = new Articles { name = name, isactive = true };
             a.prices = new HashSet<Prices> { new Prices { article = a, pricelvl = Eatin, brutto = price, isactive = true } };
+            if (kitchen != null) a.article2devgroups.Add(new Article2DevGroups { article = a, devgroup = kitchen });
             using (var s = DbVars.cfg.InitNHFactory().OpenSession())
             using (var tx = s.BeginTransaction())
             {
@@ -56,15 +61,15 @@ namespace Tests
 
         static PriceLevels Eatin => PriceLevels.GetCachedOrGet(null, PriceLevels.EatInId);
 
-        /// <summary>A new order with a 10.00 burger (+1.50 cheese modifier) and a 2.50 drink.</summary>
-        static Receipts Order()
+        /// <summary>A new order with a 10.00 burger (+1.50 cheese modifier; sent to the kitchen group given) and a 2.50 drink.</summary>
+        static Receipts Order(DevGroups kitchen = null)
         {
             Assert.True(SignedIn.Value == null, SignedIn.Value);
             var rr = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, null, null, false, true, Receipts.ReceiptType.Purchase, Eatin);
             Assert.False(rr.IsError, rr.Text);
             var receipt = rr.Entity.Single();
             var cheese = new ModifItemActs { modifitem = new ModifItems { article = Article("Cheese", 1.5m) }, isaddcost = true, isactive = true };
-            Buy(receipt, Article("Burger", 10m), 10m, new List<(ModifItemActs, decimal?)> { (cheese, null) });
+            Buy(receipt, Article("Burger", 10m, kitchen), 10m, new List<(ModifItemActs, decimal?)> { (cheese, null) });
             Buy(receipt, Article("Drink", 2.5m), 2.5m, null);
             return receipt;
         }
@@ -148,24 +153,58 @@ namespace Tests
             Assert.Equal(3, moved.ritems.Count(i => i.IsActiveStatus));
         }
 
-        [Fact]
-        public void A_fired_order_reaches_the_kitchen_ticket_and_is_bumped()
+        /// <summary>A kitchen group printing on the printer given (or none), loaded as the till loads its devices.</summary>
+        static DevGroups Kitchen(DevConfs printer)
         {
-            var receipt = Order();
-            // As MainHelper.SendToKitchen fires the order: one ticket with the order's parent items.
-            var now = ClockHelper.ClockSqlUTC;
-            var parents = receipt.ritems.Where(i => i.IsParent).ToList();
-            var ticket = new KTickets(KTickets.KTicketType.Sent, KTickets.KTicketStatus.Sent, receipt, ++receipt.kticketnr, now, DbVars.cashregister);
-            foreach (var ritem in parents)
-                ticket.kritems.Add(new KRItems(null, KRItems.KRItemType.Sent, KRItems.KRItemStatus.Sent, ticket, ritem));
-            Assert.True(DbRestaurant.SetKitchenPrintedAndCreateKitchenTickets(null, now, new[] { ticket }, parents, null, null, null, null));
+            var kitchen = new DevGroups { name = "Kitchen" };
+            if (printer != null) kitchen.devconf2devgroups.Add(new DevConf2DevGroups { devgroup = kitchen, devconf = printer });
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(kitchen);
+                tx.Commit();
+            }
+            Assert.Null(DeviceManager.ReloadDevices(null, false, null));
+            return kitchen;
+        }
 
-            var onKds = KTickets.ListActiveForKds(null, true, "*").Single(t => t.id == ticket.id);
-            Assert.Equal(new[] { "Burger", "Drink" }, onKds.kritems.Select(k => k.ritem.articlename).OrderBy(n => n));
+        /// <summary>Fires the order as the order screen's Send does.</summary>
+        static void Send(Receipts receipt) => Assert.True((bool)typeof(ePOS.Program).Assembly.GetType("ePOS.GUI.MainPanels.MainHelper")
+            .GetMethod("SendToKitchen").Invoke(null, new object[] { new List<Receipts> { receipt }, null, false, false, true, false }));
+
+        [Fact]
+        public void A_fired_order_shows_on_the_kds_card_with_its_modifier_under_it_and_is_bumped()
+        {
+            var receipt = Order(Kitchen(null));
+            Send(receipt);
+
+            var onKds = KTickets.ListActiveForKds(null, true, "*").Single(t => t.receipt.id == receipt.id);
+            using (var card = new TicketBasketCtrl())
+            {
+                card.Reload(onKds);
+                Assert.Equal(new[] { "Burger", "   Cheese" }, card.Dgv.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["colName"].Value));
+            }
             Assert.False(DbKds.BumpTicket(null, onKds, DbVars.cashregister, DbVars.user, null).IsNotOk());
-            Assert.True(KTickets.Get(null, ticket.id).IsBumpedStatus);
-            Assert.DoesNotContain(KTickets.ListActiveForKds(null, true), t => t.id == ticket.id);
+            Assert.True(KTickets.Get(null, onKds.id).IsBumpedStatus);
+            Assert.DoesNotContain(KTickets.ListActiveForKds(null, true), t => t.id == onKds.id);
             Assert.True(DbKds.BumpTicket(null, onKds, DbVars.cashregister, DbVars.user, null).IsNotOk());
+        }
+
+        [Fact]
+        public void A_fired_order_prints_its_kitchen_slip_with_the_modifier_on_its_groups_printer()
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            Assert.True(DeviceManager.Inititalize(null)); // as the till's start: the stand-in devices join the register's configuration
+            var printer = DevConfs.List(null, DbVars.cashregister, DevConfs.DevType.Printer, DevConfs.DevDriverType.OPOS).Single();
+            var receipt = Order(Kitchen(printer));
+            var slip = Path.Combine(PosExplorer.StandInDir, printer.devname + ".txt");
+            File.Delete(slip);
+
+            Send(receipt);
+            var printed = File.ReadAllText(slip);
+            Assert.Contains("Burger", printed);
+            Assert.Contains("Cheese", printed);
+            Assert.DoesNotContain("Drink", printed);
         }
     }
 }

@@ -248,8 +248,8 @@ namespace Devices {
           }
         }
 
-        //Load DevConfGroups
-        var devGroups = DevGroups.List(dbScope);
+        //Load DevConfGroups, with their printer links that CrDevConfs reads
+        var devGroups = DevGroups.List(dbScope, Egr.All);
         if (devGroups != null) {
           foreach (var group in devGroups) {
             // Groups are dictionary keys, so group equality decides whether a list is reused or

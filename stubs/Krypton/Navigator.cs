@@ -1,6 +1,6 @@
 // Stand-in for the Krypton.Navigator library (not served by any registry), written from the
 // callers in this tree: KryptonNavigator is a tab-control-like control holding KryptonPages. A bar
-// of buttons (one per visible page, none in NavigatorMode.Panel) selects the page shown in the
+// of buttons (one per visible page, none in NavigatorMode.Panel or Group) selects the page shown in the
 // rest of the control; with AllowPageReorder, a button released over another moves its page
 // (TabMoved), and the ButtonSpecs follow the pages' buttons. Bar and button settings are held; the
 // StateCommon/StateSelected colours and fonts of the check buttons (or tabs) go to the bar buttons.
@@ -322,7 +322,7 @@ namespace Krypton.Navigator
                 VisualOrientation side = Bar.BarOrientation;
                 _bar.Dock = side == VisualOrientation.Top ? DockStyle.Top : side == VisualOrientation.Bottom ? DockStyle.Bottom : side == VisualOrientation.Left ? DockStyle.Left : DockStyle.Right;
                 _bar.FlowDirection = side == VisualOrientation.Left || side == VisualOrientation.Right ? FlowDirection.TopDown : FlowDirection.LeftToRight;
-                _bar.Visible = _mode != NavigatorMode.Panel;
+                _bar.Visible = _mode != NavigatorMode.Panel && _mode != NavigatorMode.Group;
                 foreach (KryptonPage gone in _buttons.Keys.Where(p => !Pages.Contains(p) || !p.Visible).ToList())
                 {
                     _buttons[gone].Dispose();

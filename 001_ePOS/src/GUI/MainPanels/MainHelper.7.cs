@@ -103,6 +103,9 @@ namespace ePOS.GUI.MainPanels
                             foreach (RItems voidRitem in printedVoids)
                             {
                                 KRItems kritemVoid = new KRItems(null, KRItems.KRItemType.Void, KRItems.KRItemStatus.Sent, kticketVoid, voidRitem);
+                                // Each item's modifiers go under it, as the slip lists them.
+                                foreach (RItems child in voidRitem.childritems.Where(c => c.iskitchenprint && c.IsVoidedStatus && c.kitchenprinted != null))
+                                    kritemVoid.childkritems.Add(new KRItems(kritemVoid, KRItems.KRItemType.Void, KRItems.KRItemStatus.Sent, kticketVoid, child));
                                 kticketVoid.kritems.Add(kritemVoid);
                             }
                             kticketsToSave.Add(kticketVoid);
@@ -136,6 +139,8 @@ namespace ePOS.GUI.MainPanels
                             foreach (RItems changeRitem in printedChanges)
                             {
                                 KRItems kritemChange = new KRItems(null, KRItems.KRItemType.Change, KRItems.KRItemStatus.Sent, kticketChange, changeRitem);
+                                foreach (RItems child in changeRitem.childritems.Where(c => c.iskitchenprint && (c.IsActiveStatus || c.IsVoidedStatus_KitchenPrinted_NotVoidKitchenPrinted)))
+                                    kritemChange.childkritems.Add(new KRItems(kritemChange, child.IsVoidedStatus ? KRItems.KRItemType.Void : KRItems.KRItemType.Change, KRItems.KRItemStatus.Sent, kticketChange, child));
                                 kticketChange.kritems.Add(kritemChange);
                             }
                             kticketsToSave.Add(kticketChange);
@@ -172,6 +177,8 @@ namespace ePOS.GUI.MainPanels
                             foreach (RItems printedNewRItem in printedNews)
                             {
                                 KRItems kritemNews = new KRItems(null, KRItems.KRItemType.Sent, KRItems.KRItemStatus.Sent, kticketNews, printedNewRItem);
+                                foreach (RItems child in printedNewRItem.childritems.Where(c => c.iskitchenprint && c.IsActiveStatus))
+                                    kritemNews.childkritems.Add(new KRItems(kritemNews, KRItems.KRItemType.Sent, KRItems.KRItemStatus.Sent, kticketNews, child));
                                 kticketNews.kritems.Add(kritemNews);
                             }
                             kticketsToSave.Add(kticketNews);
