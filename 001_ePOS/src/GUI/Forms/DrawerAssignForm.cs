@@ -37,7 +37,9 @@ namespace ePOS.GUI.Forms
 				{
 					if (lbUsers.SelectedIndex < 0 || lbDrawers.SelectedItem == null)
 						return;
-					RR rr = DbRestaurant.AssignUnassignCashDrawer(null, fn, users[lbUsers.SelectedIndex], (Clockins.DrawerOption)lbDrawers.SelectedItem, DbVars.cashregister);
+					// The signed-in user goes as DbVars.user, so its clock-in in memory (that F12 reads) takes the drawer.
+					var user = users[lbUsers.SelectedIndex].id == DbVars.user.id ? DbVars.user : users[lbUsers.SelectedIndex];
+					RR rr = DbRestaurant.AssignUnassignCashDrawer(null, fn, user, (Clockins.DrawerOption)lbDrawers.SelectedItem, DbVars.cashregister);
 					MsgForm.ShowPopup(rr.GetText() ?? text + " done", rr.IsNotOk());
 				};
 				bottom.Controls.Add(btn);

@@ -219,8 +219,8 @@ namespace ePOS.GUI.MainPanels
                     return null;
 
                 // The cashup is reloaded so that its status and float reflect the database rather
-                // than the copy picked from the list.
-                cashup = Cashups.Get(null, cashup.id);
+                // than the copy picked from the list, with its drawer's register that DrawerCrNr reads.
+                cashup = Cashups.Get(null, cashup.id, "@");
                 if (cashup == null) return null;
 
                 // Counting a drawer from another register is allowed, but it must be confirmed.

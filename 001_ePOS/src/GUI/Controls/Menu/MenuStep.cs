@@ -151,11 +151,11 @@ namespace ePOS.GUI.Controls.Menu
 			}
 		}
 
-		/// <summary>Buttons work only while someone is signed in (always in edit mode).</summary>
+		/// <summary>Buttons work only while someone is signed in (always in edit mode, and on the KDS, whose functions ask for a sign-in).</summary>
 		public void EnableDisableButtons()
 		{
 			foreach (var btn in this.Buttons)
-				btn.Enabled = this.owner.EditMode || DbVars.IsLoggedIn;
+				btn.Enabled = this.owner.EditMode || DbVars.IsLoggedIn || StandardUtilities.ArgsHelper.IsMode_Kds;
 		}
 
 		/// <summary>Refills the buttons from their items (quantities shown on them).</summary>
