@@ -4,8 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using GUIs.Common.Customer;
 using GUIs.Common.Split;
 using GUIs.Common.Transfer;
+using GUIs.Manager;
 using GUIs.Raw;
 using Npgsql;
 using StandardDataDb;
@@ -19,7 +21,7 @@ namespace Tests
     /// <summary>
     /// The split screen's own buttons: SplitUC applies the split on Finalize, leaves it on Logout
     /// and adds a check on Order_Add, and no other control of the screen sends these.
-    /// Then the kitchen, split and transfer jobs through the data calls their screens make, on a
+    /// Then the kitchen, order display, split and transfer jobs through the data calls their screens make, on a
     /// database made from the install script, signed in as Admin on cash register 1.
     /// </summary>
     public class KdsTests
@@ -118,27 +120,45 @@ namespace Tests
             Assert.All(shown.kritems, k => Assert.True(k.childkritems.IsInit())); // the KDS basket lists them
         }
 
-        /// <summary>The service window's ODS step (SQL Server's UPDATE ... OUTPUT ... FROM, run in its PostgreSQL form).</summary>
+        /// <summary>
+        /// The seeded order states on the order display (behind the licence check): paid with a ticket in the
+        /// kitchen it is Preparing, bumped (the KDS, then the service window's step) Bumped, and set
+        /// Ready For Collection (the order screen's OrderState_Set) in the collect column.
+        /// </summary>
         [Fact]
-        public void A_paid_order_whose_tickets_are_all_bumped_moves_from_preparing_to_bumped()
+        public void A_paid_order_moves_through_its_order_states_on_the_ods()
         {
             var receipt = Order();
-            var cr = CashRegisters.GetByNrPOSorKDS(null, 1);
-            Save(new KTickets(KTickets.KTicketType.Sent, KTickets.KTicketStatus.Bumped, receipt, 1, DateTime.UtcNow, cr));
-            using (var conn = new NpgsqlConnection(Cs + ";Pooling=false"))
+            var ticket = new KTickets(KTickets.KTicketType.Sent, KTickets.KTicketStatus.Sent, receipt, 1, DateTime.UtcNow, DbVars.cashregister);
+            Save(ticket);
+            AppSetts.OrderStates_Enabled = true;
+            AppSetts.SetId(null, "orderstate_for_finalizedid", OrderStates.Get(null, OrderStates.PreparingId));
+            AppSetts.SetId(null, "orderstate_for_bumpedid", OrderStates.Get(null, OrderStates.BumpedId));
+            DbVars.CR_LicenseValidationRR = new RR(false);
+            var ods = (MainUserControl)Activator.CreateInstance(Assembly.Load("ePOS").GetType("ePOS.GUI.MainPanels.Customer.OdsUC", true), true);
+            Assert.True(ods.PreActivate() && ods.Activate());
+            string[] Column(string title)
             {
-                conn.Open();
-                var paid = new NpgsqlCommand("UPDATE receipts SET status = @finished, isbusy = false, orderstateid = @preparing WHERE id = @id", conn);
-                paid.Parameters.AddWithValue("finished", (int)Receipts.ReceiptStatus.Finished);
-                paid.Parameters.AddWithValue("preparing", OrderStates.PreparingId);
-                paid.Parameters.AddWithValue("id", receipt.id);
-                paid.ExecuteNonQuery();
-
-                Assert.Equal(new[] { receipt.id }, Receipts.SetFinishedNotBusyToBumped_WhenAllKTicketsAreBumped(null, OrderStates.BumpedId, new[] { receipt.id }));
-                var state = new NpgsqlCommand("SELECT orderstateid FROM receipts WHERE id = @id", conn);
-                state.Parameters.AddWithValue("id", receipt.id);
-                Assert.Equal(OrderStates.BumpedId, (Guid)state.ExecuteScalar());
+                ods.timerRefresh_Tick(null, EventArgs.Empty);
+                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+                var column = All(ods).OfType<OdsOnePanel>().Single(p => p.TitleText == title);
+                return column.Controls.OfType<FlowLayoutPanel>().Single().Controls.Cast<Control>().Select(c => c.Text).ToArray();
             }
+
+            Assert.False(DbSettle.AddEditPayment(null, false, receipt, FnNumbers.Payment_Add, Payments.GetOrCachedById(null, Payments.CashId, "*"), null, 20m, null, null, null, null, null).IsNotOk());
+            Assert.False(DbSettle.FinalizeReceipt(null, false, receipt, DbVars.cashregister, DbVars.CurrentClockin, DbVars.session, ClockHelper.ClockSqlUTC, true).IsNotOk());
+            var number = Receipts.Get(null, receipt.id).Number;
+            Assert.Equal(OrderStates.PreparingId, Receipts.Get(null, receipt.id).OrderStateId);
+            Assert.Equal(new[] { number }, Column("Preparing"));
+
+            Assert.False(DbKds.BumpTicket(null, ticket, DbVars.cashregister, DbVars.user, null).IsNotOk());
+            Assert.Equal(new[] { receipt.id }, Receipts.SetFinishedNotBusyToBumped_WhenAllKTicketsAreBumped(null, AppSetts.OrderState_for_Bumped.id));
+            Assert.Equal(OrderStates.BumpedId, Receipts.Get(null, receipt.id).OrderStateId);
+            Assert.Equal(new[] { number }, Column("Preparing"));
+
+            Assert.False(DbOrder.SetOrderState(null, Receipts.Get(null, receipt.id, "*"), OrderStates.Get(null, OrderStates.ReadyForCollectionId), true, DbVars.user, FnNumbers.OrderState_Set).IsNotOk());
+            Assert.Empty(Column("Preparing"));
+            Assert.Equal(new[] { number }, Column("Please Collect"));
         }
 
         [Fact]

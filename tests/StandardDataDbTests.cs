@@ -16,7 +16,7 @@ namespace Tests
 {
     /// <summary>
     /// Rules of the data entities that the jobs rest on: settings lookups and cache, entity
-    /// validation and receipt totals.
+    /// validation and receipt totals, and the fixed rows the install script seeds for them.
     /// </summary>
     public class StandardDataDbTests
     {
@@ -41,6 +41,7 @@ namespace Tests
                 conn.Open();
                 new NpgsqlCommand(new StreamReader(s).ReadToEnd(), conn).ExecuteNonQuery();
             }
+            DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
             return null;
         });
 
@@ -48,7 +49,6 @@ namespace Tests
         public void Settings_cache_takes_the_narrowest_row_for_the_register_and_user()
         {
             Assert.Null(Created.Value);
-            DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
             var cr = new CashRegisters();
             var user = new Users { name = "T" };
             var manager = new SecProfiles { name = "Manager", displayweight = 5 };
@@ -84,6 +84,48 @@ namespace Tests
             AppSetts.DeleteExactSetting(null, "t_flag", cr);
             Assert.True(AppSetts.ReloadCache(null, null, true));
             Assert.True(AppSetts.GetCachedBool("t_flag", false, cr));
+        }
+
+        /// <summary>The back office's Labels and Kitchen Notes: a new one takes the fixed department (and group) the install script seeds.</summary>
+        [Fact]
+        public void A_new_label_and_kitchen_note_save_into_their_fixed_department_and_group()
+        {
+            Assert.Null(Created.Value);
+            var label = new Articles { name = "Specials", typeEnum = Articles.ArticleType.Label };
+            var note = new Articles { name = "No onions", typeEnum = Articles.ArticleType.KitchenNote };
+            Assert.True(label.Save(null).IsOk());
+            Assert.True(note.Save(null).IsOk());
+            Assert.Equal(Departments.LabelId, Articles.Get(null, label.id, "*").department.id);
+            Assert.Equal(Departments.KitchenNoteId, Articles.Get(null, note.id, "*").department.id);
+            Assert.Equal(Groups.KitchenNoteId, Articles.Get(null, note.id, "*").group.id);
+        }
+
+        [Fact]
+        public void The_seeded_dollar_saves_unchanged()
+        {
+            Assert.Null(Created.Value);
+            Assert.True(Currencies.Get(null, Currencies.DefaultId).Save().IsOk());
+        }
+
+        /// <summary>An end of day draws its number from the seeded counter, and Wipe Out runs over it.</summary>
+        [Fact]
+        public void An_end_of_day_is_numbered_from_one_and_wipe_out_runs_over_it()
+        {
+            Assert.Null(Created.Value);
+            var eod = new Eods(null, Eods.EodType.EOD, null, DateTime.UtcNow);
+            Assert.Equal(1, eod.nr);
+            Assert.True(eod.Save().IsOk());
+            Assert.True(DbSupport.WipeoutOldReceipts(null, eod, () => false));
+        }
+
+        /// <summary>The floor asks DbFn for each table and tab: the seeded Admin may open them all.</summary>
+        [Fact]
+        public void The_seeded_admin_may_open_every_table_and_tab()
+        {
+            Assert.Null(Created.Value);
+            var admin = Users.Get(null, Users.SuperUserId);
+            Assert.True(DbFn.IsFunctionAllowed(FlexPanels.CtrlModes.Restaurant, admin, FnNumbers.Table_OpenBy_ID, Guid.NewGuid().ToString(), null, null));
+            Assert.True(DbFn.IsFunctionAllowed(FlexPanels.CtrlModes.Restaurant, admin, FnNumbers.Tab_OpenBy_ID, Guid.NewGuid().ToString(), null, null));
         }
 
         [Fact]

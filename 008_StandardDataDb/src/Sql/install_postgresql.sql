@@ -1751,14 +1751,24 @@ CREATE TABLE displayents (
 -- Seed: the least the program needs to start and sign in.
 INSERT INTO appsetts (id, name, valuestr) VALUES ('6b1f4a4e-8f36-4c55-9d0a-0d3c1e0f7a01', 'db_version', '0.0.0.0');
 INSERT INTO secprofiles (id, name, descr, displayweight) VALUES ('3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01', 'Administrator', 'Full access', 100);
-INSERT INTO users (id, nr, name, pass, ispass, passtype, isactive, secprofile_inid, secprofile_outid)
-  VALUES ('5B4C0E6A-3D1F-4A51-9C2E-7E0D11A3B001', 1, 'Admin', '81DC9BDB52D04DC20036DBD8313ED055', true, 0, true, '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01', '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01');
+INSERT INTO users (id, nr, name, pass, ispass, passtype, isactive, isalldesks, isallowalldesks, isallowalltabs, secprofile_inid, secprofile_outid)
+  VALUES ('5B4C0E6A-3D1F-4A51-9C2E-7E0D11A3B001', 1, 'Admin', '81DC9BDB52D04DC20036DBD8313ED055', true, 0, true, true, true, true, '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01', '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01');
 INSERT INTO cash_registers (id, nr, type, descr, isactive) VALUES ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01', 1, 0, 'POS 1', true);
-INSERT INTO currencies (id, name, code, symbol, rate) VALUES ('1615B3AD-CCB7-43EF-B5AC-99892AAF77C6', 'Dollar', 'USD', '$', 1);
+INSERT INTO currencies (id, name, code, symbol, rate, unit, fraction) VALUES ('1615B3AD-CCB7-43EF-B5AC-99892AAF77C6', 'Dollar', 'USD', '$', 1, 'Dollar', 'Cent');
 INSERT INTO payments (id, name, type, isopencash, allowcashback, isround, isvisible, isactive, currencyid)
-  VALUES ('D687710E-D99D-4938-BFC6-D4712552A95B', 'Cash', 0, true, true, true, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6');
+  VALUES ('D687710E-D99D-4938-BFC6-D4712552A95B', 'Cash', 0, true, true, true, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6'),
+         ('79215B76-DB38-4D61-BF69-3FE98E2F6501', 'Credit Card', 1, false, false, false, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6'),
+         ('1bd092f9-1fe7-4c04-b420-d3218b876c88', 'On Account', 3, false, false, false, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6');
 INSERT INTO pricelvls (id, name, type, isasknewtab, isprintguestcheck, isprintsalesreceipt, isprintkitchen, isasktag_tab, comm_prio, isactive)
   VALUES ('61fdef3a-0f33-4986-b6d6-2f9fd7e0aab4', 'Eat In', 10, true, true, true, true, true, 5, true);
+INSERT INTO pricelvls (id, name, type) VALUES ('a56ac31e-4dff-4a98-b3c3-c493c892a110', 'Takeaway', 20), ('1e1b3505-28bd-428e-9520-0e1966da30c7', 'Delivery', 30);
 INSERT INTO devconfs (id, devname, devtype, devdrivertype, apptarget1, apptarget2, conntype, baudrate, databits, parity, stopbits, cashregisterid)
   VALUES ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b11', 'PosPrinter stand-in', 0, 2, 1, 0, 0, 9600, 8, 0, 1, 'a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01'),
          ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b12', 'CashDrawer stand-in', 2, 2, 0, 1, 0, 9600, 8, 0, 1, 'a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01');
+-- The fixed rows the code reads by their ids (the entities' static ...Id).
+INSERT INTO counters (id, name, valueint) VALUES ('FA20D324-1A68-4141-BED8-4390F669558B', 'cashup_number', 0), ('EC8CFDC2-DE4E-4E96-9327-B73653DECE9F', 'eod_number', 0);
+INSERT INTO departments (id, name) VALUES ('41a327fc-46fb-4433-b6dc-122061d1512c', 'Kitchen Note'), ('26970CE7-15A9-4C09-92BB-2FAAF4D3F9F9', 'Label');
+INSERT INTO groups (id, name) VALUES ('fbd633ba-7e43-467b-98d9-5dd9ab742834', 'Kitchen Note');
+INSERT INTO orderstates (id, name, displayweight) VALUES ('15A420F8-D789-48B4-A4AB-97ABCB737912', 'Preparing', 1), ('240FB02A-A800-4B77-9024-A5E1B6376FD5', 'Bumped', 2),
+  ('194E6E31-EB69-480E-8E52-FDD51D06336A', 'Ready For Collection', 3);
+INSERT INTO modifacts (id, name) VALUES ('1CE45370-AD9B-4F9A-8DC6-6FCB5F6F34ED', 'No');
