@@ -1754,7 +1754,7 @@ INSERT INTO secprofiles (id, name, descr, displayweight) VALUES ('3d6e2a8c-5b1f-
 INSERT INTO users (id, nr, name, pass, ispass, passtype, isactive, isalldesks, isallowalldesks, isallowalltabs, secprofile_inid, secprofile_outid)
   VALUES ('5B4C0E6A-3D1F-4A51-9C2E-7E0D11A3B001', 1, 'Admin', '81DC9BDB52D04DC20036DBD8313ED055', true, 0, true, true, true, true, '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01', '3d6e2a8c-5b1f-4e7a-9c2d-0a1b2c3d4e01');
 INSERT INTO cash_registers (id, nr, type, descr, isactive) VALUES ('a3c5e7f9-1b2d-4f6a-8c0e-2a4c6e8f0b01', 1, 0, 'POS 1', true);
-INSERT INTO currencies (id, name, code, symbol, rate, unit, fraction) VALUES ('1615B3AD-CCB7-43EF-B5AC-99892AAF77C6', 'Dollar', 'USD', '$', 1, 'Dollar', 'Cent');
+INSERT INTO currencies (id, name, code, symbol, rate, unit, fraction, isprintextra) VALUES ('1615B3AD-CCB7-43EF-B5AC-99892AAF77C6', 'Dollar', 'USD', '$', 1, 'Dollar', 'Cent', true);
 INSERT INTO payments (id, name, type, isopencash, allowcashback, isround, isvisible, isactive, currencyid)
   VALUES ('D687710E-D99D-4938-BFC6-D4712552A95B', 'Cash', 0, true, true, true, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6'),
          ('79215B76-DB38-4D61-BF69-3FE98E2F6501', 'Credit Card', 1, false, false, false, true, true, '1615B3AD-CCB7-43EF-B5AC-99892AAF77C6'),
