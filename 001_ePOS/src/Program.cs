@@ -23,6 +23,12 @@ namespace ePOS
             ArgsHelper.InitializeArgs(args, ArgsHelper.AppMode.restaurant);
             TelHelper.PhoneNumberToNationalMethod = Utilities.PhoneHelper.PhoneNumberToNational;
             TelHelper.PhoneNumberToInternationalMethod = Utilities.PhoneHelper.PhoneNumberToInternational;
+            // Stored images (Images) are decoded, resized and written through System.Drawing.
+            ImageResizeHelper.ImgFromStreamMethod = data => data == null ? null : System.Drawing.Image.FromStream(new System.IO.MemoryStream(data));
+            ImageResizeHelper.ImgToStreamMethod = (img, stream, format) => ((System.Drawing.Image)img).Save(stream, (System.Drawing.Imaging.ImageFormat)format);
+            ImageResizeHelper.ImgResizeMethod = (img, width, height, keepRatio, upScale) => GUIs.ImageHelper.Resize((System.Drawing.Image)img, width, height, keepRatio, upScale);
+            ImageResizeHelper.GetWidthHeightFormatMethod = img => img is System.Drawing.Image i ? (i.Width, i.Height, i.RawFormat) : default;
+            ImageResizeHelper.ImgDisposeMethod = img => (img as IDisposable)?.Dispose();
             if (ArgsHelper.IsMode_Service)
                 return new FormService();
             return new FormMain();

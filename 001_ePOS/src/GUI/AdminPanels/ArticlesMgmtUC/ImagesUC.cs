@@ -5,7 +5,7 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
 {
     /// <summary>
     /// Images admin screen: lists, adds, edits and deletes through the base control; the grid
-    /// and buttons are built by EntityGridLayout, the edit form is EntityEditForm.
+    /// and buttons are built by EntityGridLayout, the edit form is ImageForm.
     /// </summary>
     internal class ImagesUC : VS.VSImagesUC
     {
@@ -33,7 +33,7 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
         Images PerformEditForm(GlobalUserControl.FormMode mode, Images ent)
         {
             // The form stores the entity through ApplyEditForm (the entity's validation).
-            var frm = new EntityEditForm<Images>(mode, ent, this);
+            var frm = new ImageForm(mode, ent, this);
             GUIs.GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
             return frm.IsSuccess ? frm.Entity : null;
         }
