@@ -16,7 +16,8 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
     /// stored on SAVE through the screen's ApplyEditForm (the entity's own Save/Update and its
     /// validation). The form can be reloaded and shown again; IsSuccess and MenuEnt tell the
     /// caller the outcome of the last showing. Beside the grid the menu's buttons stand in a MenuTab
-    /// in edit mode, where a double-click on a cell opens its button in MenuItemForm.
+    /// in edit mode, where a double-click on a cell opens its button in MenuItemForm; the bar above
+    /// it adds, edits and deletes the menu's categories (one tab each).
     /// </summary>
     internal class MenuForm : Forms.DialogForm
     {
@@ -35,7 +36,18 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             menuTab = new MenuTab() { Name = "menuTab", Dock = DockStyle.Fill, EditMode = true };
             menuTab.CellClicked += MenuTab_CellClicked;
             menuTab.CellDoubleClicked += MenuTab_CellDoubleClicked;
-            AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), menuTab, pgMenu);
+            var catBar = new FlowLayoutPanel() { Name = "catBar", Dock = DockStyle.Top, Height = 56 };
+            catBar.Controls.Add(NewButton("btnNewCategory", "New Category", btnNewCategory_Click));
+            catBar.Controls.Add(NewButton("btnEditCategory", "Edit Category", btnEditCategory_Click));
+            catBar.Controls.Add(NewButton("btnDeleteCategory", "Delete Category", btnDeleteCategory_Click));
+            AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), menuTab, catBar, pgMenu);
+        }
+
+        static Button NewButton(string name, string text, EventHandler click)
+        {
+            var btn = new Button() { Name = name, Text = text, Size = new Size(160, 48) };
+            btn.Click += click;
+            return btn;
         }
 
         public void Reload(GlobalUserControl.FormMode mode, Menus ent, EntityUserControl<Menus> uc)
@@ -98,15 +110,91 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         }
 
         /// <summary>
+        /// A new category at the end of the menu, stored at once as the buttons are; a menu not yet
+        /// stored is stored first and the form goes on editing it (IsSuccess tells the caller it
+        /// was stored).
+        /// </summary>
+        void btnNewCategory_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (MenuEnt.id == Guid.Empty)
+                {
+                    if (!Store())
+                        return;
+                    Reload(GlobalUserControl.FormMode.EDIT, MenuEnt.ReGet(null), Uc);
+                    IsSuccess = true;
+                }
+                var menu = menuTab.FixedMenu;
+                var menuCat = new MenuCategories() { menu = menu, displayweight = menu.menucats.Select(c => c.displayweight).DefaultIfEmpty(-1).Max() + 1 };
+                if (!EditCategory(menuCat))
+                    return;
+                menu.menucats.Add(menuCat);
+                menuTab.AddPage(menuCat);
+                menuTab.tabControl.SelectedPage = menuTab.tabControl.Pages.Last();
+            }
+            catch (Exception ex) { TraceHelper.Ex(ex); }
+        }
+
+        /// <summary>
+        /// The selected tab's category, edited and stored; its page is drawn again in its place.
+        /// </summary>
+        void btnEditCategory_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (menuTab.tabControl.SelectedPage?.Tag is MenuCategories menuCat && EditCategory(menuCat))
+                {
+                    menuTab.ReloadPage(menuCat);
+                    menuTab.SortCategoriesByDw();
+                }
+            }
+            catch (Exception ex) { TraceHelper.Ex(ex); }
+        }
+
+        /// <summary>
+        /// The selected tab's category is deleted with its buttons, once confirmed.
+        /// </summary>
+        void btnDeleteCategory_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!(menuTab.tabControl.SelectedPage?.Tag is MenuCategories menuCat)
+                    || MessageBox.Show("Delete category '" + menuCat.name + "' and its buttons?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    return;
+                var rr = menuCat.Delete();
+                if (rr.IsNotOk())
+                {
+                    MessageBox.Show("Error: cannot delete '" + menuCat.name + "'\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                menuTab.FixedMenu.menucats.Remove(menuCat);
+                menuTab.RemoveCurrentPage();
+            }
+            catch (Exception ex) { TraceHelper.Ex(ex); }
+        }
+
+        /// <summary>
+        /// Shows the category in MenuCategoryForm and stores it on OK; false when cancelled or refused.
+        /// </summary>
+        bool EditCategory(MenuCategories menuCat)
+        {
+            if (GUIsHelper.ShowDialogFormMainAndDispose(new MenuCategoryForm(menuCat), this) != DialogResult.OK)
+                return false;
+            var rr = menuCat.SaveOrUpdate();
+            if (rr.IsNotOk())
+                MessageBox.Show("Error: cannot save '" + menuCat.name + "'\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return rr.IsOk();
+        }
+
+        /// <summary>
         /// Stores the menu; a refusal (its message is shown by ApplyEditForm) leaves the form open.
         /// </summary>
         public bool Save()
         {
             try
             {
-                IsSuccess = Uc != null ? Uc.ApplyEditForm(null, Mode, MenuEnt)
-                    : (Mode.IsFormModeEdit() ? MenuEnt.Update() : MenuEnt.Save()).IsOk();
-                if (IsSuccess)
+                if (Store())
                 {
                     DialogResult = DialogResult.OK;
                     Close();
@@ -114,6 +202,50 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             }
             catch (Exception ex) { TraceHelper.Ex(ex); }
             return IsSuccess;
+        }
+
+        bool Store() => IsSuccess = Uc != null ? Uc.ApplyEditForm(null, Mode, MenuEnt)
+            : (Mode.IsFormModeEdit() ? MenuEnt.Update() : MenuEnt.Save()).IsOk();
+    }
+
+    /// <summary>
+    /// Edit form of a menu category with the fields its tab is drawn from: name, rows and columns
+    /// of the button grid, pages, order among the tabs and whether it shows; OK writes them into
+    /// the category (the caller stores it).
+    /// </summary>
+    internal class MenuCategoryForm : Forms.DialogForm
+    {
+        readonly TextBox tbName;
+        readonly NumericUpDown nudRows, nudColumns, nudPages, nudOrder;
+        readonly CheckBox cbVisible;
+
+        public MenuCategoryForm(MenuCategories menuCat) : base(MenuCategories.ClassName, new Size(420, 380))
+        {
+            var table = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
+            T Row<T>(string caption, T ctrl) where T : Control
+            {
+                table.Controls.Add(new Label() { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+                ctrl.Dock = DockStyle.Fill;
+                table.Controls.Add(ctrl);
+                return ctrl;
+            }
+            NumericUpDown Number(string name, int min, int value) => new NumericUpDown() { Name = name, Minimum = min, Maximum = 9999, Value = Math.Max(min, value) };
+            tbName = Row("Name", new TextBox() { Name = "tbName", Text = menuCat.name });
+            nudRows = Row("Rows", Number("nudRows", 1, menuCat.rows));
+            nudColumns = Row("Columns", Number("nudColumns", 1, menuCat.columns));
+            nudPages = Row("Pages", Number("nudPages", 1, menuCat.pages));
+            nudOrder = Row("Order", Number("nudOrder", 0, menuCat.displayweight));
+            cbVisible = Row("Visible", new CheckBox() { Name = "cbVisible", Checked = menuCat.isvisible });
+            AcceptButton = AddOkCancel("&OK", (s, e) =>
+            {
+                menuCat.name = tbName.Text;
+                menuCat.rows = (int)nudRows.Value;
+                menuCat.columns = (int)nudColumns.Value;
+                menuCat.pages = (int)nudPages.Value;
+                menuCat.displayweight = (int)nudOrder.Value;
+                menuCat.isvisible = cbVisible.Checked;
+                DialogResult = DialogResult.OK;
+            }, table);
         }
     }
 }
