@@ -180,7 +180,14 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
                 var menu = mainlist?.Where(m => m.ctrlmodeEnum == ctrlMode && m.typeEnum == menuType && m.IsDefaultCached).OrderBy(m => m.displayweight).ThenBy(m => m.idx).FirstOrDefault();
                 if (menu == null)
                 {
-                    ExPopup.ShowPopup("No Default Menu", $"No default menu for {ctrlMode} - {menuType}");
+                    // None yet: the menu picked from this area's menus becomes its default, which
+                    // the next click on the area edits.
+                    var areaMenusUC = new MenusUC() { searchStartupCtrlMode = ctrlMode, searchStartupMenuType = menuType, searchOpt = new Menus.SearchOptions() { ctrlMode = ctrlMode, menuType = menuType } };
+                    menu = EntityPopup<Menus>.Popup($"Default menu for {ctrlMode} - {menuType}", areaMenusUC) as Menus;
+                    if (menu != null && Menus.SetDefaultMenu(null, menu))
+                        ExPopup.ShowPopup("Default Menu", $"{menu.NameDisplay} is the default menu for {ctrlMode} - {menuType}");
+                    else
+                        ExPopup.ShowPopup("No Default Menu", $"No default menu for {ctrlMode} - {menuType}");
                     return;
                 }
 
