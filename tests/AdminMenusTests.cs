@@ -155,6 +155,116 @@ namespace Tests
             Assert.Single(cell.Controls);
         }
 
+        /// <summary>Runs a category button of the menu form; the category form it opens is filled and its OK pressed.</summary>
+        static void CategoryButton(Form menuForm, string handler, Action<Form> fill)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var catForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MenuCategoryForm" && f.Visible);
+                    if (catForm == null) return;
+                    timer.Stop();
+                    try { fill(catForm); }
+                    finally { ((Button)catForm.AcceptButton).PerformClick(); }
+                };
+                timer.Start();
+                Call(menuForm, handler, menuForm, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void A_new_menu_is_given_a_category_in_its_form_which_is_edited_and_deleted_there()
+        {
+            var uc = Screen("ButtonsMgmtUC.MenusUC");
+            var form = (Form)Activator.CreateInstance(EPos.GetType(Ns + "ButtonsMgmtUC.MenuForm", true), true);
+            var menu = new Menus(null, true) { name = "Brunch", ctrlmodeEnum = FlexPanels.CtrlModes.Restaurant, typeEnum = Menus.MenuType.NavigationTop };
+            Call(form, "Reload", Mode("NEW"), menu, uc);
+            form.Show();
+
+            // The menu is not stored yet: the new category stores it first, then itself.
+            CategoryButton(form, "btnNewCategory_Click", f =>
+            {
+                ((TextBox)Get(f, "tbName")).Text = "Starters";
+                ((NumericUpDown)Get(f, "nudRows")).Value = 2;
+                ((NumericUpDown)Get(f, "nudColumns")).Value = 3;
+                ((CheckBox)Get(f, "cbVisible")).Checked = true;
+            });
+            var cat = Menus.Get(null, menu.id, "*").menucats.Single();
+            Assert.Equal(new object[] { "Starters", 2, 3, 1, true }, new object[] { cat.name, cat.rows, cat.columns, cat.pages, cat.isvisible });
+
+            CategoryButton(form, "btnEditCategory_Click", f =>
+            {
+                ((TextBox)Get(f, "tbName")).Text = "Mains";
+                ((NumericUpDown)Get(f, "nudPages")).Value = 2;
+                ((NumericUpDown)Get(f, "nudOrder")).Value = 5;
+            });
+            // SAVE now updates the stored menu (no second one) and keeps the category as edited.
+            Assert.True((bool)Click(form, "Save"));
+            Assert.Single(Menus.List(null).Where(m => m.name == "Brunch"));
+            cat = Menus.Get(null, menu.id, "*").menucats.Single();
+            Assert.Equal(new object[] { "Mains", 2, 3, 2, 5 }, new object[] { cat.name, cat.rows, cat.columns, cat.pages, cat.displayweight });
+
+            form = (Form)Activator.CreateInstance(form.GetType(), true);
+            Call(form, "Reload", Mode("EDIT"), menu.ReGet(null), uc);
+            form.Show();
+            Click(form, "btnDeleteCategory_Click", form, EventArgs.Empty);
+            Assert.Empty(Menus.Get(null, menu.id, "*").menucats);
+            Assert.Null(MenuCategories.Get(null, cat.id));
+        }
+
+        /// <summary>Runs the code behind a click; each modal form it opens is handed to answer, which closes it.</summary>
+        static void ClickAnswering(object o, string handler, object[] args, Action<Form> answer)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                var answered = new System.Collections.Generic.HashSet<Form>();
+                timer.Tick += (s, e) =>
+                {
+                    var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                    if (modal == null) return;
+                    answered.Add(modal);
+                    answer(modal);
+                };
+                timer.Start();
+                Call(o, handler, args);
+            }
+        }
+
+        [Fact]
+        public void An_area_of_All_Menus_without_a_default_gets_the_picked_menu_as_default_and_then_edits_it()
+        {
+            Assert.Null(SignedIn.Value);
+            // The area's menu is not the first row of the (hidden) All list that the area's click selects it in.
+            var floor = new Menus(null, true) { name = "Floor bar", ctrlmodeEnum = FlexPanels.CtrlModes.Restaurant, typeEnum = Menus.MenuType.NavigationBottom };
+            var menu = new Menus(null, true) { name = "Left bar", ctrlmodeEnum = FlexPanels.CtrlModes.Restaurant, typeEnum = Menus.MenuType.NavigationLeft };
+            Assert.True(floor.Save().IsOk() && menu.Save().IsOk());
+            var uc = Screen("ButtonsMgmtUC.ScreenMenusUC");
+            var area = Get(uc, "pbRestLeft");
+
+            // The area's menus are offered (the one menu selected) and the popup that follows is closed;
+            // the picker reads the screen mode of the main panel, here the back office's.
+            GUIs.Manager.GuiVars.CurrentMainPanel = new GUIs.Manager.MainUserControl(FlexPanels.CtrlModes.Admin);
+            var shown = new System.Collections.Generic.List<string>();
+            ClickAnswering(uc, "btnMenuButton_Click", new[] { area, EventArgs.Empty }, f =>
+            {
+                shown.Add(f.GetType().Name);
+                if (f.GetType().Name.StartsWith("EntityPopup")) Call(f, "btnOK_Click", f, EventArgs.Empty);
+                else f.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new[] { "EntityPopup`1", "ExPopup" }, shown);
+            Assert.Equal(menu.id, Menus.GetOrCached_Default(null, null, false, false, FlexPanels.CtrlModes.Restaurant, Menus.MenuType.NavigationLeft)?.id);
+
+            // The next click opens that default menu in the menu form.
+            Menus edited = null;
+            ClickAnswering(uc, "btnMenuButton_Click", new[] { area, EventArgs.Empty }, f =>
+            {
+                edited = f.GetType().Name == "MenuForm" ? (Menus)Get(f, "MenuEnt") : null;
+                f.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(menu.id, edited?.id);
+        }
+
         [Fact]
         public void Modifier_templates_are_added_edited_deleted_and_an_empty_name_is_refused()
         {
