@@ -51,9 +51,7 @@ namespace Tests
         /// </summary>
         static void AddEditDelete<T>(string screen, Action<T> fill, Action<T> edit, Func<T, object> value) where T : BaseEntity<T>
         {
-            Assert.True(SignedIn.Value == null, SignedIn.Value);
-            var uc = (BaseUserControl)Activator.CreateInstance(EPos.GetType("ePOS.GUI.AdminPanels." + screen, true), true);
-            Assert.True(uc.Activate());
+            var uc = Screen(screen);
             var added = EditForm(uc, "NEW", null, fill);
             Assert.True(uc.Reload());
             Assert.Contains(Listed<T>(uc), e => e.id == added.id);
@@ -84,6 +82,43 @@ namespace Tests
                 Assert.True((bool)formType.GetMethod("Save").Invoke(form, null));
                 return shown;
             }
+        }
+
+        /// <summary>
+        /// Presses the screen's own button (AddButton_Click, EditButton_Click) with the row of the
+        /// given id selected; the edit form that opens is changed and saved as a user would (a
+        /// message box is answered, a refused form closed). Returns the entity the form showed, or
+        /// null when no form opened.
+        /// </summary>
+        static T Press<T>(BaseUserControl uc, string button, Guid id, Action<T> change) where T : BaseEntity<T>
+        {
+            const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            uc.GetType().GetMethod("SelectBsById").Invoke(uc, new object[] { id });
+            T shown = null;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.DialogResult = DialogResult.OK;
+                    var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Controls.OfType<PropertyGrid>().Any());
+                    if (form == null || shown != null) return;
+                    shown = (T)form.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                    change(shown);
+                    // Saved after the tick, so that the timer answers the message boxes it shows.
+                    form.BeginInvoke(new Action(() => { form.GetType().GetMethod("Save").Invoke(form, null); form.Close(); }));
+                };
+                timer.Start();
+                uc.GetType().GetMethod(button, Any).Invoke(uc, new object[] { uc, EventArgs.Empty });
+            }
+            return shown;
+        }
+
+        static BaseUserControl Screen(string screen)
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            var uc = (BaseUserControl)Activator.CreateInstance(EPos.GetType("ePOS.GUI.AdminPanels." + screen, true), true);
+            Assert.True(uc.Activate());
+            return uc;
         }
 
         static void Refused<T>(T bad) where T : BaseEntity<T>
@@ -142,6 +177,38 @@ namespace Tests
         public void Messages_screen_lists_adds_edits_and_deletes_the_users_messages()
         {
             AddEditDelete<Messages>("ReportsMgmtUC.MessagesUC", m => { m.title = "Hi"; m.fromuser = DbVars.user; m.touser = DbVars.user; }, m => m.body = "see you", m => m.body);
+        }
+
+        [Fact]
+        public void Customers_edit_shows_the_city_and_keeps_a_changed_one()
+        {
+            var uc = Screen("ArticlesMgmtUC.CustomersUC");
+            var added = EditForm<Customers>(uc, "NEW", null, c => { c.name = "Bob"; c.city = "Leeds"; });
+            Assert.True(uc.Reload());
+            string shownCity = null;
+            Press<Customers>(uc, "EditButton_Click", added.id, c => { shownCity = c.city; c.city = "York"; });
+            Assert.Equal("Leeds", shownCity);
+            Assert.Equal("York", Customers.Get(null, added.id, Egr.All).city);
+        }
+
+        [Fact]
+        public void Users_edit_opens_Admin_with_his_security_profile_and_saves_him()
+        {
+            var uc = Screen("SystemMgmtUC.UsersUC");
+            var admin = DbVars.user;
+            Assert.NotNull(Press<Users>(uc, "EditButton_Click", admin.id, u => u.descr = "owner"));
+            var saved = Users.Get(null, admin.id, Egr.Single);
+            Assert.Equal(new object[] { "owner", admin.secprofile_in.id }, new object[] { saved.descr, saved.secprofile_in.id });
+        }
+
+        [Fact]
+        public void Kitchen_notes_new_stores_a_kitchen_note_that_the_screen_lists()
+        {
+            var uc = Screen("RestaurantMgmtUC.KitchenNotesUC");
+            var note = Press<Articles>(uc, "AddButton_Click", Guid.Empty, a => a.name = "No onions");
+            Assert.Equal(Articles.ArticleType.KitchenNote, note.ReGet()?.typeEnum);
+            Assert.True(uc.Reload());
+            Assert.Contains(Listed<Articles>(uc), a => a.id == note.id);
         }
     }
 }

@@ -1,4 +1,5 @@
 using StandardDataDb.Entities;
+using StandardUtilities;
 using System.Windows.Forms;
 
 namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
@@ -31,7 +32,8 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
         }
 
         public override Customers PerformAdd() => PerformEditForm(GlobalUserControl.FormMode.NEW, null);
-        public override Customers PerformEdit(Customers ent) => PerformEditForm(GlobalUserControl.FormMode.EDIT, ent);
+        // The address fields (city, ...) act on the main address, so the edited customer comes with its addresses.
+        public override Customers PerformEdit(Customers ent) => PerformEditForm(GlobalUserControl.FormMode.EDIT, ent.ReGet(null, Egr.All));
 
         Customers PerformEditForm(GlobalUserControl.FormMode mode, Customers ent)
         {

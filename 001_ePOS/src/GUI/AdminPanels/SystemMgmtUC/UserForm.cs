@@ -28,12 +28,13 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         /// A user whose security profiles (in or out) weigh more than the current level may only be
         /// edited or given with the "secpro_bo_users_higherlevel" permission, looked up for the given
         /// register, job and user (each null for the current one). Shows why and returns false when
-        /// refused.
+        /// refused. The profiles may be unloaded proxies (the screen's edit hands the user as read
+        /// again from the database), so their weights are read from the database.
         /// </summary>
         public static bool ValidateUserSecurityProfiles(GlobalUserControl.FormMode mode, Users user, SecProfiles secProfileIn, SecProfiles secProfileOut,
             CashRegisters cashRegister, UserJobs userjobs, Users currentUser)
         {
-            int level = Math.Max(secProfileIn?.displayweight ?? 0, secProfileOut?.displayweight ?? 0);
+            int level = Math.Max(SecProfiles.Get(null, secProfileIn.GetId())?.displayweight ?? 0, SecProfiles.Get(null, secProfileOut.GetId())?.displayweight ?? 0);
             if (level <= DbVars.CurrentLevel || AppSetts.HasLevelCurrents("secpro_bo_users_higherlevel", cashRegister, userjobs, currentUser))
                 return true;
             MessageBox.Show("'" + user?.name + "' has a higher security level than yours.", "Users", MessageBoxButtons.OK, MessageBoxIcon.Error);
