@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using ePOS.GUI.Controls.Report;
+using GUIs.Manager;
 using Microsoft.Reporting.WinForms;
 using NHibernate.Linq;
 using Npgsql;
@@ -26,8 +29,8 @@ namespace Tests
 
         static List<T> Rows<T>(LocalReport lp, string name) => ((IEnumerable<T>)lp.DataSources.Single(d => d.Name == name).Value).ToList();
 
-        [Fact]
-        public void Sales_summary_and_item_sales_sum_the_finished_receipts_of_the_period()
+        /// <summary>The database with the sales below, made once for the class.</summary>
+        static readonly Lazy<bool> Sales = new Lazy<bool>(() =>
         {
             using (var conn = new NpgsqlConnection(Server + "postgres"))
             {
@@ -40,6 +43,7 @@ namespace Tests
 
             // Two finished purchases (2 x 7.50 and 1 x 10.00, paid cash) and one pending receipt
             // that the reports leave out; a finished receipt from yesterday lies outside the period.
+            // Each is released (not busy) with printable items, as the order screen leaves them.
             var now = DateTime.UtcNow;
             using (var s = DbVars.cfg.InitNHFactory().OpenSession())
             using (var tx = s.BeginTransaction())
@@ -56,8 +60,8 @@ namespace Tests
                 foreach (var o in new object[] { session, eod, clockin, food, mains, burger, salad }) s.Save(o);
                 void Sale(Articles a, int qty, decimal price, Receipts.ReceiptStatus status, DateTime finalized)
                 {
-                    var r = new Receipts { type = (int)Receipts.ReceiptType.Purchase, status = (int)status, finalized = finalized, session = session, createsession = session, clockin = clockin, total_brutto = qty * price };
-                    r.ritems.Add(new RItems { receipt = r, article = a, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = qty, total_brutto = qty * price });
+                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)status, finalized = finalized, session = session, createsession = session, clockin = clockin, total_brutto = qty * price };
+                    r.ritems.Add(new RItems { isprint = true, receipt = r, article = a, articlename = a.name, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = qty, total_brutto = qty * price });
                     r.rpayments.Add(new RPayments { receipt = r, payment = cash, status = (int)RPayments.RPaymentStatus.Active, base_brutto = qty * price, total_brutto = qty * price });
                     s.Save(r);
                 }
@@ -67,7 +71,13 @@ namespace Tests
                 Sale(burger, 9, 7.50m, Receipts.ReceiptStatus.Finished, now.AddDays(-1));
                 tx.Commit();
             }
+            return true;
+        });
 
+        [Fact]
+        public void Sales_summary_and_item_sales_sum_the_finished_receipts_of_the_period()
+        {
+            Assert.True(Sales.Value);
             var period = new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.Date_Range,
                 new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Date_Range, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1))) };
 
@@ -112,6 +122,86 @@ namespace Tests
                 var tab = form.Controls.Cast<Control>().Single(c => c.GetType().Name == "ReportsTab");
                 Assert.Equal("Sales Summary", ((Reports)tab.GetType().GetProperty("CurrentReport").GetValue(tab)).name);
             }
+        }
+
+        /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>
+        static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
+        {
+            Assert.True(Sales.Value);
+            var login = DbLogin.Login("1234", null, CashRegisters.GetByNrPOSorKDS(null, 1), null);
+            return login.IsOk() ? null : login.Text;
+        });
+
+        /// <summary>
+        /// A Receipt Detail report with one filter of the given type in the flash reports' filter table
+        /// (FiltersTable), signed in on the floor. Unless no receipt is given, the filter's Choose opens
+        /// the receipts screen as its picker (modal), where the given receipts are made current and
+        /// checked and SELECT pressed. The report takes the table's filters as ReportSetsForm hands them.
+        /// </summary>
+        static BaseReportUI ReceiptDetail(ReportFilters.ReportFilterType type, params Receipts[] chosen)
+        {
+            Assert.Null(SignedIn.Value);
+            GuiVars.CurrentMainPanel = new MainUserControl(FlexPanels.CtrlModes.Restaurant);
+            var report = new Reports(Reports.ReportType.Receipt_Detail, "Receipt Detail");
+            report.reportfilters.Add(new ReportFilters { typeEnum = type, report = report });
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var form = new Form())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                var table = new FiltersTable(report, false) { Dock = DockStyle.Fill };
+                form.Controls.Add(table);
+                form.Show();
+                timer.Tick += (s, e) =>
+                {
+                    var popup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "EntityPopup`1");
+                    var uc = popup?.GetType().GetField("ucContent", Private).GetValue(popup);
+                    var rows = (IEnumerable<Receipts>)uc?.GetType().GetProperty("mainlist").GetValue(uc);
+                    if (rows == null || !chosen.All(c => rows.Any(r => r.id == c.id))) return;
+                    uc.GetType().GetMethod("SelectBsById").Invoke(uc, new object[] { chosen[0].id });
+                    uc.GetType().GetMethod("SetCheckedEntities").Invoke(uc, new object[] { rows.Where(r => chosen.Any(c => c.id == r.id)).ToList() });
+                    popup.GetType().GetMethod("btnOK_Click", Private).Invoke(popup, new object[] { popup, EventArgs.Empty });
+                };
+                timer.Start();
+                var filter = table.GetFilterUserControls(false).Single();
+                if (chosen.Length > 0)
+                    filter.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Choose").PerformClick();
+                return BaseReportUI.CreateReportUI(report, new List<ReportFilters> { new ReportFilters(filter.FilterType, filter.GetValues().ToArray()) });
+            }
+        }
+
+        /// <summary>The two finished receipts of the last hour, which the receipts screen lists.</summary>
+        static List<Receipts> Finished()
+        {
+            Assert.True(Sales.Value);
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+                return s.Query<Receipts>().Where(r => r.status == (int)Receipts.ReceiptStatus.Finished && r.finalized > DateTime.UtcNow.AddHours(-1)).OrderBy(r => r.total_brutto).ToList();
+        }
+
+        /// <summary>
+        /// The receipt chosen in the Receipt filter is the one Receipt Detail shows, with its items; with
+        /// the filter left empty the report is not generated (and the flash reports say so).
+        /// </summary>
+        [Fact]
+        public void Receipt_detail_shows_the_receipt_chosen_in_its_filter()
+        {
+            Assert.False(ReceiptDetail(ReportFilters.ReportFilterType.Receipt).Generate());
+
+            var burger = Finished().Single(r => r.total_brutto == 15m);
+            var report = ReceiptDetail(ReportFilters.ReportFilterType.Receipt, burger);
+            Assert.True(report.Generate());
+            var row = Rows<ReceiptDetailReport.OrderSum>(report.SetLocalReport(null), "reportDS").Single();
+            Assert.Equal(burger.id, row.receipt_id);
+            Assert.Contains("Burger", row.receipt_Preview);
+        }
+
+        /// <summary>A _Multiple filter takes every receipt checked in the picker, not only the current one.</summary>
+        [Fact]
+        public void A_multiple_receipt_filter_takes_every_receipt_checked()
+        {
+            var both = Finished();
+            var report = ReceiptDetail(ReportFilters.ReportFilterType.Receipt_Multiple, both.ToArray());
+            Assert.True(report.Generate());
+            Assert.Equal(both.Select(r => r.id).OrderBy(id => id), Rows<ReceiptDetailReport.OrderSum>(report.SetLocalReport(null), "reportDS").Select(r => r.receipt_id).OrderBy(id => id));
         }
     }
 }

@@ -24,6 +24,15 @@ namespace ReportDb.ReportsUI
         {
         }
         public override bool IsReceiptPreviewAvailable => true;
+
+        public override LocalReport SetLocalReport(LocalReport lp, bool setLocalInstance = true)
+        {
+            // One row per receipt, its printout (with the items) in receipt_Preview.
+            lp = base.SetLocalReport(lp, setLocalInstance);
+            lp.DataSources.Add(new ReportDataSource("reportDS", OrderSums));
+            return lp;
+        }
+
         public static List<ReportFilterType> SupportedFilterTypes { get { return new List<ReportFilterType>() { ReportFilterType.Receipt }; } }
 
 
@@ -39,9 +48,10 @@ namespace ReportDb.ReportsUI
                 List<Guid> receiptIds = FilterReceipts.Where(f => f.Receipt != null && f.Receipt.id != Guid.Empty).Select(f => f.Receipt.id).ToList();
                 if (receiptIds.IsNOE())
                     return false;
-                // Receipts are loaded by id in a single list call; ids with no stored receipt
-                // simply yield no row.
-                var receipts = Receipts.ListIsInSplit(null, receiptIds);
+                // Receipts are loaded by id in a single list call, with the items and payments
+                // their printout reads after the session; ids with no stored receipt simply
+                // yield no row.
+                var receipts = Receipts.ListIsInSplit(null, receiptIds, false, "*");
                 if (receipts.IsNOE())
                     return false;
 

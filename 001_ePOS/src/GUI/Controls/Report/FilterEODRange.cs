@@ -1,11 +1,10 @@
 using System.Collections.Generic;
-using System.Linq;
 using static StandardDataDb.Entities.ReportFilters;
 
 namespace ePOS.GUI.Controls.Report;
 
 /// <summary>
-/// Filtro de un rango de EODs (desde EOD / hasta EOD); los valores se ponen con <see cref="FilterUserControl.SetValues"/>.
+/// Filtro de EODs: los elegidos con "Choose" o puestos con <see cref="FilterUserControl.SetValues"/> (desde EOD / hasta EOD); vacío no limita el report.
 /// </summary>
 public class FilterEODRange : FilterUserControl
 {
@@ -15,6 +14,4 @@ public class FilterEODRange : FilterUserControl
     }
 
     public override IList<ReportFilterType> AvailableFilterTypes => [ReportFilterType.EOD, ReportFilterType.EOD_Current, ReportFilterType.EOD_Range];
-
-    public override bool ValidateFields() => GetValues().Any(v => v?.FromEod != null);
 }

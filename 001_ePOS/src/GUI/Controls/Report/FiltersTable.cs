@@ -27,6 +27,7 @@ public class FiltersTable : FlowLayoutPanel
         AutoScroll = true;
         FlowDirection = FlowDirection.TopDown;
         WrapContents = false;
+        BackColor = Color.White;
         Reload(report, null);
     }
 
@@ -58,7 +59,7 @@ public class FiltersTable : FlowLayoutPanel
             foreach (var f in filters)
             {
                 FilterUserControl ctrl = f.IsTypeEod ? new FilterEODRange()
-                    : (f.IsTypeDate ? new FilterCalendarsCustom() : new FilterUserControl());
+                    : f.IsTypeDate ? new FilterCalendarsCustom() : f.IsTypeTimeRange ? new FilterTimeRange() : new FilterUserControl();
                 ctrl.Filter = f;
                 ctrl.FilterType = f.typeEnum;
                 ctrl.SharableFilter = true;
