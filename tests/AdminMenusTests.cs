@@ -204,6 +204,7 @@ namespace Tests
             Assert.Single(Menus.List(null).Where(m => m.name == "Brunch"));
             cat = Menus.Get(null, menu.id, "*").menucats.Single();
             Assert.Equal(new object[] { "Mains", 2, 3, 2, 5 }, new object[] { cat.name, cat.rows, cat.columns, cat.pages, cat.displayweight });
+            form.Close();
 
             form = (Form)Activator.CreateInstance(form.GetType(), true);
             Call(form, "Reload", Mode("EDIT"), menu.ReGet(null), uc);
@@ -211,6 +212,7 @@ namespace Tests
             Click(form, "btnDeleteCategory_Click", form, EventArgs.Empty);
             Assert.Empty(Menus.Get(null, menu.id, "*").menucats);
             Assert.Null(MenuCategories.Get(null, cat.id));
+            form.Close();
         }
 
         /// <summary>Runs the code behind a click; each modal form it opens is handed to answer, which closes it.</summary>

@@ -100,7 +100,7 @@ namespace Tests
                 timer.Tick += (s, e) =>
                 {
                     foreach (var box in Application.OpenForms.OfType<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.DialogResult = DialogResult.OK;
-                    var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Controls.OfType<PropertyGrid>().Any());
+                    var form = Application.OpenForms.OfType<Form>().LastOrDefault(f => f.Controls.OfType<PropertyGrid>().Any());
                     if (form == null || shown != null) return;
                     shown = (T)form.Controls.OfType<PropertyGrid>().Single().SelectedObject;
                     change(shown);
