@@ -153,9 +153,9 @@ namespace Tests
                 form.Show();
                 timer.Tick += (s, e) =>
                 {
-                    var popup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "EntityPopup`1");
+                    var popup = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "EntityPopup`1");
                     var uc = popup?.GetType().GetField("ucContent", Private).GetValue(popup);
-                    var rows = (IEnumerable<Receipts>)uc?.GetType().GetProperty("mainlist").GetValue(uc);
+                    var rows = uc?.GetType().GetProperty("mainlist").GetValue(uc) as IEnumerable<Receipts>;
                     if (rows == null || !chosen.All(c => rows.Any(r => r.id == c.id))) return;
                     uc.GetType().GetMethod("SelectBsById").Invoke(uc, new object[] { chosen[0].id });
                     uc.GetType().GetMethod("SetCheckedEntities").Invoke(uc, new object[] { rows.Where(r => chosen.Any(c => c.id == r.id)).ToList() });
