@@ -9,6 +9,7 @@ using ePOS.Api.Json;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using StandardDataDb;
+using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardUtilities;
 using Xunit;
@@ -113,7 +114,7 @@ namespace Tests
             Assert.Null((string)wrong["Token"]);
         }
 
-        /// <summary>Login (a Task operation) answers its result, and so does Hello; PostOrder answers its own refusal.</summary>
+        /// <summary>Login (a Task operation) answers its result, and so does Hello.</summary>
         [Fact]
         public void TaskOperationsAnswerTheirResult()
         {
@@ -121,9 +122,22 @@ namespace Tests
             Assert.Equal("Admin", (string)login["UserName"]);
             Assert.True((bool)login["CanWrite"]);
             Assert.Equal("connected", (string)Call("Hello", null).Body["db_connection_status"]);
-            Assert.Equal("Online Order API disabled", (string)Call("PostOrder", new { DeviceApiOrderId = "1", Items = new[] { new { } } }).Body["ErrorDescription"]);
             Assert.Equal(HttpStatusCode.InternalServerError, Call("GetOrderByExternalId?externalId=x", null).Code);
             Assert.Equal("\"up\"", Call("Up", null).Body.ToString());
+        }
+
+        /// <summary>An order posted with an ExternalId is found by it through GetOrderByExternalId and GetOrdersByX.</summary>
+        [Fact]
+        public void PostedOrderIsFoundByItsExternalId()
+        {
+            AppSetts.OOApi_Enabled = true;
+            foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
+                AppSetts.SetId(null, pl, PriceLevels.EatInId);
+            var posted = Call("PostOrder", new { ExternalId = "71", Items = new[] { new { MenuItemIdx = 1, ItemPlu = "1", Quantity = 1, ItemPrice = 2.5 } } }).Body;
+            Assert.True((bool)posted["Success"], posted.ToString());
+            var id = (string)posted["OrderId"];
+            Assert.Equal(id, (string)Call("GetOrderByExternalId?externalId=71", null).Body["Id"]);
+            Assert.Equal(new[] { id }, Call("GetOrdersByX", new { Orders = new[] { new { ExternalId = 71 } } }).Body["Orders"].Select(o => (string)o["Id"]));
         }
 
         [Fact]

@@ -350,16 +350,13 @@ namespace ePOS
                     }
                 }
 
-                // A profile is chosen unless the app was started at startup with no profile name
-                // given.
-                if (!ArgsHelper.IsModeExtra_Startup || ArgsHelper.ApplicationConfigProfileName.IsNotNOE())
+                // The config file is read and a profile chosen (its own at startup with no profile
+                // name given).
+                if (!FormMain.SelectConfigProfile(this))
                 {
-                    if (!FormMain.SelectConfigProfile(this))
-                    {
-                        IsInitializationError = true;
-                        this.Close();
-                        return;
-                    }
+                    IsInitializationError = true;
+                    this.Close();
+                    return;
                 }
 
                 ReloadAll();

@@ -203,10 +203,11 @@ namespace ePOS.Api
         var priceLevel = AppSetts.OOApi_Orders_DeliveryPl ?? PriceLevels.GetCachedOrGet(dbScope, PriceLevels.DeliveryId);
         var orderNew = new Receipts(dbScope, ReceiptType.Purchase, priceLevel, session, clockin, null, true, DbVars.CRNR);
         dbReceipt = orderNew;
-        // The origin is the caller's origin type; the ExternalId is stored with the receipt.
+        // The origin is the caller's origin type; the ExternalId is stored as the receipt's origin
+        // id, where GetOrderByExternalId and GetOrdersByX look it up.
         dbReceipt.statusEnum = ReceiptStatus.Pending;
         dbReceipt.orgintypeEnum = endpOrgintypeEnum;
-        dbReceipt.externalreference = orderApi.ExternalId;
+        dbReceipt.orginid = StrHelper.TryParseNullAs<int>(orderApi.ExternalId, int.TryParse);
         _ = await dbReceipt.SaveAsync(dbScope);
         OnApiLog(string.Format("In: {0}: {1}", RRHelper.GetText(rrApiAuth), dbReceipt == null ? "dbReceipt is null" : dbReceipt.ToString()), false, null);
 
