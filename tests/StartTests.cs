@@ -10,6 +10,10 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Azure.Messaging.ServiceBus;
 using ePOS;
+using GUIs.Manager;
+using Npgsql;
+using StandardDataDb;
+using StandardDataDb.Provider;
 using StandardUtilities;
 using Xunit;
 
@@ -31,6 +35,48 @@ namespace Tests
                 Assert.IsType<FormMain>(form);
                 Assert.True(ArgsHelper.IsMode_Restaurant);
             }
+        }
+
+        /// <summary>
+        /// The terminal's start on the install-script database, whose cash register 1 has no licence:
+        /// the order screen does not open and the status bar shows the licence check's text.
+        /// </summary>
+        [Fact]
+        public void Terminal_start_without_a_licence_keeps_the_order_screen_shut()
+        {
+            const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+            using (var conn = new NpgsqlConnection(Server + "postgres"))
+            {
+                conn.Open();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS epos_starttests", conn).ExecuteNonQuery();
+            }
+            using (var s = typeof(DbFactory).Assembly.GetManifestResourceStream("StandardDataDb.Sql.install_postgresql.sql"))
+                Assert.Null(DbSupport.CreateDatabase(Server + "epos_starttests", new StreamReader(s).ReadToEnd()));
+            // The start reads the copy of its config file in the application data folder (both named
+            // after the running program): a folder of the test's own, with a config file on that database.
+            var dir = Path.Combine(Path.GetTempPath(), "epos-starttests");
+            Directory.CreateDirectory(Path.Combine(dir, AppHelper.APPNAME));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+            File.WriteAllText(Path.Combine(dir, AppHelper.APPNAME, Path.GetFileName(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)),
+                $"<configuration><connectionStrings><add name=\"{AppHelper.APPNAME_SHORT}.Properties.Settings.remoteConnectionString\" connectionString=\"{Server}epos_starttests\" /></connectionStrings>" +
+                "<appSettings><add key=\"cash_register\" value=\"1\" /></appSettings></configuration>");
+
+            var form = (FormMain)Program.CreateMainWindow(new[] { "restaurant" });
+            form.Show();
+            Application.DoEvents();
+            var floor = GuiVars.CurrentMainPanel;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // The messages and questions the clicks open are answered Yes.
+                timer.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = DialogResult.Yes; };
+                timer.Start();
+                floor.CallFunction(null, FnNumbers.Login, "1234");
+                floor.CallFunction(null, FnNumbers.Order_Add); // New Tab
+            }
+            Assert.True(DbVars.IsLoggedIn);
+            Assert.Same(floor, GuiVars.CurrentMainPanel);
+            Assert.Contains(form.statusStrip.Items.Cast<ToolStripItem>(), i => i.Visible && i.Text == "No licence set.");
+            form.ExitApp(true);
         }
 
         // ---- Multisite: the service window's handling of a received Service Bus message ----

@@ -111,6 +111,7 @@ namespace ePOS
 				DbVars.IsStartingAppInProgress = true;
 				if (!SelectConfigProfile(this))
 				{
+					DbVars.IsClosingAppInProgress = true;
 					this.Close();
 					return;
 				}
@@ -120,6 +121,7 @@ namespace ePOS
 				if (rr.IsNotOk())
 				{
 					MessageBox.Show(this, rr.GetText(), AppHelper.APPNAME_LONG, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					DbVars.IsClosingAppInProgress = true;
 					this.Close();
 					return;
 				}
@@ -136,6 +138,7 @@ namespace ePOS
 				// The back office opens for a signed-in user only.
 				if ((ArgsHelper.ApplicationMode == ArgsHelper.AppMode.admin || ArgsHelper.ApplicationMode == ArgsHelper.AppMode.config) && LoginPopup() != DialogResult.OK)
 				{
+					DbVars.IsClosingAppInProgress = true;
 					this.Close();
 					return;
 				}
@@ -147,6 +150,7 @@ namespace ePOS
 			catch (Exception ex)
 			{
 				ex.Ex(GetType());
+				DbVars.IsClosingAppInProgress = true;
 				this.Close();
 			}
 			finally
@@ -158,7 +162,7 @@ namespace ePOS
 		/// <summary>
 		/// Reads the config file, then takes the profile named on the command line, or lets the
 		/// user choose among the active profiles, or keeps the config file's own profile when there
-		/// are none. Returns false when no profile was chosen.
+		/// are none or the start is at log-on (startup). Returns false when no profile was chosen.
 		/// </summary>
 		public static bool SelectConfigProfile(Form owner)
 		{
@@ -177,7 +181,7 @@ namespace ePOS
 				AppHelper.CurrentCfgProfile = named;
 				return true;
 			}
-			if (cfgProfiles.IsNOE())
+			if (cfgProfiles.IsNOE() || ArgsHelper.IsModeExtra_Startup)
 				return true;
 
 			using (var form = new ConfigProfilesForm(new[] { AppHelper.CurrentCfgProfile }.Concat(cfgProfiles).ToList()))
@@ -192,8 +196,8 @@ namespace ePOS
 
 		/// <summary>
 		/// Connects to the profile's database: on success it becomes the current one, the POS
-		/// terminal of the profile is started, the caches are reloaded and its devices are opened.
-		/// Returns null on success.
+		/// terminal of the profile is started, the caches are reloaded, its licence is checked and
+		/// its devices are opened. Returns null on success.
 		/// </summary>
 		public RR SwitchDatabase(ConfigProfiles cfgProfile)
 		{
@@ -218,6 +222,8 @@ namespace ePOS
 				AppSetts.ReloadCache(null, AppSetts.PreCachedListVid, applyPreCache: true);
 				PriceLevels.ReloadCache(null, PriceLevels.PreCachedListVid, applyPreCache: true);
 				Currencies.ReloadCache(null, Currencies.PreCachedListVid, applyPreCache: true);
+				DbVars.CR_LicenseValidationRR = LicenseHelper.VerifyLicense(DbVars.cashregister.License_Base64, true,
+					Env.E.CompanyName, Env.E.CompanyTaxID, ClockHelper.Clock, DbVars.cashregister.nr, AppSetts.LicensePOS_SupportedVersion);
 				CultureHelper.Init(AppSetts.LanguageChangeCode, Currencies.DefaultSymbol);
 				Devices.DeviceManager.Inititalize(this);
 
@@ -316,12 +322,12 @@ namespace ePOS
 			}
 		}
 
-		/// <summary>Shows the database, user and clock; the open end of day is read again unless given.</summary>
+		/// <summary>Shows the database, user and clock, and the first failed check (connection, database version, end of day, then the cash-register licence); the open end of day is read again unless given.</summary>
 		public void RefreshCurrents(Eods eod = null)
 		{
 			try
 			{
-				RR rr = DbVars.ValidateCurrent(null, false, eod == null);
+				RR rr = DbVars.ValidateCurrent(null, false, eod == null) ?? DbVars.CR_LicenseValidationRR;
 				tsError.Text = rr.IsNotOk() ? rr.GetText() : null;
 				tsError.Visible = rr.IsNotOk();
 				tsDatabase.Text = DbVars.cfg != null ? $"'{DbVars.CurrentCfgSqlInstanceName}' : '{DbVars.CurrentCfgDbName}'" : string.Empty;
