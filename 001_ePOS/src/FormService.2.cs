@@ -364,7 +364,9 @@ namespace ePOS
                 timerClock.Start();
                 if (!DebugHelper.IsDebug) SupportHelper.MakeSoftwareBetterCheck();
 
-                if (ArgsHelper.IsModeExtra_Startup && !DebugHelper.IsDebug) this.WindowState = FormWindowState.Minimized;
+                // Minimized once shown: Mono's WinForms hangs when the window is minimized while it is
+                // first being shown (FormService_Resize's ShowInTaskbar re-creates its handle).
+                if (ArgsHelper.IsModeExtra_Startup && !DebugHelper.IsDebug) this.BeginInvoke((Action)(() => this.WindowState = FormWindowState.Minimized));
             }
             catch (Exception ex)
             {
