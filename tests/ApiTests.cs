@@ -133,7 +133,7 @@ namespace Tests
             AppSetts.OOApi_Enabled = true;
             foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
                 AppSetts.SetId(null, pl, PriceLevels.EatInId);
-            var posted = Call("PostOrder", new { ExternalId = "71", Items = new[] { new { MenuItemIdx = 1, ItemPlu = "1", Quantity = 1, ItemPrice = 2.5 } } }).Body;
+            var posted = Call("PostOrder", new { ExternalId = "71", Items = new[] { new { MenuItemIdx = 1, Quantity = 1, ItemPrice = 2.5 } } }).Body;
             Assert.True((bool)posted["Success"], posted.ToString());
             var id = (string)posted["OrderId"];
             Assert.Equal(id, (string)Call("GetOrderByExternalId?externalId=71", null).Body["Id"]);
