@@ -350,16 +350,13 @@ namespace ePOS
                     }
                 }
 
-                // A profile is chosen unless the app was started at startup with no profile name
-                // given.
-                if (!ArgsHelper.IsModeExtra_Startup || ArgsHelper.ApplicationConfigProfileName.IsNotNOE())
+                // The config file is read and a profile chosen (its own at startup with no profile
+                // name given).
+                if (!FormMain.SelectConfigProfile(this))
                 {
-                    if (!FormMain.SelectConfigProfile(this))
-                    {
-                        IsInitializationError = true;
-                        this.Close();
-                        return;
-                    }
+                    IsInitializationError = true;
+                    this.Close();
+                    return;
                 }
 
                 ReloadAll();
@@ -367,7 +364,9 @@ namespace ePOS
                 timerClock.Start();
                 if (!DebugHelper.IsDebug) SupportHelper.MakeSoftwareBetterCheck();
 
-                if (ArgsHelper.IsModeExtra_Startup && !DebugHelper.IsDebug) this.WindowState = FormWindowState.Minimized;
+                // Minimized once shown: Mono's WinForms hangs when the window is minimized while it is
+                // first being shown (FormService_Resize's ShowInTaskbar re-creates its handle).
+                if (ArgsHelper.IsModeExtra_Startup && !DebugHelper.IsDebug) this.BeginInvoke((Action)(() => this.WindowState = FormWindowState.Minimized));
             }
             catch (Exception ex)
             {
