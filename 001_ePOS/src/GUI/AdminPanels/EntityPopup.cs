@@ -83,6 +83,9 @@ namespace ePOS.GUI.AdminPanels
         this.ucContent.Bs.ListChanged += new ListChangedEventHandler(this.ucContent_Bs_ListChanged_OnlyFirstLoad);
       // Activation runs in the constructor; a failure is only recorded here because OnLoad is
       // where the form can close itself.
+      // The list loads on a pool thread and comes back through the content's handle, so the handle
+      // is made first: a list loaded before ShowDialog made it would be dropped.
+      _ = this.ucContent.Handle;
       this.ActivationFailure = !this.ucContent.PreActivate() || !this.ucContent.Activate();
     }
 
