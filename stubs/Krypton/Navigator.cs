@@ -392,11 +392,11 @@ namespace Krypton.Navigator
             button.Text = MapText(page, stack ? Stack.StackMapText : Bar.BarMapText);
             button.Image = (stack ? Stack.StackMapImage : Bar.BarMapImage) == MapKryptonPageImage.None ? null : page.ImageSmall;
             Color back = triples.Select(t => t.Back.Color1).FirstOrDefault(c => !c.IsEmpty);
-            if (back.IsEmpty) button.ResetBackColor(); else button.BackColor = back;
+            button.BackColor = back.IsEmpty ? SystemColors.Control : back; // not the parent's, which may be dark
             Font font = triples.Select(t => t.Content.ShortText.Font).FirstOrDefault(f => f != null);
             if (font == null) button.ResetFont(); else button.Font = font;
             Color fore = triples.Select(t => t.Content.ShortText.Color1).FirstOrDefault(c => !c.IsEmpty);
-            if (fore.IsEmpty) button.ResetForeColor(); else button.ForeColor = fore;
+            button.ForeColor = fore.IsEmpty ? SystemColors.ControlText : fore;
         }
 
         /// <summary>
