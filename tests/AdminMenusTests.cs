@@ -155,17 +155,17 @@ namespace Tests
             Assert.Single(cell.Controls);
         }
 
-        /// <summary>Runs a category button of the menu form; the category form it opens is filled and its OK pressed.</summary>
-        static void CategoryButton(Form menuForm, string handler, Action<Form> fill)
+        /// <summary>Runs a category button of the menu form; the category in the edit form it opens is changed and SAVE pressed.</summary>
+        static void CategoryButton(Form menuForm, string handler, Action<MenuCategories> fill)
         {
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    var catForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MenuCategoryForm" && f.Visible);
+                    var catForm = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "EntityEditForm`1" && f.Visible);
                     if (catForm == null) return;
                     timer.Stop();
-                    try { fill(catForm); }
+                    try { fill((MenuCategories)catForm.Controls.OfType<PropertyGrid>().Single().SelectedObject); }
                     finally { ((Button)catForm.AcceptButton).PerformClick(); }
                 };
                 timer.Start();
@@ -185,19 +185,19 @@ namespace Tests
             // The menu is not stored yet: the new category stores it first, then itself.
             CategoryButton(form, "btnNewCategory_Click", f =>
             {
-                ((TextBox)Get(f, "tbName")).Text = "Starters";
-                ((NumericUpDown)Get(f, "nudRows")).Value = 2;
-                ((NumericUpDown)Get(f, "nudColumns")).Value = 3;
-                ((CheckBox)Get(f, "cbVisible")).Checked = true;
+                f.name = "Starters";
+                f.rows = 2;
+                f.columns = 3;
+                f.isvisible = true;
             });
             var cat = Menus.Get(null, menu.id, "*").menucats.Single();
             Assert.Equal(new object[] { "Starters", 2, 3, 1, true }, new object[] { cat.name, cat.rows, cat.columns, cat.pages, cat.isvisible });
 
             CategoryButton(form, "btnEditCategory_Click", f =>
             {
-                ((TextBox)Get(f, "tbName")).Text = "Mains";
-                ((NumericUpDown)Get(f, "nudPages")).Value = 2;
-                ((NumericUpDown)Get(f, "nudOrder")).Value = 5;
+                f.name = "Mains";
+                f.pages = 2;
+                f.displayweight = 5;
             });
             // SAVE now updates the stored menu (no second one) and keeps the category as edited.
             Assert.True((bool)Click(form, "Save"));

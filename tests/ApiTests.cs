@@ -114,7 +114,7 @@ namespace Tests
             Assert.Null((string)wrong["Token"]);
         }
 
-        /// <summary>Login (a Task operation) answers its result, and so does Hello.</summary>
+        /// <summary>Login (a Task operation) answers its result, and so does Hello; PostOrder answers its own refusal.</summary>
         [Fact]
         public void TaskOperationsAnswerTheirResult()
         {
@@ -122,6 +122,7 @@ namespace Tests
             Assert.Equal("Admin", (string)login["UserName"]);
             Assert.True((bool)login["CanWrite"]);
             Assert.Equal("connected", (string)Call("Hello", null).Body["db_connection_status"]);
+            Assert.Equal("Online Order API disabled", (string)Call("PostOrder", new { DeviceApiOrderId = "1", Items = new[] { new { } } }).Body["ErrorDescription"]);
             Assert.Equal(HttpStatusCode.InternalServerError, Call("GetOrderByExternalId?externalId=x", null).Code);
             Assert.Equal("\"up\"", Call("Up", null).Body.ToString());
         }
@@ -130,7 +131,7 @@ namespace Tests
         [Fact]
         public void PostedOrderIsFoundByItsExternalId()
         {
-            AppSetts.OOApi_Enabled = true;
+            AppSetts.OOApi_Enabled = true; // off again at the end, as the other tests find it
             foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
                 AppSetts.SetId(null, pl, PriceLevels.EatInId);
             var posted = Call("PostOrder", new { ExternalId = "71", Items = new[] { new { MenuItemIdx = 1, Quantity = 1, ItemPrice = 2.5 } } }).Body;
@@ -138,6 +139,7 @@ namespace Tests
             var id = (string)posted["OrderId"];
             Assert.Equal(id, (string)Call("GetOrderByExternalId?externalId=71", null).Body["Id"]);
             Assert.Equal(new[] { id }, Call("GetOrdersByX", new { Orders = new[] { new { ExternalId = 71 } } }).Body["Orders"].Select(o => (string)o["Id"]));
+            AppSetts.OOApi_Enabled = false;
         }
 
         [Fact]

@@ -175,16 +175,12 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
         }
 
         /// <summary>
-        /// Shows the category in MenuCategoryForm and stores it on OK; false when cancelled or refused.
+        /// Shows the category in the plain edit form, which stores it; false when cancelled or refused.
         /// </summary>
         bool EditCategory(MenuCategories menuCat)
         {
-            if (GUIsHelper.ShowDialogFormMainAndDispose(new MenuCategoryForm(menuCat), this) != DialogResult.OK)
-                return false;
-            var rr = menuCat.SaveOrUpdate();
-            if (rr.IsNotOk())
-                MessageBox.Show("Error: cannot save '" + menuCat.name + "'\n\n" + rr.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return rr.IsOk();
+            var mode = menuCat.id == Guid.Empty ? GlobalUserControl.FormMode.NEW : GlobalUserControl.FormMode.EDIT;
+            return GUIsHelper.ShowDialogFormMainAndDispose(new EntityEditForm<MenuCategories>(mode, menuCat, null), this) == DialogResult.OK;
         }
 
         /// <summary>
@@ -206,46 +202,5 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 
         bool Store() => IsSuccess = Uc != null ? Uc.ApplyEditForm(null, Mode, MenuEnt)
             : (Mode.IsFormModeEdit() ? MenuEnt.Update() : MenuEnt.Save()).IsOk();
-    }
-
-    /// <summary>
-    /// Edit form of a menu category with the fields its tab is drawn from: name, rows and columns
-    /// of the button grid, pages, order among the tabs and whether it shows; OK writes them into
-    /// the category (the caller stores it).
-    /// </summary>
-    internal class MenuCategoryForm : Forms.DialogForm
-    {
-        readonly TextBox tbName;
-        readonly NumericUpDown nudRows, nudColumns, nudPages, nudOrder;
-        readonly CheckBox cbVisible;
-
-        public MenuCategoryForm(MenuCategories menuCat) : base(MenuCategories.ClassName, new Size(420, 380))
-        {
-            var table = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            T Row<T>(string caption, T ctrl) where T : Control
-            {
-                table.Controls.Add(new Label() { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-                ctrl.Dock = DockStyle.Fill;
-                table.Controls.Add(ctrl);
-                return ctrl;
-            }
-            NumericUpDown Number(string name, int min, int value) => new NumericUpDown() { Name = name, Minimum = min, Maximum = 9999, Value = Math.Max(min, value) };
-            tbName = Row("Name", new TextBox() { Name = "tbName", Text = menuCat.name });
-            nudRows = Row("Rows", Number("nudRows", 1, menuCat.rows));
-            nudColumns = Row("Columns", Number("nudColumns", 1, menuCat.columns));
-            nudPages = Row("Pages", Number("nudPages", 1, menuCat.pages));
-            nudOrder = Row("Order", Number("nudOrder", 0, menuCat.displayweight));
-            cbVisible = Row("Visible", new CheckBox() { Name = "cbVisible", Checked = menuCat.isvisible });
-            AcceptButton = AddOkCancel("&OK", (s, e) =>
-            {
-                menuCat.name = tbName.Text;
-                menuCat.rows = (int)nudRows.Value;
-                menuCat.columns = (int)nudColumns.Value;
-                menuCat.pages = (int)nudPages.Value;
-                menuCat.displayweight = (int)nudOrder.Value;
-                menuCat.isvisible = cbVisible.Checked;
-                DialogResult = DialogResult.OK;
-            }, table);
-        }
     }
 }
