@@ -44,6 +44,9 @@ namespace Tests
         [Fact]
         public void Terminal_start_without_a_licence_keeps_the_order_screen_shut()
         {
+            // The program never runs a service window beside the terminal: the message tests' window, not
+            // activated, would close the terminal's database at its ten-second reload, so that is stopped.
+            if (Service.IsValueCreated) ((System.Windows.Forms.Timer)typeof(FormService).GetField("timerReloadAll", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Service.Value)).Stop();
             const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
             using (var conn = new NpgsqlConnection(Server + "postgres"))
             {
