@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using ePOS.Api.Cors;
 using ePOS.Api.Json;
+using GUIs.Common.Restaurant;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using StandardDataDb;
@@ -140,6 +141,44 @@ namespace Tests
             Assert.Equal(id, (string)Call("GetOrderByExternalId?externalId=71", null).Body["Id"]);
             Assert.Equal(new[] { id }, Call("GetOrdersByX", new { Orders = new[] { new { ExternalId = 71 } } }).Body["Orders"].Select(o => (string)o["Id"]));
             AppSetts.OOApi_Enabled = false;
+        }
+
+        /// <summary>
+        /// An order posted with an ExternalId is taken as acknowledged: the floor lists it without !NOT-ACK!, the
+        /// terminal opens and settles it, and the service's automatic end of day settles another one.
+        /// </summary>
+        [Fact]
+        public void PostedOrdersAreOpenedOnTheTerminalAndSettledByTheAutomaticEndOfDay()
+        {
+            AppSetts.OOApi_Enabled = true; // off again at the end, as the other tests find it
+            foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
+                AppSetts.SetId(null, pl, PriceLevels.EatInId);
+            Sql("UPDATE apiauths SET orgintype = 60"); // the connection's origin: Online Order (back to POS at the end)
+            var soup = new Articles { name = "Soup", isactive = true };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession()) { s.Save(soup); s.Flush(); }
+            Guid Post(string externalId) => Guid.Parse((string)Call("PostOrder", new { ExternalId = externalId, Items = new[] { new { MenuItemIdx = 1, MenuItemId = soup.id, Quantity = 1, ItemPrice = 2.5 } } }).Body["OrderId"]);
+            var posted = Receipts.Get(null, Post("81"), "*");
+            var tab = new TabCtrl(false, null);
+            TableCtrl.SetButtonTextAndColors(tab, null, posted);
+            Assert.DoesNotContain("!NOT-ACK!", tab.Values.ExtraText);
+
+            // The terminal (signed in as Admin) opens it by its tab and settles it in cash.
+            Assert.True(DbLogin.Login("1234", null, CashRegisters.GetByNrPOSorKDS(null, 1), null).IsOk());
+            var opened = DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, posted.id, null, true, false, Receipts.ReceiptType.Purchase, null);
+            Assert.False(opened.IsError, opened.Text);
+            var cash = Payments.GetOrCachedById(null, Payments.CashId, "*");
+            Assert.False(DbSettle.AddEditPayment(null, false, opened.Entity.Single(), FnNumbers.Payment_Add, cash, null, 2.5m, null, null, null, null, null).IsNotOk());
+            Assert.False(DbSettle.FinalizeReceipt(null, false, opened.Entity.Single(), DbVars.cashregister, DbVars.CurrentClockin, DbVars.session, ClockHelper.ClockSqlUTC, true).IsNotOk());
+            Assert.True(Receipts.Get(null, posted.id).IsFinishedStatus);
+
+            // The service's automatic end of day (FormService.runTimerAutoEod, with the settle-open-orders-to setting) settles the other.
+            var left = Post("82");
+            AppSetts.SetId(null, "eodautosettleopentoid", cash);
+            var settled = DbLogin.EodSettlePendingTo(null, AppSetts.EodAutoSettleOpenTo, DbVars.session, DbVars.CurrentClockin, false, out _);
+            Assert.True(Receipts.Get(null, left).IsFinishedStatus, settled?.Text);
+            Assert.DoesNotContain("active orders", DbLogin.EodClose(null, DbVars.session, DbVars.CurrentClockin, autoCashupCheckout: AppSetts.EodAutoCashupCheckout, autoCashupCount: AppSetts.EodAutoCashupCount).Text);
+            AppSetts.OOApi_Enabled = false;
+            Sql("UPDATE apiauths SET orgintype = 0");
         }
 
         [Fact]

@@ -204,10 +204,12 @@ namespace ePOS.Api
         var orderNew = new Receipts(dbScope, ReceiptType.Purchase, priceLevel, session, clockin, null, true, DbVars.CRNR);
         dbReceipt = orderNew;
         // The origin is the caller's origin type; the ExternalId is stored as the receipt's origin
-        // id, where GetOrderByExternalId and GetOrdersByX look it up.
+        // id, where GetOrderByExternalId and GetOrdersByX look it up. The order is taken as it is
+        // posted, so it is stored acknowledged and the terminal may open it.
         dbReceipt.statusEnum = ReceiptStatus.Pending;
         dbReceipt.orgintypeEnum = endpOrgintypeEnum;
         dbReceipt.orginid = StrHelper.TryParseNullAs<int>(orderApi.ExternalId, int.TryParse);
+        dbReceipt.orginstatusEnum = ReceiptOrginStatus.Acknowledged;
         _ = await dbReceipt.SaveAsync(dbScope);
         OnApiLog(string.Format("In: {0}: {1}", RRHelper.GetText(rrApiAuth), dbReceipt == null ? "dbReceipt is null" : dbReceipt.ToString()), false, null);
 
