@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -194,6 +195,35 @@ namespace Tests
             Assert.True(dev.Save().IsOk());
             Click(uc, "btnClearAllDevices_Click");
             Assert.Null(DevConfs.Get(null, dev.id));
+        }
+
+        /// <summary>Wipe Out removes the day's voided and deleted orders with their items and payments.</summary>
+        [Fact]
+        public void Wipe_out_leaves_no_item_or_payment_of_a_wiped_order()
+        {
+            Assert.Null(SignedIn.Value);
+            Assert.False(DbLogin.ClockIn(null, null, null).IsNotOk());
+            Receipts NewOrder() => DbRestaurant.ActivateReceipts(null, DbVars.CurrentClockin, DbVars.session, null, null, null, false, true, Receipts.ReceiptType.Purchase, PriceLevels.GetCachedOrGet(null, PriceLevels.EatInId)).Entity.Single();
+            var tea = new Articles { name = "Tea", isactive = true };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession()) { s.Save(tea); s.Flush(); }
+            var voided = NewOrder();
+            Assert.False(DbOrder.ArticlePurchaseOrRefund(null, voided, voided.pricelvl, DbVars.session, null, tea, null, null, 2m, 1, 0, null, AppSetts.Receipt_GroupByMode, null, false, null, null, 0, false, false, true).IsNotOk());
+            Assert.False(DbSettle.AddEditPayment(null, false, voided, FnNumbers.Payment_Add, Payments.GetOrCachedById(null, Payments.CashId, "*"), null, 2m, null, null, null, null, null).IsNotOk());
+            Assert.False(DbOrder.VoidReceipt(null, voided).IsNotOk());
+            var deleted = NewOrder();
+            DbRestaurant.DeactivateReceipts(null, new List<Receipts> { deleted }, true, new List<Receipts> { deleted }, DbVars.user);
+            Assert.Equal(Receipts.ReceiptStatus.Deleted, Receipts.Get(null, deleted.id).statusEnum);
+
+            var uc = Screen("SupportMgmtUC.WipeOutUC");
+            Click(uc, "btnWipeOut_Click");
+            for (int i = 0; i < 100 && !((Control)Get(uc, "tbResult")).Text.Contains("Wipe Out done"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.All(new[] { voided, deleted }, r => Assert.Null(Receipts.Get(null, r.id)));
+            using (var conn = new NpgsqlConnection(Cs))
+            {
+                conn.Open();
+                foreach (var table in new[] { "ritems", "rpayments" })
+                    Assert.Equal(0L, new NpgsqlCommand($"SELECT count(*) FROM {table} t WHERE NOT EXISTS (SELECT 1 FROM receipts r WHERE r.id = t.receiptid)", conn).ExecuteScalar());
+            }
         }
 
         [Fact]
