@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 {
     /// <summary>
-    /// Modifier actions editor (opened in a popup by ModifTemplatesUC): lists, adds, edits and
-    /// deletes through the base control; the grid and buttons are built by EntityGridLayout, the
-    /// edit form is EntityEditForm.
+    /// Modifier actions editor (opened in a popup by ModifTemplatesUC's Actions Edit, and to pick
+    /// an item's action in ModifTemplateForm): lists, adds, edits and deletes through the base
+    /// control; the grid and buttons are built by EntityGridLayout, the edit form is EntityEditForm.
     /// </summary>
     internal class ModifActionsUC : EntityUserControl<ModifActions>
     {
@@ -19,7 +19,15 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
 
         public override string SecProfileAppSettsName => "secpro_bo_items";
 
-        public override bool Activate() => TemplateBeginReloadEnd(false);
+        /// <summary>
+        /// The popup of Actions Edit, the only place where modifier actions are managed, hides the
+        /// crud buttons; they are shown again here.
+        /// </summary>
+        public override bool Activate()
+        {
+            CrudButtons.Visible = true;
+            return TemplateBeginReloadEnd(false);
+        }
         public override bool Reload() => TemplateBeginReloadEnd(true);
 
         protected override bool TemplateReloadMainlist(bool forceReload)
