@@ -10,14 +10,14 @@ namespace ePOS.GUI.Controls.Settings
 {
     /// <summary>
     /// A settings page for SettingsForm: one row per app setting with its editor (a check box for
-    /// a flag, a text box for text or a number, a list for a security profile), filled from the
-    /// cached settings. SaveSettings writes back through AppSetts the rows whose value changed,
-    /// for the page's cash register or store-wide when it has none. Pages with their own layout
-    /// override SaveSettings.
+    /// a flag, a text box for text or a number, a list for a security profile or an order state),
+    /// filled from the cached settings. SaveSettings writes back through AppSetts the rows whose
+    /// value changed, for the page's cash register or store-wide when it has none. Pages with their
+    /// own layout override SaveSettings.
     /// </summary>
     internal class SettingsPage : UserControl
     {
-        public enum SettKind { Bool, Str, Int, Decimal, SecProfile }
+        public enum SettKind { Bool, Str, Int, Decimal, SecProfile, OrderState }
 
         public class Sett
         {
@@ -31,6 +31,7 @@ namespace ePOS.GUI.Controls.Settings
         protected static Sett I(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Int };
         protected static Sett D(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Decimal };
         protected static Sett P(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.SecProfile };
+        protected static Sett O(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.OrderState };
 
         private readonly CashRegisters cashRegister;
         private readonly List<(Sett Sett, Control Editor, string Loaded)> rows = new List<(Sett, Control, string)>();
@@ -54,6 +55,7 @@ namespace ePOS.GUI.Controls.Settings
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 
             var profiles = setts.Any(x => x.Kind == SettKind.SecProfile) ? SecProfiles.List(null) : null;
+            var orderStates = setts.Any(x => x.Kind == SettKind.OrderState) ? OrderStates.List(null, true) : null;
 
             foreach (var sett in setts)
             {
@@ -64,13 +66,15 @@ namespace ePOS.GUI.Controls.Settings
                         editor = new CheckBox { AutoSize = true, Checked = AppSetts.GetCachedBool(sett.Name, false, cashRegister) };
                         break;
                     case SettKind.SecProfile:
-                        var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", Anchor = AnchorStyles.Left | AnchorStyles.Right };
-                        // The first entry (no profile) clears the setting.
+                    case SettKind.OrderState:
+                        var combo = new ComboBox { Name = sett.Name, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", Anchor = AnchorStyles.Left | AnchorStyles.Right };
+                        // The first entry (no profile or state) clears the setting.
                         combo.Items.Add("");
-                        foreach (var profile in profiles ?? new List<SecProfiles>())
-                            combo.Items.Add(profile);
-                        var current = AppSetts.GetCachedSecProfile(sett.Name, cashRegister);
-                        combo.SelectedIndex = Math.Max(0, combo.Items.IndexOf((object)profiles?.FirstOrDefault(x => x.id.Equals(current?.id)) ?? ""));
+                        var choices = (sett.Kind == SettKind.SecProfile ? (IEnumerable<RawBaseEntity>)profiles : orderStates) ?? new List<RawBaseEntity>();
+                        foreach (var choice in choices)
+                            combo.Items.Add(choice);
+                        var currentId = sett.Kind == SettKind.SecProfile ? AppSetts.GetCachedSecProfile(sett.Name, cashRegister)?.id : AppSetts.GetCachedId(sett.Name, default, cashRegister);
+                        combo.SelectedIndex = Math.Max(0, combo.Items.IndexOf((object)choices.FirstOrDefault(x => x.id.Equals(currentId)) ?? ""));
                         editor = combo;
                         break;
                     default:
@@ -110,7 +114,7 @@ namespace ePOS.GUI.Controls.Settings
             if (editor is CheckBox check)
                 return check.Checked.ToString();
             if (editor is ComboBox combo)
-                return (combo.SelectedItem as SecProfiles)?.id.ToString();
+                return (combo.SelectedItem as RawBaseEntity)?.id.ToString();
             return editor.Text;
         }
 
@@ -136,6 +140,9 @@ namespace ePOS.GUI.Controls.Settings
                         break;
                     case SettKind.SecProfile:
                         AppSetts.SetSecProfile(null, row.Sett.Name, ((ComboBox)row.Editor).SelectedItem as SecProfiles, cashRegister);
+                        break;
+                    case SettKind.OrderState:
+                        AppSetts.SetId(null, row.Sett.Name, ((ComboBox)row.Editor).SelectedItem as OrderStates, cashRegister);
                         break;
                     default:
                         AppSetts.SetStr(null, row.Sett.Name, string.IsNullOrEmpty(text) ? null : text, cashRegister);
