@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GUIs.Manager;
+using NHibernate.Linq;
 using Npgsql;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -209,6 +210,56 @@ namespace Tests
             Assert.Equal(Articles.ArticleType.KitchenNote, note.ReGet()?.typeEnum);
             Assert.True(uc.Reload());
             Assert.Contains(Listed<Articles>(uc), a => a.id == note.id);
+        }
+
+        [Fact]
+        public void Transactions_advanced_search_shows_its_pickers_and_filters_the_list_by_price_level()
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            Receipts eatIn, takeaway;
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var ses = new Sessions { user = s.Query<Users>().First(), cashregister = s.Query<CashRegisters>().First() };
+                var eod = new Eods { nr = 1, started = DateTime.UtcNow.AddHours(-1) };
+                var clockin = new Clockins { user = ses.user, eod = eod, started = DateTime.UtcNow.AddHours(-1) };
+                Receipts Sale(string priceLevel) => new Receipts { status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddMinutes(-5),
+                    session = ses, createsession = ses, clockin = clockin, pricelvl = s.Query<PriceLevels>().Single(p => p.name == priceLevel) };
+                eatIn = Sale("Eat In");
+                takeaway = Sale("Takeaway");
+                foreach (var o in new object[] { ses, eod, clockin, eatIn, takeaway }) s.Save(o);
+                tx.Commit();
+            }
+
+            var uc = (BaseUserControl)Activator.CreateInstance(EPos.GetType("ePOS.GUI.AdminPanels.ReportsMgmtUC.ReceiptsUC", true), true);
+            new Form { Width = 1024, Height = 768, Controls = { uc } }.Show();
+            T Field<T>(string name) => (T)uc.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
+            void Listing(bool started) { Assert.True(started); for (int i = 0; i < 200 && !uc.Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); } }
+            Listing(uc.Activate());
+            Assert.Subset(new HashSet<Guid>(Listed<Receipts>(uc).Select(r => r.id)), new HashSet<Guid> { eatIn.id, takeaway.id });
+
+            Field<CheckBox>("bAdvancedSearch").Checked = true;
+            Assert.True(Field<Control>("pAdvancedSearch").Height > 0);
+            Field<Control>("cbPriceLevel").Tag = takeaway.pricelvl;
+            Listing(uc.Reload());
+            Assert.Equal(new[] { takeaway.id }, Listed<Receipts>(uc).Select(r => r.id));
+        }
+
+        [Fact]
+        public void Payments_new_stores_and_lists_the_currency_picked_in_its_form()
+        {
+            var uc = Screen("PaymentsMgmtUC.PaymentsUC");
+            var pound = new Currencies { name = "Pound", code = "GBP", symbol = "£", unit = "pound", fraction = "penny", rate = 0.9m };
+            Assert.True(pound.Save().IsOk());
+            var added = Press<Payments>(uc, "AddButton_Click", Guid.Empty, p =>
+            {
+                p.name = "Pound Cash";
+                foreach (var combo in Application.OpenForms.OfType<Form>().Last(f => f.Controls.OfType<PropertyGrid>().Any()).Controls.OfType<ComboBox>())
+                    combo.SelectedItem = combo.Items.Cast<Currencies>().Single(c => c.id == pound.id);
+            });
+            Assert.Equal(pound.id, added.ReGet().CurrencyId);
+            Assert.True(uc.Reload());
+            Assert.Equal("Pound GBP (£)", Listed<Payments>(uc).Single(p => p.id == added.id).CurrencyNameWithSymbol);
         }
     }
 }
