@@ -46,7 +46,7 @@ namespace Tests
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         const string Ns = "ePOS.GUI.AdminPanels.";
 
-        static object Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
             for (var t = o.GetType(); t != null; t = t.BaseType)
             {
@@ -56,7 +56,7 @@ namespace Tests
             throw new MissingMethodException(name);
         }
 
-        static object Get(object o, string name)
+        internal static object Get(object o, string name)
         {
             for (var t = o.GetType(); t != null; t = t.BaseType)
             {

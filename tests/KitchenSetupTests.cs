@@ -16,6 +16,7 @@ using StandardDataDb.Entities;
 using StandardDataDb.Provider;
 using StandardUtilities;
 using Xunit;
+using static Tests.AdminMenusTests;
 
 namespace Tests
 {
@@ -28,7 +29,6 @@ namespace Tests
     {
         const string Server = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
         const string Cs = Server + "epos_kitchensetuptests";
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly Assembly EPos = Assembly.Load("ePOS");
 
         static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
@@ -51,28 +51,6 @@ namespace Tests
             var clockIn = DbLogin.ClockIn(null, null, null);
             return clockIn.IsNotOk() ? clockIn.Text : null;
         });
-
-        static object Call(object o, string name, params object[] args)
-        {
-            for (var t = o.GetType(); t != null; t = t.BaseType)
-            {
-                var m = t.GetMethods(All | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m != null) return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(name);
-        }
-
-        static object Get(object o, string name)
-        {
-            for (var t = o.GetType(); t != null; t = t.BaseType)
-            {
-                var p = t.GetProperty(name, All | BindingFlags.DeclaredOnly);
-                if (p != null) return p.GetValue(o);
-                var f = t.GetField(name, All | BindingFlags.DeclaredOnly);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingMemberException(name);
-        }
 
         /// <summary>The back-office screen, shown in a window and activated (which lists its rows).</summary>
         static Control Screen(string name)
