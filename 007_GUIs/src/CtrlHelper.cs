@@ -275,13 +275,14 @@ namespace GUIs
         }
 
         /// <summary>
-        /// Fills the combo box with the values of the enum.
+        /// Fills the combo box with the values of the enum, shown by name; SelectedValue is the
+        /// value's number, as the callers set and read it.
         /// </summary>
         public static void SetEnums<T>(this ComboBox comboBox) where T : struct
         {
-            comboBox.Items.Clear();
-            foreach (var value in Enum.GetValues(typeof(T)))
-                comboBox.Items.Add(value);
+            comboBox.DisplayMember = "Key";
+            comboBox.ValueMember = "Value";
+            comboBox.DataSource = Enum.GetValues(typeof(T)).Cast<object>().Select(v => new KeyValuePair<string, int>(v.ToString(), Convert.ToInt32(v))).ToList();
         }
 
         /// <summary>
