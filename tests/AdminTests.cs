@@ -246,6 +246,34 @@ namespace Tests
         }
 
         [Fact]
+        public void Clockins_type_filter_lists_only_the_type_chosen_in_its_list()
+        {
+            Assert.True(SignedIn.Value == null, SignedIn.Value);
+            Clockins worked, rested;
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var eod = new Eods { nr = 1, started = DateTime.UtcNow.AddHours(-1) };
+                worked = new Clockins { user = s.Query<Users>().First(), eod = eod, started = DateTime.UtcNow.AddMinutes(-2) };
+                rested = new Clockins { user = worked.user, eod = eod, started = DateTime.UtcNow.AddMinutes(-1), typeEnum = Clockins.ClockinType.Break };
+                foreach (var o in new object[] { eod, worked, rested }) s.Save(o);
+                tx.Commit();
+            }
+
+            var uc = (BaseUserControl)Activator.CreateInstance(EPos.GetType("ePOS.GUI.AdminPanels.ReportsMgmtUC.ClockinsUC", true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { true }, null);
+            new Form { Width = 1024, Height = 768, Controls = { uc } }.Show();
+            T Field<T>(string name) => (T)uc.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
+            void Listing(bool started) { Assert.True(started); for (int i = 0; i < 200 && !uc.Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); } }
+            Listing(uc.Activate());
+            Field<CheckBox>("bType").Checked = true;
+            Field<ComboBox>("cbType").SelectedIndex = 1; // Break, as picked in the list
+            Listing(uc.Reload());
+            var listed = Listed<Clockins>(uc).Select(c => c.id).ToList();
+            Assert.Contains(rested.id, listed);
+            Assert.DoesNotContain(worked.id, listed);
+        }
+
+        [Fact]
         public void Payments_new_stores_and_lists_the_currency_picked_in_its_form()
         {
             var uc = Screen("PaymentsMgmtUC.PaymentsUC");
