@@ -43,7 +43,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             AcceptButton = AddOkCancel("&SAVE", (s, e) => Save(), menuTab, catBar, pgMenu);
         }
 
-        static Button NewButton(string name, string text, EventHandler click)
+        internal static Button NewButton(string name, string text, EventHandler click)
         {
             var btn = new Button() { Name = name, Text = text, Size = new Size(160, 48) };
             btn.Click += click;

@@ -40,23 +40,16 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             grid.Dock = DockStyle.Left;
             grid.Width = 400;
             var bar = new FlowLayoutPanel { Name = "catBar", Dock = DockStyle.Top, Height = 56 };
-            bar.Controls.Add(NewButton("btnNewCategory", "New Category", (s, e) => Run(NewCategory)));
-            bar.Controls.Add(NewButton("btnNewItem", "New Item", (s, e) => Run(NewItem)));
-            bar.Controls.Add(NewButton("btnNewAction", "New Action", (s, e) => Run(NewAction)));
-            bar.Controls.Add(NewButton("btnEdit", "Edit", (s, e) => Run(EditSelected)));
-            bar.Controls.Add(NewButton("btnDelete", "Delete", (s, e) => Run(DeleteSelected)));
+            bar.Controls.Add(MenuForm.NewButton("btnNewCategory", "New Category", (s, e) => Run(NewCategory)));
+            bar.Controls.Add(MenuForm.NewButton("btnNewItem", "New Item", (s, e) => Run(NewItem)));
+            bar.Controls.Add(MenuForm.NewButton("btnNewAction", "New Action", (s, e) => Run(NewAction)));
+            bar.Controls.Add(MenuForm.NewButton("btnEdit", "Edit", (s, e) => Run(EditSelected)));
+            bar.Controls.Add(MenuForm.NewButton("btnDelete", "Delete", (s, e) => Run(DeleteSelected)));
             Controls.Add(bar);
             bar.BringToFront();
             Controls.Add(tvCats);
             tvCats.BringToFront();
             ReloadTree();
-        }
-
-        static Button NewButton(string name, string text, EventHandler click)
-        {
-            var btn = new Button() { Name = name, Text = text, Size = new Size(156, 48) };
-            btn.Click += click;
-            return btn;
         }
 
         /// <summary>
