@@ -67,7 +67,9 @@ namespace Tests
         /// Presses the screen's button (its click handler); each modal form that opens is handed
         /// once to answer, from that form's own loop, which closes it. Message boxes are answered Yes.
         /// </summary>
-        static void Press(Control uc, string handler, Action<Form> answer)
+        static void Press(Control uc, string handler, Action<Form> answer) => Press(() => Call(uc, handler, uc, EventArgs.Empty), answer);
+
+        static void Press(Action press, Action<Form> answer)
         {
             var answered = new HashSet<Form>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
@@ -81,7 +83,7 @@ namespace Tests
                     modal.BeginInvoke(new Action(() => answer(modal)));
                 };
                 timer.Start();
-                Call(uc, handler, uc, EventArgs.Empty);
+                press();
             }
         }
 
@@ -254,6 +256,38 @@ namespace Tests
             Call(popup, "GetCheckedItems");
             var receipt = Order(pizza, (IList<(ModifItemActs, decimal?)>)Get(popup, "ResultModifItemActs"));
             Assert.Equal(1m, Receipts.Get(null, receipt.id, "ritems").ritems.Single(i => i.articlename == "Extra Cheese").total_brutto);
+        }
+
+        [Fact]
+        public void A_modifier_category_of_max_2_refuses_three_ticked_items_on_ok_and_two_ring_up()
+        {
+            var toppings = new ModifCategories { name = "Toppings", maxselected = 2 };
+            var template = new ModifTemplates { name = "Salad extras", modifcats = { toppings } };
+            toppings.modiftemplate = template;
+            foreach (var name in new[] { "Olives", "Onion", "Feta" })
+                toppings.modifitems.Add(new ModifItems(true) { article = Article(name, 1m), modifcat = toppings, usearticlename = true });
+            Assert.True(template.Save(null).IsOk());
+
+            // Shown as the order screen shows it (OrderUC.HandleArticleModifiers_RAW); the refusal's message is closed.
+            var popup = (Form)Activator.CreateInstance(EPos.GetType("ePOS.GUI.Forms.ModifierForm", true), template);
+            string refusal = null;
+            var openAfterRefusal = false;
+            Press(() => popup.ShowDialog(), form =>
+            {
+                if (form is GUIs.Common.Popup.MsgForm) { refusal = form.Controls["lText"].Text; Accept(form); return; }
+                var items = form.Controls.OfType<CheckedListBox>().Single();
+                var ok = form.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK");
+                for (var i = 0; i < 3; i++) items.SetItemChecked(i, true);
+                ok.PerformClick();
+                openAfterRefusal = form.Visible && !(bool)Get(form, "IsSuccess");
+                items.SetItemChecked(2, false);
+                ok.PerformClick();
+            });
+            Assert.Equal("Toppings: select at most 2", refusal);
+            Assert.True(openAfterRefusal);
+            Assert.True((bool)Get(popup, "IsSuccess"));
+            var receipt = Order(Article("Salad", 6m), (IList<(ModifItemActs, decimal?)>)Get(popup, "ResultModifItemActs"));
+            Assert.Equal(3, Receipts.Get(null, receipt.id, "ritems").ritems.Count);
         }
     }
 }

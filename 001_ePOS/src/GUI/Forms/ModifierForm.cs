@@ -86,6 +86,16 @@ namespace ePOS.GUI.Forms
 		private void Ok()
 		{
 			GetCheckedItems();
+			// A category takes from its minselected to its maxselected items (a max of 0: no limit).
+			foreach (var cat in modifTemplate.modifcats.Where(c => c.IsInit()).OrderBy(c => c.displayweight))
+			{
+				var count = ResultModifItemActs.Count(r => r.Item1.ModifCatId == cat.id);
+				if (count < cat.minselected || cat.maxselected > 0 && count > cat.maxselected)
+				{
+					MsgForm.ShowPopup(cat.name + ": select " + (count < cat.minselected ? "at least " + cat.minselected : "at most " + cat.maxselected), true);
+					return;
+				}
+			}
 			var outOfStock = ResultModifItemActs.Select(r => r.Item1).Where(IsOutOfStock).ToList();
 			if (outOfStock.Count > 0)
 			{
