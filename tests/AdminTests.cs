@@ -274,6 +274,17 @@ namespace Tests
         }
 
         [Fact]
+        public void User_sessions_listed_before_the_screen_has_a_handle_shows_enabled_with_its_rows()
+        {
+            var uc = Screen("ReportsMgmtUC.UserSessionsUC"); // lists on a pool thread while the screen has no handle
+            System.Threading.Thread.Sleep(2000);
+            new Form { Width = 1024, Height = 768, Controls = { uc } }.Show();
+            for (int i = 0; i < 200 && !uc.Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); }
+            Assert.True(uc.Enabled);
+            Assert.NotEmpty(Listed<Sessions>(uc));
+        }
+
+        [Fact]
         public void Payments_new_stores_and_lists_the_currency_picked_in_its_form()
         {
             var uc = Screen("PaymentsMgmtUC.PaymentsUC");

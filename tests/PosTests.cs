@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Devices;
 using GUIs.Common.Kitchen;
+using GUIs.Common.Order;
 using Microsoft.PointOfService;
 using Npgsql;
 using StandardDataDb;
@@ -89,6 +90,19 @@ namespace Tests
             Assert.Equal(14m, saved.total_brutto);
             Assert.Equal(3, saved.ritems.Count(i => !i.IsDeletedStatus));
             Assert.Equal(1.5m, saved.ritems.Single(i => i.articlename == "Cheese").total_brutto);
+        }
+
+        [Fact]
+        public void The_order_list_shows_an_items_modifier_in_its_row()
+        {
+            var receipt = Order();
+            using (var basket = new ReceiptBasketCtrl())
+            {
+                basket.Reload(receipt);
+                var rows = basket.Dgv.Rows.Cast<DataGridViewRow>().ToList();
+                Assert.Equal(new[] { "Burger" + Environment.NewLine + "   Cheese 1.50", "Drink" }, rows.Select(r => (string)r.Cells["colName"].Value));
+                Assert.True(rows[0].Height > rows[1].Height);
+            }
         }
 
         [Fact]

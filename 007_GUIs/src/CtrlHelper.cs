@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace GUIs
@@ -53,14 +54,15 @@ namespace GUIs
         }
 
         /// <summary>
-        /// BeginInvokeIfRequired for a control that may have gone or have no handle yet: then
-        /// nothing runs. With traceExceptions, a failing action is traced instead of thrown.
+        /// BeginInvokeIfRequired for a control that may have gone or have no handle yet: nothing
+        /// runs once it has gone; without a handle yet, the action is queued once the handle is
+        /// made. With traceExceptions, a failing action is traced instead of thrown.
         /// </summary>
         public static void SafeBeginInvokeIfRequired(this Control ctrl, MethodInvoker action, bool traceExceptions = false)
         {
             try
             {
-                if (!IsControlValid(ctrl, true))
+                if (!IsControlValid(ctrl))
                     return;
                 MethodInvoker run = action;
                 if (traceExceptions)
@@ -69,6 +71,22 @@ namespace GUIs
                         try { action(); }
                         catch (Exception ex) { TraceHelper.Ex(ex, typeof(CtrlHelper), false); }
                     };
+                if (!ctrl.IsHandleCreated)
+                {
+                    int queued = 0;
+                    EventHandler onHandle = null;
+                    onHandle = (s, e) =>
+                    {
+                        ctrl.HandleCreated -= onHandle;
+                        if (Interlocked.Exchange(ref queued, 1) == 0)
+                            ctrl.BeginInvoke(run);
+                    };
+                    ctrl.HandleCreated += onHandle;
+                    // The handle may have come between the check and the subscription.
+                    if (ctrl.IsHandleCreated)
+                        onHandle(ctrl, EventArgs.Empty);
+                    return;
+                }
                 BeginInvokeIfRequired(ctrl, run);
             }
             catch (Exception ex)

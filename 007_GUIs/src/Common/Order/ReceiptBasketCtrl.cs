@@ -4,12 +4,15 @@ namespace GUIs.Common.Order
   using System.Collections.Generic;
   using System.ComponentModel;
   using System.Drawing;
+  using System.Linq;
   using System.Windows.Forms;
 
   using GUIs.Keyboard;
   using GUIs.Manager;
 
   using StandardDataDb.Entities;
+
+  using StandardPure;
 
   using StandardUtilities;
 
@@ -58,6 +61,7 @@ namespace GUIs.Common.Order
       this.colSeat = new DataGridViewTextBoxColumn { Name = "colSeat", HeaderText = "Seat", FillWeight = 12 };
       this.colSent = new DataGridViewTextBoxColumn { Name = "colSent", HeaderText = "Sent", FillWeight = 10 };
       this.colPrice = new DataGridViewTextBoxColumn { Name = "colPrice", HeaderText = "Price", FillWeight = 25 };
+      this.colName.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
       this.colPrice.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
       this.Dgv.Columns.AddRange(this.colQty, this.colName, this.colSeat, this.colSent, this.colPrice);
       this.Dgv.UpdateRowFields = UpdateRowCells;
@@ -326,13 +330,19 @@ namespace GUIs.Common.Order
     #region Methods
 
     /// <summary>
-    /// Fills a row from its item: quantity (or measure), name, seat, a tick once sent to the
-    /// kitchen, and total.
+    /// Fills a row from its item: quantity (or measure), name with its active modifiers under it
+    /// (as the kitchen slip lists them, with their price), seat, a tick once sent to the kitchen,
+    /// and total. The row is as high as its lines.
     /// </summary>
     private static DataGridViewRow UpdateRowCells(Krypton.Toolkit.KryptonDataGridView dgv, DataGridViewRow row, RItems ritem)
     {
+      var lines = new[] { ritem.IsVoidedStatus ? ritem.articlename + " (VOID)" : ritem.articlename }.Concat(ritem.childritems.GetInitOrEmpty()
+        .Where(c => c.IsActiveStatus && c.IsModifierType).OrderBy(c => c.displayweight)
+        .Select(c => "   " + StrHelper.JoinNotNOE(" ", c.total_qty != 1 && c.total_qty != 0 ? $"{c.total_qty} *" : null, c.one_measure != 1 ? $"{c.one_measure:0.###} *" : null,
+          c.articlename, c.total_brutto != 0 ? c.total_brutto.ToString("N2") : null))).ToList();
       row.Cells["colQty"].Value = ritem.total_measure == ritem.total_qty ? ritem.total_qty.ToString() : ritem.total_measure.ToString("0.###");
-      row.Cells["colName"].Value = ritem.IsVoidedStatus ? ritem.articlename + " (VOID)" : ritem.articlename;
+      row.Cells["colName"].Value = string.Join(Environment.NewLine, lines);
+      row.Height = Math.Max(dgv.RowTemplate.Height, lines.Count * (dgv.DefaultCellStyle.Font ?? dgv.Font).Height + 6);
       row.Cells["colSeat"].Value = ritem.seatnr > 0 ? ritem.seatnr.ToString() : string.Empty;
       row.Cells["colSent"].Value = ritem.kitchenprinted != null ? "\u2713" : string.Empty;
       row.Cells["colPrice"].Value = ritem.total_brutto.ToString("N2");
