@@ -2,8 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using System.Windows.Forms;
+using ePOS;
 using ePOS.Api.Cors;
 using ePOS.Api.Json;
 using GUIs.Common.Restaurant;
@@ -179,6 +183,59 @@ namespace Tests
             Assert.DoesNotContain("active orders", DbLogin.EodClose(null, DbVars.session, DbVars.CurrentClockin, autoCashupCheckout: AppSetts.EodAutoCashupCheckout, autoCashupCount: AppSetts.EodAutoCashupCount).Text);
             AppSetts.OOApi_Enabled = false;
             Sql("UPDATE apiauths SET orgintype = 0");
+        }
+
+        /// <summary>
+        /// Store Settings -> End of Day sets the payment open orders are settled to and the closing time, Order State
+        /// Options the state of a new order; the service's automatic end of day (FormService.runTimerAutoEod) then stops
+        /// at the clocked-in operator of a posted order, and with "Clock out employees automatically" closes the day.
+        /// </summary>
+        [Fact]
+        public void TheAutomaticEndOfDaySetUpInTheBackOfficeClosesTheDay()
+        {
+            Control Page(string name) => (Control)Activator.CreateInstance(typeof(FormService).Assembly.GetType("ePOS.GUI.AdminPanels.SupportMgmtUC." + name, true), true);
+            void Save(Control page) => page.GetType().GetMethod("SaveSettings").Invoke(page, null);
+            Control Editor(Control page, string label)
+            {
+                var table = page.Controls[0].Controls;
+                return table[table.IndexOf(table.OfType<Label>().Single(l => l.Text == label)) + 1];
+            }
+            var states = Page("Sett_OrderStateOptions");
+            ((CheckBox)Editor(states, "Enabled")).Checked = true; // off again at the end, as the other tests find it
+            var forNew = (ComboBox)Editor(states, "Order state when new");
+            forNew.SelectedItem = forNew.Items.OfType<OrderStates>().Single(x => x.name == "Preparing");
+            Save(states);
+            var eod = Page("Sett_Eod");
+            var settleTo = (ComboBox)Editor(eod, "Settle open orders to");
+            settleTo.SelectedItem = settleTo.Items.OfType<Payments>().Single(x => x.id == Payments.CashId);
+            var closeAt = ClockHelper.Clock.AddHours(-1).ToString("HH:mm");
+            Editor(eod, "Run after time (HH:mm)").Text = closeAt;
+            Save(eod);
+            AppSetts.ReloadCache();
+            eod = Page("Sett_Eod");
+            Assert.Equal(Payments.CashId, ((Payments)((ComboBox)Editor(eod, "Settle open orders to")).SelectedItem).id);
+            Assert.Equal(closeAt, Editor(eod, "Run after time (HH:mm)").Text);
+
+            AppSetts.OOApi_Enabled = true; // off again at the end, as the other tests find it
+            foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
+                AppSetts.SetId(null, pl, PriceLevels.EatInId);
+            var posted = Guid.Parse((string)Call("PostOrder", new { ExternalId = "91", Items = new[] { new { MenuItemIdx = 1, Quantity = 1, ItemPrice = 2.5 } } }).Body["OrderId"]);
+            Assert.Equal("Preparing", Receipts.Get(null, posted, "*").orderstate?.name);
+            Sql("UPDATE eods SET started = started - interval '3 hours' WHERE ended IS NULL");
+            // The service window's own start (shown from its constructor under Mono) would close this database.
+            var service = FormatterServices.GetUninitializedObject(typeof(FormService));
+            void Tick() => typeof(FormService).GetMethod("runTimerAutoEod", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+            long Open(string table) => (long)Sql($"SELECT count(*) FROM {table} WHERE ended IS NULL");
+            Tick();
+            Assert.Equal(1L, Open("eods")); // There is 1 clocked in employees!
+            Assert.NotEqual(0L, Open("clockins"));
+            ((CheckBox)Editor(eod, "Clock out employees automatically")).Checked = true;
+            Save(eod);
+            Tick();
+            Assert.Equal(0L, Open("eods")); // End Of Day #N has been closed
+            Assert.Equal(0L, Open("clockins"));
+            AppSetts.OOApi_Enabled = false;
+            AppSetts.SetBool(null, "orderstates_enabled", false);
         }
 
         [Fact]

@@ -572,7 +572,7 @@ namespace ePOS
                         if (rr.GetText().IsNotNOE())
                             AddToLogs($"Auto EOD: {rr.GetText()}");
                         var rrEod = DbLogin.EodClose(null, userSession: DbVars.session,
-                            userClockin: DbVars.CurrentClockin,
+                            userClockin: DbVars.CurrentClockin, autoUserClockOut: AppSetts.EodAutoEmplClockOut,
                             autoCashupCheckout: AppSetts.EodAutoCashupCheckout, autoCashupCount: AppSetts.EodAutoCashupCount);
                         AddToLogs($"Auto EOD: {rrEod.GetText()}");
                         if (rrEod.IsOk())

@@ -12,6 +12,8 @@ namespace ePOS.GUI.AdminPanels.SupportMgmtUC
             B("eodautocashupcheckout", "Check out cashups automatically"),
             B("eodautoemplclockout", "Clock out employees automatically"),
             I("eodautonotruninhours", "Do not run within (hours)"),
+            T("eodautonotrunaftertime", "Run after time (HH:mm)"),
+            Pay("eodautosettleopentoid", "Settle open orders to"),
             B("eodignorenotcountedcashups", "Ignore not counted cashups"),
             B("eodignoreopenreceipts", "Ignore open receipts"),
             B("backup_eod_enabled", "Back up at end of day"))

@@ -10,14 +10,15 @@ namespace ePOS.GUI.Controls.Settings
 {
     /// <summary>
     /// A settings page for SettingsForm: one row per app setting with its editor (a check box for
-    /// a flag, a text box for text or a number, a list for a security profile or an order state),
+    /// a flag, a text box for text, a number or a time of day (HH:mm), a list for a security profile,
+    /// an order state or a payment),
     /// filled from the cached settings. SaveSettings writes back through AppSetts the rows whose
     /// value changed, for the page's cash register or store-wide when it has none. Pages with their
     /// own layout override SaveSettings.
     /// </summary>
     internal class SettingsPage : UserControl
     {
-        public enum SettKind { Bool, Str, Int, Decimal, SecProfile, OrderState }
+        public enum SettKind { Bool, Str, Int, Decimal, SecProfile, OrderState, Payment, Time }
 
         public class Sett
         {
@@ -32,6 +33,8 @@ namespace ePOS.GUI.Controls.Settings
         protected static Sett D(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Decimal };
         protected static Sett P(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.SecProfile };
         protected static Sett O(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.OrderState };
+        protected static Sett Pay(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Payment };
+        protected static Sett T(string name, string label) => new Sett { Name = name, Label = label, Kind = SettKind.Time };
 
         private readonly CashRegisters cashRegister;
         private readonly List<(Sett Sett, Control Editor, string Loaded)> rows = new List<(Sett, Control, string)>();
@@ -56,6 +59,7 @@ namespace ePOS.GUI.Controls.Settings
 
             var profiles = setts.Any(x => x.Kind == SettKind.SecProfile) ? SecProfiles.List(null) : null;
             var orderStates = setts.Any(x => x.Kind == SettKind.OrderState) ? OrderStates.List(null, true) : null;
+            var payments = setts.Any(x => x.Kind == SettKind.Payment) ? Payments.List(null, true) : null;
 
             foreach (var sett in setts)
             {
@@ -67,10 +71,11 @@ namespace ePOS.GUI.Controls.Settings
                         break;
                     case SettKind.SecProfile:
                     case SettKind.OrderState:
+                    case SettKind.Payment:
                         var combo = new ComboBox { Name = sett.Name, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "name", Anchor = AnchorStyles.Left | AnchorStyles.Right };
-                        // The first entry (no profile or state) clears the setting.
+                        // The first entry (no profile, state or payment) clears the setting.
                         combo.Items.Add("");
-                        var choices = (sett.Kind == SettKind.SecProfile ? (IEnumerable<RawBaseEntity>)profiles : orderStates) ?? new List<RawBaseEntity>();
+                        var choices = (sett.Kind == SettKind.SecProfile ? (IEnumerable<RawBaseEntity>)profiles : sett.Kind == SettKind.OrderState ? orderStates : payments) ?? new List<RawBaseEntity>();
                         foreach (var choice in choices)
                             combo.Items.Add(choice);
                         var currentId = sett.Kind == SettKind.SecProfile ? AppSetts.GetCachedSecProfile(sett.Name, cashRegister)?.id : AppSetts.GetCachedId(sett.Name, default, cashRegister);
@@ -104,6 +109,8 @@ namespace ePOS.GUI.Controls.Settings
                     return AppSetts.GetCachedIntNullable(sett.Name, null, cashRegister)?.ToString();
                 case SettKind.Decimal:
                     return AppSetts.GetCachedDecimalNullable(sett.Name, null, cashRegister)?.ToString();
+                case SettKind.Time:
+                    return AppSetts.GetCachedDateTimeNullable(sett.Name, null, cashRegister)?.ToString("HH:mm");
                 default:
                     return AppSetts.GetCachedStr(sett.Name, null, cashRegister);
             }
@@ -119,8 +126,8 @@ namespace ePOS.GUI.Controls.Settings
         }
 
         /// <summary>
-        /// Writes the changed rows. An empty text box, or a number that does not parse, clears the
-        /// setting.
+        /// Writes the changed rows. An empty text box, or a number or time that does not parse, clears
+        /// the setting.
         /// </summary>
         public virtual void SaveSettings()
         {
@@ -143,6 +150,12 @@ namespace ePOS.GUI.Controls.Settings
                         break;
                     case SettKind.OrderState:
                         AppSetts.SetId(null, row.Sett.Name, ((ComboBox)row.Editor).SelectedItem as OrderStates, cashRegister);
+                        break;
+                    case SettKind.Payment:
+                        AppSetts.SetId(null, row.Sett.Name, ((ComboBox)row.Editor).SelectedItem as Payments, cashRegister);
+                        break;
+                    case SettKind.Time:
+                        AppSetts.SetDateTime(null, row.Sett.Name, DateTime.TryParse(text, out var time) ? time : (DateTime?)null, cashRegister);
                         break;
                     default:
                         AppSetts.SetStr(null, row.Sett.Name, string.IsNullOrEmpty(text) ? null : text, cashRegister);
