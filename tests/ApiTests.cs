@@ -200,6 +200,7 @@ namespace Tests
                 var table = page.Controls[0].Controls;
                 return table[table.IndexOf(table.OfType<Label>().Single(l => l.Text == label)) + 1];
             }
+            AppSetts.ReloadCache(); // this database's settings, not those another test class left in the cache
             var states = Page("Sett_OrderStateOptions");
             ((CheckBox)Editor(states, "Enabled")).Checked = true; // off again at the end, as the other tests find it
             var forNew = (ComboBox)Editor(states, "Order state when new");
