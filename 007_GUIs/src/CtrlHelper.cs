@@ -56,7 +56,8 @@ namespace GUIs
         /// <summary>
         /// BeginInvokeIfRequired for a control that may have gone or have no handle yet: nothing
         /// runs once it has gone; without a handle yet, the action is queued once the handle is
-        /// made. With traceExceptions, a failing action is traced instead of thrown.
+        /// made; from a pool thread it is always queued. With traceExceptions, a failing action is
+        /// traced instead of thrown.
         /// </summary>
         public static void SafeBeginInvokeIfRequired(this Control ctrl, MethodInvoker action, bool traceExceptions = false)
         {
@@ -87,7 +88,12 @@ namespace GUIs
                         onHandle(ctrl, EventArgs.Empty);
                     return;
                 }
-                BeginInvokeIfRequired(ctrl, run);
+                // Under Mono, InvokeRequired is still false on another thread while the handle is
+                // being made, so a pool thread always queues the action on the control's thread.
+                if (Thread.CurrentThread.IsThreadPoolThread)
+                    ctrl.BeginInvoke(run);
+                else
+                    BeginInvokeIfRequired(ctrl, run);
             }
             catch (Exception ex)
             {
