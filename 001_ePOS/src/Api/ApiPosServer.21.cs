@@ -125,9 +125,8 @@ namespace ePOS.Api
                     {
                         payCard = getPayCard();
                         initPay(payCard);
-                        // For a full app card payment, the amount is taken from CashSum, not
-                        // TotalSum.
-                        payCard.CashVal = orderApi.CashSum;
+                        // For a full app card payment, the amount is taken from TotalSum.
+                        payCard.CashVal = orderApi.TotalSum;
                         receipt.RestNeedToPay = 0;
                     }
                     else if (orderApi.Payment == GetOrder_ApiResponse.Payment_.Change)
