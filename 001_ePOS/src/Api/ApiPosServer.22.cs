@@ -249,8 +249,8 @@ namespace ePOS.Api
                 }
 
                 Prices? dbPrice = dbMenuItem?.GetPrice(dbPriceLevel, false) ?? dbArticle.GetPrice(dbPriceLevel, false);
-                if (itemApi.Price == null && dbPrice != null) {
-                    if (dbPrice.brutto == null) {
+                if (itemApi.Price == null) {
+                    if (dbPrice?.brutto == null) {
                         exErrorCode = PostOrder_ApiResponse.PostOrderErrorCode.ItemNotFound;
                         throw new Exception($"PostOrder: {itemApi.DisplayId()} has no price");
                     }
@@ -294,7 +294,7 @@ namespace ePOS.Api
 
                         if (orderApi.CheckOutOfStock && dbArticleModif != null && dbArticleModif.isstock) {
                             if (dbArticleModif.QtySum != null) {
-                                dbArticleModif.QtySum -= (decimal)itemApi.QtyNotZero();
+                                dbArticleModif.QtySum -= modifApi.Qty != null ? (decimal)modifApi.Qty : (decimal)itemApi.QtyNotZero();
                                 if (dbArticleModif.QtySum < 0 && dbArticleModif.QtySum != null) {
                                     exErrorCode = PostOrder_ApiResponse.PostOrderErrorCode.ItemOutOfStock;
                                     throw new Exception($"PostOrder: {dbArticleModif.name} out of stock ({modifApi.DisplayId()})");
