@@ -44,9 +44,10 @@ namespace ePOS.Api
             if (((RR_TextError)rrApiAuth).IsNotOk())
                 return WriteJsonResponse<EntityResult_Api<ApiAuth_Api>>(null);
 
-            // Permission is checked only after the user check has passed. Each failure returns its
-            // own message, and no transaction is opened for either one.
-            if (!RequireDebugReadLevel())
+            // Permission is checked only after the user check has passed. Deleting needs both the
+            // debug read level and the write level. Each failure returns its own message, and no
+            // transaction is opened for either one.
+            if (!RequireDebugReadLevel() || !RequireWriteLevel())
             {
                 return WriteJsonResponse(new EntityResult_Api<ApiAuth_Api>
                 {
