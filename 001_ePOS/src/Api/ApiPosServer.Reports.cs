@@ -352,7 +352,10 @@ namespace ePOS.Api
                     result.Add(row);
                     // Each user id is added once as a key. The payment loop looks up users by
                     // receipt.user.id, so every paying user must already have a row here.
-                    cashupsPayments.Add(key: userPayments.user_id, value: userPayments);
+                    if (!cashupsPayments.ContainsKey(userPayments.user_id))
+                    {
+                        cashupsPayments.Add(key: userPayments.user_id, value: userPayments);
+                    }
                 }
                 foreach (var rPayment in paymentsQ.List())
                 {
@@ -758,6 +761,7 @@ namespace ePOS.Api
                 // back to "no group".
                 if (unassignedG == null)
                 {
+                    receiptsItemsQ.UnderlyingCriteria.ClearOrders();
                     var emptyGuid = Guid.Empty;
                     var receiptsItemsQ_unassigned = receiptsItemsQ
                         .Where(ri => ri_Article.group.id == null)//fetch unassigned id
@@ -782,9 +786,9 @@ namespace ePOS.Api
                 }
 
                 int totalTake = pageSize;
-                // When the unassigned row is empty, the start moves back by one, and it is then
-                // clamped at 0. Example: pageIdx 1 with pageSize 5 starts at 4.
-                int start = pageIdx * pageSize; if (unassignedGrpStayEmpty) { start--; }
+                // The start is set once the number of rows per page is known, and it is then
+                // clamped at 0.
+                int start;
                 if (unassignedG == null)
                 {
                     if (receiptsItemsGrp_unassignedQ != null && !unassignedGrpStayEmpty)//time to flush it
@@ -798,6 +802,7 @@ namespace ePOS.Api
                     }
                 }
                 else { totalTake--; }
+                start = pageIdx * totalTake;
                 if (start < 0) { start = 0; }
                 var result = receiptsG.Skip(start).Take(totalTake).ToList();
                 var unassignedGrpIdx = result.IndexOf(unassignedG);
