@@ -214,11 +214,12 @@ namespace ePOS.Api
                         if (!validKeys.Contains(item.permission_key)) continue; // ignore unknown keys
 
                         // A null or empty profile id clears the assignment: the setting is stored
-                        // with no profile. An id that matches no record also yields null here and
-                        // so clears it as well.
+                        // with no profile. An id that matches no record fails the whole request.
                         SecProfiles sp = (item.secprofile_id != null && item.secprofile_id != Guid.Empty)
                             ? SecProfiles.Get(dbScope, item.secprofile_id.Value)
                             : null;
+                        if (sp == null && item.secprofile_id != null && item.secprofile_id != Guid.Empty)
+                            throw new InvalidOperationException($"Security profile {item.secprofile_id} not found.");
                         // Each item is written inside the same transaction, so an exception on any
                         // item rolls back all earlier assignments in this request.
                         AppSetts.SetSecProfile(dbScope, item.permission_key, sp, null, null, null);
