@@ -106,6 +106,7 @@ namespace ePOS.Api
 		{
 			ent.name = req.payment_name;
 			ent.isactive = req.payment_is_active;
+			ent.displayweight = req.payment_display_weight;
 			ent.type = req.payment_type;
 			ent.isvisible = req.payment_is_visible;
 			ent.allowcashback = req.payment_allow_cashback;
