@@ -152,7 +152,7 @@ namespace ePOS
                     AppSetts.SetInt(dbScope, item.name, n);
                     return true;
                 case "Decimal":
-                    if (!decimal.TryParse(val, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d)) { error = "not a number"; return false; }
+                    if (!decimal.TryParse(val, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal d)) { error = "not a number"; return false; }
                     AppSetts.SetDecimal(dbScope, item.name, d);
                     return true;
                 case "TrueFalse":
