@@ -366,13 +366,17 @@ namespace ePOS
                 if (SvcHostLocalService != null)
                 {
                     AddToLogs("Closing: WCF Local Service...");
-                    // Close on a faulted host throws, so a faulted host is only dropped. The field
+                    // Close on a faulted host throws, so a faulted host is aborted instead. The field
                     // is nulled in finally either way.
                     if (SvcHostLocalService.State != CommunicationState.Faulted)
                     {
                         // Causes the communication object to 
                         // transition from the Opened or Created state into the Closed state.
                         SvcHostLocalService.Close();
+                    }
+                    else
+                    {
+                        SvcHostLocalService.Abort();
                     }
                     AddToLogs("Closed: WCF Local Service...");
                 }
