@@ -92,7 +92,7 @@ namespace ePOS
 					if (debugBehavior != null)
 					{
 						debugBehavior.HttpHelpPageEnabled = false;
-						debugBehavior.IncludeExceptionDetailInFaults = true;
+						debugBehavior.IncludeExceptionDetailInFaults = false;
 					}
 					if (authsToLoad.Any((ApiAuths a) => a.IsConnProtocolSOAP && a.isconnsoapwsdl))
 					{
