@@ -528,7 +528,7 @@ namespace ePOS
 
                     #region Auto EOD due to autoEodRunInHours
 
-                    if (autoEodRunInHours != null)
+                    if (autoEodRunInHours != null && autoEodRunInHours > 0)
                     {
                         // Whole hours, truncated. For example, 7 h 59 min counts as 7, so a limit
                         // of 8 is not met yet.
