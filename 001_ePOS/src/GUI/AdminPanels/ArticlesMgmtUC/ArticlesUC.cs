@@ -429,6 +429,7 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
             try
             {
                 if (this.dgvMain.SelectedRows.Count <= 0) { return; }
+                int failed = 0;
                 // Rows whose item cannot be resolved are skipped, yet they still count in the
                 // progress text and in the final message.
                 for (int i = 0; i < this.dgvMain.SelectedRows.Count; i++)
@@ -471,9 +472,9 @@ namespace ePOS.GUI.AdminPanels.ArticlesMgmtUC
                     // the grid's netto and tax columns change with it.
                     if (retail_tax != null) { ent.SetPriceTaxAndCalcBruttoNetto(PriceLevels.EatInId, retail_tax); }
                     if (takeaway_tax != null) { ent.SetPriceTaxAndCalcBruttoNetto(PriceLevels.TakeawayId, takeaway_tax); }
-                    ent.Update(null, false, false);
+                    if (DbRRHelper.IsNotOk(ent.Update(null, false, false))) { failed++; }
                 }
-                MessageBox.Show(this.dgvMain.SelectedRows.Count + " items have been changed", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show((this.dgvMain.SelectedRows.Count - failed) + " items have been changed" + (failed > 0 ? ", " + failed + " items could not be saved" : ""), failed > 0 ? "Warning" : "Success", MessageBoxButtons.OK, failed > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
                 GuiVars.SetActiveStatus("");
                 // Refreshes the grid once after all items are saved, not after each row.
                 RefreshBindlist();

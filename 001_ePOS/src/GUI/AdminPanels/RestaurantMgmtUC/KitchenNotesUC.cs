@@ -552,6 +552,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 				if (dgvMain.SelectedRows.Count == 0) {
 					return;
 				}
+				int failed = 0;
 				for (int i = 0; i < dgvMain.SelectedRows.Count; i++) {
 					DataGridViewRow row = dgvMain.SelectedRows [i];
 					// row.Index is used as a position in bsMain, so grid rows and binding source
@@ -585,14 +586,17 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 
 						// Each note is saved on its own. If a save throws, the notes saved before
 						// it stay changed and the rest are left as they were.
-						ent.Update ();
+						if (DbRRHelper.IsNotOk (ent.Update ())) {
+							failed++;
+						}
 						// The counter shows the loop position out of the selected row count, for
 						// example "Updating 3/10...".
 						GUIs.Manager.GuiVars.SetActiveStatus (string.Format ("Updating {0}/{1}...", (i + 1), dgvMain.SelectedRows.Count));
 					}
 				}
 				MessageBox.Show (
-					string.Format ("{0} items have been changed", dgvMain.SelectedRows.Count), "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+					string.Format ("{0} items have been changed", dgvMain.SelectedRows.Count - failed) + (failed > 0 ? string.Format (", {0} items could not be saved", failed) : ""),
+					failed > 0 ? "Warning" : "Success", MessageBoxButtons.OK, failed > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
 				GUIs.Manager.GuiVars.SetActiveStatus ("");
 
 				// Rebinds so that the device group name columns show the new values.

@@ -493,6 +493,7 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
             try
             {
                 if (Dgv.SelectedRows.Count == 0) return;
+                int failed = 0;
 
                 for (int i = 0; i < Dgv.SelectedRows.Count; i++)
                 {
@@ -522,14 +523,14 @@ namespace ePOS.GUI.AdminPanels.RestaurantMgmtUC
 
                     // Each label is saved as soon as it is changed, so an exception partway
                     // through leaves the earlier rows saved and the later ones unchanged.
-                    ent.Update(null, false, false);
+                    if (DbRRHelper.IsNotOk(ent.Update(null, false, false))) failed++;
 
                     GUIs.Manager.GuiVars.SetActiveStatus(string.Format("Updating {0}/{1}...", i + 1, Dgv.SelectedRows.Count), false);
                 }
 
                 // The count shown is the number of selected rows, which also counts any row
                 // skipped above because its entity was null.
-                MessageBox.Show(string.Format("{0} items have been changed", Dgv.SelectedRows.Count), "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format("{0} items have been changed", Dgv.SelectedRows.Count - failed) + (failed > 0 ? string.Format(", {0} items could not be saved", failed) : ""), failed > 0 ? "Warning" : "Success", MessageBoxButtons.OK, failed > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
 
                 GUIs.Manager.GuiVars.SetActiveStatus(string.Empty, false);
                 // The rebind runs after every save so the grid shows the new device-group names.
