@@ -454,6 +454,7 @@ namespace ePOS.GUI.AdminPanels.ButtonsMgmtUC
             catch (Exception ex)
             {
                 TraceHelper.Ex(ex, typeof(FloorDesignerForm), false, false);
+                MessageBox.Show(string.Format("Error: unable to save floors\n\n{0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
