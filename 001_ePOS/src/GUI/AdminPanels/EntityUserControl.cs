@@ -1050,7 +1050,7 @@ namespace ePOS.GUI.AdminPanels
                     return false;
                 }
             }
-            catch (Exception ex) { TraceHelper.Ex(ex); return false; }
+            catch (Exception ex) { TraceHelper.Ex(ex); IsTemplateBeginReloadEnd_InProgress = false; return false; }
             finally
             {
                 // TemplateEnd runs in finally so the layout suspended by TemplateBegin is always
@@ -1118,12 +1118,15 @@ namespace ePOS.GUI.AdminPanels
             // in the marshalled delegate runs, and that also covers a reload that throws.
             System.Threading.Tasks.Task.Run(() =>
             {
-                var ents = taskGetData();
+                IList<T> ents = null;
+                try { ents = taskGetData(); }
+                catch (Exception ex) { TraceHelper.Ex(ex); }
                 // A null result from taskGetData counts as a load error. ResetRange below still
                 // gets the null, and the status panel then shows the error and hides the grid
                 // instead of an empty list.
                 var isEntsError = ents == null;
-                if (taskPostGetData != null) taskPostGetData();
+                try { if (taskPostGetData != null) taskPostGetData(); }
+                catch (Exception ex) { TraceHelper.Ex(ex); }
 
                 GUIs.CtrlHelper.SafeBeginInvokeIfRequired(this, new MethodInvoker(() =>
                 {
