@@ -99,10 +99,11 @@ namespace ePOS.GUI.AdminPanels.ReportsMgmtUC
                 }
                 else
                 {
-                    // A null list clears both filter and sort. CurrentVisibleIds is left
-                    // unchanged, so if the next non-null list equals it, nothing is reapplied.
+                    // A null list clears both filter and sort. CurrentVisibleIds is cleared
+                    // too, so the next non-null list is always reapplied.
                     RemoveFilter();
                     RemoveSort();
+                    CurrentVisibleIds = null;
                 }
             }
             catch (Exception ex) { TraceHelper.Ex(ex, typeof(FloorReceiptsUC)); }
