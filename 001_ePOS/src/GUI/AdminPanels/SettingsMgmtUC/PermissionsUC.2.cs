@@ -251,8 +251,13 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
             {
                 // Writes first, then reloads the cache, so later GetCachedSecProfile reads see the
                 // saved values rather than stale ones.
-                ApplySecProfiles(null);
+                bool applied = ApplySecProfiles(null);
                 AppSetts.ReloadCache(null, null, true);
+                if (!applied)
+                {
+                    MessageBox.Show("Error - settings could not be saved", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 MessageBox.Show("Succcess - settings have been saved", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
