@@ -206,11 +206,11 @@ namespace ePOS.GUI.Controls.Restaurant
                 {
                     if (mode == FloorModeGroupBy.Employee)
                     {
-                        if (ctrlTable.CurrentReceipt.UserId == delEntId) return;
+                        if (ctrlTable.CurrentReceipt?.UserId == delEntId) return;
                     }
                     else if (mode == FloorModeGroupBy.Price_Level)
                     {
-                        if (ctrlTable.CurrentReceipt.PriceLevelIdNotNull == delEntId) return;
+                        if (ctrlTable.CurrentReceipt?.PriceLevelIdNotNull == delEntId) return;
                     }
                 }
 
@@ -242,7 +242,7 @@ namespace ePOS.GUI.Controls.Restaurant
 
                 foreach (ITabTableCtrl ctrlTable in this.flowOrders.Controls.OfType<ITabTableCtrl>())
                 {
-                    if (ctrlTable.CurrentReceipt.OrderStateIdNotNull == delEntId) return;
+                    if (ctrlTable.CurrentReceipt?.OrderStateIdNotNull == delEntId) return;
                 }
 
                 FunctionCheckButton btn = this.flowOrderStates.Controls.OfType<FunctionCheckButton>()
