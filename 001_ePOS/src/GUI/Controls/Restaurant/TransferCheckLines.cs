@@ -131,11 +131,11 @@ namespace ePOS.GUI.Controls.Restaurant
 				this.receiptsPanel.Visible = false;
 				this.tabLines.Visible = true;
 
-				// Copies the open checks, takes out the current one and appends the targets;
+				// Copies the target checks, takes out the current one and puts it first;
 				// Remove does nothing if the current check is absent.
-				var receipts = new List<Receipts>(DbVars.allreceipts);
+				var receipts = new List<Receipts>(selectedReceipts);
 				receipts.Remove(DbVars.receipt);
-				receipts.AddRange(selectedReceipts);
+				receipts.Insert(0, DbVars.receipt);
 
 				// A null current receipt here, unlike the earlier steps, loads the list with no
 				// check singled out.
