@@ -676,7 +676,7 @@ internal class OdsUC : MasterUserControl
         try
         {
             IsRecordingData = false;
-            return HandleRecordedData(GetData(), e, false);
+            return HandleRecordedData(GetData(), e, e == null);
         }
         finally
         {

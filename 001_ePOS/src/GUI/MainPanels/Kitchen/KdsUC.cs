@@ -1091,7 +1091,7 @@ namespace ePOS.GUI.MainPanels.Kitchen
             try
             {
                 IsRecordingData = false;
-                return HandleRecordedData(GetData(), e, false);
+                return HandleRecordedData(GetData(), e, e == null);
             }
             finally
             {
@@ -1118,8 +1118,8 @@ namespace ePOS.GUI.MainPanels.Kitchen
                     return true;
 
 
-                // A null key event with forceEnterKey false is how key-press suffixes arrive, so
-                // recorded data from that path is never acted on here.
+                // A key-press suffix arrives with a null key event and forceEnterKey set, so
+                // recorded data from that path is submitted as Enter submits it.
                 if (forceEnterKey || e != null)
                 {
                     // ENTER/RETURN - IMPLEMENT LOGIN 
