@@ -617,9 +617,25 @@ namespace ePOS.GUI.MainPanels
 
         private static void StartSignalRClient()
         {
-            // A new HubConnection is made on every connect attempt; the previous one is not
-            // stopped here.
+            // A new HubConnection is made on every connect attempt; the previous one is
+            // detached, stopped and disposed first.
+            if (_hubConnection != null)
+            {
+                _hubConnection.Closed -= HubConnectionOnClosed;
+                _hubConnection.Error -= HubConnectionOnError;
+                _hubConnection.Reconnected -= HubConnectionOnReconnected;
+                _hubConnection.Reconnecting -= HubConnectionOnReconnecting;
+                _hubConnection.ConnectionSlow -= HubConnectionOnConnectionSlow;
+                try
+                {
+                    _hubConnection.Stop();
+                    _hubConnection.Dispose();
+                }
+                catch (Exception ex) { TraceHelper.Ex(ex); }
+                _hubConnection = null;
+            }
             _hubConnection = new HubConnection(DefaultZapperSignalRUrl);
+            HubConnection connection = _hubConnection;
 
             _hubConnection.Headers.Add("SiteId", AppSetts.ZapperMainSiteId.ToString());
             _hubConnection.Headers.Add("PosKey", AppSetts.ZapperPosKey.ToString());
@@ -643,15 +659,18 @@ namespace ePOS.GUI.MainPanels
 
             // Start is not awaited; the continuation sets _isHubConnected on a pool thread, and
             // the monitor picks it up on a later run.
-            _hubConnection.Start().ContinueWith(connectionTask =>
+            connection.Start().ContinueWith(connectionTask =>
             {
                 if (connectionTask.IsFaulted)
                 {
-                    _isHubConnected = false;
-                    _isSubscribed = false;
+                    if (connection == _hubConnection)
+                    {
+                        _isHubConnected = false;
+                        _isSubscribed = false;
+                    }
                     TraceHelper.Ex(connectionTask.Exception);
                 }
-                else
+                else if (connection == _hubConnection)
                 {
                     _isHubConnected = true;
                     OnZapperConnectionStateChanged(null, new ZapperStateChangeEventArgs { ConnectionState = ZapperConnectionState.Connected });
