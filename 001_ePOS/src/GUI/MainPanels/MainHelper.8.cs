@@ -737,10 +737,10 @@ namespace ePOS.GUI.MainPanels
                 else
                 {
                     // The numeric form is "%nr;a1;a2;a3;yesno%", where yesno is empty or "1". With
-                    // canignorePrefixSuffix the '%' delimiters are required; without it they are
+                    // canignorePrefixSuffix false the '%' delimiters are required; with true they are
                     // optional. For example, "12;a;b;;1" matches only in the second case.
                     var regex = System.Text.RegularExpressions.Regex.Match(cmdText,
-                        canignorePrefixSuffix
+                        !canignorePrefixSuffix
                         ? "^%(?<fnnr>[1234567890]+);(?<arg1>.*);(?<arg2>.*);(?<arg3>.*);(?<yesno>1?)%$"
                         : "^%?(?<fnnr>[1234567890]+);(?<arg1>.*);(?<arg2>.*);(?<arg3>.*);(?<yesno>1?)%?$");
 
