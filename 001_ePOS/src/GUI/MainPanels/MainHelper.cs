@@ -345,6 +345,7 @@ namespace ePOS.GUI.MainPanels
 						mainAsyncTask = await ApiLoop.MainCreateOrderAsync(null, receipt);
 						pf.rr = mainAsyncTask.RR_A;
 					}
+					catch (Exception ex) { TraceHelper.Ex(ex, typeof(MainHelper)); }
 					finally { pf.Close(); }
 				};
 				GUIsHelper.ShowDialogFormMainAndDispose(pf);
@@ -495,6 +496,7 @@ namespace ePOS.GUI.MainPanels
 							// contributes just its message field.
 							apiErrorText = StrHelper.JoinNotNOE("\n", apiResp?.message, JsonV1Helper.IsValidJSONv1(apiRespJson) ? null : apiRespJson);
 						}
+						catch (Exception ex) { TraceHelper.Ex(ex, typeof(MainHelper)); }
 						finally { pform.Close(); }
 					};
 					GUIsHelper.ShowDialogFormMainAndDispose(pform);
