@@ -786,7 +786,7 @@ namespace ePOS.GUI.MainPanels.Order
                         return;
                     }
 
-                    var openPriceForm = new OpenPriceForm(article.name, qty, null, article.isscale || forceIsScale);
+                    var openPriceForm = new OpenPriceForm(article.name, price.brutto, qty, article.isscale || forceIsScale);
                     openPriceForm.ShowDialogFormMainAndDispose(this);
 
                     decimal? resultPrice = openPriceForm.ResultPrice;

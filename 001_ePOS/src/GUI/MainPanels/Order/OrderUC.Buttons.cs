@@ -92,12 +92,12 @@ namespace ePOS.GUI.MainPanels.Order
                     else if (articlePrice.isopenprice) {
                         if (!MainHelper.CheckLevel("secpro_ringup_openpricename", $"Ring up Open Price '{strFrModToAddValid}' free-modifier", out Users user, true))
                             break;
-                        // The popup is given the quantity as its default price. Its resulting
+                        // The popup is given the catalogue price and the quantity as defaults. Its resulting
                         // quantity replaces qtyToAdd for this item and every item after it.
                         OpenPriceForm ofpopup = new OpenPriceForm(
                             receiptItemName: $"{rItem.articlename}: Open Price {strFrModToAddValid}",
-                            defaultPrice: qtyToAdd,
-                            defaultQty: default,
+                            defaultPrice: articlePrice.brutto,
+                            defaultQty: qtyToAdd,
                             useScale: articleToAdd?.isscale ?? false);
                         ofpopup.ShowDialogFormMainAndDispose(this);
                         decimal? openPriceToAdd = ofpopup.ResultPrice, qtyOpenArticle = ofpopup.ResultQty;
