@@ -361,7 +361,7 @@ namespace ePOS.GUI.MainPanels.Restaurant
                 // The address form is shown only for customers with more than one address. A
                 // single-address customer takes its default address directly.
                 if ((result != null) && (result.AddressesCount > 1)) {
-                    AddressesForm addresses = new AddressesForm(result, DbVars.receipt.addressid);
+                    AddressesForm addresses = new AddressesForm(result, (DbVars.receipt != null ? DbVars.receipt.addressid : default));
                     GUIsHelper.ShowDialogFormMainAndDispose(addresses, this);
                     if (addresses.ResultAddress == null) {
                         return;
