@@ -48,7 +48,7 @@ namespace StandardUtilities
             httpRequest.ContentLength = 0;
             httpRequest.KeepAlive = keepAlive;
 
-            // The callback returns true only when the certificate produced no policy errors.
+            // The callback returns true for every certificate, whatever its policy errors.
             if (acceptAllSSL)
             {
                 httpRequest.ServerCertificateValidationCallback += delegate (
@@ -57,7 +57,7 @@ namespace StandardUtilities
                     X509Chain chain,
                     System.Net.Security.SslPolicyErrors error)
                 {
-                    return error == System.Net.Security.SslPolicyErrors.None;
+                    return true;
                 };
             }
 

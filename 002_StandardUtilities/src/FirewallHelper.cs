@@ -276,7 +276,7 @@ namespace StandardUtilities {
 		}
 
 		private static bool OnServerCertificateValidation_AcceptAllCallback(System.Object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors) {
-			return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+			return true;
 		}
 	}
 }
