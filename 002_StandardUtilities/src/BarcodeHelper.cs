@@ -35,11 +35,16 @@ namespace StandardUtilities
 		{
 			try
 			{
-				// Only 8- and 13-digit values produce output; leading zeros are lost by ToString,
-				// so a 13-digit code starting with 0 falls to 12 digits and yields empty.
+				// Only 8- and 13-digit values produce output; a leading zero lost by ToString
+				// is restored, so 7 and 12 digits are read as 8 and 13.
 				if (barcode != null)
 				{
 					string strLettura = barcode.Value.ToString();
+					
+					if (strLettura.Length == 7 || strLettura.Length == 12)
+					{
+						strLettura = "0" + strLettura;
+					}
 					
 					if (strLettura.Length == 8) 
 					{
