@@ -59,7 +59,7 @@ namespace StandardUtilities {
 				// run for it first.
 				if (StrHelper.IsNotNOE(exeFilePath)) {
 					// EXE
-					args = "netsh advfirewall firewall add rule name=\"" + ruleName + "_APP\" dir=in program=\"" + exeFilePath + "\" security=authnoencap action=allow";
+					args = "advfirewall firewall add rule name=\"" + ruleName + "_APP\" dir=in program=\"" + exeFilePath + "\" security=authnoencap action=allow";
 					ProcessHelper.StartWaitHidden(NETSH, args, true, 2000, out output);
 					res.Add((args, output));
 				}
