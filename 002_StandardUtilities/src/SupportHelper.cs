@@ -38,7 +38,7 @@ namespace StandardUtilities
                 var lastModifiedDate = new string[] { Log4NetHelper.POS_ERROR_TRACE_FILEPATH, Log4NetHelper.POS_INFO_TRACE_FILEPATH, Log4NetHelper.SERVICE_ERROR_TRACE_FILEPATH, Log4NetHelper.SERVICE_INFO_TRACE_FILEPATH }.Max(f => File.Exists(f) ? File.GetLastWriteTime(f) : DateTime.MinValue);
                 #endregion
 
-                if (lastCheckDate.Date != lastModifiedDate.Date)
+                if (lastModifiedDate.Date > lastCheckDate.Date)
                 {
                     SupportHelper.SendSupportTrace(fileShareName: ShareName_MSBetter, extraMessage: "Make Software Better",
                         extraAttachments: null, includeTraceFiles: true, includeAllTraceFiles: false);
