@@ -18,7 +18,8 @@ namespace StandardUtilities
                     var txtFiles = Directory.GetFiles(sourceDirPath);
                     if (txtFiles != null && txtFiles.Length > 0)
                     {
-                        txtFiles = txtFiles.Except(new string[] { zipFilePath }).ToArray();
+                        var fullZipPath = Path.GetFullPath(zipFilePath);
+                        txtFiles = txtFiles.Where(f => !string.Equals(Path.GetFullPath(f), fullZipPath, StringComparison.OrdinalIgnoreCase)).ToArray();
                         CreateEntrySafe(arch, compressionLevel, txtFiles);
                     }
                 }
