@@ -71,7 +71,8 @@ namespace ReportDb.ReportsUI
                 // Clearing first keeps a regeneration from duplicating rows.
                 RPaymentSums.Clear();
 
-                base.GenerateData();
+                if (!base.GenerateData())
+                    return false;
 
                 // This must run after all pages are loaded, because it needs every payment of a
                 // customer to find the first and last.
@@ -195,7 +196,7 @@ namespace ReportDb.ReportsUI
                 foreach (var g in RPaymentSums.GroupBy(rp => rp.rpayment_CustomerId))
                 {
                     // take first&last payment of the grouped entret-es
-                    var rpg = g.OrderBy(rp => rp.receipt_EodNr).ThenBy(rp => rp.receipt_finalized).ThenBy(rp => rp.rpayment_displayweight).ToList();
+                    var rpg = g.OrderBy(rp => rp.receipt_EodNr).ThenBy(rp => rp.receipt_finalizednr).ThenBy(rp => rp.receipt_finalized).ThenBy(rp => rp.rpayment_displayweight).ToList();
                     // Balance before the customer's first payment in the report: that payment's
                     // running balance minus its own signed amount. Example: a first balance of
                     // 150.00 with 50.00 received gives 100.00 brought forward.
