@@ -1145,7 +1145,9 @@ namespace ReportDb.ReportsUI
             try
             {
                 // Called from the finish handler after every run. It returns false without sending
-                // when notifications are disabled or no address is configured.
+                // when the run did not complete successfully, notifications are disabled or no
+                // address is configured.
+                if (!IsCompletedWithSuccess) return false;
                 if (!IsNotificationAnyEnabledAndConfigured) return false;
 
                 string emails = GetNotification_Emails();
