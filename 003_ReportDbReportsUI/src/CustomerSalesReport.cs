@@ -116,7 +116,7 @@ namespace ReportDb.ReportsUI
 
             Generate_Items(ritems);
 
-            return ritems.Count;
+            return IsFailure ? -1 : ritems.Count;
         }
 
         //__________________________________________________________________
@@ -162,6 +162,8 @@ namespace ReportDb.ReportsUI
             catch (Exception ex)
             {
                 TraceHelper.Ex(ex, typeof(CustomerSalesReport));
+                FailureException = ex;
+                IsFailure = true;
             }
         }
         #endregion GenerateData
