@@ -620,6 +620,7 @@ namespace ReportDb.ReportsUI
             {
                 this.PurchaseTotalBrutto = 0;
                 this.RefundTotalBrutto = 0;
+                this.BalancePaymentTotalBrutto = 0;
                 this.PaymentSums.Clear();
                 this.CashupLogSums.Clear();
                 this.RPaymentSums.Clear();
