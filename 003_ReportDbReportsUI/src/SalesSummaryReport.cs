@@ -212,7 +212,7 @@ namespace ReportDb.ReportsUI
                 // The base routine drives the paging through GenerateDataPage, so every collection
                 // has to be empty before it runs. Otherwise a second generation would double-count
                 // the previous run.
-                base.GenerateData();
+                if (!base.GenerateData()) return false;
 
                 // Cash dues and the closing cashup step run only after every page has been
                 // processed, because they work from the finished per-receipt sums.
