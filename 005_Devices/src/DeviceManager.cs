@@ -145,7 +145,7 @@ namespace Devices {
         // Devices are closed before being recreated so drivers and ports are released before
         // reopening.
         if (forcingUpdate || LastSetMainDevicesVid.NotEq(remoteVid)) {
-          CloseMainDevices();
+          if (!CloseMainDevices()) return "Could not close the current devices.";
 
           var msg = SetMainDevices(dbScope);
           if (msg != null) return msg;
