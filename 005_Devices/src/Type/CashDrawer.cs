@@ -183,9 +183,14 @@ namespace Devices.Type {
         cashDrawer = (Microsoft.PointOfService.CashDrawer)OPOSDriver.Explorer.CreateInstance(devInfo);
 
         cashDrawer.Open();
-        // Claim waits up to 1000 ms for exclusive access before throwing.
-        cashDrawer.Claim(1000);
-        cashDrawer.DeviceEnabled = true;
+        try {
+          // Claim waits up to 1000 ms for exclusive access before throwing.
+          cashDrawer.Claim(1000);
+          cashDrawer.DeviceEnabled = true;
+        } catch {
+          try { cashDrawer.Close(); } catch { }
+          throw;
+        }
         MyOposCashDrawers[devname] = cashDrawer;
 
         return true;
@@ -243,9 +248,7 @@ namespace Devices.Type {
       try {
         var cashDrawer = GetMyOposCashDrawer(devname);
         if (cashDrawer != null) {
-          this.KickOutOPOS();
-
-          return true;
+          return this.KickOutOPOS();
         }
 
         return false;

@@ -492,8 +492,16 @@ namespace Devices.Type
                 posPrinter = (PosPrinter)OPOSDriver.Explorer.CreateInstance(dinfo);
 
                 posPrinter.Open();
-                posPrinter.Claim(1000);
-                posPrinter.DeviceEnabled = true;
+                try
+                {
+                    posPrinter.Claim(1000);
+                    posPrinter.DeviceEnabled = true;
+                }
+                catch
+                {
+                    try { posPrinter.Close(); } catch { }
+                    throw;
+                }
 
                 try
                 {
