@@ -142,6 +142,7 @@ namespace Devices.Type
         private bool OpenOPOS()
         {
             bool ok;
+            Microsoft.PointOfService.LineDisplay oposLineDisplay = null;
             try
             {
                 if (OPOSDriver.Explorer == null)
@@ -149,7 +150,7 @@ namespace Devices.Type
                     return false;
                 }
 
-                var oposLineDisplay = GetMyOposLineDisplay(devname);
+                oposLineDisplay = GetMyOposLineDisplay(devname);
                 // The device is already open and claimed, so it is reused rather than claimed a
                 // second time.
                 if (oposLineDisplay != null)
@@ -190,6 +191,12 @@ namespace Devices.Type
             catch (Exception ex)
             {
                 TraceHelper.Ex(ex, typeof(LineDisplay), false, false);
+                if (oposLineDisplay != null && GetMyOposLineDisplay(devname) != oposLineDisplay)
+                {
+                    try { oposLineDisplay.DeviceEnabled = false; } catch { }
+                    try { oposLineDisplay.Release(); } catch { }
+                    try { oposLineDisplay.Close(); } catch { }
+                }
                 CloseOPOS();
                 ok = false;
             }
