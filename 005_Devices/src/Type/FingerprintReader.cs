@@ -249,7 +249,7 @@ namespace Devices.Type
 
                 // The FMD is built before the result code is checked, so on a failed capture
                 // createfmdRes is discarded.
-                if (captureResult.ResultCode != Constants.ResultCode.DP_SUCCESS)
+                if (captureResult.ResultCode != Constants.ResultCode.DP_SUCCESS || createfmdRes.ResultCode != Constants.ResultCode.DP_SUCCESS)
                 {
                     OnFingerprintCaptured_LastDelegate(this,
                         new FingerprintEntity_Args() { isError = true }
