@@ -49,6 +49,7 @@ namespace GUIs.Common.Settle
 
                 // Disposes the old buttons, not just removes them, so repeated activations do not
                 // pile up unreleased controls.
+                this.flowButtons.Controls.Remove(this.btnSample);
                 CtrlHelper.ControlsClearAndDispose(this.flowButtons);
 
                 // Empty active-and-visible list leaves the panel with no buttons.
@@ -101,6 +102,11 @@ namespace GUIs.Common.Settle
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+
+            if (disposing)
+            {
+                this.btnSample?.Dispose();
             }
 
             base.Dispose(disposing);

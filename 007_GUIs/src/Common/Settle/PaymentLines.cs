@@ -154,6 +154,8 @@ namespace GUIs.Common.Settle
 				// LastModified is reset so every payment row is rebuilt.
 				if (receipt == null || Tag != receipt)
 				{
+					tableButtons.Controls.Remove(btnPaymentSample);
+					tableButtons.Controls.Remove(btnOtherSample);
 					CtrlHelper.ControlsClearAndDispose(tableButtons);
 					tableButtons.RowStyles.Clear();
 					tableButtons.RowCount = 0;
@@ -516,6 +518,12 @@ namespace GUIs.Common.Settle
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+
+			if (disposing)
+			{
+				btnPaymentSample?.Dispose();
+				btnOtherSample?.Dispose();
 			}
 
 			base.Dispose(disposing);
