@@ -223,7 +223,10 @@ namespace GUIs.Common.Settle
 							// height 0 instead of removed. This keeps the row indices of the other
 							// rows, and of the stored controls, unchanged.
 							tableButtons.RowStyles[rowIdx].Height = 0;
-							--selectedRowIdx;
+							if (rowIdx == selectedRowIdx)
+							{
+								selectedRowIdx = -1;
+							}
 						}
 						else
 						{
