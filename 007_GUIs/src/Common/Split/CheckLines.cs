@@ -1024,13 +1024,13 @@ namespace GUIs.Common.Split
                 if (nrOfGuests == null || nrOfGuests <= 1) return false;
 
 
-                // Fewer guests than checks drops the last checks from the split; more guests adds
+                // Fewer guests than checks drops the last other checks from the split; more guests adds
                 // empty checks until the count matches.
                 if (nrOfGuests < basketLines.Count)
                 {
                     while (nrOfGuests < basketLines.Count)
                     {
-                        basketLines.RemoveAt(basketLines.Count - 1);
+                        basketLines.Remove(basketLines.Last(b => b != CurrentBasketLine));
                     }
                 }
                 else if (nrOfGuests > basketLines.Count)
