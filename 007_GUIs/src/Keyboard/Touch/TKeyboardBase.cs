@@ -40,6 +40,7 @@ namespace GUIs.Keyboard.Touch {
 				//Ripristino stato capslock
 				IsCapslockOn = Counters.CrCapsLock;
 			}
+			base.OnLoad(e);
 		}
 		#endregion
 
