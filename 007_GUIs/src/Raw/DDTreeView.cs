@@ -39,7 +39,7 @@ namespace GUIs.Raw {
             TreeNode newParent = GetNodeAt(pt);
             // Refuses a drop onto the moving node itself or anything below it, which would place a
             // subtree inside its own descendant.
-            if (NodeContainsChild(movingNode, newParent) == false)
+            if (movingNode != null && NodeContainsChild(movingNode, newParent) == false)
             {
                 this.Nodes.Remove(movingNode);
                 newParent.Nodes.Add(movingNode);
