@@ -10,7 +10,7 @@ namespace GUIs.Raw
     {
         public Boolean EnableGrayscale { get; set; }
         /// <summary>
-        /// Colour image taken on the first grayscale pass. Enabling again puts it back.
+        /// Colour image taken before graying. Enabling again puts it back.
         /// </summary>
         Image orgImage = null;
         //-----------------------------------------------------------------------------------
@@ -60,7 +60,7 @@ namespace GUIs.Raw
                     return;
                 }
 
-                // Captured only once, so re-enabling always returns to this first image.
+                // Captured until re-enabling restores it, so a newer image is taken next time.
                 if (orgImage == null)
                 {
                     orgImage = Image;
@@ -69,6 +69,7 @@ namespace GUIs.Raw
                 if (value)
                 {
                     Image = orgImage;
+                    orgImage = null;
                 }
                 else
                 {
