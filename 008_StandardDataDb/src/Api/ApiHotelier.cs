@@ -87,8 +87,8 @@ namespace StandardDataDb.Api
         #endregion
 
         /// <summary>
-        /// Sends one JSON request over a fresh TCP connection and reads the reply with a single
-        /// read.
+        /// Sends one JSON request over a fresh TCP connection and reads the reply until a complete
+        /// JSON value has arrived or the connection closes.
         /// </summary>
         public static async Task<RR> InhouseAsync(string apiHost, int apiPort, int? siteId)
         {
@@ -111,9 +111,9 @@ namespace StandardDataDb.Api
                     await tcpStream.WriteAsync(bs, 0, bs.Length);
 
                     byte[] readBuffer = new byte[1024 * 512]; // read
-                    // One ReadAsync returns whatever has arrived so far, at most 512 KiB; a reply
-                    // split across packets is cut short and will fail to deserialize.
-                    int readCount = await tcpStream.ReadAsync(readBuffer, 0, readBuffer.Length);
+                    // Reads until a complete JSON value has arrived or the connection closes, at
+                    // most 512 KiB.
+                    int readCount = await ReadReplyAsync(tcpStream, readBuffer);
                     string result = Encoding.ASCII.GetString(readBuffer, 0, readCount);
                     TraceHelper.Info($"Hotelier: Inhouse Response {apiHost}:{apiPort}: {result}", typeof(ApiHotelier));
 
@@ -129,6 +129,40 @@ namespace StandardDataDb.Api
                 ex.Ex(typeof(ApiHotelier), false, false);
                 return null;
             }
+        }
+
+        private static async Task<int> ReadReplyAsync(NetworkStream stream, byte[] buffer)
+        {
+            int total = 0;
+            while (total < buffer.Length)
+            {
+                int n = await stream.ReadAsync(buffer, total, buffer.Length - total);
+                if (n == 0) break;
+                total += n;
+                if (IsCompleteJson(Encoding.ASCII.GetString(buffer, 0, total))) break;
+            }
+            return total;
+        }
+
+        private static bool IsCompleteJson(string text)
+        {
+            int depth = 0;
+            bool inString = false, escaped = false, started = false;
+            foreach (char c in text)
+            {
+                if (inString)
+                {
+                    if (escaped) escaped = false;
+                    else if (c == '\\') escaped = true;
+                    else if (c == '"') inString = false;
+                }
+                else if (c == '"') inString = true;
+                else if (c == '{' || c == '[') { depth++; started = true; }
+                else if (c == '}' || c == ']') depth--;
+
+                if (started && depth == 0) return true;
+            }
+            return false;
         }
 
         public class TransactionRequest
@@ -208,8 +242,8 @@ namespace StandardDataDb.Api
                     docket = receipt.Number,
                     terminal = session.CRNR?.ToString(),
                     waiter = session.UserName,
-                    date = clock.ToString("dd/MM/yy"),
-                    time = clock.ToString("HH:mm"),
+                    date = clock.ToString("dd/MM/yy", System.Globalization.CultureInfo.InvariantCulture),
+                    time = clock.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture),
                     tip = receipt.ManualGratuityPaidBrutto,
                     lineitems = new List<TransactionLine>()
                 };
@@ -274,7 +308,7 @@ namespace StandardDataDb.Api
                     await tcpStream.WriteAsync(bs, 0, bs.Length);
 
                     byte[] readBuffer = new byte[1024 * 512]; // read
-                    int readCount = await tcpStream.ReadAsync(readBuffer, 0, readBuffer.Length);
+                    int readCount = await ReadReplyAsync(tcpStream, readBuffer);
                     string result = Encoding.ASCII.GetString(readBuffer, 0, readCount);
                     TraceHelper.Info($"Hotelier: PostTransaction Response {apiHost}:{apiPort}: {result}", typeof(ApiHotelier));
 
