@@ -962,6 +962,8 @@ namespace StandardDataDb.Entities
                 // Save local devices that are not yet saved in DB
                 if(localDevs != null)
                 {
+                    IList<DevConfs> matchedLocalDevs = localDevs.Where(l => l.id != Guid.Empty && l.IsConnTypeLocal).ToList();
+
                     // Only local devices that still have an empty id reach this point, which means
                     // they had no devname match in the database above.
                     foreach(DevConfs localDev in localDevs.Where(l => l.id == Guid.Empty))
@@ -981,7 +983,7 @@ namespace StandardDataDb.Entities
                         // Devices with an id were matched above, so their database row already
                         // exists. An API copy is added only when no API row with the same devname
                         // was found in dbDevs.
-                        foreach(DevConfs localDev in localDevs.Where(l => l.id != Guid.Empty && l.IsConnTypeLocal))
+                        foreach(DevConfs localDev in matchedLocalDevs)
                         {
                             // Save its api counterpart if not already saved (other reasons)
                             if(dbDevs.FirstOrDefault(d => d.devname == localDev.devname && d.IsConnTypeApi) == null)
