@@ -144,7 +144,7 @@ namespace StandardDataDb.Entities
 
 		[JsonIgnore]
 		[System.Text.Json.Serialization.JsonIgnore]
-		public virtual string ValueTextFormat => IsPercentageType ? "#.###\\%" : "N2";
+		public virtual string ValueTextFormat => IsPercentageType ? "0.###\\%" : "N2";
 
 		[JsonIgnore]
 		[System.Text.Json.Serialization.JsonIgnore]

@@ -123,7 +123,7 @@ namespace StandardDataDb.Entities {
 
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
-        public virtual string ValueTextFormat { get => IsPercentageType ? "#.###\\%" : "N2"; }
+        public virtual string ValueTextFormat { get => IsPercentageType ? "0.###\\%" : "N2"; }
 
         [JsonIgnore]
         [System.Text.Json.Serialization.JsonIgnore]
