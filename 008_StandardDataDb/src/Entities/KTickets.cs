@@ -530,12 +530,17 @@ namespace StandardDataDb.Entities
 
                 if (opt.customer != null)
                 {
+                    Receipts As_subreceipt = null;
                     RPayments As_rpayment = null;
-                    cri.JoinAlias(t => As_receipt.rpayments, () => As_rpayment);
                     // The customer matches either on a payment row or directly on the receipt. The
                     // join to payments is inner, so only receipts with at least one payment row
                     // reach this test.
-                    cri.Where(t => (As_rpayment.customer == opt.customer) || (As_receipt.customer == opt.customer));
+                    var customerTicketIds = QueryOver.Of<KTickets>()
+                        .JoinAlias(t => t.receipt, () => As_subreceipt)
+                        .JoinAlias(t => As_subreceipt.rpayments, () => As_rpayment)
+                        .Where(t => (As_rpayment.customer == opt.customer) || (As_subreceipt.customer == opt.customer))
+                        .Select(t => t.id);
+                    cri.WithSubquery.WhereProperty(t => t.id).In(customerTicketIds);
                 }
 
                 if (opt.desk != null)
