@@ -135,7 +135,7 @@ namespace StandardDataDb.Entities
                     mcsNewById.Add(mc.id, mcNew);
                 }
                 //** copy linkmenucat guid reference
-                foreach (MenuItems mi in menucats.SelectMany(c => c.menuitems).Where(i => i.linkmenucat != null))
+                foreach (MenuItems mi in copy.menucats.SelectMany(c => c.menuitems).Where(i => i.linkmenucat != null))
                 {
                     Guid linkMenuCatId = mi.linkmenucat.id;
                     var linkMenuCat = mcsNewById.TryGetValueOrDefault(linkMenuCatId);
