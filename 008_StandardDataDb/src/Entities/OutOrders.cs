@@ -348,11 +348,10 @@ namespace StandardDataDb.Entities {
                 if (opt.receipt != null)
                     detachedCriteria.Where(l => As_receipt.id == opt.receipt.id);
                 
-                // The limit applies inside the subquery, while the outer query orders by idx
-                // descending, so the subquery picks which rows are kept and the outer query only
-                // sorts them.
+                // The limit applies inside the subquery ordered by idx descending, so the newest
+                // rows are kept; the outer query sorts them again.
                 if (opt.maxResults != null)
-                    detachedCriteria.Take(opt.maxResults.Value);
+                    detachedCriteria.OrderBy(l => l.idx).Desc.Take(opt.maxResults.Value);
 
                 var res = dbs.QueryOver<OutOrders>(timeoutSeconds, false)
                     .WithSubquery.WhereProperty(r => r.id).In(detachedCriteria)
