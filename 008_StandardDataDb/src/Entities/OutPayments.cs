@@ -477,10 +477,10 @@ public class OutPayments : BaseEntity<OutPayments>
 			if (opt.receipt != null)
 				detCri.Where(l => As_receipt.id == opt.receipt.id);
 
-			// Take is applied in the subquery with no ordering, so which rows are kept is not set
-			// by idx.
+			// Take is applied in the subquery ordered by idx descending, so the newest rows are
+			// kept.
 			if (opt.maxResults != null)
-				detCri.Take(opt.maxResults.Value);
+				detCri.OrderBy(l => l.idx).Desc.Take(opt.maxResults.Value);
 
 			// Final query
 			var cri = dbs.QueryOver<OutPayments>(timeoutSeconds)
