@@ -256,7 +256,7 @@ namespace StandardDataDb.Entities {
 				// A range whose start is later than its end wraps past midnight: with 22:00 to
 				// 02:00, 23:30 and 01:00 pass, 02:00 and 12:00 do not. Only the time of day is
 				// compared, so the date part of hourfrom and hourto is ignored.
-				if (hourfrom.HasValue && hourto.HasValue && hourfrom.Value > hourto.Value) {
+				if (hourfrom.HasValue && hourto.HasValue && hourfrom.Value.TimeOfDay > hourto.Value.TimeOfDay) {
 					return tod >= hourfrom.Value.TimeOfDay || tod < hourto.Value.TimeOfDay;
 				}
 				if (hourfrom.HasValue && (tod < hourfrom.Value.TimeOfDay)) {
