@@ -180,7 +180,7 @@ namespace StandardDataDb.Entities {
             this.typeEnum = RItemType.Modifier;
             // Free modifiers keep no template id, which is what IsFreeModifier checks.
             this.modiftempid = (!isFreeModif ? ia.ModifTemplateId : (Guid?) null);
-            this.modifitemactid = ia.id;
+            this.modifitemactid = (!isFreeModif ? ia.id : (Guid?) null);
 
             this.isprint = ia.IsPrint;
             this.iskitchenprint = ia.IsKitchenPrint;
@@ -234,6 +234,9 @@ namespace StandardDataDb.Entities {
             }
 
             if (cloneChilds && childritems != null) {
+                if (ReferenceEquals(rt.childritems, childritems)) {
+                    rt.childritems = new HashSet<RItems>();
+                }
                 foreach (var c in childritems.Where(c => !cloneOnlyActiveChilds || c.IsActiveStatus)) {
                     var ch = c.ShallowCopy();
 
