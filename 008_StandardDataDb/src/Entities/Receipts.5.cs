@@ -346,19 +346,19 @@ namespace StandardDataDb.Entities {
                     }
                 }
 
-                // Inner join on payments drops receipts without payments even if r.customer
-                // matches, and can duplicate rows. DistinctRootEntity removes the duplicates only
-                // after the SQL limit.
+                // A receipt matches when its own customer or the customer of any of its payments
+                // matches. The payments are checked by subquery, so no payment rows are joined.
                 if (opt.customer != null) {
-                    RPayments As_rpayment = null;
-                    query.JoinAlias(r => r.rpayments, () => As_rpayment);
-                    query.Where(r => As_rpayment.customer == opt.customer || r.customer == opt.customer);
+                    var paymentReceiptIds = QueryOver.Of<RPayments>()
+                        .Where(rp => rp.customer == opt.customer)
+                        .Select(rp => rp.receipt.id);
+                    query.Where(Restrictions.Or(
+                        Subqueries.WhereProperty<Receipts>(r => r.id).In(paymentReceiptIds),
+                        Restrictions.Where<Receipts>(r => r.customer == opt.customer)));
                 }
                 if (opt.desk != null) {
                     query.Where(r => r.desk == opt.desk);
                 }
-                // Take is applied to joined rows before the distinct transform, so fewer than
-                // maxResults receipts may come back.
                 if(opt.maxResults.HasValue) {
                     query.Take(opt.maxResults.Value);
                 }
