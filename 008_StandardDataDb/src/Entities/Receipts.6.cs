@@ -6,6 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using NHibernate;
 using NHibernate.Criterion;
+using NHibernate.SqlCommand;
 using StandardDataDb.Provider;
 using StandardPure;
 using static StandardPure.LinqHelper;
@@ -69,12 +70,13 @@ namespace StandardDataDb.Entities
                 else
                 {
                     Sessions As_session        = null; q.JoinAlias(r => r.session,     () => As_session    );
-                    Sessions As_lastsession    = null; q.JoinAlias(r => r.lastsession, () => As_lastsession);
+                    Sessions As_lastsession    = null; q.JoinAlias(r => r.lastsession, () => As_lastsession, JoinType.LeftOuterJoin);
 
                     // Pending receipts count for a user when they are busy and either the current
                     // or the last session belongs to that user, or when they are not busy and the
-                    // current session belongs to that user. Both joins are inner joins, so
-                    // receipts with no session or no last session are left out of the count.
+                    // current session belongs to that user. The session join is an inner join, so
+                    // receipts with no session are left out of the count; the last session join is
+                    // a left join, so receipts with no last session are still counted.
                     q.Where(r => r.status == (int) ReceiptStatus.Pending && r.isbusy && (As_session.user == user || As_lastsession.user == user) ||
                                  r.status == (int) ReceiptStatus.Pending && r.isbusy == false && As_session.user == user                       );
                 }
