@@ -456,7 +456,7 @@ namespace StandardDataDb.Entities
         if (opt.exeuser != null) idsQoCri.Where(l => l.exeuser == opt.exeuser);
 
         if (opt.fns.IsNotNOE()) idsQoCri.WhereRestrictionOn(l => l.fnnr).IsIn(opt.fns.Cast<int>().ToArray());
-        if (opt.maxResults != null) idsQoCri.Take(opt.maxResults.Value);
+        if (opt.maxResults != null) idsQoCri.OrderBy(l => l.idx).Desc.Take(opt.maxResults.Value);
 
         // Filtering, the fnnr filter and Take run on the id subquery, so maxResults limits rows
         // before eager fetching; fetching child collections on the outer query would otherwise
@@ -525,9 +525,9 @@ namespace StandardDataDb.Entities
           bvaluedecformat = bvaluedecformat,
           bvaluedate = bvaluedate,
           tvaluestr = tvaluestr,
-          tvalueint = tvalueint,
-          tvaluedec = tvaluedec,
-          tvaluedecformat = tvaluedecformat,
+          tvalueint = tvalueint ?? receipt?.ri_total_qty,
+          tvaluedec = tvaluedec ?? receipt?.total_brutto,
+          tvaluedecformat = tvaluedecformat ?? (tvaluedec == null && receipt != null ? "C" : null),
           tvaluedate = tvaluedate
         };
         seclog.Save(dbs);
