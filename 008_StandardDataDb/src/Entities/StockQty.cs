@@ -256,7 +256,7 @@ namespace StandardDataDb.Entities
                     // The decrement runs in SQL against the current row value rather than a loaded
                     // entity, so parallel bookings on the same row each subtract their own amount.
                     // OUTPUT INSERTED.id returns a row only when a matching row existed.
-                    var sql = "UPDATE " + TableName + " SET qty = (qty - :chqty), " + RawBaseEntity.SQL_ForVidAdd1ModifiedUTC() + " OUTPUT INSERTED.id WHERE articleid = :aid AND crid = :crid";
+                    var sql = "UPDATE " + TableName + " SET qty = (qty - :chqty), " + RawBaseEntity.SQL_ForVidAdd1ModifiedUTC() + " OUTPUT INSERTED.id WHERE articleid = :aid AND (crid = :crid OR (crid IS NULL AND :crid IS NULL))";
                     var sq = dbs.CreateSQLQuery(sql)
                         .SetParameter("crid", EntityHelper.GetIdNullable(currentCR))
                         .SetParameter("aid", art.id)
