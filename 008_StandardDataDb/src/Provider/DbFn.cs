@@ -110,8 +110,8 @@ namespace StandardDataDb.Provider
             ret = u != null;
             break;
           case FnNumbers.Clock_Out:
-            // Clock-out is offered only when IsClockedOut is true.
-            ret = (u != null && u.IsClockedOut);
+            // Clock-out is offered only when IsClockedIn is true.
+            ret = (u != null && u.IsClockedIn);
             break;
           case FnNumbers.Clock_Break_Start:
           case FnNumbers.BTN_CLOCKIN_STARTBREAKOPEN:
