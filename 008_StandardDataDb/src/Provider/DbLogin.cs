@@ -236,6 +236,10 @@ namespace StandardDataDb.Provider
                 {
                     actionText = "Sorry, wrong password...";
                 }
+                else if (!user.isactive)
+                {
+                    actionText = "User is disabled!";
+                }
                 else
                 {
                     // The level is the higher of the two profile display weights, for example in 3
