@@ -1403,10 +1403,15 @@ namespace StandardDataDb.Provider
                     }
                 }
 
+                decimal requestedBrutto = discountBrutto;
+                decimal requestedPercentage = discountPercentage;
+
                 // Only active parent item lines are discounted. Modifiers and voided lines are
                 // skipped.
                 foreach (var ritem in ritems.Where(i => i.IsActiveStatusItemTypeParent))
                 {
+                    discountBrutto = requestedBrutto;
+                    discountPercentage = requestedPercentage;
                     // A cost-price discount reduces each item down to its article's cost price. It
                     // recomputes the amount per item and ignores the amounts passed in.
                     if (discount != null && discount.IsCostPriceType)
