@@ -254,13 +254,21 @@ namespace StandardDataDb.Provider
                     {
                         if (!transferTablesOnly.HasValue || transferTablesOnly.Value)
                         {
-                            qo.WhereRestrictionOn(r => r.desk).IsIn(transferTables);
+                            if (!transferTablesOnly.HasValue && transferTabs != null && transferTabs.Count > 0)
+                            {
+                                var tabIds = transferTabs.Select(r => r.id).ToList();
+                                qo.Where(NHibernate.Criterion.Restrictions.Or(NHibernate.Criterion.Restrictions.On<Receipts>(r => r.desk).IsIn(transferTables), NHibernate.Criterion.Restrictions.On<Receipts>(r => r.id).IsIn(tabIds)));
+                            }
+                            else
+                            {
+                                qo.WhereRestrictionOn(r => r.desk).IsIn(transferTables);
+                            }
                         }
                     }
 
                     if (transferTabs != null && transferTabs.Count > 0)
                     {
-                        if (!transferTablesOnly.HasValue || transferTablesOnly.Value == false)
+                        if ((!transferTablesOnly.HasValue && (transferTables == null || transferTables.Count == 0)) || transferTablesOnly == false)
                         {
                             var receiptIds = transferTabs.Select(r => r.id).ToList();
                             qo.WhereRestrictionOn(r => r.id).IsIn(receiptIds);
