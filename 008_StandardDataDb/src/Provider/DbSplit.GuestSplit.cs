@@ -114,7 +114,7 @@ namespace StandardDataDb.Provider
             if (rr.IsOk())
             {
                 DbVars.allreceipts = allReceipts.OrderBy(r => r.guestnr).ToList();
-                DbVars.receipt = allReceipts.FirstOrDefault();
+                DbVars.receipt = DbVars.allreceipts.FirstOrDefault();
             }
             return rr;
         }
