@@ -563,40 +563,45 @@ namespace StandardDataDb.Provider
                         }
                     }
 
-                    using (SqlCommand cmd = new SqlCommand(sqlCommand, conn) { CommandTimeout = timeoutSec })
+                    try
                     {
-                        sqlRunList.Add(sqlCommand);
-
-                        using SqlDataReader rdr = cmd.ExecuteReader();
-
-                        while (rdr.Read())
+                        using (SqlCommand cmd = new SqlCommand(sqlCommand, conn) { CommandTimeout = timeoutSec })
                         {
-                            int level = (int)rdr["Level"];
-                            int state = (int)rdr["State"];
-                            string messageText = rdr["MessageText"].ToString();
+                            sqlRunList.Add(sqlCommand);
 
-                            allMessageText += messageText + "\n";
-                            lastMessageText = messageText;
+                            using SqlDataReader rdr = cmd.ExecuteReader();
 
-                            if (level > msgMaxLevel.GetValueOrDefault())
+                            while (rdr.Read())
                             {
-                                msgMaxLevel = level;
-                            }
+                                int level = (int)rdr["Level"];
+                                int state = (int)rdr["State"];
+                                string messageText = rdr["MessageText"].ToString();
 
-                            if (state > msgMaxState.GetValueOrDefault())
-                            {
-                                msgMaxState = state;
+                                allMessageText += messageText + "\n";
+                                lastMessageText = messageText;
+
+                                if (level > msgMaxLevel.GetValueOrDefault())
+                                {
+                                    msgMaxLevel = level;
+                                }
+
+                                if (state > msgMaxState.GetValueOrDefault())
+                                {
+                                    msgMaxState = state;
+                                }
                             }
                         }
                     }
-
-                    if (repairMode > 0)
+                    finally
                     {
-                        string sqlCommand2 = $"ALTER DATABASE \"{databaseName}\" SET MULTI_USER";
-                        using (SqlCommand cmd = new SqlCommand(sqlCommand2, conn) { CommandTimeout = timeoutSec })
+                        if (repairMode > 0)
                         {
-                            sqlRunList.Add(sqlCommand2);
-                            cmd.ExecuteNonQuery();
+                            string sqlCommand2 = $"ALTER DATABASE \"{databaseName}\" SET MULTI_USER";
+                            using (SqlCommand cmd = new SqlCommand(sqlCommand2, conn) { CommandTimeout = timeoutSec })
+                            {
+                                sqlRunList.Add(sqlCommand2);
+                                cmd.ExecuteNonQuery();
+                            }
                         }
                     }
                 }
