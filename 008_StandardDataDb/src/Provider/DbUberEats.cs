@@ -30,11 +30,10 @@ public static class DbUberEats
         var uePayment = AppSetts.UberEats_Orders_Payment;
         var uePriceLevel = AppSetts.UberEats_Menu_PriceLevel;
         var handleFullyPaidEnabled = AppSetts.UberEats_HandleFullyPaid_Enabled;
-        // These keys end in a trailing space, and the lookup uses the key exactly as written, so a
-        // setting stored without that space is not the one read here and the default of false
-        // applies.
-        var handlePromosEnabled = AppSetts.GetCachedBool("ubereats_handle_promos_enabled ", false);
-        var handlePromosForItemsEnabled = AppSetts.GetCachedBool("ubereats_handle_promosforitems_enabled ", false);
+        // The lookup uses the key exactly as written, and when a setting is not stored the default
+        // of false applies.
+        var handlePromosEnabled = AppSetts.GetCachedBool("ubereats_handle_promos_enabled", false);
+        var handlePromosForItemsEnabled = AppSetts.GetCachedBool("ubereats_handle_promosforitems_enabled", false);
 
         if (!EntityHelper.IsInit(ueUser) || !EntityHelper.IsInit(uePayment))
             return new RR("Uber Eats order settings are missing", true);
