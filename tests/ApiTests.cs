@@ -231,6 +231,14 @@ namespace Tests
             Assert.Equal(1L, Open("eods")); // There is 1 clocked in employees!
             Assert.NotEqual(0L, Open("clockins"));
             ((CheckBox)Editor(eod, "Clock out employees automatically")).Checked = true;
+            // An hour limit of 0 sets none: before its closing time the day stays open.
+            Editor(eod, "Do not run within (hours)").Text = "0";
+            Editor(eod, "Run after time (HH:mm)").Text = ClockHelper.Clock.AddHours(1).ToString("HH:mm");
+            Save(eod);
+            Tick();
+            Assert.Equal(1L, Open("eods"));
+            eod = Page("Sett_Eod");
+            Editor(eod, "Run after time (HH:mm)").Text = closeAt;
             Save(eod);
             Tick();
             Assert.Equal(0L, Open("eods")); // End Of Day #N has been closed
