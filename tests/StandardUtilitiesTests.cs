@@ -78,6 +78,9 @@ namespace Tests
             Assert.Equal(123.45m, price);
             Assert.Null(weight);
             Assert.Null(BarcodeHelper.DecodePluWeightPriceBarcode("2012300123454", BarcodeHelper.DefaultCustomFormats, out _, out _));
+            // An EAN-13 stored as a number loses its leading zero and still prints.
+            Assert.Equal(BarcodeHelper.EAN13_ttf("0123456789012"), BarcodeHelper.EAN_ttf(123456789012L));
+            Assert.NotEmpty(BarcodeHelper.EAN_ttf(123456789012L));
         }
 
         [Fact]
