@@ -124,6 +124,29 @@ namespace Tests
             }
         }
 
+        /// <summary>A drawer cashup generated again counts its balance payments once, not twice.</summary>
+        [Fact]
+        public void A_drawer_cashup_generated_twice_keeps_its_balance_payment_total()
+        {
+            Assert.True(Sales.Value);
+            Cashups cashup;
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var session = s.Query<Sessions>().First();
+                cashup = new Cashups { nr = 1, drawercr = session.cashregister, createsession = session };
+                s.Save(cashup);
+                var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.BalancePayment, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-3), session = session, createsession = session, cashup = cashup, total_brutto = 20m };
+                s.Save(r);
+                tx.Commit();
+            }
+            var report = BaseReportUI.CreateReportUI(new Reports(Reports.ReportType.Drawer_Cashup, "Drawer Cashup"), new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.Cashup,
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashup, cashup)) });
+            Assert.True(report.Generate());
+            Assert.True(report.Generate());
+            Assert.Equal(20m, ((DrawerCashupReport)report).BalancePaymentTotalBrutto);
+        }
+
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>
         static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
         {
