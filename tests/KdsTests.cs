@@ -195,6 +195,44 @@ namespace Tests
         }
 
         [Fact]
+        public void Split_evenly_from_the_last_check_shares_its_items_among_as_many_checks_as_guests()
+        {
+            var receipt = Order();
+            using (var lines = new CheckLines())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                typeof(CheckLines).GetMethod("Reload", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lines, new object[] { new List<Receipts> { receipt }, receipt });
+                lines.AddEmpty();
+                lines.AddEmpty();
+                var checks = lines.GetAllReceipts();
+                foreach (var item in checks[0].ritems.ToList())
+                {
+                    checks[0].ritems.Remove(item);
+                    checks[2].ritems.Add(item);
+                    item.receipt = checks[2];
+                }
+                // The waiter taps the last check, then splits it evenly between 2 guests.
+                lines.CurrentBasketLine = ((IList<CheckLine>)typeof(CheckLines).GetMethod("GetAllBasketLines", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lines, null))[2];
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<GUIs.Common.Popup.DecimalForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    form.Controls.Find("tbValue", true)[0].Text = "2";
+                    typeof(GUIs.Common.Popup.DecimalForm).GetMethod("Accept", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                };
+                timer.Start();
+                Assert.True(lines.SplitEvenly());
+                timer.Stop();
+
+                var burgers = checks.SelectMany(c => c.ritems).Where(i => i.articlename == "Burger" && i.IsActiveStatus).ToList();
+                Assert.Equal(new[] { 0.5m, 0.5m }, burgers.Select(i => i.total_measure));
+                Assert.Empty(checks[1].ritems);
+            }
+        }
+
+        [Fact]
         public void The_transfer_screen_lists_the_open_orders_of_the_chosen_user()
         {
             var receipt = Order();
