@@ -188,5 +188,23 @@ namespace Tests
             Assert.Equal(10m, receipt.rp_base_brutto);
             Assert.Equal(3.5m, receipt.total_rest_brutto);
         }
+
+        /// <summary>Sales settled without a register move the one overall stock row of the article.</summary>
+        [Fact]
+        public void Stock_sold_twice_without_a_register_is_booked_on_one_overall_row()
+        {
+            Assert.Null(Created.Value);
+            var cola = new Articles { name = "Cola" };
+            Assert.True(cola.Save(null).IsOk());
+            var receipt = new Receipts { ritems = new HashSet<RItems>
+            {
+                new RItems { typeEnum = RItems.RItemType.Item, statusEnum = RItems.RItemStatus.Active, isstock = true, article = cola, total_measure = 2m },
+            } };
+
+            Assert.True(StockQty.HandleRItemsStock(null, receipt, null));
+            Assert.True(StockQty.HandleRItemsStock(null, receipt, null));
+
+            Assert.Equal(-4m, Assert.Single(StockQty.ListWhere(null, q => q.article == cola)).qty);
+        }
     }
 }
