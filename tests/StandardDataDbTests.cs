@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Npgsql;
 using StandardDataDb;
 using StandardDataDb.Entities;
@@ -205,6 +206,22 @@ namespace Tests
             Assert.True(StockQty.HandleRItemsStock(null, receipt, null));
 
             Assert.Equal(-4m, Assert.Single(StockQty.ListWhere(null, q => q.article == cola)).qty);
+        }
+
+        /// <summary>Buttons -> Menus -> Duplicate: the copy's navigation buttons lead to its own categories, the source menu's stay as they were.</summary>
+        [Fact]
+        public void A_duplicated_menu_links_its_own_categories_and_leaves_the_source_menu_alone()
+        {
+            var drinks = new MenuCategories { id = Guid.NewGuid(), name = "Drinks", menuitems = new HashSet<MenuItems>() };
+            var toDrinks = new MenuItems { id = Guid.NewGuid(), name = "Drinks", linkmenucat = drinks };
+            var food = new MenuCategories { id = Guid.NewGuid(), name = "Food", menuitems = new HashSet<MenuItems> { toDrinks } };
+            var menu = new Menus { id = Guid.NewGuid(), name = "Main", menucats = new HashSet<MenuCategories> { food, drinks } };
+
+            var copy = menu.ShallowCopyNoId();
+
+            Assert.Same(drinks, toDrinks.linkmenucat);
+            var copiedLink = copy.menucats.Single(c => c.name == "Food").menuitems.Single().linkmenucat;
+            Assert.Same(copy.menucats.Single(c => c.name == "Drinks"), copiedLink);
         }
     }
 }
