@@ -133,5 +133,14 @@ namespace Tests
             foreach (Reports.ReportType type in Enum.GetValues(typeof(Reports.ReportType)))
                 Assert.Contains((ReportFilters.ReportFilterType)filters[(int)type], ReportDb.ReportsUI.BaseReportUI.GetUISupportedFilterTypes(type));
         }
+
+        [Fact]
+        public void Clock_out_is_offered_to_a_clocked_in_user_and_not_to_a_clocked_out_one()
+        {
+            var user = new Users();
+            Assert.False(DbFn.IsFunctionAllowed(null, user, FnNumbers.Clock_Out, null, null, null));
+            user.clockins.Add(new Clockins());
+            Assert.True(DbFn.IsFunctionAllowed(null, user, FnNumbers.Clock_Out, null, null, null));
+        }
     }
 }
