@@ -142,5 +142,40 @@ namespace Tests
             user.clockins.Add(new Clockins());
             Assert.True(DbFn.IsFunctionAllowed(null, user, FnNumbers.Clock_Out, null, null, null));
         }
+
+        [Fact]
+        public void A_discount_amount_given_to_several_items_caps_each_item_on_its_own_price()
+        {
+            Assert.Null(Created.Value);
+            var cfg = DbVars.cfg;
+            try
+            {
+                DbVars.cfg = new CfgFactory(new ConfigProfiles(true, "test", Cs));
+                var receipt = new Receipts();
+                foreach (var price in new[] { 2.5m, 10m })
+                {
+                    var ritem = new RItems { receipt = receipt, one_brutto = price };
+                    ritem.CalculateTotals();
+                    receipt.ritems.Add(ritem);
+                }
+                using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+                using (var tx = s.BeginTransaction())
+                {
+                    s.Save(receipt);
+                    tx.Commit();
+                }
+
+                // 5.00 off each: the 2.50 item is capped at its price, the 10.00 item still gets 5.00.
+                var ritems = receipt.ritems.OrderBy(i => i.one_brutto).ToList();
+                var rr = DbOrder.DiscountItems(null, receipt, ritems, 5m, 0m);
+                Assert.False(rr.IsNotOk(), rr.GetText());
+                Assert.Equal(new[] { -2.5m, -5m }, ritems.Select(i => i.discount_brutto));
+                Assert.Equal(5m, Receipts.Get(null, receipt.id, "ritems").total_brutto);
+            }
+            finally
+            {
+                DbVars.cfg = cfg;
+            }
+        }
     }
 }
