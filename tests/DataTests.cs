@@ -177,5 +177,40 @@ namespace Tests
                 DbVars.cfg = cfg;
             }
         }
+
+        [Fact]
+        public async System.Threading.Tasks.Task The_hotel_guest_list_is_read_whole_when_it_arrives_in_two_packets()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var server = System.Threading.Tasks.Task.Run(async () =>
+            {
+                using (var client = await listener.AcceptTcpClientAsync())
+                {
+                    var stream = client.GetStream();
+                    await stream.ReadAsync(new byte[4096], 0, 4096);
+                    string reply = "{\"result\":\"ok\",\"Inhouse\":[{\"room\":\"101\",\"surname\":\"Smith\",\"resno\":7,\"split\":\"A\"},{\"room\":\"102\",\"surname\":\"Jones\",\"resno\":8,\"split\":\"A\"}]}";
+                    foreach (var part in new[] { reply.Substring(0, 40), reply.Substring(40) })
+                    {
+                        var bytes = System.Text.Encoding.ASCII.GetBytes(part);
+                        await stream.WriteAsync(bytes, 0, bytes.Length);
+                        await stream.FlushAsync();
+                        await System.Threading.Tasks.Task.Delay(300);
+                    }
+                }
+            });
+            try
+            {
+                var rr = await StandardDataDb.Api.ApiHotelier.InhouseAsync("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port, 1);
+                var resp = rr.GetTagAs<StandardDataDb.Api.ApiHotelier.InhouseResponse>();
+                Assert.False(StandardDataDb.Api.ApiHotelier.IsError(resp));
+                Assert.Equal(new[] { "Smith", "Jones" }, resp.Inhouse.Select(l => l.surname));
+                await server;
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
     }
 }
