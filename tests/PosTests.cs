@@ -167,6 +167,20 @@ namespace Tests
             Assert.Equal(3, moved.ritems.Count(i => i.IsActiveStatus));
         }
 
+        [Fact]
+        public void Transfer_lines_show_the_current_check_and_the_picked_check_once_each()
+        {
+            var receipt = Order();
+            var target = Order();
+            DbVars.receipt = receipt;
+            DbVars.allreceipts = new List<Receipts> { receipt };
+            using (var lines = new ePOS.GUI.Controls.Restaurant.TransferCheckLines())
+            {
+                lines.ShowCheckLines(new List<Receipts> { target });
+                Assert.Equal(new[] { receipt.id, target.id }, lines.GetAllReceipts().Select(r => r.id));
+            }
+        }
+
         /// <summary>A kitchen group printing on the printer given (or none), loaded as the till loads its devices.</summary>
         static DevGroups Kitchen(DevConfs printer)
         {
