@@ -181,6 +181,47 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void An_open_price_item_rung_up_with_a_quantity_keeps_it_and_takes_the_typed_price()
+        {
+            var receipt = Order();
+            var tax = new Taxes { rate = 7m, descr = "Open" };
+            var open = new Articles { name = "Open", isactive = true };
+            open.prices = new HashSet<Prices> { new Prices { article = open, pricelvl = Eatin, brutto = 0m, isopenprice = true, tax = tax, isactive = true } };
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(tax);
+                s.Save(open);
+                tx.Commit();
+            }
+            DbVars.receipt = receipt;
+            DbVars.allreceipts = new List<Receipts> { receipt };
+            DbVars.CR_LicenseValidationRR = new RR(false);
+            var orderType = typeof(ePOS.Program).Assembly.GetType("ePOS.GUI.MainPanels.Order.OrderUC", true);
+            if (ePOS.FormMain.me == null) new ePOS.FormMain(); // the order screen joins the main window's basket refresh
+            using (var order = (Control)Activator.CreateInstance(orderType, true))
+            using (var timer = new Timer { Interval = 100 })
+            {
+                // The open-price popup is answered as a user would: a price typed, OK pressed.
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.DialogResult = DialogResult.OK;
+                    var form = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name == "OpenPriceForm");
+                    if (form == null) return;
+                    IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+                    All(form).OfType<TextBox>().First().Text = "4.00";
+                    ((Button)form.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                orderType.GetMethod("Func_PurchaseRefundArticle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(order, new object[] { open, null, null, "3", null, null, null, false }); // as its button, which carries the item
+            }
+            var line = Receipts.Get(null, receipt.id, "ritems").ritems.Single(i => i.articlename == "Open" && i.IsActiveStatus);
+            Assert.Equal(3, line.total_qty);
+            Assert.Equal(12m, line.total_brutto);
+        }
+
         /// <summary>A kitchen group printing on the printer given (or none), loaded as the till loads its devices.</summary>
         static DevGroups Kitchen(DevConfs printer)
         {
