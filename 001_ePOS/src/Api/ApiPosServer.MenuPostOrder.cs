@@ -311,11 +311,11 @@ namespace ePOS.Api
                         // menu, or named this same menu. After a menu switch the lists are always
                         // sent, whatever the timestamps. For example, prevMenuModifiedUnix equal
                         // to r.MenuModifiedUnix for the same menu id sends MenuCategories as null.
-                        bool rubodModif = prevMenuId == Guid.Empty || prevMenuId == r.Id;
+                        bool isSameMenu = prevMenuId == Guid.Empty || prevMenuId == r.Id;
                         // The explicit exclude flags win regardless of timestamps.
-                        if (exclMenuCategories || (rubodModif && prevMenuModifiedUnix == r.MenuModifiedUnix))
+                        if (exclMenuCategories || (isSameMenu && prevMenuModifiedUnix == r.MenuModifiedUnix))
                             r.MenuCategories = null;
-                        if (exclModifierTemplates || (rubodModif && prevModifierModifiedUnix == r.ModifierModifiedUnix))
+                        if (exclModifierTemplates || (isSameMenu && prevModifierModifiedUnix == r.ModifierModifiedUnix))
                             r.ModifierTemplates = null;
                         }
 

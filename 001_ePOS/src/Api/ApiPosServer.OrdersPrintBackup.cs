@@ -24,20 +24,20 @@ namespace ePOS.Api
         #region Online Order
         public GetOrder_ApiResponse GetOrderByExternalId(int externalId)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrderByExternalId);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrderByExternalId);
 
-            OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
+            OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}", false);
 
-            if (RRHelper.IsNotOk(RRRApiAuth))
+            if (RRHelper.IsNotOk(rrApiAuth))
                 return null;
 
             if (!AppSetts.OOApi_Enabled)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: Online Order API disabled", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: Online Order API disabled", typeof(ApiPosServer));
                 return null;
             }
 
-            var apiAuth = RRHelper.GetTag(RRRApiAuth) as ApiAuths;
+            var apiAuth = RRHelper.GetTag(rrApiAuth) as ApiAuths;
             Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OnlineOrder;
 
             return new DbScope().RunBodyTransaction<GetOrder_ApiResponse>(
@@ -47,7 +47,7 @@ namespace ePOS.Api
 
                     var response = Create_GetOrderApiResponse(receipt);
 
-                    OnApiLog($"Out: {RRHelper.GetText(RRRApiAuth)}: #{response?.ReceiptNumber}, Id={response?.Id}, {endpOrgintypeEnum}");
+                    OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: #{response?.ReceiptNumber}, Id={response?.Id}, {endpOrgintypeEnum}");
 
                     return response;
                 },
@@ -56,7 +56,7 @@ namespace ePOS.Api
                 System.Data.IsolationLevel.ReadUncommitted,
                 exceptionBody: ex =>
                 {
-                    OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                    OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                     return null;
                 });
@@ -64,20 +64,20 @@ namespace ePOS.Api
 
         public GetOrders_ApiResponse GetOrdersByX(GetOrdersByX_ApiRequest ordersApi)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrdersByX);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.OnlineOrder, ApiEndpoints.GetOrdersByX);
 
-            OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: Orders={ordersApi?.Orders?.Count}", false);
+            OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}: Orders={ordersApi?.Orders?.Count}", false);
 
-            if (RRHelper.IsNotOk(RRRApiAuth))
+            if (RRHelper.IsNotOk(rrApiAuth))
                 return null;
 
             if (!AppSetts.OOApi_Enabled)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: Online Order API disabled", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: Online Order API disabled", typeof(ApiPosServer));
                 return null;
             }
 
-            var apiAuth = RRHelper.GetTag(RRRApiAuth) as ApiAuths;
+            var apiAuth = RRHelper.GetTag(rrApiAuth) as ApiAuths;
             Receipts.ReceiptOrginType endpOrgintypeEnum = apiAuth?.orgintypeEnum ?? Receipts.ReceiptOrginType.OnlineOrder;
 
             var idsUq = ordersApi?.Orders
@@ -116,7 +116,7 @@ namespace ePOS.Api
                         foreach (var receipt in receipts)
                             response.Orders.Add(Create_GetOrderApiResponse(receipt));
 
-                    OnApiLog($"Out: {RRHelper.GetText(RRRApiAuth)}: Orders={response?.Orders?.Count}, {endpOrgintypeEnum}");
+                    OnApiLog($"Out: {RRHelper.GetText(rrApiAuth)}: Orders={response?.Orders?.Count}, {endpOrgintypeEnum}");
 
                     return response;
                 },
@@ -125,7 +125,7 @@ namespace ePOS.Api
                 System.Data.IsolationLevel.ReadUncommitted,
                 exceptionBody: ex =>
                 {
-                    OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                    OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                     return null;
                 });
@@ -159,14 +159,14 @@ namespace ePOS.Api
         #region POS Server
         public BaseApiResponse PrintEodReport(Guid eodId)
         {
-            RR RRRApiAuth = null;
+            RR rrApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintEodReport);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintEodReport);
 
-                OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: eodId={eodId}", false);
+                OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}: eodId={eodId}", false);
 
-                if (RRHelper.IsNotOk(RRRApiAuth))
+                if (RRHelper.IsNotOk(rrApiAuth))
                     return null;
 
                 if (eodId == default(Guid))
@@ -224,7 +224,7 @@ namespace ePOS.Api
             }
             catch (Exception ex)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                 return new BaseApiResponse($"Exception: {ex.Message}", true, ex.ToString());
             }
@@ -232,7 +232,7 @@ namespace ePOS.Api
 
         public async System.Threading.Tasks.Task<BaseApiResponse> PrintRawData(PrintObjectRequest printObject)
         {
-            RR RRRApiAuth = null;
+            RR rrApiAuth = null;
             string printableData;
             try
             {
@@ -247,11 +247,11 @@ namespace ePOS.Api
 
                 bool isCheckHealth = printObject.IsCheckHealth;
 
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintRawData);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.POS, ApiEndpoints.PrintRawData);
 
-                OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: DevConfId={devConfId}, ObjectName={printObject.ObjectName}, RawDataSize={StrHelper.LengthNullIsZero(printObject.RawData)}", false);
+                OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}: DevConfId={devConfId}, ObjectName={printObject.ObjectName}, RawDataSize={StrHelper.LengthNullIsZero(printObject.RawData)}", false);
 
-                if (RRHelper.IsNotOk(RRRApiAuth))
+                if (RRHelper.IsNotOk(rrApiAuth))
                     return null;
 
                 if (StrHelper.IsNOE(printObject.RawData) && !isCheckHealth)
@@ -330,7 +330,7 @@ namespace ePOS.Api
             }
             catch (Exception ex)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                 return new BaseApiResponse($"Exception: {ex.Message}", true, ex.ToString());
             }
@@ -340,14 +340,14 @@ namespace ePOS.Api
         #region Backup
         public string GetBackupLatest()
         {
-            RR RRRApiAuth = null;
+            RR rrApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatest);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatest);
 
-                OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
+                OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}", false);
 
-                if (RRHelper.IsNotOk(RRRApiAuth))
+                if (RRHelper.IsNotOk(rrApiAuth))
                     return null;
 
                 if (!System.IO.File.Exists(BackupHelper.CURRENT_LATEST_FILEPATH))
@@ -357,7 +357,7 @@ namespace ePOS.Api
             }
             catch (Exception ex)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                 return null;
             }
@@ -365,14 +365,14 @@ namespace ePOS.Api
 
         public System.IO.Stream GetBackupLatestFile()
         {
-            RR RRRApiAuth = null;
+            RR rrApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFile);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFile);
 
-                OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
+                OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}", false);
 
-                if (RRHelper.IsNotOk(RRRApiAuth))
+                if (RRHelper.IsNotOk(rrApiAuth))
                     return null;
 
                 if (!System.IO.File.Exists(BackupHelper.CURRENT_LATEST_FILEPATH))
@@ -403,7 +403,7 @@ namespace ePOS.Api
             }
             catch (Exception ex)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                 return null;
             }
@@ -411,14 +411,14 @@ namespace ePOS.Api
 
         public System.IO.Stream GetBackupLatestFileBuffer(long fileIndex = 0, int bufferSize = 2048)
         {
-            RR RRRApiAuth = null;
+            RR rrApiAuth = null;
             try
             {
-                RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFileBuffer);
+                rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Redundancy, ApiEndpoints.GetBackupLatestFileBuffer);
 
-                OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}", false);
+                OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}", false);
 
-                if (RRHelper.IsNotOk(RRRApiAuth))
+                if (RRHelper.IsNotOk(rrApiAuth))
                     return null;
 
                 if (!System.IO.File.Exists(BackupHelper.CURRENT_LATEST_FILEPATH))
@@ -463,7 +463,7 @@ namespace ePOS.Api
             }
             catch (Exception ex)
             {
-                OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                 return null;
             }
@@ -472,11 +472,11 @@ namespace ePOS.Api
 
         public IList<object> PostSQL(string sqlQuery)
         {
-            RR RRRApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Support, ApiEndpoints.PostSQL);
+            RR rrApiAuth = CheckLevel(OperationContext.Current, ApiGroups.Support, ApiEndpoints.PostSQL);
 
-            OnApiLog($"In: {RRHelper.GetText(RRRApiAuth)}: sql={sqlQuery}", false);
+            OnApiLog($"In: {RRHelper.GetText(rrApiAuth)}: sql={sqlQuery}", false);
 
-            if (RRHelper.IsNotOk(RRRApiAuth))
+            if (RRHelper.IsNotOk(rrApiAuth))
                 return null;
 
             if (StrHelper.IsNOE(sqlQuery))
@@ -492,7 +492,7 @@ namespace ePOS.Api
                 false,
                 exceptionBody: ex =>
                 {
-                    OnApiLogEx($"In: {RRHelper.GetText(RRRApiAuth)}: {ex}", typeof(ApiPosServer));
+                    OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
 
                     return new List<object>() { ex.Message, ex.ToString() };
                 });

@@ -105,9 +105,9 @@ namespace StandardDataDb.Entities
         {
             get
             {
-                var eIbfs = DisplayEntsInitAndActive;
-                if (eIbfs.IsNOE()) return null;
-                return StrHelper.JoinNotNOE(",\n", eIbfs.Where(c => (c.IsInit() && c.isactive)).Select(c => c.DisplayInfo));
+                var displayEnts = DisplayEntsInitAndActive;
+                if (displayEnts.IsNOE()) return null;
+                return StrHelper.JoinNotNOE(",\n", displayEnts.Where(c => (c.IsInit() && c.isactive)).Select(c => c.DisplayInfo));
             }
         }
 
@@ -178,9 +178,9 @@ namespace StandardDataDb.Entities
         {
             try
             {
-                IEnumerable<DisplayEnts> eIbfs = DisplayEntsInitAndActive;
-                if (eIbfs.IsNOE()) return true;
-                else return eIbfs.Any(e => e.IsAllowed(crNr, pl, usrJob, usr, desk, clock, siteTag, siteName));
+                IEnumerable<DisplayEnts> displayEnts = DisplayEntsInitAndActive;
+                if (displayEnts.IsNOE()) return true;
+                else return displayEnts.Any(e => e.IsAllowed(crNr, pl, usrJob, usr, desk, clock, siteTag, siteName));
             }
             catch (Exception excp)
             {
@@ -206,11 +206,11 @@ namespace StandardDataDb.Entities
                     if (dg1.displayents.NotEqCount(dg2.displayents, out eq, out nullsOrNotInits)) return false;
                     if (!nullsOrNotInits && eq)
                     {
-                        var eIbf2s = dg2.displayents.OrderBy(c => c.idx).GetEnumerator();
+                        var enDisplayEnts2 = dg2.displayents.OrderBy(c => c.idx).GetEnumerator();
                         foreach (DisplayEnts displayent1 in dg1.displayents.OrderBy(c => c.idx))
                         {
-                            if (!eIbf2s.MoveNext()) return false;
-                            DisplayEnts displayent2 = eIbf2s.Current;
+                            if (!enDisplayEnts2.MoveNext()) return false;
+                            DisplayEnts displayent2 = enDisplayEnts2.Current;
 
                             if (displayent1.NotEqVid(displayent2, out eq, out nullsOrNotInits)) return false;
                             // This uses "or", unlike the "and" at the group level, so the related

@@ -298,12 +298,12 @@ namespace StandardDataDb.Provider
                     }
 
                     string eiRjoin = LinqHelper.IsNotNOE(eiRlist) ? string.Join(",", eiRlist.Select(i => $"'{i}'")) : null;
-                    string epDjoin = LinqHelper.IsNotNOE(epRlist) ? string.Join(",", epRlist.Select(i => $"'{i}'")) : null;
+                    string epRjoin = LinqHelper.IsNotNOE(epRlist) ? string.Join(",", epRlist.Select(i => $"'{i}'")) : null;
 
                     StringBuilder sb = new StringBuilder();
                     sb.Append("DELETE FROM " + SecLogs.TableName + " WHERE " +
                         StrHelper.JoinNotNOE(" OR ", $"{SecLogs.ReceiptIdColName} = '{receiptId}'", eiRjoin != null ? "ritemid IN(" + eiRjoin + ")" : null,
-                        epDjoin != null ? "rpaymentid IN(" + epDjoin + ")" : null));
+                        epRjoin != null ? "rpaymentid IN(" + epRjoin + ")" : null));
                     sb.Append("; ");
                     if (eiRjoin != null)
                     {
@@ -339,7 +339,7 @@ namespace StandardDataDb.Provider
                     sb.Append($"DELETE FROM {OutOrders.TableName} WHERE {OutOrders.ReceiptIdColName} = '{receiptId}'");
                     sb.Append("; ");
                     sb.Append("DELETE FROM " + OutPayments.TableName + " WHERE " + StrHelper.JoinNotNOE(" OR ",
-                        $"{OutPayments.ReceiptIdColName} = '{receiptId}'", epDjoin != null ? "rpaymentid IN(" + epDjoin + ")" : null));
+                        $"{OutPayments.ReceiptIdColName} = '{receiptId}'", epRjoin != null ? "rpaymentid IN(" + epRjoin + ")" : null));
                     sb.Append("; ");
                     sb.Append($"DELETE FROM {Receipts.TableName} WHERE {Receipts.IdColName} = '{receiptId}'");
                     sb.Append("; ");

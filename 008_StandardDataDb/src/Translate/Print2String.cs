@@ -1837,8 +1837,8 @@ namespace StandardDataDb.Translate
                             }
                             if (receipt.loyalty_discount_brutto != 0)
                             {
-                                var cadiBs = receipt.loyalty_discount_brutto.ToString("N2");
-                                sb.Append(GenText(String.Format(p, "DISC. LOYALTY:", cadiBs), ltype, discount));
+                                var loyaltyDiscount = receipt.loyalty_discount_brutto.ToString("N2");
+                                sb.Append(GenText(String.Format(p, "DISC. LOYALTY:", loyaltyDiscount), ltype, discount));
                             }
                         }
                     }

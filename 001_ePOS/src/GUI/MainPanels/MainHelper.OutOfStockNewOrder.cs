@@ -465,11 +465,11 @@ namespace ePOS.GUI.MainPanels
                 var users = Users.List(null, clockedin, null, new[] { "@", "clockins", "userjobs" })?.Where(u => u.userjobs.IsNotNOE() && u.userjobs.Any(j => AppSetts.GetCachedBool("allow_transfer_newordto", false, null, j))).ToList(); // userjobs = preloaded in List()
                 if (users.IsNotNOE())
                 {
-                    EmployessForm fffEmpl = new("SELECT ORDER OWNER", null, users);
-                    GUIsHelper.ShowDialogFormMainAndDispose(fffEmpl, GuiVars.FormMain);
+                    EmployessForm form = new("SELECT ORDER OWNER", null, users);
+                    GUIsHelper.ShowDialogFormMainAndDispose(form, GuiVars.FormMain);
 
-                    var u = fffEmpl.ResultUser;
-                    if ((fffEmpl.ResultSuccess) && (u != null) && (u.IsClockedOut))
+                    var u = form.ResultUser;
+                    if ((form.ResultSuccess) && (u != null) && (u.IsClockedOut))
                     {
                         clockedin = YesNoForm.ShowPopup($"Clock IN {u.name}?");
                         if (clockedin!.GetValueOrDefault())

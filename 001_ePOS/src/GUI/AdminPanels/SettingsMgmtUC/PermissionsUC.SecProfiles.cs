@@ -174,9 +174,9 @@ namespace ePOS.GUI.AdminPanels.SettingsMgmtUC
 
                 // If the popup returns nothing, for example on cancel, the previous Tag is kept,
                 // so the shown profile does not change.
-                SecProfiles sPsF = EntityPopup<SecProfiles>.Popup(null, new SecProfilesUC(), cb.Tag, false) as SecProfiles ?? cb.Tag as SecProfiles;
-                cb.Text = sPsF?.name;
-                cb.Tag = sPsF;
+                SecProfiles secProfile = EntityPopup<SecProfiles>.Popup(null, new SecProfilesUC(), cb.Tag, false) as SecProfiles ?? cb.Tag as SecProfiles;
+                cb.Text = secProfile?.name;
+                cb.Tag = secProfile;
             }
             catch (Exception ex)
             {

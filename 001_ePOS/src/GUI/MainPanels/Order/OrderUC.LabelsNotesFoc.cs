@@ -42,19 +42,19 @@ namespace ePOS.GUI.MainPanels.Order
         {
             try
             {
-                Groups octg = MainHelper.Sender2Entity<Groups>(sender, strReportGroupId);
+                Groups labelGroup = MainHelper.Sender2Entity<Groups>(sender, strReportGroupId);
 
                 // A null group is allowed and means every label group; only a resolved group that
                 // is not a label group is refused.
-                if (octg != null && !octg.IsLabelType)
+                if (labelGroup != null && !labelGroup.IsLabelType)
                 {
-                    SetStatus("Label " + octg.name + " is not Label type!", true);
+                    SetStatus("Label " + labelGroup.name + " is not Label type!", true);
                     return(false);
                 }
 
                 IList <Articles> ilstLabels = Articles.ListLabels(
                     dbScope: null
-                    , labelGroup: octg
+                    , labelGroup: labelGroup
                     , eagerProperties: new[]
                     {
                         "article2devgroups"
@@ -65,11 +65,11 @@ namespace ePOS.GUI.MainPanels.Order
                 // choices.
                 if (ilstLabels.IsNOE())
                 {
-                    SetStatus((octg!=null) ? "No labels found for " + octg.name + "!" :  "No labels found!", true);
+                    SetStatus((labelGroup!=null) ? "No labels found for " + labelGroup.name + "!" :  "No labels found!", true);
                     return(false);
                 }
 
-                LabelMsgForm frm = new LabelMsgForm(octg, ilstLabels);
+                LabelMsgForm frm = new LabelMsgForm(labelGroup, ilstLabels);
 
                 GUIsHelper.ShowDialogFormMainAndDispose(frm, this);
                 // Results are read after the dialog call; if the form is disposed there, these

@@ -577,12 +577,12 @@ namespace ePOS.GUI.MainPanels.Transfer
 					// AuditTrailExeUser so the transfer's audit trail records who approved it.
 					if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Tab_OpenBy_ID, receiptToOpen.id.ToString(), null, null))
 					{
-						Users auk;
-						if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
+						Users exeUser;
+						if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out exeUser, true, true, true))
 						{
 							return;
 						}
-						AuditTrailExeUser = auk;
+						AuditTrailExeUser = exeUser;
 					}
 
 					// Activating the tab locks it. The lock is released on Cancel without
@@ -638,12 +638,12 @@ namespace ePOS.GUI.MainPanels.Transfer
 
 				if (!DbFn.IsFunctionAllowed(CtrlMode, DbVars.user, FnNumbers.Table_OpenBy_ID, deskToOpen.id.ToString(), null, null))
 				{
-					Users auk;
-					if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out auk, true, true, true))
+					Users exeUser;
+					if (!MainHelper.CheckLevel("secpro_transferitems_toany", null, out exeUser, true, true, true))
 					{
 						return;
 					}
-					AuditTrailExeUser = auk;
+					AuditTrailExeUser = exeUser;
 				}
 
 				List<Receipts> nrs = null;
