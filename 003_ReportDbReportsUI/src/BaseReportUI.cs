@@ -13,7 +13,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using Environment = StandardUtilities.Env;
 
 namespace ReportDb.ReportsUI
 {
@@ -221,7 +220,7 @@ namespace ReportDb.ReportsUI
             lp.DisplayName = DisplayName;
             // The environment entity is supplied as the envDS data source, so the report
             // definition can show company details.
-            lp.DataSources.Add(new ReportDataSource("envDS", new List<EnvEntity> { Environment.E }));
+            lp.DataSources.Add(new ReportDataSource("envDS", new List<EnvEntity> { Env.E }));
 
             // Passing false keeps the on-screen instance untouched. The email and upload exports
             // use this so they never replace the viewer's report.
@@ -246,7 +245,7 @@ namespace ReportDb.ReportsUI
 
             // Company name, street line and zip/city line come from the environment, one per
             // printed line.
-            reportStr.Append(Environment.E.CompanyName + "\n" + Environment.E.CompanyStreet + " " + Environment.E.CompanyStreetnumber + "\n" + Environment.E.CompanyZip + " " + Environment.E.CompanyCity + "\n");
+            reportStr.Append(Env.E.CompanyName + "\n" + Env.E.CompanyStreet + " " + Env.E.CompanyStreetnumber + "\n" + Env.E.CompanyZip + " " + Env.E.CompanyCity + "\n");
             reportStr.Append("==========================================\n");
             reportStr.Append("\n");
 
@@ -1116,7 +1115,7 @@ namespace ReportDb.ReportsUI
             // Characters other than letters, digits, space, underscore and hyphen are removed, and
             // spaces then become underscores. For example, "Cafe A: Item Sales" becomes
             // "Cafe_A_Item_Sales".
-            return $"{StrHelper.RemoveNonAlphanumeric(StrHelper.JoinNotNOE(" ", Environment.E.CompanyName, this.DisplayName), ' ', '_', '-').Replace(' ', '_')}";
+            return $"{StrHelper.RemoveNonAlphanumeric(StrHelper.JoinNotNOE(" ", Env.E.CompanyName, this.DisplayName), ' ', '_', '-').Replace(' ', '_')}";
         }
 
         private string GenerateRandomBlobDirPath()
@@ -1181,9 +1180,9 @@ namespace ReportDb.ReportsUI
                 {
                     // The subject is cut at 512 characters, with "..." appended when the text is
                     // longer.
-                    var emailSubject = $"{Environment.E.CompanyName}: {this.DisplayName} - {this.DisplayFilters}".Truncate(512, true, "...");
+                    var emailSubject = $"{Env.E.CompanyName}: {this.DisplayName} - {this.DisplayFilters}".Truncate(512, true, "...");
                     // Filter lines are separated by line breaks in the HTML body.
-                    var emailBody = $"<u>{Environment.E.CompanyName}</u>:<br/><br/><strong>{this.DisplayName}</strong><br/>{StrHelper.ReplaceNewLine(this.DisplayFilters, "<br/>")}";
+                    var emailBody = $"<u>{Env.E.CompanyName}</u>:<br/><br/><strong>{this.DisplayName}</strong><br/>{StrHelper.ReplaceNewLine(this.DisplayFilters, "<br/>")}";
 
                     await DbUtils.SendEmailAsync(emails, emailSubject, emailBody, null, attachments);
                 }
@@ -1209,7 +1208,7 @@ namespace ReportDb.ReportsUI
             if (!IsFullPreviewAvailable) return null;
 
             var connectionString = AppSetts.AzureColdBlobConnString_EnabledOrDefault;
-            var containerName = AzureHelper.BlobShare_PrepareContainerName(Environment.E.CompanyName);
+            var containerName = AzureHelper.BlobShare_PrepareContainerName(Env.E.CompanyName);
             var blobEndpoint = AzureHelper.BlobShare_ParseUrl(connectionString, containerName);
 
             // Returns null when no connection string, container name or endpoint can be resolved.

@@ -10,11 +10,11 @@ using NHibernate.Transform;
 using StandardPure;
 using StandardUtilities;
 using StandardDataDb.Provider;
-using Ses = System.Data.IsolationLevel;
+using IsolationLevel = System.Data.IsolationLevel;
 using Newtonsoft.Json;
 using NHibernate.SqlCommand;
 using System.Runtime.Serialization;
-using DynNotMapped = System.Text.Json.Serialization.JsonIgnoreAttribute;
+using TextJsonIgnore = System.Text.Json.Serialization.JsonIgnoreAttribute;
 
 namespace StandardDataDb.Entities {
     #region class Articles
@@ -217,13 +217,13 @@ namespace StandardDataDb.Entities {
 
         #region Convenience
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? QtyInStock { get; set; }
         
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? QtyPending { get; set; }
         
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? QtySum {
             // Available quantity = in stock − pending, with null parts counting as 0. Example: 10
             // in stock, 3 pending gives 7. Null when the article is not stock-tracked.
@@ -233,56 +233,56 @@ namespace StandardDataDb.Entities {
             set { QtyInStock = value == null ? (decimal?)null : value.Value + (QtyPending ?? 0); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual ArticleType typeEnum {
             get { return (ArticleType)type; }
             set { type = (int)value; }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsItemType { get { return typeEnum == ArticleType.Item; } }
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsKitchenNoteType { get { return typeEnum == ArticleType.KitchenNote; } }
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsLabelType { get { return typeEnum == ArticleType.Label; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string TypeName { get { return StrHelper.SpaceULcase(typeEnum.ToString()); } }
         
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DisplayName { get { return !string.IsNullOrEmpty(displayname) ? displayname : name; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string ReceiptName { get { return !string.IsNullOrEmpty(receiptname) ? receiptname : name; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string KitchenName { get { return !string.IsNullOrEmpty(kitchenname) ? kitchenname : ReceiptName; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Receipts.ReceiptOrginType orgintypeEnum {
             get { return (Receipts.ReceiptOrginType)orgintype; }
             set { orgintype = (int)value; }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string OrginTypeDisplay { get { return StrHelper.SpaceULcase(orgintypeEnum.ToString()); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Guid GroupId { get { return group.GetId(); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string GroupName { get { return group.GetNameInit(); } set {} }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string GroupLoyaltyCode { get { return !group.IsInit() ? null : group.loyaltycode; } set { } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual int? GroupNr { get { return !group.IsInit() ? null : (int?)group.nr; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual int GroupDisplayWeight { get { return !group.IsInit() ? 0 : group.displayweight; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupIsLabelReport { get { return !group.IsInit() ? false : group.islabelreport; } }
         
         
@@ -292,74 +292,74 @@ namespace StandardDataDb.Entities {
         /// otherwise the group's value is used. With no group, the print, display, consolidate and
         /// block-discount defaults are true, while alcohol defaults to false.
         /// </summary>
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool BlockDiscount { get { return blockdiscount ?? GroupBlockDiscount; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupBlockDiscount { get { return !group.IsInit() || group.blockdiscount; } }
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsAlcohol { get { return isalcohol ?? IsGroupAlcohol; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsGroupAlcohol { get { return group.IsInit() && group.isalcohol; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsPrint { get { return isprint ?? GroupIsPrint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupIsPrint { get { return !group.IsInit() || group.isprint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsKitchenPrint { get { return iskitchenprint ?? GroupIsKitchenPrint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupIsKitchenPrint { get { return !group.IsInit() || group.iskitchenprint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsDisplayPrint { get { return isdisplayprint ?? GroupIsDisplayPrint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupIsDisplayPrint { get { return !group.IsInit() || group.isdisplayprint; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsConsolidate { get { return isconsolidate ?? GroupIsConsolidate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool GroupIsConsolidate { get { return !group.IsInit() || group.isconsolidate; } }
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Receipts.ReceiptType? onlyreceipttypeEnum {
             get { return onlyreceipttype == null ? (Receipts.ReceiptType?)null : (Receipts.ReceiptType)onlyreceipttype; }
             set { onlyreceipttype = value == null ? (int?)null : (int)value; }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string OnlyReceiptTypeDisplay { get { return StrHelper.SpaceULcase(onlyreceipttypeEnum.ToString()); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Receipts.ReceiptType? GroupOnlyReceiptTypeEnum { get { return !group.IsInit() ? (Receipts.ReceiptType?)null : group.onlyreceipttypeEnum; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Receipts.ReceiptType? OnlyReceiptTypeEnumExe { get { return onlyreceipttypeEnum ?? GroupOnlyReceiptTypeEnum; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string OnlyReceiptTypeExeDisplay { get { return StrHelper.SpaceULcase(OnlyReceiptTypeEnumExe.ToString()); } }
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Guid? ModifTempId { get { return modiftemplate.GetIdNullable(); } }
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual int? ModifTempIdx { get { return !modiftemplate.IsInit() ? (int?)null : modiftemplate.idx; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string ModifTempName { get { return modiftemplate.GetNameInit(); } set { } }
 
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsOutOfStock {
             // Only stock-tracked articles can be out of stock. Zero or a negative available
             // quantity counts.
@@ -370,99 +370,99 @@ namespace StandardDataDb.Entities {
         #region Convenience prices handling
 
         #region EatIn
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices EatInPrice { get { return GetPrice_RAW(PriceLevels.EatInId); } }
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool EatInPriceIsOpenPrice {
             get { return EatInPrice?.isopenprice ?? false; }
             set { if (EatInPrice != null) EatInPrice.isopenprice = value; }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? EatInPriceBrutto {
             get { return EatInPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.EatInId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? EatInPriceNetto {
             get { return EatInPrice?.netto; }
             set { SetPriceNettoAndCalcBruttoTaxAmount(PriceLevels.EatInId, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? EatInPriceTaxAmount { get { return EatInPrice?.taxamount; } }
 
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? EatInPriceTaxRate { get { return EatInPrice?.TaxRate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Taxes EatInPriceTax { get { return EatInPrice?.tax; } }
         #endregion
 
         #region Takeaway
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices TakeawayPrice { get { return GetPrice_RAW(PriceLevels.TakeawayId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? TakeawayPriceBrutto {
             get { return TakeawayPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.TakeawayId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? TakeawayPriceNetto {
             get { return TakeawayPrice?.netto; }
             set { SetPriceNettoAndCalcBruttoTaxAmount(PriceLevels.TakeawayId, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? TakeawayPriceTaxAmount { get { return TakeawayPrice?.taxamount; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? TakeawayPriceTaxRate { get { return TakeawayPrice?.TaxRate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Taxes TakeawayPriceTax { get { return TakeawayPrice?.tax; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool HasTakeawayPrice { get { return TakeawayPrice != null; } }
         #endregion
 
         #region Delivery
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices DeliveryPrice { get { return GetPrice_RAW(PriceLevels.DeliveryId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? DeliveryPriceBrutto {
             get { return DeliveryPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.DeliveryId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? DeliveryPriceNetto {
             get { return DeliveryPrice?.netto; }
             set { SetPriceNettoAndCalcBruttoTaxAmount(PriceLevels.DeliveryId, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? DeliveryPriceTaxAmount { get { return DeliveryPrice?.taxamount; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? DeliveryPriceTaxRate { get { return DeliveryPrice?.TaxRate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Taxes DeliveryPriceTax { get { return DeliveryPrice?.tax; } }
         #endregion
 
         #region DriveUp
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices DriveUpPrice { get { return GetPrice_RAW(PriceLevels.DriveUpId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? DriveUpPriceBrutto {
             get { return DriveUpPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.DriveUpId, null, value); }
@@ -470,10 +470,10 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region UberEats
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices UberEatsPrice { get { return GetPrice_RAW(PriceLevels.UberEatsId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? UberEatsPriceBrutto {
             get { return UberEatsPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.UberEatsId, null, value); }
@@ -481,28 +481,28 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region OrderIn
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices OrderInPrice { get { return GetPrice_RAW(PriceLevels.OrderInId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? OrderInPriceBrutto {
             get { return OrderInPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.OrderInId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices MrDeliveryPrice { get { return GetPrice_RAW(PriceLevels.MrDeliveryId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? MrDeliveryPriceBrutto {
             get { return MrDeliveryPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.MrDeliveryId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices BoltPrice { get { return GetPrice_RAW(PriceLevels.BoltId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? BoltPriceBrutto {
             get { return BoltPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.BoltId, null, value); }
@@ -510,10 +510,10 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region OnlineEatIn
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices OnlineEatInPrice { get { return GetPrice_RAW(PriceLevels.OnlineEatInId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? OnlineEatInPriceBrutto {
             get { return OnlineEatInPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.OnlineEatInId, null, value); }
@@ -521,10 +521,10 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region OnlineTakeaway
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices OnlineTakeawayPrice { get { return GetPrice_RAW(PriceLevels.OnlineTakeawayId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? OnlineTakeawayPriceBrutto {
             get { return OnlineTakeawayPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.OnlineTakeawayId, null, value); }
@@ -532,10 +532,10 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region OnlineDelivery
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices OnlineDeliveryPrice { get { return GetPrice_RAW(PriceLevels.OnlineDeliveryId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? OnlineDeliveryPriceBrutto {
             get { return OnlineDeliveryPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.OnlineDeliveryId, null, value); }
@@ -543,54 +543,54 @@ namespace StandardDataDb.Entities {
         #endregion
         
         #region Modifier
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices ModifierPrice { get { return GetPrice_RAW(PriceLevels.ModifierId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? ModifierPriceBrutto {
             get { return ModifierPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.ModifierId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? ModifierPriceNetto {
             get { return ModifierPrice?.netto; }
             set { SetPriceNettoAndCalcBruttoTaxAmount(PriceLevels.ModifierId, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? ModifierPriceTaxAmount { get { return ModifierPrice?.taxamount; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? ModifierPriceTaxRate { get { return ModifierPrice?.TaxRate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Taxes ModifierPriceTax { get { return ModifierPrice?.tax; } }
         #endregion
 
         #region Cost
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Prices CostPrice { get { return GetPrice_RAW(PriceLevels.CostId); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? CostPriceBrutto {
             get { return CostPrice?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(PriceLevels.CostId, null, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? CostPriceNetto {
             get { return CostPrice?.netto; }
             set { SetPriceNettoAndCalcBruttoTaxAmount(PriceLevels.CostId, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? CostPriceTaxAmount { get { return CostPrice?.taxamount; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? CostPriceTaxRate { get { return CostPrice?.TaxRate; } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Taxes CostPriceTax { get { return CostPrice?.tax; } }
         #endregion
 
@@ -599,31 +599,31 @@ namespace StandardDataDb.Entities {
         /// Custom prices are addressed by the level's grid index (1–5), not by level id, so the
         /// Guid passed is ignored.
         /// </summary>
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? Custom1PriceBrutto {
             get { return GetPrice_ByGridIdx_RAW(1)?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(Guid.Empty, 1, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? Custom2PriceBrutto {
             get { return GetPrice_ByGridIdx_RAW(2)?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(Guid.Empty, 2, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? Custom3PriceBrutto {
             get { return GetPrice_ByGridIdx_RAW(3)?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(Guid.Empty, 3, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? Custom4PriceBrutto {
             get { return GetPrice_ByGridIdx_RAW(4)?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(Guid.Empty, 4, value); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? Custom5PriceBrutto {
             get { return GetPrice_ByGridIdx_RAW(5)?.brutto; }
             set { SetPriceBruttoAndCalcNettoTaxAmount(Guid.Empty, 5, value); }
@@ -634,16 +634,16 @@ namespace StandardDataDb.Entities {
 
         #region DevGroups
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool AreDevGroupsSet { get { return article2devgroups.IsInitNotEmpty(); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string AllDevGroupsNames {
             get { var ll = AllDevGroups; return ll.IsNotNOE() ? string.Join(", ", ll.Where(g => g.IsInit()).Select(g => g.name)) : null; }
             set { }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual IList<DevGroups> AllDevGroups {
             // Device groups are listed in link display-weight order. Null means the link set was
             // never loaded, which is different from empty.
@@ -666,91 +666,91 @@ namespace StandardDataDb.Entities {
 
         #region DevGroup0
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual DevGroups DevGroup0 {
             get { return GetArticle2DevGroup_RAW(0)?.devgroup; }
             set { SetDevGroup_RAW(value, 0); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DevGroup0Name { get { return DevGroup0.GetNameInit(); } set { } }
         #endregion
 
         #region DevGroup1
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual DevGroups DevGroup1 {
             get { return GetArticle2DevGroup_RAW(1)?.devgroup; }
             set { SetDevGroup_RAW(value, 1); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DevGroup1Name { get { return DevGroup1.GetNameInit(); } set { } }
         #endregion
 
         #region DevGroup2
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual DevGroups DevGroup2 {
             get { return GetArticle2DevGroup_RAW(2)?.devgroup; }
             set { SetDevGroup_RAW(value, 2); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DevGroup2Name { get { return DevGroup2.GetNameInit(); } set { } }
         #endregion
 
         #region DevGroup3
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual DevGroups DevGroup3 {
             get { return GetArticle2DevGroup_RAW(3)?.devgroup; }
             set { SetDevGroup_RAW(value, 3); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DevGroup3Name { get { return DevGroup3.GetNameInit(); } set { } }
         #endregion
 
         #region DevGroup4
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual DevGroups DevGroup4 {
             get { return GetArticle2DevGroup_RAW(4)?.devgroup; }
             set { SetDevGroup_RAW(value, 4); }
         }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DevGroup4Name { get { return DevGroup4.GetNameInit(); } set { } }
         #endregion
 
         #endregion
 
         #region Recipe
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Guid? RecipeId { get { return recipe.GetIdNullable(); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string RecipeName { get { return recipe.GetNameInit(); } set { } }
         #endregion
 
         #region Gr
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual Guid DepartmentId { get { return department.GetId(); } }
 
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string DepartmentName { get { return department.GetNameInit(); } set { } }
         #endregion
 
         #region CommValue
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual decimal? CommValue { get { return comm_rate ?? comm_brutto; } }
 
         /// <summary>
         /// The format follows which field is set: a percent with up to three decimals for a rate,
         /// two decimals for an amount.
         /// </summary>
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string CommValueTextFormat { get { return comm_rate == null ? "N2" : "0.###%"; } }
 
         /// <summary>
@@ -758,7 +758,7 @@ namespace StandardDataDb.Entities {
         /// stored as a fixed brutto amount. Only one of the two is ever kept, and empty or
         /// unparsable input clears both.
         /// </summary>
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string CommValueDisplay { get { return CommValue?.ToString(CommValueTextFormat); }
             set {
                 try {
@@ -788,22 +788,22 @@ namespace StandardDataDb.Entities {
         #endregion
 
         #region BarcodeTTF
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual string BarcodeTTF { get { return BarcodeHelper.EAN_ttf(barcode); } }
         #endregion
 
         #region ImageBitmap
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual object ImageBitmap { get { return !image.IsInit() ? null : image.GetImageBitmapSmall(); } }
         #endregion
 
         #region HasImage
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool HasImage { get { return image != null; } }
         #endregion
 
         #region IsDisabledOrDeleted
-        [DynNotMapped, JsonIgnore]
+        [TextJsonIgnore, JsonIgnore]
         public virtual bool IsDisabledOrDeleted { get { return !isactive || isdeleted; } }
         #endregion
         
@@ -1215,7 +1215,7 @@ namespace StandardDataDb.Entities {
         public static IList<Articles> RefreshPricesMultiple(
             DbScope dbScope,
             IList<Articles> articles,
-            Ses? isolationLevel = null) {
+            IsolationLevel? isolationLevel = null) {
             if (articles.IsNOE())
                 return null;
 
@@ -1244,7 +1244,7 @@ namespace StandardDataDb.Entities {
         }
 
 
-        public virtual Articles RefreshPrices(DbScope dbScope, Ses? isolationLevel = null) {
+        public virtual Articles RefreshPrices(DbScope dbScope, IsolationLevel? isolationLevel = null) {
             RefreshPricesMultiple(dbScope, new List<Articles>(new[] {this}), isolationLevel);
             return this;
         }
@@ -1253,7 +1253,7 @@ namespace StandardDataDb.Entities {
         /// Projects only the stock columns into a detached bean and copies them onto this instance.
         /// The return value is that bean, not this article, and null if the article is not found.
         /// </summary>
-        public virtual Articles RefreshQtySum(DbScope dbScope, Ses? isolationLevel = null) {
+        public virtual Articles RefreshQtySum(DbScope dbScope, IsolationLevel? isolationLevel = null) {
             dbScope = new DbScope(dbScope);
             return dbScope.RunBodyTransaction(
                 dbs => {
@@ -1284,7 +1284,7 @@ namespace StandardDataDb.Entities {
         /// </summary>
         public static IList<Articles> ListQtySum(
             DbScope dbScope,
-            Ses? isolationLevel = null,
+            IsolationLevel? isolationLevel = null,
             IEnumerable<Articles> articlesToUpdate = null) {
             dbScope = new DbScope(dbScope);
             return dbScope.RunBodyTransaction(
