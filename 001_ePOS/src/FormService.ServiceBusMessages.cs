@@ -46,7 +46,7 @@ namespace ePOS
 				# region multipart messages
 				
 				// directory where the multipart messages are stored (to be deleted afterwards)
-				var ddRecvDirPath = (string) null;
+				string ddRecvDirPath = null;
 				
 				// default result
 				DbRR? dbRR = null;

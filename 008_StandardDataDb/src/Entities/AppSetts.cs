@@ -1123,7 +1123,7 @@ namespace StandardDataDb.Entities
 
         public static Images Invoice_Logotype => GetCachedEntity<Images>("invoice_logotypeid");
 
-        public static RItems.RItemCommissionType ItemCommission => (RItems.RItemCommissionType)GetCachedInt("itemcommission", (int)(RItems.RItemCommissionType)0);
+        public static RItems.RItemCommissionType ItemCommission => (RItems.RItemCommissionType)GetCachedInt("itemcommission", (int)RItems.RItemCommissionType.NotSet);
 
         public static int KdsColumns => GetCachedInt("kdscolumns", 4);
 
@@ -1440,7 +1440,7 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "opencashdrawerbeforestartsprinting", value);
         }
 
-        public static Receipts.ReceiptCommissionType OrderCommission => (Receipts.ReceiptCommissionType)GetCachedInt("ordercommission", (int)(Receipts.ReceiptCommissionType)0);
+        public static Receipts.ReceiptCommissionType OrderCommission => (Receipts.ReceiptCommissionType)GetCachedInt("ordercommission", (int)Receipts.ReceiptCommissionType.NotSet);
 
         public static OrderStates OrderState_for_Bumped => GetCachedEntity<OrderStates>("orderstate_for_bumpedid");
 
@@ -1784,7 +1784,7 @@ namespace StandardDataDb.Entities
             set => SetBool(null, "zapperenabled", value);
         }
 
-        public static ApiZapper.ZapperInitState ZapperInitializationState => (ApiZapper.ZapperInitState)GetCachedInt("zapperinitializationstate", (int)(ApiZapper.ZapperInitState)0);
+        public static ApiZapper.ZapperInitState ZapperInitializationState => (ApiZapper.ZapperInitState)GetCachedInt("zapperinitializationstate", (int)ApiZapper.ZapperInitState.Uninitialized);
 
         public static int? ZapperMainSiteId
         {

@@ -236,7 +236,7 @@ namespace StandardDataDb.Entities
                                         where T : BaseEntity<T>
         {
             if (ent != null) { ent.SerializationRootType = rootType; }
-            return ((object) ent).SerializeToJson(formatting,
+            return ent.SerializeToJson(formatting,
                 preserveReferences, NullValueHandling.Ignore, false);
         }
         public static string ToJsonV1<T>(this ICollection<T> ents,

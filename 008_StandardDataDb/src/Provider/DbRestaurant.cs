@@ -957,7 +957,7 @@ namespace StandardDataDb.Provider
                     {
                         Clockins clk = user.ActiveClockInOut;
 
-                        if ((int)fnNr == (int)FnNumbers.CashDrawer_Assign)
+                        if (fnNr == FnNumbers.CashDrawer_Assign)
                         {
                             if (drawerOption == null)
                             {
@@ -1002,7 +1002,7 @@ namespace StandardDataDb.Provider
                                 }
                             }
                         }
-                        else if ((int)fnNr == (int)FnNumbers.CashDrawer_Unassign)
+                        else if (fnNr == FnNumbers.CashDrawer_Unassign)
                         {
                             if (clk.draweroptionEnum == null)
                             {

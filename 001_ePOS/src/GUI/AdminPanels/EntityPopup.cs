@@ -56,20 +56,20 @@ namespace ePOS.GUI.AdminPanels
       this.btnCancel.Visible = buttonCancelVisible;
       this.ucContent.PopupForm = this;
       this.ucContent.Dock = DockStyle.Fill;
-      this.panelContent.Controls.Add((Control) this.ucContent);
+      this.panelContent.Controls.Add(this.ucContent);
       this.btnNone.Visible = noneButtonVisible;
       this.btnCheckAll.Visible = enableSelectionColumn;
-      if (enableSelectionColumn && (object) this.ucContent.Dgv != null)
+      if (enableSelectionColumn && this.ucContent.Dgv != null)
         this.ucContent.Dgv.EnableSelectionColumn = true;
       if (this.ucContent.CrudButtons != null)
         this.ucContent.CrudButtons.Visible = crudButtonsPanelVisible;
       this.ucContent.SelectionModeEnabled = selectionMode;
-      if ((object) this.ucContent.Dgv != null)
-        this.ucContent.Dgv.ContextMenuStrip = (ContextMenuStrip) null;
+      if (this.ucContent.Dgv != null)
+        this.ucContent.Dgv.ContextMenuStrip = null;
       this.ucContent.SelectionModeMultiple = multipleSelection;
       this.pbConfig.Visible = configButtonVisible && AppSetts.HasLevelCurrents(this.ucContent.SecProfileAppSettsName);
       this.panelButtons.Visible = selectPanelVisible;
-      if ((object) this.ucContent.Dgv != null)
+      if (this.ucContent.Dgv != null)
       {
         this.ucContent.Dgv.CurrentCellChanged += new EventHandler(this.ucContent_Dgv_CurrentCellChanged);
         this.ucContent.Dgv.CellValueChanged += new DataGridViewCellEventHandler(this.ucContent_Dgv_CurrentCellChanged);
@@ -105,7 +105,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<>));
       }
     }
 
@@ -118,14 +118,14 @@ namespace ePOS.GUI.AdminPanels
     {
       try
       {
-        if ((object) uc == null)
-          return (object) null;
+        if (uc == null)
+          return null;
         EntityPopup<T> contentPopup = new EntityPopup<T>(title, uc, selectObj, multipleSelection, configButtonVisible, selectionMode, enableSelectionColumn, selectPanelVisible, crudButtonsPanelVisible, noneButtonVisible, buttonOkText, buttonOkVisible, buttonCancelText, buttonCancelVisible);
-        GUIs.GUIsHelper.ShowDialogFormMain((Form) contentPopup);
+        GUIs.GUIsHelper.ShowDialogFormMain(contentPopup);
         // Removing uc from the panel before Dispose keeps it out of the form's disposal so the
         // caller can reuse it.
         if (doNotDisposeUc)
-          ((Control) contentPopup.panelContent).Controls.Remove((Control) uc);
+          contentPopup.panelContent.Controls.Remove(uc);
         contentPopup.Dispose();
         // Checked entities are read from uc after the form is disposed, so uc must still hold its
         // list here.
@@ -134,35 +134,34 @@ namespace ePOS.GUI.AdminPanels
           RR result;
           // The RR flag is true for cancel, activation failure or no list; the none button gives
           // an empty list with the flag false, so callers can tell "none" apart from cancel.
-          if (!contentPopup.IsSuccess || (object) uc.mainlist == null)
+          if (!contentPopup.IsSuccess || uc.mainlist == null)
           {
-            result = new RR((string) null, true, (object) null, (string) null, (System.Net.Http.HttpResponseMessage) null);
+            result = new RR(null, true, null, null, null);
           }
           else
           {
-            IList<T> checkedEntities = contentPopup.IsNoneButtonPressed ? (IList<T>) new List<T>() : uc.GetCheckedEntities();
-            result = new RR((string) null, false, (object) checkedEntities, (string) null, (System.Net.Http.HttpResponseMessage) null);
+            IList<T> checkedEntities = contentPopup.IsNoneButtonPressed ? new List<T>() : uc.GetCheckedEntities();
+            result = new RR(null, false, checkedEntities, null, null);
           }
-          return (object) result;
+          return result;
         }
         // With the none button shown, a success carrying a null entity means "none", kept distinct
         // from cancel by the RR flag.
         if (noneButtonVisible)
-          return contentPopup.IsSuccess ? (object) new RR((string) null, false, (object) contentPopup.ResultEntity, (string) null, (System.Net.Http.HttpResponseMessage) null) : (object) new RR((string) null, true, (object) null, (string) null, (System.Net.Http.HttpResponseMessage) null);
+          return contentPopup.IsSuccess ? new RR(null, false, contentPopup.ResultEntity, null, null) : new RR(null, true, null, null, null);
         T obj;
         if (!contentPopup.IsSuccess)
         {
-          T obj1 = default (T);
-          obj = obj1;
+          obj = default (T);
         }
         else
           obj = contentPopup.ResultEntity;
-        return (object) obj;
+        return obj;
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
-        return (object) null;
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
+        return null;
       }
     }
 
@@ -174,7 +173,7 @@ namespace ePOS.GUI.AdminPanels
     {
       try
       {
-        if ((object) this.ucContent.Dgv != null)
+        if (this.ucContent.Dgv != null)
         {
           this.ucContent.Dgv.CurrentCellChanged -= new EventHandler(this.ucContent_Dgv_CurrentCellChanged);
           this.ucContent.Dgv.CellValueChanged -= new DataGridViewCellEventHandler(this.ucContent_Dgv_CurrentCellChanged);
@@ -186,7 +185,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -194,7 +193,7 @@ namespace ePOS.GUI.AdminPanels
     {
       try
       {
-        string text1 = (string) null;
+        string text1 = null;
         bool flag = false;
         // In check mode OK stays enabled even at zero checked rows, and the toggle text follows
         // whether every row in mainlist is checked.
@@ -213,15 +212,15 @@ namespace ePOS.GUI.AdminPanels
           T bsCurrent = this.ucContent.GetBsCurrent();
           text1 = bsCurrent.GetNameInit();
           // OK is enabled only when a current row exists.
-          flag = (object) bsCurrent != null;
+          flag = bsCurrent != null;
         }
-        this.btnOk.Text = string.Format(this.ButtonOkTextFormat, (object) text1);
+        this.btnOk.Text = string.Format(this.ButtonOkTextFormat, text1);
         this.btnOk.Enabled = flag;
-        this.btnCancel.Text = string.Format(this.ButtonCancelTextFormat, (object) text1);
+        this.btnCancel.Text = string.Format(this.ButtonCancelTextFormat, text1);
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -238,11 +237,11 @@ namespace ePOS.GUI.AdminPanels
           this.ucContent.SelectBsById(selectEnt.id);
         else if (this.SelectObj is IEnumerable<T> selectEnts)
           this.ucContent.SetCheckedEntities(selectEnts);
-        this.ucContent_Dgv_CurrentCellChanged(sender, (EventArgs) e);
+        this.ucContent_Dgv_CurrentCellChanged(sender, e);
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -258,7 +257,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -267,7 +266,7 @@ namespace ePOS.GUI.AdminPanels
       try
       {
         T bsCurrent = this.ucContent.GetBsCurrent();
-        if ((object) bsCurrent == null)
+        if (bsCurrent == null)
           return;
         this.ResultEntity = bsCurrent;
         this.IsSuccess = true;
@@ -275,7 +274,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -292,7 +291,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -311,13 +310,13 @@ namespace ePOS.GUI.AdminPanels
         // Showing the CRUD buttons makes the grid editable; hiding them makes it read-only again,
         // which also re-enables double-click selection.
         this.ucContent.CrudButtons.Visible = !this.ucContent.CrudButtons.Visible;
-        if ((object) this.ucContent.Dgv == null)
+        if (this.ucContent.Dgv == null)
           return;
         this.ucContent.Dgv.ReadOnly = !this.ucContent.CrudButtons.Visible;
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 
@@ -325,7 +324,7 @@ namespace ePOS.GUI.AdminPanels
     {
       try
       {
-        if ((object) this.ucContent.Dgv == null)
+        if (this.ucContent.Dgv == null)
           return;
         IList<T> checkedEntities = this.ucContent.GetCheckedEntities();
         // Same rule as the button text: if any row is unchecked, check all of mainlist; otherwise
@@ -335,7 +334,7 @@ namespace ePOS.GUI.AdminPanels
       }
       catch (Exception ex)
       {
-        TraceHelper.Ex((object) ex, typeof (EntityPopup<T>));
+        TraceHelper.Ex(ex, typeof (EntityPopup<T>));
       }
     }
 

@@ -37,11 +37,11 @@ namespace ePOS.GUI.Controls.Customer
       {
         // Reuses the timer handler so settings changed elsewhere show as soon as the panel is
         // activated, without waiting for the next gallery tick.
-        timerGallery_Tick((object) null, (EventArgs) null);
+        timerGallery_Tick(null, null);
       }
       catch (Exception ex)
       {
-        StandardPure.TraceHelper.Ex((object) ex, typeof (OdsPanels));
+        StandardPure.TraceHelper.Ex(ex, typeof (OdsPanels));
       }
     }
 
@@ -55,7 +55,7 @@ namespace ePOS.GUI.Controls.Customer
       }
       catch (Exception ex)
       {
-        StandardPure.TraceHelper.Ex((object) ex, typeof (OdsPanels));
+        StandardPure.TraceHelper.Ex(ex, typeof (OdsPanels));
       }
     }
 

@@ -34,7 +34,7 @@ internal class OdsUC : MasterUserControl
     private ePOS.GUI.Controls.Menu.MenuTab menuTab1;
     private ePOS.GUI.Controls.Customer.OdsPanels odsPanel1;
 
-    public OdsUC() : base((StandardDataDb.Entities.FlexPanels.CtrlModes)30)
+    public OdsUC() : base(StandardDataDb.Entities.FlexPanels.CtrlModes.ODS)
     {
         // The panel is set as current only while InitializeComponent runs and cleared at the end
         // of the constructor; SetFocus and CallFunction check this value, so it must not stay
