@@ -94,6 +94,17 @@ namespace Tests
         }
 
         [Fact]
+        public void Hashes_keep_ascii_and_tell_other_letters_apart()
+        {
+            Assert.Equal("81DC9BDB52D04DC20036DBD8313ED055", HashHelper.MD5Hash("1234"));
+            Assert.Equal("03AC674216F3E15C761EE1A5E255F067953623C8B388B4459E13F978D7C846F4", HashHelper.SHA256Hash("1234"));
+            Assert.NotEqual(HashHelper.MD5Hash("Müller"), HashHelper.MD5Hash("Möller"));
+            Assert.NotEqual(HashHelper.SHA256Hash("Müller"), HashHelper.SHA256Hash("Möller"));
+            Assert.NotEqual(HashHelper.SHA384Hash("Müller"), HashHelper.SHA384Hash("Möller"));
+            Assert.NotEqual(HashHelper.SHA512Hash("Müller"), HashHelper.SHA512Hash("Möller"));
+        }
+
+        [Fact]
         public void Versions_match_on_major_and_minor()
         {
             Assert.Equal("v1.2.3", new Version(1, 2, 3).Version2String(addVprefix: true));

@@ -18,9 +18,9 @@ namespace StandardUtilities {
 
 		public static string MD5Hash(string Data) {
 			if (Data == null) return null;
-			// ASCII encoding turns every character above 127 into '?', so different non-ASCII
-			// strings can hash the same. The same applies to the SHA string overloads.
-			byte[] dataToEncrypt = System.Text.Encoding.ASCII.GetBytes(Data);
+			// UTF-8 gives ASCII text the same bytes as ASCII, and keeps other characters apart.
+			// The same applies to the SHA string overloads.
+			byte[] dataToEncrypt = System.Text.Encoding.UTF8.GetBytes(Data);
 			MD5CryptoServiceProvider cryptMD5 = new MD5CryptoServiceProvider();
 
 			byte[] encryptedData = cryptMD5.ComputeHash(dataToEncrypt);
@@ -37,7 +37,7 @@ namespace StandardUtilities {
 		public static string SHA256Hash(string Data) {
 			if (Data == null) return null;
 			// SHA-256 gives 64 hex characters.
-			return SHA256Hash(System.Text.Encoding.ASCII.GetBytes(Data));
+			return SHA256Hash(System.Text.Encoding.UTF8.GetBytes(Data));
 		}
 
 		public static string SHA256Hash(byte[] Data) {
@@ -55,7 +55,7 @@ namespace StandardUtilities {
 
 		public static string SHA384Hash(string Data) {
 			if (Data == null) return null;
-			byte[] dataToEncrypt = System.Text.Encoding.ASCII.GetBytes(Data);
+			byte[] dataToEncrypt = System.Text.Encoding.UTF8.GetBytes(Data);
 			SHA384 SHA384 = new SHA384Managed();
 
 			byte[] encryptedData = SHA384.ComputeHash(dataToEncrypt);
@@ -68,7 +68,7 @@ namespace StandardUtilities {
 
 		public static string SHA512Hash(string Data) {
 			if (Data == null) return null;
-			byte[] dataToEncrypt = System.Text.Encoding.ASCII.GetBytes(Data);
+			byte[] dataToEncrypt = System.Text.Encoding.UTF8.GetBytes(Data);
 			SHA512 SHA512 = new SHA512Managed();
 
 			byte[] encryptedData = SHA512.ComputeHash(dataToEncrypt);
