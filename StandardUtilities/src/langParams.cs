@@ -58,7 +58,7 @@ namespace StandardUtilities{
                 if (StrHelper.IsNullOrWhiteSpace(currencyCode)) { return NumberFormatInfo.CurrentInfo; }
 
                 NumberFormatInfo numberFormatInfo = CultureInfo.GetCultures(CultureTypes.SpecificCultures)
-                            .Select(culture => new {culture, region = new RegionInfo(culture.LCID)})
+                            .Select(culture => new {culture, region = new RegionInfo(culture.Name)})
                             .Where(a => string.Equals(a.region.ISOCurrencySymbol, currencyCode, StringComparison.InvariantCultureIgnoreCase))
                             .Select(a => a.culture.NumberFormat).First();
 
@@ -81,7 +81,7 @@ namespace StandardUtilities{
         /// </summary>
         /// <returns></returns>
         public static CultureInfo GetSystemDefaultCulture(){
-  return new CultureInfo(CultureInfo.InstalledUICulture.LCID);
+  return new CultureInfo(CultureInfo.InstalledUICulture.Name);
  }
 
         public static String CultureName2TwoLetterISORegionName(string cultureName){
