@@ -208,6 +208,21 @@ namespace Tests
             Assert.Equal(-4m, Assert.Single(StockQty.ListWhere(null, q => q.article == cola)).qty);
         }
 
+        /// <summary>A synced job role saves every setting it brings, whatever other table holds the same id.</summary>
+        [Fact]
+        public void A_synced_job_role_keeps_a_setting_whose_id_an_article_also_has()
+        {
+            Assert.Null(Created.Value);
+            var tea = new Articles { name = "Tea" };
+            Assert.True(tea.Save(null).IsOk());
+            var job = new UserJobs { id = Guid.NewGuid(), name = "Barista" };
+            job.appsetts.Add(new AppSetts("t_job_sett") { id = tea.id, valueint = 5, userjob = job });
+
+            Assert.True(job.SaveSync(null, null).IsOk());
+
+            Assert.Equal(5, Assert.Single(AppSetts.ListWhere(null, a => a.userjob == job)).valueint);
+        }
+
         /// <summary>Buttons -> Menus -> Duplicate: the copy's navigation buttons lead to its own categories, the source menu's stay as they were.</summary>
         [Fact]
         public void A_duplicated_menu_links_its_own_categories_and_leaves_the_source_menu_alone()

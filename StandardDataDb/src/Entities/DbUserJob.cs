@@ -201,7 +201,7 @@ namespace StandardDataDb.Entities
                     List<AppSetts> validList = appsetts.Distinct().ToList();
                     if (validList.IsNotNOE())
                     {
-                        var existingDbIds = Articles.ListExistById(dbScope, validList.Select(i => i.id).ToList(), includeDeleted: true);
+                        var existingDbIds = AppSetts.ListExistById(dbScope, validList.Select(i => i.id).ToList(), includeDeleted: true);
 
                         foreach (var es in validList.Where(i => !existingDbIds.Contains(i.id)))
                         {
