@@ -178,6 +178,15 @@ namespace Tests
             }
         }
 
+        /// <summary>GetMenu reads the online-ordering menu with JsonV1Helper: a size priced with cents is read too.</summary>
+        [Fact]
+        public void An_online_ordering_menu_with_a_size_priced_with_cents_is_read()
+        {
+            var menu = JsonV1Helper.DeserializeFromJson<StandardDataDb.Api.ApiGloriaFood.GfWebMenu>(
+                "{\"id\":1,\"categories\":[{\"id\":2,\"items\":[{\"id\":3,\"name\":\"Pizza\",\"price\":8.5,\"sizes\":[{\"id\":4,\"name\":\"Large\",\"price\":12.5}]}]}]}");
+            Assert.Equal(12.5m, menu.categories[0].items[0].sizes[0].price);
+        }
+
         [Fact]
         public async System.Threading.Tasks.Task The_hotel_guest_list_is_read_whole_when_it_arrives_in_two_packets()
         {

@@ -253,10 +253,10 @@ namespace StandardDataDb.Api
             public int id { get; set; }
             public string name { get; set; }
             /// <summary>
-            /// Size price is an int while item and option prices are decimal, so fractional size
-            /// prices from the feed would not fit this property.
+            /// Size price is a decimal like item and option prices, so fractional size prices from
+            /// the feed fit this property.
             /// </summary>
-            public int price { get; set; }
+            public decimal price { get; set; }
 
             public IList<GfWebGroup> groups { get; set; }
         }
