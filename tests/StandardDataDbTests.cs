@@ -223,6 +223,27 @@ namespace Tests
             Assert.Equal(5, Assert.Single(AppSetts.ListWhere(null, a => a.userjob == job)).valueint);
         }
 
+        /// <summary>The receipt's "DISCOUNT excl VAT" line prints the discount without VAT.</summary>
+        [Fact]
+        public void The_discount_excl_VAT_line_of_a_receipt_prints_the_net_discount()
+        {
+            Assert.Null(Created.Value);
+            var lines = new List<StandardDataDb.EntitiesExt.ReceiptHeaderLine> { new StandardDataDb.EntitiesExt.ReceiptHeaderLine { text = "DISCOUNT_EX_TAX" } };
+            Assert.True(AppSetts.SetStr(null, "salesreceipt_totals", XmlHelper.SerializeToXml(lines)));
+            Assert.True(AppSetts.ReloadCache(null, null, true));
+            var receipt = new Receipts { typeEnum = Receipts.ReceiptType.Purchase, discount_rate = 0.1m };
+            receipt.ritems = new HashSet<RItems>
+            {
+                new RItems { typeEnum = RItems.RItemType.Item, statusEnum = RItems.RItemStatus.Active, isprint = true, total_brutto = 12m, total_netto = 10m, total_qty = 1 },
+            };
+            receipt.CalculateTotals();
+
+            string printed = StandardDataDb.Translate.Print2String.Receipt2String(receipt, LType.NONE);
+
+            Assert.Contains("DISCOUNT excl VAT:", printed);
+            Assert.Contains("(-1.00)", printed.Split('\n').Single(l => l.Contains("DISCOUNT excl VAT:")));
+        }
+
         /// <summary>Buttons -> Menus -> Duplicate: the copy's navigation buttons lead to its own categories, the source menu's stay as they were.</summary>
         [Fact]
         public void A_duplicated_menu_links_its_own_categories_and_leaves_the_source_menu_alone()

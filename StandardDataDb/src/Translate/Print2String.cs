@@ -1889,7 +1889,7 @@ namespace StandardDataDb.Translate
                         if (disc.visible)
                         {
                             var p = (disc.styleEnum == LFontSize.height_x2 || disc.styleEnum == LFontSize.width_height_x2) ? " {0,-9}{1,11}\n" : "  {0,-26}{1,14}\n";
-                            sb.Append(GenText(String.Format(p, "DISCOUNT excl VAT:", receipt.DiscountRateBruttoDisplay), ltype, disc));
+                            sb.Append(GenText(String.Format(p, "DISCOUNT excl VAT:", MathHelper.RateAndBruttoToString(receipt.discount_rate, receipt.discount_netto)), ltype, disc));
                         }
                     }
 
