@@ -223,6 +223,32 @@ namespace Tests
             Assert.Equal(5, Assert.Single(AppSetts.ListWhere(null, a => a.userjob == job)).valueint);
         }
 
+        /// <summary>Giving a device a printer and a drawer role takes each from the device that held it alone.</summary>
+        [Fact]
+        public void A_device_given_two_roles_takes_each_from_the_device_holding_only_that_one()
+        {
+            Assert.Null(Created.Value);
+            var cr = new CashRegisters();
+            var printer = new DevConfs(cr, DevConfs.DevType.Printer, devName: "Old printer") { apptarget1Enum = DevConfs.DevAppTarget1.ReceiptPrinter };
+            var drawer = new DevConfs(cr, DevConfs.DevType.CashDrawer, devName: "Old drawer") { apptarget2Enum = DevConfs.DevAppTarget2.CashDrawerA };
+            var newPrinter = new DevConfs(cr, DevConfs.DevType.Printer, devName: "New printer");
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                s.Save(cr);
+                s.Save(printer);
+                s.Save(drawer);
+                s.Save(newPrinter);
+                tx.Commit();
+            }
+
+            Assert.Null(DevConfs.SetDefault(null, newPrinter, cr, DevConfs.DevAppTarget1.ReceiptPrinter, DevConfs.DevAppTarget2.CashDrawerA));
+
+            var devs = DevConfs.List(null, cr, null, null);
+            Assert.Equal(new[] { "New printer" }, devs.Where(d => d.apptarget1Enum == DevConfs.DevAppTarget1.ReceiptPrinter).Select(d => d.devname));
+            Assert.Equal(new[] { "New printer" }, devs.Where(d => d.apptarget2Enum == DevConfs.DevAppTarget2.CashDrawerA).Select(d => d.devname));
+        }
+
         /// <summary>The receipt's "DISCOUNT excl VAT" line prints the discount without VAT.</summary>
         [Fact]
         public void The_discount_excl_VAT_line_of_a_receipt_prints_the_net_discount()

@@ -876,22 +876,24 @@ namespace StandardDataDb.Entities
                 if(rr == null)
                 {
                     // Finds the other devices that currently hold the requested roles. dev itself
-                    // is left out through omitDev. When both roles are given, a device must hold
-                    // both to be found, because the filters are combined with AND.
-                    IList<DevConfs> oDevs = List(dbs, cr, null, null, appTarget1, appTarget2, dev);
+                    // is left out through omitDev. When both roles are given, each is looked up on
+                    // its own, so a device holding only one of them is found as well.
+                    IList<DevConfs> oDevs = appTarget1 != null && appTarget2 != null
+                        ? List(dbs, cr, null, null, appTarget1, null, dev).Union(List(dbs, cr, null, null, null, appTarget2, dev)).ToList()
+                        : List(dbs, cr, null, null, appTarget1, appTarget2, dev);
 
                     if(oDevs != null)
                     {
                         foreach(DevConfs d in oDevs)
                         {
-                            if(appTarget1 != null)
+                            if(appTarget1 != null && d.apptarget1Enum == appTarget1)
                             {
                                 // Only the roles that were asked for are cleared, so a device
                                 // keeps a role that was not part of this call.
                                 d.apptarget1Enum = DevAppTarget1.None;
                             }
 
-                            if(appTarget2 != null)
+                            if(appTarget2 != null && d.apptarget2Enum == appTarget2)
                             {
                                 d.apptarget2Enum = DevAppTarget2.None;
                             }
