@@ -249,6 +249,20 @@ namespace Tests
             Assert.Equal(new[] { "New printer" }, devs.Where(d => d.apptarget2Enum == DevConfs.DevAppTarget2.CashDrawerA).Select(d => d.devname));
         }
 
+        /// <summary>A filter's values saved as one ';'-joined string load back as the same values.</summary>
+        [Fact]
+        public void Report_filter_values_saved_joined_load_back_one_by_one()
+        {
+            var filter = new ReportFilters
+            {
+                valuestr = ReportFilters.GetStrFromFilterValues(new[] { new ReportFilters.ReportFilterValues("a@shop.com"), new ReportFilters.ReportFilterValues("b@shop.com") })
+            };
+
+            Assert.True(ReportFilters.LoadFilterValuesFromValueStr(null, new[] { filter }));
+
+            Assert.Equal(new[] { "a@shop.com", "b@shop.com" }, filter.FilterValues.Select(v => v.ValueStr));
+        }
+
         /// <summary>The receipt's "DISCOUNT excl VAT" line prints the discount without VAT.</summary>
         [Fact]
         public void The_discount_excl_VAT_line_of_a_receipt_prints_the_net_discount()

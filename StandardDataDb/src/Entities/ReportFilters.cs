@@ -625,9 +625,9 @@ namespace StandardDataDb.Entities
 		}
 
 		/// <summary>
-		/// Filters with a null or empty valuestr keep their current FilterValues. The others get a
-		/// single value built from the whole string, whatever their type. This method always
-		/// returns true.
+		/// Filters with a null or empty valuestr keep their current FilterValues. The others get
+		/// one value for each ';'-joined entry, as GetStrFromFilterValues writes them, whatever
+		/// their type. This method always returns true.
 		/// </summary>
 		public static bool LoadFilterValuesFromValueStr(DbScope dbScope, IEnumerable<ReportFilters> rfs, params string[] eagerProperties)
 		{
@@ -635,10 +635,7 @@ namespace StandardDataDb.Entities
 				return true;
 			foreach (var ent in rfs.Where(f => f.valuestr.IsNotNOE()))
 			{
-				var fvs = new List<ReportFilterValues>
-				{
-					new ReportFilterValues(ent.valuestr)
-				};
+				var fvs = ent.valuestr.Split(';').Select(v => new ReportFilterValues(v)).ToList();
 				ent.FilterValues = fvs;
 			}
 			return true;
