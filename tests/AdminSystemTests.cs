@@ -165,6 +165,28 @@ namespace Tests
             AddEditDelete<DeleteCodes>("SystemMgmtUC", "DeleteCodesUC", "DeleteCodeForm", "DeleteCode",
                 d => d.name = "Broken", d => d.name = "", d => d.name = "Broken glass", d => d.name);
 
+        /// <summary>A profile above Admin's level set on the gratuity screens leaves the screen's buttons on; set on store settings it turns them off.</summary>
+        [Theory]
+        [InlineData("DeleteCodesUC")]
+        public void System_screen_buttons_follow_the_store_settings_permission_not_the_gratuity_one(string screen)
+        {
+            Assert.Null(SignedIn.Value);
+            var owner = new SecProfiles { name = "Owner " + screen, displayweight = 1000 };
+            Assert.True(owner.Save().IsOk());
+            try
+            {
+                Assert.True(AppSetts.SetSecProfile(null, "secpro_bo_gratuity", owner));
+                Assert.True(((Control)Get(Screen("SystemMgmtUC." + screen), "CrudButtons")).Enabled);
+                Assert.True(AppSetts.SetSecProfile(null, "secpro_bo_storesettings", owner));
+                Assert.False(((Control)Get(Screen("SystemMgmtUC." + screen), "CrudButtons")).Enabled);
+            }
+            finally
+            {
+                AppSetts.SetSecProfile(null, "secpro_bo_gratuity", null);
+                AppSetts.SetSecProfile(null, "secpro_bo_storesettings", null);
+            }
+        }
+
         [Fact]
         public void Setting_a_licence_is_refused_as_the_licence_check_accepts_none()
         {

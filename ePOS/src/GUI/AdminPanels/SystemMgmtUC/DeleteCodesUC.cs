@@ -37,7 +37,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
         public override Control MoveUpButton { get { return btnUp; } }
         public override Control MoveDownButton { get { return btnDown; } }
 
-        public override string SecProfileAppSettsName { get { return "secpro_bo_gratuity"; } }
+        public override string SecProfileAppSettsName { get { return "secpro_bo_storesettings"; } }
 
         public override bool Activate()
         {
