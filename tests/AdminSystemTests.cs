@@ -168,6 +168,7 @@ namespace Tests
         /// <summary>A profile above Admin's level set on the gratuity screens leaves the screen's buttons on; set on store settings it turns them off.</summary>
         [Theory]
         [InlineData("DeleteCodesUC")]
+        [InlineData("OrderStatesUC")]
         public void System_screen_buttons_follow_the_store_settings_permission_not_the_gratuity_one(string screen)
         {
             Assert.Null(SignedIn.Value);

@@ -65,7 +65,7 @@ namespace ePOS.GUI.AdminPanels.SystemMgmtUC
           /// <summary>
           /// Security profile setting name used by the base class for this screen.
           /// </summary>
-          public override string SecProfileAppSettsName { get { return "secpro_bo_gratuity"; } }
+          public override string SecProfileAppSettsName { get { return "secpro_bo_storesettings"; } }
 
           #endregion
 
