@@ -222,6 +222,33 @@ namespace Tests
             Assert.Equal(12m, line.total_brutto);
         }
 
+        /// <summary>Void order (F7) answered No at "Void order ...?" leaves every item; answered Yes it voids the order.</summary>
+        [Fact]
+        public void Voiding_an_order_answered_no_keeps_its_items_and_answered_yes_voids_it()
+        {
+            var receipt = Order();
+            DbVars.receipt = receipt;
+            DbVars.allreceipts = new List<Receipts> { receipt };
+            DbVars.CR_LicenseValidationRR = new RR(false);
+            var orderType = typeof(ePOS.Program).Assembly.GetType("ePOS.GUI.MainPanels.Order.OrderUC", true);
+            if (ePOS.FormMain.me == null) new ePOS.FormMain();
+            foreach (var answer in new[] { "btnNo", "btnYes" })
+                using (var order = (Control)Activator.CreateInstance(orderType, true))
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (var box in Application.OpenForms.OfType<GUIs.Common.Popup.YesNoForm>().ToList())
+                            ((Button)box.Controls.Find(box.Controls.Find("lText", true)[0].Text.StartsWith("Void order") ? answer : "btnYes", true)[0]).PerformClick();
+                    };
+                    timer.Start();
+                    orderType.GetMethod("Func_Receipt_Void", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(order, null);
+                    var saved = Receipts.Get(null, receipt.id, "ritems");
+                    Assert.Equal(answer == "btnNo" ? 3 : 0, saved.ritems.Count(i => i.IsActiveStatus));
+                    Assert.Equal(answer == "btnYes", saved.statusEnum == Receipts.ReceiptStatus.Voided);
+                }
+        }
+
         /// <summary>A kitchen group printing on the printer given (or none), loaded as the till loads its devices.</summary>
         static DevGroups Kitchen(DevConfs printer)
         {

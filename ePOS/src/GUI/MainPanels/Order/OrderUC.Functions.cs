@@ -29,6 +29,14 @@ namespace ePOS.GUI.MainPanels.Order
                 if (!r.IsNotNullAndNotFinalized(false))
                     return;
 
+                // VOID?
+                {
+                    var r1 = YesNoForm.ShowPopup($"Void order {r.name}?");
+
+                    if (!(r1 ?? false))
+                        return;
+                }
+
                 // Loop cancel
                 if ((r.loop_orderid.IsNotNOE()) && (r.loop_cancel_outorder == null) && ApiLoop.IsEnabledAndConfigured)
                 {
@@ -155,14 +163,6 @@ namespace ePOS.GUI.MainPanels.Order
 
                 // Delete/Update Receipt on TABLES for KITCHEN
                 MainHelper.SendToKitchen(new List<Receipts>() { r }, null, false, false, true, false);
-
-                // VOID?
-                {
-                    var r1 = YesNoForm.ShowPopup($"Void order {r.name}?");
-
-                    if (!(r1 ?? false))
-                        return;
-                }
 
                 // Void Receipt
                 r2 = DbOrder.VoidReceipt(null, r, true, exeCaUser);
