@@ -147,6 +147,20 @@ namespace Tests
             AppSetts.OOApi_Enabled = false;
         }
 
+        /// <summary>An order posted to be validated only is answered and not stored.</summary>
+        [Fact]
+        public void ValidatedAndFailedPostOrders()
+        {
+            AppSetts.OOApi_Enabled = true; // off again at the end, as the other tests find it
+            foreach (var pl in new[] { "ooapi_orders_eatinplid", "ooapi_orders_takeawayplid", "ooapi_orders_deliveryplid" })
+                AppSetts.SetId(null, pl, PriceLevels.EatInId);
+            var receipts = Sql("SELECT count(*) FROM receipts");
+            var validated = Call("PostOrder", new { ValidateOnly = true, ExternalId = "72", Items = new[] { new { MenuItemIdx = 1, Quantity = 1, ItemPrice = 2.5 } } }).Body;
+            Assert.True((bool)validated["Success"], validated.ToString());
+            Assert.Equal(receipts, Sql("SELECT count(*) FROM receipts"));
+            AppSetts.OOApi_Enabled = false;
+        }
+
         /// <summary>
         /// An order posted with an ExternalId is taken as acknowledged: the floor lists it without !NOT-ACK!, the
         /// terminal opens and settles it, and the service's automatic end of day settles another one.

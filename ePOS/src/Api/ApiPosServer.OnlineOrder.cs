@@ -193,6 +193,9 @@ namespace ePOS.Api
           // The message text says warehouse, but this branch is reached when no operator is found.
           return new PostOrder_ApiResponse(OnApiLogEx("In: " + RRHelper.GetText(rrApiAuth) + ": PostOrder: no warehouse", typeof(ApiPosServer)), PostOrder_ApiResponse.PostOrderErrorCode.DBError);
         }
+        // A validate-only order is checked only: nothing is booked.
+        if (orderApi.ValidateOnly)
+          return new PostOrder_ApiResponse("Validation Success!");
 
         // The order is booked on a closed internal session and the operator's clock-in (opened when
         // none is active), at the delivery price level.
