@@ -147,7 +147,7 @@ namespace Tests
             AppSetts.OOApi_Enabled = false;
         }
 
-        /// <summary>An order posted to be validated only is answered and not stored.</summary>
+        /// <summary>An order posted to be validated only is answered and not stored; one that fails is answered with the cause and logged.</summary>
         [Fact]
         public void ValidatedAndFailedPostOrders()
         {
@@ -158,6 +158,17 @@ namespace Tests
             var validated = Call("PostOrder", new { ValidateOnly = true, ExternalId = "72", Items = new[] { new { MenuItemIdx = 1, Quantity = 1, ItemPrice = 2.5 } } }).Body;
             Assert.True((bool)validated["Success"], validated.ToString());
             Assert.Equal(receipts, Sql("SELECT count(*) FROM receipts"));
+
+            var errors = new System.Collections.Generic.List<string>();
+            var apiLog = typeof(FormService).Assembly.GetType("ePOS.Api.ApiPosServer", true).GetEvent("ApiLog");
+            EventHandler<RREventArgs> onLog = (o, e) => { if (e.rr.IsError) lock (errors) errors.Add(e.rr.Text); };
+            apiLog.AddEventHandler(null, onLog);
+            AppSetts.OOApi_Orders_IgnoreQty = true; // off again below
+            var failed = Call("PostOrder", new { ExternalId = "73", Items = new object[] { null } }).Body;
+            AppSetts.OOApi_Orders_IgnoreQty = false;
+            apiLog.RemoveEventHandler(null, onLog);
+            Assert.StartsWith("Object reference not set", (string)failed["ErrorDescription"]);
+            Assert.Contains(errors, e => e.Contains("NullReferenceException"));
             AppSetts.OOApi_Enabled = false;
         }
 

@@ -436,6 +436,7 @@ namespace ePOS.Api
                                 }
                             catch (Exception ex)
                                 {
+                                OnApiLogEx($"In: {RRHelper.GetText(rrApiAuth)}: {ex}", typeof(ApiPosServer));
                                 RRHelper.SetError(rrApi, ex);
                                 }
                             }
