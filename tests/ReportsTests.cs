@@ -147,6 +147,49 @@ namespace Tests
             Assert.Equal(20m, ((DrawerCashupReport)report).BalancePaymentTotalBrutto);
         }
 
+        /// <summary>
+        /// Two cash-ups of five days ago (outside the other tests' periods), each with one finished
+        /// sale of 10.00 with an item, a cash payment, a tip (1.00 and 2.00) and an audit entry.
+        /// </summary>
+        static readonly Lazy<Cashups[]> TwoCashups = new Lazy<Cashups[]>(() =>
+        {
+            Assert.True(Sales.Value);
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var first = s.Query<Receipts>().First(r => r.total_brutto == 15m);
+                var cashups = new[] { 1m, 2m }.Select(tip =>
+                {
+                    var c = new Cashups { nr = 10, drawercr = first.session.cashregister, createsession = first.session };
+                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, total_brutto = 10m, rp_tip_brutto = tip };
+                    r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "Cashup " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session });
+                    r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, total_brutto = 10m + tip });
+                    s.Save(c);
+                    s.Save(r);
+                    s.Save(new SecLogs { fnnr = 1, session = first.session, clockin = first.clockin, receipt = r, comment = "Cashup " + tip });
+                    return c;
+                }).ToArray();
+                tx.Commit();
+                return cashups;
+            }
+        });
+
+        /// <summary>The report of the given type generated with only the first of the two cash-ups as its filter.</summary>
+        static LocalReport ForFirstCashup(Reports.ReportType type)
+        {
+            var report = BaseReportUI.CreateReportUI(new Reports(type, type.ToString()), new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.Cashup,
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashup, TwoCashups.Value[0])) });
+            Assert.True(report.Generate());
+            return report.SetLocalReport(null);
+        }
+
+        /// <summary>The reports that take a cash-up as a filter read only the receipts of that cash-up.</summary>
+        [Fact]
+        public void Reports_with_a_cashup_filter_read_only_that_cashup()
+        {
+            Assert.Equal(1m, Rows<GratuityReport.UserSum>(ForFirstCashup(Reports.ReportType.Gratuity), "usersclosedDS").Single().total_addl_gratuity_brutto);
+        }
+
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>
         static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
         {

@@ -70,7 +70,7 @@ namespace ReportDb.ReportsUI
         /// failed and ListData returned null.
         /// </summary>
         protected override int GenerateDataPage( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize ) {
-            var receipts = ListData( eod, clockin, fromDate, toDate, pageindex, pagesize );
+            var receipts = ListData( eod, clockin, cashup, fromDate, toDate, pageindex, pagesize );
             if ( receipts.IsNOE() )
                 return ( receipts != null ) ? receipts.Count : -1;
 
@@ -176,7 +176,7 @@ namespace ReportDb.ReportsUI
 
         #region Data
 
-        NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria( NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay ) {
+        NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria( NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay ) {
             Clockins As_clockin = null;
             cri.JoinAlias( ( Receipts r ) => r.clockin, () => As_clockin );
 
@@ -193,6 +193,9 @@ namespace ReportDb.ReportsUI
             }
             if ( clockin != null ) {
                 _ = cri.Where( r => r.clockin == clockin );
+            }
+            if ( cashup != null ) {
+                _ = cri.Where( r => r.cashup == cashup );
             }
             if ( fromDay.HasValue ) {
                 // Bounds are compared in UTC against finalized, from inclusive and to exclusive,
@@ -244,15 +247,15 @@ namespace ReportDb.ReportsUI
         /// </summary>
         protected override int GetDataTotalCount( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime ) {
             return new DbScope().RunBodyTransaction(
-            dbs => PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, fromDate, toDate ).RowCount(),
+            dbs => PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate ).RowCount(),
 
             typeof( GratuityReport ), false, null, ex => -1 );
         }
 
-        IList<Receipts> ListData( Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize ) {
+        IList<Receipts> ListData( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize ) {
             return new DbScope().RunBodyTransaction(
             dbs => {
-                var crit = PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, fromDate, toDate );
+                var crit = PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate );
 
                 // A stable order on idx is needed for Skip/Take paging. Without it, pages could
                 // overlap or miss receipts. For example, page 2 of size 100 skips 200 rows.
