@@ -190,6 +190,44 @@ namespace Tests
             Assert.Equal(1m, Rows<GratuityReport.UserSum>(ForFirstCashup(Reports.ReportType.Gratuity), "usersclosedDS").Single().total_addl_gratuity_brutto);
         }
 
+        /// <summary>
+        /// A customer, and a finished sale of six days ago with one item of 10.00 paid by two valid
+        /// on-account payments of 5.00 to that customer.
+        /// </summary>
+        static readonly Lazy<Customers> TwoOnAccountPayments = new Lazy<Customers>(() =>
+        {
+            Assert.True(Sales.Value);
+            using (var s = DbVars.cfg.InitNHFactory().OpenSession())
+            using (var tx = s.BeginTransaction())
+            {
+                var first = s.Query<Receipts>().First(r => r.total_brutto == 15m);
+                var customer = new Customers { name = "Ann" };
+                s.Save(customer);
+                var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-6), session = first.session, createsession = first.session, clockin = first.clockin, customer = customer, total_brutto = 10m };
+                r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "On account", type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session });
+                foreach (var half in new[] { 5m, 5m })
+                    r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.OnAccountId), customer = customer, status = (int)RPayments.RPaymentStatus.Active, base_brutto = half, total_brutto = half });
+                s.Save(r);
+                tx.Commit();
+                return customer;
+            }
+        });
+
+        /// <summary>
+        /// A receipt paid by two payments to the on-account customer of the filter gives each of its
+        /// item rows once, also when the two joined rows fall on two pages (a page of one row).
+        /// </summary>
+        [Fact]
+        public void An_on_account_filter_gives_each_item_once_across_pages()
+        {
+            var filter = new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.OnAccount,
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.OnAccount, TwoOnAccountPayments.Value)) };
+            var orders = BaseReportUI.CreateReportUI(new Reports(Reports.ReportType.Orders_Detail, "Orders Detail"), filter);
+            orders.PageSize = 1;
+            Assert.True(orders.Generate());
+            Assert.Single(Rows<OrdersDetailReport.OrderItemSum>(orders.SetLocalReport(null), "ritemsDS"));
+        }
+
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>
         static readonly Lazy<string> SignedIn = new Lazy<string>(() =>
         {

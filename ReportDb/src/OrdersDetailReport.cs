@@ -156,13 +156,10 @@ namespace ReportDb.ReportsUI {
 
             var wp_onaccounts_customers = GetOnAccounts();
             if (!wp_onaccounts_customers.IsNOE()) {//Customers on account
-                RPayments As_rpayment = null;
-                // This is an inner join on valid payments, so a receipt with several valid
-                // payments to listed customers yields its item rows once per payment.
-                // DistinctRootEntity in ListData removes those duplicates, but RowCount in
-                // GetDataTotalCount still counts them.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
-                cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(wp_onaccounts_customers);
+                // A subquery on valid payments to listed customers, so a receipt with several
+                // such payments still yields each of its item rows once, in the pages and the count.
+                cri.WithSubquery.WhereProperty(i => As_receipt.id).In(QueryOver.Of<RPayments>().Where(p => p.status == (int)RPayments.RPaymentStatus.Active)
+                    .WhereRestrictionOn(p => p.customer).IsIn(wp_onaccounts_customers).Select(p => p.receipt.id));
             }
             var wp_customers = GetCustomers();
             if (!wp_customers.IsNOE()) {//Customers who made purchase
