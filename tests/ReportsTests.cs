@@ -188,6 +188,7 @@ namespace Tests
         public void Reports_with_a_cashup_filter_read_only_that_cashup()
         {
             Assert.Equal(1m, Rows<GratuityReport.UserSum>(ForFirstCashup(Reports.ReportType.Gratuity), "usersclosedDS").Single().total_addl_gratuity_brutto);
+            Assert.Equal("Cashup 1", Rows<ItemHistoryReport.RItemSum>(ForFirstCashup(Reports.ReportType.Item_History), "ritemsDS").Single().ritem_articlename);
         }
 
         /// <summary>

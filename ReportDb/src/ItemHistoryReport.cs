@@ -60,7 +60,7 @@ namespace ReportDb.ReportsUI
         {
             // A null result (query failure) becomes -1, an empty page becomes 0; rows are only
             // summed when the page has data.
-            var ritems = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             if (LinqHelper.IsNOE(ritems)) return ritems?.Count ?? -1;
             Generate_Items(ritems);
             return ritems.Count;
@@ -92,7 +92,7 @@ namespace ReportDb.ReportsUI
         }
 
         IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri,
-            Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+            Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             // Only item and modifier rows (type 0 or 1) with status 0 are counted, so the row
             // count and the paged list agree with the in-memory filter in Generate_Items.
@@ -113,6 +113,7 @@ namespace ReportDb.ReportsUI
 
             if (eod != null) cri.Where(i => rclockin.eod == eod);
             if (clockin != null) cri.Where(i => receipt.clockin == clockin);
+            if (cashup != null) cri.Where(i => receipt.cashup == cashup);
             // The lower bound is inclusive and the upper bound exclusive, so adjacent ranges never
             // count a receipt twice; both are converted to UTC and clamped to the SQL date range
             // before comparison.
@@ -187,12 +188,12 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 return PrepareCriteria(dbs.NhSession,
-                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
+                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
                     .RowCount();
             }, typeof(ItemHistoryReport), exceptionBody: ex => -1);
         }
 
-        IList<RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
@@ -200,7 +201,7 @@ namespace ReportDb.ReportsUI
                 // repeat or skip rows between pages. Example: page index 2 with page size 500
                 // skips 1000 rows.
                 return PrepareCriteria(dbs.NhSession,
-                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
+                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
                     .OrderBy(i => i.idx).Asc
                     .Fetch(SelectMode.Fetch, i => i.receipt)
                     .Fetch(SelectMode.Fetch, i => i.article)
