@@ -61,7 +61,7 @@ namespace ReportDb.ReportsUI {
     }
 
     protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
-      var seclogs = this.ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+      var seclogs = this.ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
       if (seclogs.IsNOE()) {
         // A null list signals a failed query and returns -1; an empty list returns 0, which ends
         // paging.
@@ -85,7 +85,7 @@ namespace ReportDb.ReportsUI {
 
 
 
-    private IQueryOver<SecLogs, SecLogs> PrepareCriteria(ISession isess, IQueryOver<SecLogs, SecLogs> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay) {
+    private IQueryOver<SecLogs, SecLogs> PrepareCriteria(ISession isess, IQueryOver<SecLogs, SecLogs> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay) {
 
       // Only entries whose function number is below this bound are ever listed or counted; the
       // same rule applies to both, because paging and the total count share this criteria.
@@ -101,6 +101,12 @@ namespace ReportDb.ReportsUI {
 
       if (clockin != null) {
         cri.Where(l => l.clockin == clockin);
+      }
+
+      if (cashup != null) {
+        // The cashup is matched through the entry's receipt in a subquery, so the receipt join of
+        // the opening user filter below stays the only one.
+        cri.WithSubquery.WhereProperty(l => l.receipt.id).In(QueryOver.Of<Receipts>().Where(r => r.cashup == cashup).Select(r => r.id));
       }
 
       if (fromDay.HasValue) {
@@ -165,7 +171,7 @@ namespace ReportDb.ReportsUI {
         return this.PrepareCriteria(
           dbs.NhSession,
           dbs.QueryOver<SecLogs>(QueryTimeoutSeconds),
-          eod, clockin, fromDate, toDate)
+          eod, clockin, cashup, fromDate, toDate)
         .RowCount();
       }, this.GetType(), false, null, ex => -1);
 
@@ -173,10 +179,10 @@ namespace ReportDb.ReportsUI {
 
 
 
-    private IList<SecLogs> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
+    private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
 
       return new DbScope().RunBodyTransaction(dbs => {
-        var cri = this.PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate);
+        var cri = this.PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
 
         // A fixed order by idx keeps Skip and Take stable between calls, so pages neither overlap
         // nor skip rows. With page size 50, page 2 skips 100 rows.
