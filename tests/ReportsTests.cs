@@ -190,6 +190,7 @@ namespace Tests
             Assert.Equal(1m, Rows<GratuityReport.UserSum>(ForFirstCashup(Reports.ReportType.Gratuity), "usersclosedDS").Single().total_addl_gratuity_brutto);
             Assert.Equal("Cashup 1", Rows<ItemHistoryReport.RItemSum>(ForFirstCashup(Reports.ReportType.Item_History), "ritemsDS").Single().ritem_articlename);
             Assert.Equal("Cashup 1", Rows<AuditTrialReport.AuditSum>(ForFirstCashup(Reports.ReportType.Audit_Trail), "auditDS").Single().seclog_comment);
+            Assert.Equal("Cashup 1", Rows<OrdersDetailReport.OrderItemSum>(ForFirstCashup(Reports.ReportType.Orders_Detail), "ritemsDS").Single().ritem_articlename);
         }
 
         /// <summary>

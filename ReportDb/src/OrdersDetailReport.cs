@@ -54,7 +54,7 @@ namespace ReportDb.ReportsUI {
 
         protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
             //get collections
-            var collection_ritems = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var collection_ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
 
             // An empty page returns 0 and ends paging; a null list, which ListData returns on
             // failure, returns -1.
@@ -89,7 +89,7 @@ namespace ReportDb.ReportsUI {
         /// same rows. Each filter is applied only when its list is non-empty; an empty or null list
         /// means no restriction.
         /// </summary>
-        private IQueryOver<RItems, RItems> PrepareCriteria(NHibernate.ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin,
+        private IQueryOver<RItems, RItems> PrepareCriteria(NHibernate.ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, Cashups cashup,
             DateTime? fromDay, DateTime? toDay) {
 
             cri.Where(i => (i.type == (int)RItems.RItemType.Item || i.type == (int)RItems.RItemType.Modifier) && i.status == (int)RItems.RItemStatus.Active);
@@ -108,6 +108,9 @@ namespace ReportDb.ReportsUI {
             }
             if (!(clockin is null)) {
                 cri.Where(i => As_receipt.clockin == clockin);
+            }
+            if (!(cashup is null)) {
+                cri.Where(i => As_receipt.cashup == cashup);
             }
 
             if (fromDay.HasValue) {
@@ -192,7 +195,7 @@ namespace ReportDb.ReportsUI {
         protected override int GetDataTotalCount(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime) {
             return new DbScope().RunBodyTransaction(dbs => {
                 //chose on which field to filter
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
 
                 // Returns -1 on failure, like GenerateDataPage.
                 return cri.RowCount();
@@ -201,10 +204,10 @@ namespace ReportDb.ReportsUI {
             });
         }
 
-        private IList<RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
+        private IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
             return new DbScope().RunBodyTransaction(dbs => {
                 //chose on which field to filter
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
                 // Paging needs a stable order, so rows are sorted by idx before Skip/Take.
                 // Example: pageindex 2 with pagesize 500 skips 1000 rows and takes the next 500.
                 cri.OrderBy(i => i.idx).Asc.Skip(pageindex * pagesize).Take(pagesize);
