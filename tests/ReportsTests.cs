@@ -191,6 +191,7 @@ namespace Tests
             Assert.Equal("Cashup 1", Rows<ItemHistoryReport.RItemSum>(ForFirstCashup(Reports.ReportType.Item_History), "ritemsDS").Single().ritem_articlename);
             Assert.Equal("Cashup 1", Rows<AuditTrialReport.AuditSum>(ForFirstCashup(Reports.ReportType.Audit_Trail), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<OrdersDetailReport.OrderItemSum>(ForFirstCashup(Reports.ReportType.Orders_Detail), "ritemsDS").Single().ritem_articlename);
+            Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(ForFirstCashup(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace ReportDb.ReportsUI
         {
             // Each page is added onto the running totals, so the dictionaries must be cleared only
             // once per run, in GenerateData, and never per page.
-            var ritems = ListData(eod, clockin, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
+            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             // An empty page returns 0 and a failed query returns -1, so the caller can tell the
             // end of the data from an error; the totals are left unchanged in both cases.
             if (LinqHelper.IsNOE(ritems))
@@ -358,7 +358,7 @@ namespace ReportDb.ReportsUI
             }
         }
 
-        private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime)
+        private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime)
         {
             // purchases only (contains modifiers too)
             cri.Where(i => (i.type == (int)RItems.RItemType.Item || i.type == (int)RItems.RItemType.Modifier) && i.status == (int)RItems.RItemStatus.Active);
@@ -377,6 +377,7 @@ namespace ReportDb.ReportsUI
 
             if (eod != null) cri.Where(i => As_clockin.eod == eod);
             if (clockin != null) cri.Where(i => As_receipt.clockin == clockin);
+            if (cashup != null) cri.Where(i => As_receipt.cashup == cashup);
             // The from-day bound is inclusive and the to-day bound is exclusive, so a range that
             // should end on a day has to pass the start of the following day as its to-day.
             if (fromDay != null) cri.Where(i => As_receipt.finalized >= fromDay.Value.ToUniversalTime().ValidateSqlMin());
@@ -498,7 +499,7 @@ namespace ReportDb.ReportsUI
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds, false), eod, clockin, fromDate, toDate, fromTime, toTime);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds, false), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 
                 return cri.RowCount();
 
@@ -508,11 +509,11 @@ namespace ReportDb.ReportsUI
             });
         }
 
-        private IList<StandardDataDb.Entities.RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
+        private IList<StandardDataDb.Entities.RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds, false), eod, clockin, fromDate, toDate, fromTime, toTime);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds, false), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 
                 // Paging needs a stable order, so rows are sorted by idx before skip and take;
                 // page 2 with a page size of 500 skips 1000 rows and takes the next 500.
