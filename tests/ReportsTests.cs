@@ -149,7 +149,8 @@ namespace Tests
 
         /// <summary>
         /// Two cash-ups of five days ago (outside the other tests' periods), each with one finished
-        /// sale of 10.00 with an item, a cash payment, a tip (1.00 and 2.00) and an audit entry.
+        /// sale of 10.00 to one customer with an item, a cash payment, a tip (1.00 and 2.00) and an
+        /// audit entry.
         /// </summary>
         static readonly Lazy<Cashups[]> TwoCashups = new Lazy<Cashups[]>(() =>
         {
@@ -158,10 +159,12 @@ namespace Tests
             using (var tx = s.BeginTransaction())
             {
                 var first = s.Query<Receipts>().First(r => r.total_brutto == 15m);
+                var guest = new Customers { name = "Guest" };
+                s.Save(guest);
                 var cashups = new[] { 1m, 2m }.Select(tip =>
                 {
                     var c = new Cashups { nr = 10, drawercr = first.session.cashregister, createsession = first.session };
-                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, total_brutto = 10m, rp_tip_brutto = tip };
+                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, customer = guest, total_brutto = 10m, rp_tip_brutto = tip };
                     r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "Cashup " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session });
                     r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, total_brutto = 10m + tip });
                     s.Save(c);
@@ -192,6 +195,7 @@ namespace Tests
             Assert.Equal("Cashup 1", Rows<AuditTrialReport.AuditSum>(ForFirstCashup(Reports.ReportType.Audit_Trail), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<OrdersDetailReport.OrderItemSum>(ForFirstCashup(Reports.ReportType.Orders_Detail), "ritemsDS").Single().ritem_articlename);
             Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(ForFirstCashup(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
+            Assert.Equal(10m, Rows<CustomerSalesReport.CustomerDepartmentSum>(ForFirstCashup(Reports.ReportType.Customer_Sales), "purchaseDS").Single().total_brutto);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace ReportDb.ReportsUI
             int pageindex,
             int pagesize)
         {
-            var ritems = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
 
             // An empty page returns 0 and a failed (null) page returns -1. Either one is returned
             // before aggregation.
@@ -175,6 +175,7 @@ namespace ReportDb.ReportsUI
             IQueryOver<RItems, RItems> cri,
             Eods eod,
             Clockins clockin,
+            Cashups cashup,
             DateTime? fromDay,
             DateTime? toDay)
         {
@@ -205,6 +206,11 @@ namespace ReportDb.ReportsUI
             if (clockin != null)
             {
                 cri.Where(i => As_receipt.clockin == clockin);
+            }
+
+            if (cashup != null)
+            {
+                cri.Where(i => As_receipt.cashup == cashup);
             }
 
             if (fromDay != null)
@@ -262,6 +268,7 @@ namespace ReportDb.ReportsUI
                     dbs.QueryOver<RItems>(QueryTimeoutSeconds, false),
                     eod,
                     clockin,
+                    cashup,
                     fromDate,
                     toDate);
 
@@ -275,6 +282,7 @@ namespace ReportDb.ReportsUI
         private IList<RItems> ListData(
             Eods eod,
             Clockins clockin,
+            Cashups cashup,
             DateTime? fromDate,
             DateTime? toDate,
             int pageindex,
@@ -287,6 +295,7 @@ namespace ReportDb.ReportsUI
                     dbs.QueryOver<RItems>(QueryTimeoutSeconds, false),
                     eod,
                     clockin,
+                    cashup,
                     fromDate,
                     toDate);
 
