@@ -64,7 +64,7 @@ namespace ReportDb.ReportsUI
             , DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime
             , int pageindex, int pagesize)
         {
-            var ritems = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             // Returns -1 when the query failed, so the base paging can tell a failure apart from
             // an empty page (0).
             if (ritems == null || ritems.IsNOE())
@@ -170,7 +170,7 @@ namespace ReportDb.ReportsUI
         private readonly List<ItemSum> CheckItemSums = new List<ItemSum>();
 
         private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri
-            , Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+            , Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             Receipts As_receipt = null;
             cri.JoinAlias(i => i.receipt, () => As_receipt);
@@ -187,6 +187,8 @@ namespace ReportDb.ReportsUI
                 cri.Where(r => As_clockin.eod == eod);
             if (clockin != null)
                 cri.Where(r => As_receipt.clockin == clockin);
+            if (cashup != null)
+                cri.Where(r => As_receipt.cashup == cashup);
             // Day bounds are converted to UTC and clamped to the SQL date range. The range is
             // half-open: it includes fromDay and excludes toDay.
             if (fromDay != null)
@@ -271,16 +273,16 @@ namespace ReportDb.ReportsUI
             {
                 // Uses the same criteria as ListData so the total count agrees with the pages. A
                 // failure returns -1.
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
                 return cri.RowCount();
             }, typeof(DeletedItemsReport), false, null, ex => { return -1; });
         }
 
-        private IList<RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        private IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction<IList<RItems>>(dbs =>
             {
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
 
                 // Ordered by idx so Skip/Take paging is stable between calls. The eager fetches
                 // load the receipt, users and delete code that ItemSum reads after the session has
