@@ -82,7 +82,7 @@ namespace ReportDb.ReportsUI
 
     protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
     {
-      var ritems = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+      var ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
       if (ritems.IsNOE())
       {
         // A null list means the query failed, and -1 tells the paging loop so. An empty list
@@ -123,7 +123,7 @@ namespace ReportDb.ReportsUI
     /// Builds the shared filter used by both the row count and the paged listing, so both see the
     /// same set of items. It mutates and returns the same cri.
     /// </summary>
-    private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+    private IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
     {
       cri.Where(i => i.type == (int)RItems.RItemType.Item && i.status == (int)RItems.RItemStatus.Active);
 
@@ -147,6 +147,11 @@ namespace ReportDb.ReportsUI
       if (clockin != null)
       {
         cri.Where(i => As_receipt.clockin == clockin);
+      }
+
+      if (cashup != null)
+      {
+        cri.Where(i => As_receipt.cashup == cashup);
       }
 
       if (fromDay.HasValue)
@@ -261,14 +266,14 @@ namespace ReportDb.ReportsUI
       return (new DbScope()).RunBodyTransaction(dbs =>
       {
         var cri = dbs.QueryOver<RItems>(QueryTimeoutSeconds, false);
-        PrepareCriteria(dbs.NhSession, cri, eod, clockin, fromDate, toDate);
+        PrepareCriteria(dbs.NhSession, cri, eod, clockin, cashup, fromDate, toDate);
         return cri.RowCount();
       }
       , typeof(CommissionReport), false
       , null, ex => { return -1; });
     }
 
-    private IList<RItems> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+    private IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
     {
       return (new DbScope()).RunBodyTransaction(dbs =>
       {
@@ -276,7 +281,7 @@ namespace ReportDb.ReportsUI
         // directly over the fetch-joined query below would count joined rows, not items, and pages
         // could split or drop items.
         var sub_cri = DbScope.DetachedQueryOver<RItems>(false);
-        PrepareCriteria(dbs.NhSession, sub_cri, eod, clockin, fromDate, toDate)
+        PrepareCriteria(dbs.NhSession, sub_cri, eod, clockin, cashup, fromDate, toDate)
           .Select(s => s.id)
           .OrderBy(d => d.idx).Asc
           .Skip(pageindex * pagesize)
