@@ -199,6 +199,7 @@ namespace Tests
             Assert.Equal(10m, Rows<CustomerSalesReport.CustomerDepartmentSum>(ForFirstCashup(Reports.ReportType.Customer_Sales), "purchaseDS").Single().total_brutto);
             Assert.Equal("Voided 1", Rows<DeletedItemsReport.ItemSum>(ForFirstCashup(Reports.ReportType.Deleted_Items), "manualitemsDS").Single().ritem_articlename);
             Assert.Equal(1m, Rows<CommissionReport.RItemCommissionSum>(ForFirstCashup(Reports.ReportType.Commission), "ritemsDS").Single().ritem_total_comm_brutto);
+            Assert.Contains("Cashup 1", Rows<CustomerDetailReport.OrderSum>(ForFirstCashup(Reports.ReportType.Customer_Detail), "ordersDS").Single().receipt_Preview);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace ReportDb.ReportsUI
         {
             // A null result means the query failed, and an empty result means there is nothing
             // left to read.
-            var receipts = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var receipts = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
 
             // 14.08.2019: dans tous les cas il faut arreter la génération, car on a pas encore traité
             //  une page entière => donc la prochaine page devrait contenir les mêmes lignes
@@ -107,7 +107,7 @@ namespace ReportDb.ReportsUI
         /// GetDataTotalCount and ListData both build their query here, so the count and the pages
         /// always use the same filters.
         /// </summary>
-        private IQueryOver<Receipts, Receipts> PrepareCriteria(ISession isess, IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+        private IQueryOver<Receipts, Receipts> PrepareCriteria(ISession isess, IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             Clockins As_clockin = null;
             cri.JoinAlias(r => r.clockin, () => As_clockin);
@@ -121,6 +121,8 @@ namespace ReportDb.ReportsUI
                 cri.Where(r => As_clockin.eod == eod);
             if (clockin != null)
                 cri.Where(r => r.clockin == clockin);
+            if (cashup != null)
+                cri.Where(r => r.cashup == cashup);
             // Dates are converted to UTC and clamped to the SQL range. The lower bound is
             // inclusive and the upper bound exclusive, so adjacent periods do not double-count a
             // receipt.
@@ -168,17 +170,17 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 // If the count fails, -1 is returned.
-                return PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate).RowCount();
+                return PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate).RowCount();
             }, typeof(CustomerDetailReport), false, null, ex => -1);
         }
 
-        private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        private IList<Receipts> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 var detachedIdQuery = DbScope.DetachedQueryOver<Receipts>().Select(r => r.id);
 
-                PrepareCriteria(dbs.NhSession, detachedIdQuery, eod, clockin, fromDate, toDate);
+                PrepareCriteria(dbs.NhSession, detachedIdQuery, eod, clockin, cashup, fromDate, toDate);
 
                 // Paging is applied to the id subquery, before the fetch joins, so each page holds
                 // exactly pagesize receipts. Ordering by idx keeps the pages stable; without it,
