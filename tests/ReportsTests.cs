@@ -149,8 +149,8 @@ namespace Tests
 
         /// <summary>
         /// Two cash-ups of five days ago (outside the other tests' periods), each with one finished
-        /// sale of 10.00 to one customer with an item, a voided item, a cash payment, a tip and a
-        /// commission (1.00 and 2.00) and an audit entry.
+        /// sale of 10.00 to one customer with an item, a voided item, a cash payment, a tip, a
+        /// commission and a discount (1.00 and 2.00) and an audit entry.
         /// </summary>
         static readonly Lazy<Cashups[]> TwoCashups = new Lazy<Cashups[]>(() =>
         {
@@ -164,7 +164,7 @@ namespace Tests
                 var cashups = new[] { 1m, 2m }.Select(tip =>
                 {
                     var c = new Cashups { nr = 10, drawercr = first.session.cashregister, createsession = first.session };
-                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, customer = guest, total_brutto = 10m, rp_tip_brutto = tip };
+                    var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, customer = guest, total_brutto = 10m, rp_tip_brutto = tip, discount_brutto = tip, total_discount_brutto = tip };
                     r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "Cashup " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session, total_comm_brutto = tip, commuser = first.session.user });
                     r.ritems.Add(new RItems { receipt = r, articlename = "Voided " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Voided, total_qty = 1 });
                     r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, total_brutto = 10m + tip });
@@ -200,6 +200,7 @@ namespace Tests
             Assert.Equal("Voided 1", Rows<DeletedItemsReport.ItemSum>(ForFirstCashup(Reports.ReportType.Deleted_Items), "manualitemsDS").Single().ritem_articlename);
             Assert.Equal(1m, Rows<CommissionReport.RItemCommissionSum>(ForFirstCashup(Reports.ReportType.Commission), "ritemsDS").Single().ritem_total_comm_brutto);
             Assert.Contains("Cashup 1", Rows<CustomerDetailReport.OrderSum>(ForFirstCashup(Reports.ReportType.Customer_Detail), "ordersDS").Single().receipt_Preview);
+            Assert.Equal(1m, Rows<DiscountItemsReport.DiscountCheckSum>(ForFirstCashup(Reports.ReportType.Discount_Items), "discountchecksDS").Single().receipt_discount_brutto);
         }
 
         /// <summary>

@@ -150,7 +150,7 @@ namespace ReportDb.ReportsUI
 		protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime,
 			int pageindex, int pagesize)
 		{
-			var receipts = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+			var receipts = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
 			// An empty page returns 0, and a failed load, where ListData returns null, returns -1.
 			// The -1 lets the caller tell a failure apart from the end of the data.
 			if (receipts.IsNOE())
@@ -188,7 +188,7 @@ namespace ReportDb.ReportsUI
 		}
 
 		private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri,
-			Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+			Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
 		{
 			Clockins As_clockin = null;
 			cri.JoinAlias(r => r.clockin, () => As_clockin);
@@ -200,6 +200,8 @@ namespace ReportDb.ReportsUI
 				cri.Where(r => As_clockin.eod == eod);
 			if (clockin != null)
 				cri.Where(r => r.clockin == clockin);
+			if (cashup != null)
+				cri.Where(r => r.cashup == cashup);
 			if (fromDay.HasValue)
 				cri.Where(r => r.finalized >= DateHelper.ValidateSqlMin(fromDay.Value.ToUniversalTime()));
 			if (toDay.HasValue)
@@ -235,19 +237,19 @@ namespace ReportDb.ReportsUI
 			return new DbScope().RunBodyTransaction(delegate (DbScope dbs)
 			{
 				return ((NHibernate.IQueryOver<Receipts>)PrepareCriteria(dbs.NhSession,
-					dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate))
+					dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate))
 					.RowCount();
 			}, typeof(DiscountItemsReport),
 			exceptionBody: ex => -1);
 		}
 
-		private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate,
+		private IList<Receipts> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate,
 			int pageindex, int pagesize)
 		{
 			return new DbScope().RunBodyTransaction(delegate (DbScope dbs)
 			{
 				var idsCri = DbScope.DetachedQueryOver<Receipts>();
-				PrepareCriteria(dbs.NhSession, idsCri, eod, clockin, fromDate, toDate);
+				PrepareCriteria(dbs.NhSession, idsCri, eod, clockin, cashup, fromDate, toDate);
 				// Ids are paged in a subquery and the full receipts loaded by id afterwards, so
 				// Skip/Take count receipts rather than the joined rows produced by fetching
 				// ritems. Paging directly over the fetch would cut a receipt's items across pages.
