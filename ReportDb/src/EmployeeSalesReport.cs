@@ -81,7 +81,7 @@ namespace ReportDb.ReportsUI
         }
         protected override Int32 GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, Int32 pageindex, Int32 pagesize)
         {
-            var receipts = this.ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var receipts = this.ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             if (receipts.IsNOE())
             {
                 // An empty page returns 0. A null list means ListData failed, so -1 is returned
@@ -144,7 +144,7 @@ namespace ReportDb.ReportsUI
             catch (Exception ex) { TraceHelper.Ex(ex, typeof(EmployeeSalesReport), false); }
         }
 
-        private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods? eod, Clockins? clockin, DateTime? fromDay, DateTime? toDay)
+        private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods? eod, Clockins? clockin, Cashups? cashup, DateTime? fromDay, DateTime? toDay)
         {
             Clockins As_clockin = null;
             cri.JoinAlias(r => r.clockin, () => As_clockin);
@@ -161,6 +161,11 @@ namespace ReportDb.ReportsUI
             {
                 //clockin
                 cri.Where(r => r.clockin == clockin);
+            }
+            if (cashup is not null)
+            {
+                //cashup
+                cri.Where(r => r.cashup == cashup);
             }
 
             if (fromDay.HasValue)
@@ -217,17 +222,17 @@ namespace ReportDb.ReportsUI
         protected override int GetDataTotalCount(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
         {
             // A query failure is reported as a count of -1 rather than thrown.
-            return new DbScope().RunBodyTransaction<Int32>(dbs => PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(this.QueryTimeoutSeconds), eod, clockin, fromDate, toDate).RowCount(), typeof(EmployeeSalesReport), false, null, (ex) => -1);
+            return new DbScope().RunBodyTransaction<Int32>(dbs => PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(this.QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate).RowCount(), typeof(EmployeeSalesReport), false, null, (ex) => -1);
         }
 
-        private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, Int32 pageindex, Int32 pagesize)
+        private IList<Receipts> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, Int32 pageindex, Int32 pagesize)
         {
             return new DbScope().RunBodyTransaction<IList<Receipts>>(dbs =>
             {
                 // The criteria are built on a detached query so they can serve as the id subquery
                 // below.
                 var detach = DbScope.DetachedQueryOver<Receipts>();
-                this.PrepareCriteria(dbs.NhSession, detach, eod, clockin, fromDate, toDate);
+                this.PrepareCriteria(dbs.NhSession, detach, eod, clockin, cashup, fromDate, toDate);
                 // The page offset is pageindex * pagesize, so page 2 with size 50 skips 100 ids.
                 // Ordering by idx here and again in the outer query keeps pages stable and
                 // non-overlapping.
