@@ -202,6 +202,7 @@ namespace Tests
             Assert.Contains("Cashup 1", Rows<CustomerDetailReport.OrderSum>(ForFirstCashup(Reports.ReportType.Customer_Detail), "ordersDS").Single().receipt_Preview);
             Assert.Equal(1m, Rows<DiscountItemsReport.DiscountCheckSum>(ForFirstCashup(Reports.ReportType.Discount_Items), "discountchecksDS").Single().receipt_discount_brutto);
             Assert.Equal(1m, Rows<EmployeeSalesReport.UserSum>(ForFirstCashup(Reports.ReportType.Employee_Sales), "usersDS").Single().total_tip_brutto);
+            Assert.Equal(10m, Rows<EodRangeReport.EodSum>(ForFirstCashup(Reports.ReportType.Eod_Range), "eodsDS").Single().total_brutto);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace ReportDb.ReportsUI
 		}
         protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
 		{
-			var data_rows = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);			
+			var data_rows = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);			
 			// An empty page returns 0, which ends paging. A failed query returns -1, because
 			// ListData returns null after recording the failure.
 			if (LinqHelper.IsNOE(data_rows)) return data_rows == null ? -1 : data_rows.Count;
@@ -187,7 +187,7 @@ namespace ReportDb.ReportsUI
             }
 		}
 
-		private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+		private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
 		{
 			Clockins As_clockin = null;
 			cri.JoinAlias(r => r.clockin, () => As_clockin)
@@ -198,6 +198,9 @@ namespace ReportDb.ReportsUI
 
 			if (clockin != null)
 				cri.Where(r => r.clockin == clockin);
+
+			if (cashup != null)
+				cri.Where(r => r.cashup == cashup);
 			
 			if (fromDay.HasValue)
 				cri.Where(r => r.finalized >= DateHelper.ValidateSqlMin(((DateTime)fromDay).ToUniversalTime()));
@@ -249,18 +252,18 @@ namespace ReportDb.ReportsUI
 			{
 				// The count uses the same criteria as the pages, so the total and the paged rows
 				// cover the same receipts.
-				var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds, false), eod, clockin, fromDate, toDate);
+				var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds, false), eod, clockin, cashup, fromDate, toDate);
 
 				return cri.RowCount();
 
 			}, typeof(EodRangeReport), exceptionBody: (ex) => -1);
 		}
 
-		private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+		private IList<Receipts> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
 			return new DbScope().RunBodyTransaction(dbs =>
 			{
-				var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds, false), eod, clockin, fromDate, toDate);
+				var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds, false), eod, clockin, cashup, fromDate, toDate);
 
 				// A stable order by idx keeps pages from overlapping or skipping rows between page
 				// queries.
