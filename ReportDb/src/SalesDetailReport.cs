@@ -179,7 +179,7 @@ namespace ReportDb.ReportsUI {
 
 
         protected override int GenerateDataPage (Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
-            IList<Receipts> receiptList = ListData (eod, clockin, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
+            IList<Receipts> receiptList = ListData (eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             // An empty list means no receipts for this page (0), while null means ListData failed
             // (-1).
             if (LinqHelper.IsNOE (receiptList)) {
@@ -269,7 +269,7 @@ namespace ReportDb.ReportsUI {
         // helpers
 
 
-        IQueryOver<Receipts, Receipts> PrepareCriteria (ISession isess, IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime) {
+        IQueryOver<Receipts, Receipts> PrepareCriteria (ISession isess, IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime) {
             Clockins As_clockin = null;
             cri.JoinAlias (r => r.clockin, () => As_clockin);
             cri.Where (r =>
@@ -279,6 +279,9 @@ namespace ReportDb.ReportsUI {
             }
             if (clockin != null) {
                 cri.Where (r => r.clockin == clockin);
+            }
+            if (cashup != null) {
+                cri.Where (r => r.cashup == cashup);
             }
             if (fromDate != null) {
                 // Bounds are converted to UTC and clamped into the SQL datetime range. The from
@@ -373,17 +376,17 @@ namespace ReportDb.ReportsUI {
             return new DbScope ().RunBodyTransaction (dbs => {
                 return PrepareCriteria (dbs.NhSession
                     , dbs.QueryOver<Receipts> (QueryTimeoutSeconds)
-                    , eod, clockin, fromDate, toDate, fromTime, toTime
+                    , eod, clockin, cashup, fromDate, toDate, fromTime, toTime
                 ).RowCount ();
             }, typeof (SalesDetailReport), false, null, ex => -1);
         } // GetDataTotalCount
 
 
-        IList<Receipts> ListData (Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
+        IList<Receipts> ListData (Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
             return new DbScope ().RunBodyTransaction (dbs => {
                 // prepare a qery for selectinng all receipts on the current page
                 var qid = DbScope.DetachedQueryOver<Receipts> (false);
-                PrepareCriteria (dbs.NhSession, qid, eod, clockin, fromDate, toDate, fromTime, toTime);
+                PrepareCriteria (dbs.NhSession, qid, eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
                 // Paging is done on receipt ids in a subquery, so Skip/Take counts receipts rather
                 // than joined rows. Fetching the rpayments collection in the same query would
                 // multiply rows and break the page size.
