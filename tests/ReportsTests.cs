@@ -204,6 +204,7 @@ namespace Tests
             Assert.Equal(1m, Rows<EmployeeSalesReport.UserSum>(ForFirstCashup(Reports.ReportType.Employee_Sales), "usersDS").Single().total_tip_brutto);
             Assert.Equal(10m, Rows<EodRangeReport.EodSum>(ForFirstCashup(Reports.ReportType.Eod_Range), "eodsDS").Single().total_brutto);
             Assert.Equal(11m, Rows<SalesDetailReport.RPaymentSum>(ForFirstCashup(Reports.ReportType.Sales_Detail), "rpaymentsDS").Single().rpayment_total_brutto);
+            Assert.Equal(10m, Rows<SalesSummaryReport>(ForFirstCashup(Reports.ReportType.Sales_Summary), "reportDS").Single().PurchaseTotalBrutto);
         }
 
         /// <summary>

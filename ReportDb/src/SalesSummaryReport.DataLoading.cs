@@ -18,17 +18,17 @@ namespace ReportDb.ReportsUI
 		#region DataLoading
 
 		/// <summary>
-		/// Loads one page of receipts matching the eod, clockin, date and time filters, together
+		/// Loads one page of receipts matching the eod, clockin, cashup, date and time filters, together
 		/// with their related entities, inside one transaction.
 		/// </summary>
-		private IList<Receipts> ListData (Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
+		private IList<Receipts> ListData (Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
 		{
 			return new DbScope ().RunBodyTransaction (
 				dbs =>
 				{
 					// Receipt IDs
 					var criteria = DbScope.DetachedQueryOver<Receipts> ();
-					PrepareCriteria (dbs.NhSession, criteria, eod, clockin, fromDate, toDate, fromTime, toTime);
+					PrepareCriteria (dbs.NhSession, criteria, eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 					// Paging runs on receipt ids alone. Fetch-joining the collections below
 					// returns one row per child, so Skip/Take on that result would cut pages
 					// mid-receipt. Ordering by idx keeps the pages stable, e.g. pageindex 2 with
@@ -108,13 +108,13 @@ namespace ReportDb.ReportsUI
 		/// Loads one page of cash-up logs matching the same filters as the receipts, with their
 		/// session, user and cash-up data.
 		/// </summary>
-		private IList<CashupLogs> ListDataCashupLogs (Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
+		private IList<CashupLogs> ListDataCashupLogs (Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
 		{
 			return new DbScope ().RunBodyTransaction (
 				dbs =>
 				{
 					// Cashup Logs
-					var query = PrepareCriteriaCashupLogs (dbs.NhSession, dbs.QueryOver<CashupLogs> (QueryTimeoutSeconds), eod, clockin, fromDate, toDate, fromTime, toTime);
+					var query = PrepareCriteriaCashupLogs (dbs.NhSession, dbs.QueryOver<CashupLogs> (QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 					// Skip/Take can act directly on this query because the fetches below follow
 					// single references only and do not multiply rows. Ordering by nr keeps the
 					// pages stable between calls.

@@ -16,7 +16,7 @@ namespace ReportDb.ReportsUI
     {
 
 
-        private IQueryOver<Entities.Receipts, Entities.Receipts> PrepareCriteria(NHibernate.ISession isess, IQueryOver<Entities.Receipts, Entities.Receipts> cri, Entities.Eods eod, Entities.Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
+        private IQueryOver<Entities.Receipts, Entities.Receipts> PrepareCriteria(NHibernate.ISession isess, IQueryOver<Entities.Receipts, Entities.Receipts> cri, Entities.Eods eod, Entities.Clockins clockin, Entities.Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
         {
 
             // This inner join on clockin drops receipts without a clockin, even when no eod or
@@ -30,6 +30,9 @@ namespace ReportDb.ReportsUI
 
             if (clockin != null)
                 cri.Where(r => r.clockin == clockin);
+
+            if (cashup != null)
+                cri.Where(r => r.cashup == cashup);
 
 
             if(fromDate.HasValue)
@@ -99,7 +102,7 @@ namespace ReportDb.ReportsUI
 
 
 
-        private IQueryOver<Entities.CashupLogs, Entities.CashupLogs> PrepareCriteriaCashupLogs(NHibernate.ISession isess, IQueryOver<Entities.CashupLogs, Entities.CashupLogs> cri, Entities.Eods eod, Entities.Clockins clockin, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
+        private IQueryOver<Entities.CashupLogs, Entities.CashupLogs> PrepareCriteriaCashupLogs(NHibernate.ISession isess, IQueryOver<Entities.CashupLogs, Entities.CashupLogs> cri, Entities.Eods eod, Entities.Clockins clockin, Entities.Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
         {
 
 
@@ -117,6 +120,9 @@ namespace ReportDb.ReportsUI
 
             if (clockin != null)
                 cri.Where(l => l.createclockin == clockin);
+
+            if (cashup != null)
+                cri.Where(l => l.cashup == cashup);
 
 
             if (fromDate.HasValue)
@@ -169,7 +175,7 @@ namespace ReportDb.ReportsUI
 
         /// <summary>
         /// The total is the receipt count plus the cashup-log count, built from the same filter
-        /// inputs. The cashup argument is not used here.
+        /// inputs.
         /// </summary>
         protected override int GetDataTotalCount(Entities.Eods eod, Entities.Clockins clockin, Entities.Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime)
         {
@@ -177,10 +183,10 @@ namespace ReportDb.ReportsUI
             // treat a negative value as a failure.
             return new DbScope().RunBodyTransaction<int>(dbs => {
                 var cri = dbs.QueryOver<Entities.Receipts>(this.QueryTimeoutSeconds);
-                var counter = this.PrepareCriteria(dbs.NhSession, cri, eod, clockin, fromDate, toDate, fromTime, toTime).RowCount();
+                var counter = this.PrepareCriteria(dbs.NhSession, cri, eod, clockin, cashup, fromDate, toDate, fromTime, toTime).RowCount();
 
                 var criCLogs = dbs.QueryOver<Entities.CashupLogs>(this.QueryTimeoutSeconds);
-                counter += this.PrepareCriteriaCashupLogs(dbs.NhSession, criCLogs, eod, clockin, fromDate, toDate, fromTime, toTime).RowCount();
+                counter += this.PrepareCriteriaCashupLogs(dbs.NhSession, criCLogs, eod, clockin, cashup, fromDate, toDate, fromTime, toTime).RowCount();
 
                 return counter;
             }, typeof(SalesSummaryReport), false, exceptionBody: ex => -1);

@@ -234,14 +234,14 @@ namespace ReportDb.ReportsUI
         {
             #region Sales
 
-            var list = ListData(eod, clockin, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
+            var list = ListData(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             if (list == null) return -1;
 
             #endregion
 
             #region Cashup Logs
 
-            var cashuplist = ListDataCashupLogs(eod, clockin, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
+            var cashuplist = ListDataCashupLogs(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             if (cashuplist == null) return -1;
 
             #endregion
