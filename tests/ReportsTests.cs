@@ -150,7 +150,8 @@ namespace Tests
         /// <summary>
         /// Two cash-ups of five days ago (outside the other tests' periods), each with one finished
         /// sale of 10.00 to one customer with an item, a voided item, a cash payment, a tip, a
-        /// commission and a discount (1.00 and 2.00) and an audit entry.
+        /// commission and a discount (1.00 and 2.00), an audit entry and under it an item transfer,
+        /// a payment change and a reprint.
         /// </summary>
         static readonly Lazy<Cashups[]> TwoCashups = new Lazy<Cashups[]>(() =>
         {
@@ -170,7 +171,10 @@ namespace Tests
                     r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, total_brutto = 10m + tip });
                     s.Save(c);
                     s.Save(r);
-                    s.Save(new SecLogs { fnnr = 1, session = first.session, clockin = first.clockin, receipt = r, comment = "Cashup " + tip });
+                    var log = new SecLogs { fnnr = 1, session = first.session, clockin = first.clockin, receipt = r, comment = "Cashup " + tip };
+                    s.Save(log);
+                    foreach (var fn in new[] { FnNumbers.Item_Transfer, FnNumbers.Receipt_PaymentChange, FnNumbers.Order_RePrint })
+                        s.Save(new SecLogs { fnnr = (int)fn, parentseclog = log, session = first.session, clockin = first.clockin, receipt = r, comment = "Cashup " + tip });
                     return c;
                 }).ToArray();
                 tx.Commit();
@@ -193,7 +197,7 @@ namespace Tests
         {
             Assert.Equal(1m, Rows<GratuityReport.UserSum>(ForFirstCashup(Reports.ReportType.Gratuity), "usersclosedDS").Single().total_addl_gratuity_brutto);
             Assert.Equal("Cashup 1", Rows<ItemHistoryReport.RItemSum>(ForFirstCashup(Reports.ReportType.Item_History), "ritemsDS").Single().ritem_articlename);
-            Assert.Equal("Cashup 1", Rows<AuditTrialReport.AuditSum>(ForFirstCashup(Reports.ReportType.Audit_Trail), "auditDS").Single().seclog_comment);
+            Assert.Equal(new[] { "Cashup 1" }, Rows<AuditTrialReport.AuditSum>(ForFirstCashup(Reports.ReportType.Audit_Trail), "auditDS").Select(a => a.seclog_comment).Distinct());
             Assert.Equal("Cashup 1", Rows<OrdersDetailReport.OrderItemSum>(ForFirstCashup(Reports.ReportType.Orders_Detail), "ritemsDS").Single().ritem_articlename);
             Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(ForFirstCashup(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
             Assert.Equal(10m, Rows<CustomerSalesReport.CustomerDepartmentSum>(ForFirstCashup(Reports.ReportType.Customer_Sales), "purchaseDS").Single().total_brutto);
@@ -205,6 +209,7 @@ namespace Tests
             Assert.Equal(10m, Rows<EodRangeReport.EodSum>(ForFirstCashup(Reports.ReportType.Eod_Range), "eodsDS").Single().total_brutto);
             Assert.Equal(11m, Rows<SalesDetailReport.RPaymentSum>(ForFirstCashup(Reports.ReportType.Sales_Detail), "rpaymentsDS").Single().rpayment_total_brutto);
             Assert.Equal(10m, Rows<SalesSummaryReport>(ForFirstCashup(Reports.ReportType.Sales_Summary), "reportDS").Single().PurchaseTotalBrutto);
+            Assert.Equal("Cashup 1", Rows<ItemsTransferReport.TransferSum>(ForFirstCashup(Reports.ReportType.Items_Transfer), "auditDS").Single().seclog_comment);
         }
 
         /// <summary>

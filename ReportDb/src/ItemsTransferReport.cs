@@ -69,7 +69,7 @@ namespace ReportDb.ReportsUI
         protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup,
             DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
         {
-            var seclogs = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var seclogs = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             if (seclogs.IsNOE())
             {
                 // An empty page returns 0 and a failed query (null list) returns -1, letting the
@@ -107,7 +107,7 @@ namespace ReportDb.ReportsUI
             }
         }
         private IQueryOver<SecLogs, SecLogs> PrepareCriteria(ISession isess, IQueryOver<SecLogs, SecLogs> cri,
-            Eods eod, Clockins clockin,
+            Eods eod, Clockins clockin, Cashups cashup,
             DateTime? fromDay, DateTime? toDay)
         {
             // Only security log entries of the item transfer function are reported; every other
@@ -124,6 +124,12 @@ namespace ReportDb.ReportsUI
             if (clockin != null)
             {
                 cri.Where(l => l.clockin == clockin);
+            }
+            if (cashup != null)
+            {
+                // The cashup is matched through the entry's source receipt in a subquery, so the
+                // receipt join of the opening user filter below stays the only one.
+                cri.WithSubquery.WhereProperty(l => l.receipt.id).In(QueryOver.Of<Receipts>().Where(r => r.cashup == cashup).Select(r => r.id));
             }
             // Filter dates are local and converted to UTC for the stored creation time; the lower
             // bound is inclusive and the upper bound exclusive, so adjacent periods never share a
@@ -178,13 +184,13 @@ namespace ReportDb.ReportsUI
         {
             // The count must use the same criteria as ListData, otherwise the page count derived
             // from it would not match the rows actually listed; a failure yields -1.
-            return new DbScope().RunBodyTransaction((dbs) => PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate).RowCount(), typeof(ItemsTransferReport), false, null, ex => -1);
+            return new DbScope().RunBodyTransaction((dbs) => PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate).RowCount(), typeof(ItemsTransferReport), false, null, ex => -1);
         }
-        private IList<SecLogs> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction((dbs) =>
             {
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
                     .OrderBy(l => l.idx).Asc;
                 // The receipt, item, article and user references read by TransferSum are fetched
                 // eagerly because the rows are used after the transaction scope ends.
