@@ -210,6 +210,7 @@ namespace Tests
             Assert.Equal(11m, Rows<SalesDetailReport.RPaymentSum>(ForFirstCashup(Reports.ReportType.Sales_Detail), "rpaymentsDS").Single().rpayment_total_brutto);
             Assert.Equal(10m, Rows<SalesSummaryReport>(ForFirstCashup(Reports.ReportType.Sales_Summary), "reportDS").Single().PurchaseTotalBrutto);
             Assert.Equal("Cashup 1", Rows<ItemsTransferReport.TransferSum>(ForFirstCashup(Reports.ReportType.Items_Transfer), "auditDS").Single().seclog_comment);
+            Assert.Equal("Cashup 1", Rows<PaymentChangeReport.PaymentChangeSum>(ForFirstCashup(Reports.ReportType.Payment_Change), "auditDS").Single().seclog_comment);
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace ReportDb.ReportsUI
         #region GenerateDataPage
         protected override Int32 GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
         {
-            var seclogs = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var seclogs = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             // An empty page returns 0 and a failed query (null) returns -1, which the paging
             // caller can tell apart from a normal page size.
             if (LinqHelper.IsNOE(seclogs))
@@ -105,7 +105,7 @@ namespace ReportDb.ReportsUI
         private IQueryOver<SecLogs, SecLogs> PrepareCriteria(
             ISession isess,
             IQueryOver<SecLogs, SecLogs> cri,
-            Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+            Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             // Only these function numbers belong to this report; the same filter is shared by the
             // row count and the page query, so both stay consistent.
@@ -121,6 +121,12 @@ namespace ReportDb.ReportsUI
             if (clockin != null)
             {
                 cri.Where(l => l.clockin == clockin);
+            }
+            if (cashup != null)
+            {
+                // The cashup is matched through the entry's receipt in a subquery, so the receipt
+                // join of the opening-user filter below stays the only one.
+                cri.WithSubquery.WhereProperty(l => l.receipt.id).In(QueryOver.Of<Receipts>().Where(r => r.cashup == cashup).Select(r => r.id));
             }
 
             // Dates are converted to UTC and clamped to the range SQL accepts; the lower bound is
@@ -168,21 +174,21 @@ namespace ReportDb.ReportsUI
             Int32 result = new DbScope().RunBodyTransaction<Int32>(dbs => PrepareCriteria(
                                                               dbs.NhSession,
                                                               dbs.QueryOver<SecLogs>(QueryTimeoutSeconds),
-                                                              eod, clockin, fromDate, toDate).RowCount(),
+                                                              eod, clockin, cashup, fromDate, toDate).RowCount(),
                                                           typeof(PaymentChangeReport), false, null,
                                                           ex => -1
             );
             return result;
         }
 
-        private IList<SecLogs> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, Int32 pageindex, Int32 pagesize)
+        private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, Int32 pageindex, Int32 pagesize)
         {
             IList<SecLogs> result = new DbScope().RunBodyTransaction<IList<SecLogs>>(dbs =>
             {
                 var qo = DbScope.DetachedQueryOver<SecLogs>();
                 PrepareCriteria(dbs.NhSession,
                                 qo,
-                                eod, clockin, fromDate, toDate);
+                                eod, clockin, cashup, fromDate, toDate);
                 // The inner query picks only the ids of one page, ordered by idx, so that paging
                 // counts log entries rather than rows multiplied by the joined collections fetched
                 // below.
