@@ -211,6 +211,7 @@ namespace Tests
             Assert.Equal(10m, Rows<SalesSummaryReport>(ForFirstCashup(Reports.ReportType.Sales_Summary), "reportDS").Single().PurchaseTotalBrutto);
             Assert.Equal("Cashup 1", Rows<ItemsTransferReport.TransferSum>(ForFirstCashup(Reports.ReportType.Items_Transfer), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<PaymentChangeReport.PaymentChangeSum>(ForFirstCashup(Reports.ReportType.Payment_Change), "auditDS").Single().seclog_comment);
+            Assert.Equal("Cashup 1", Rows<RePrintReport.RePrintSum>(ForFirstCashup(Reports.ReportType.RePrint), "auditDS").Single().seclog_comment);
         }
 
         /// <summary>

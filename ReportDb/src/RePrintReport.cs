@@ -71,7 +71,7 @@ namespace ReportDb.ReportsUI
         protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate,
                     DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
         {
-            var seclogs = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var seclogs = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
 
             if (seclogs.IsNOE())
             {
@@ -103,7 +103,7 @@ namespace ReportDb.ReportsUI
         }
 
         private IQueryOver<SecLogs, SecLogs> PrepareCriteria(NHibernate.ISession isess, IQueryOver<SecLogs, SecLogs> cri,
-            Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+            Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             cri.Where(l => l.fnnr == 15611); //As AB FCTION Receipt
 
@@ -118,6 +118,13 @@ namespace ReportDb.ReportsUI
             if (clockin != null)
             {
                 cri.Where(l => l.clockin == clockin);
+            }
+
+            if (cashup != null)
+            {
+                // The cashup is matched through the entry's receipt in a subquery, so the receipt
+                // join of the opening user filter below stays the only one.
+                cri.WithSubquery.WhereProperty(l => l.receipt.id).In(QueryOver.Of<Receipts>().Where(r => r.cashup == cashup).Select(r => r.id));
             }
 
             if (fromDay.HasValue)
@@ -183,7 +190,7 @@ namespace ReportDb.ReportsUI
                 dbs =>
                 {
                     return PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds, false)
-                        , eod, clockin, fromDate, toDate).RowCount();
+                        , eod, clockin, cashup, fromDate, toDate).RowCount();
                 },
                 typeof(RePrintReport), false, null,
                 ex =>
@@ -193,13 +200,13 @@ namespace ReportDb.ReportsUI
                 });
         }
 
-        private IList<SecLogs> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(
                 dbs =>
                 {
                     var subquerlogs = DbScope.DetachedQueryOver<SecLogs>(false);
-                    PrepareCriteria(dbs.NhSession, subquerlogs, eod, clockin, fromDate, toDate);
+                    PrepareCriteria(dbs.NhSession, subquerlogs, eod, clockin, cashup, fromDate, toDate);
 
                     // Paging is applied to a subquery that selects only ids ordered by idx, so
                     // Skip and Take count security log rows. The outer query then loads those rows
