@@ -149,7 +149,7 @@ namespace Tests
 
         /// <summary>
         /// Two cash-ups of five days ago (outside the other tests' periods), each with one finished
-        /// sale of 10.00 to one customer with an item, a voided item, a cash payment, a tip, a
+        /// sale of 10.00 to one customer with an item, a voided item, a cash payment by them, a tip, a
         /// commission and a discount (1.00 and 2.00), an audit entry and under it an item transfer,
         /// a payment change and a reprint.
         /// </summary>
@@ -168,7 +168,7 @@ namespace Tests
                     var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-5), session = first.session, createsession = first.session, clockin = first.clockin, cashup = c, customer = guest, total_brutto = 10m, rp_tip_brutto = tip, discount_brutto = tip, total_discount_brutto = tip };
                     r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "Cashup " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session, total_comm_brutto = tip, commuser = first.session.user });
                     r.ritems.Add(new RItems { receipt = r, articlename = "Voided " + tip, type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Voided, total_qty = 1 });
-                    r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, total_brutto = 10m + tip });
+                    r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.CashId), customer = guest, status = (int)RPayments.RPaymentStatus.Active, base_brutto = 10m, tip_brutto = tip, total_brutto = 10m + tip });
                     s.Save(c);
                     s.Save(r);
                     var log = new SecLogs { fnnr = 1, session = first.session, clockin = first.clockin, receipt = r, comment = "Cashup " + tip };
@@ -212,6 +212,7 @@ namespace Tests
             Assert.Equal("Cashup 1", Rows<ItemsTransferReport.TransferSum>(ForFirstCashup(Reports.ReportType.Items_Transfer), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<PaymentChangeReport.PaymentChangeSum>(ForFirstCashup(Reports.ReportType.Payment_Change), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<RePrintReport.RePrintSum>(ForFirstCashup(Reports.ReportType.RePrint), "auditDS").Single().seclog_comment);
+            Assert.Equal(11m, Rows<AccountDetailReport.RPaymentSum>(ForFirstCashup(Reports.ReportType.Account_Detail), "rpaymentsDS").Single().rpayment_paid_brutto);
         }
 
         /// <summary>

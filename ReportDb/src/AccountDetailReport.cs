@@ -93,7 +93,7 @@ namespace ReportDb.ReportsUI
             // Note: -1 => ERROR!
 
             // list data rows
-            var receipts = ListData(eod, clockin, fromDate, toDate, pageindex, pagesize);
+            var receipts = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
             if (LinqHelper.IsNOE(receipts))
                 return receipts == null ? -1 : receipts.Count;
 
@@ -302,7 +302,7 @@ namespace ReportDb.ReportsUI
 
         #region Query
 
-        private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, DateTime? fromDay, DateTime? toDay)
+        private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             #region joins
             // always 'inner join' active rpayments
@@ -326,6 +326,9 @@ namespace ReportDb.ReportsUI
 
             if (clockin != null)
                 cri.Where(r => r.clockin == clockin);
+
+            if (cashup != null)
+                cri.Where(r => r.cashup == cashup);
 
             if (fromDay != null)
                 cri.Where(r => r.finalized >= DateHelper.ValidateSqlMin(fromDay.Value.ToUniversalTime()));
@@ -388,7 +391,7 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 // count DISTINCT(receipt)
-                return PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, fromDate, toDate)
+                return PrepareCriteria(dbs.NhSession, dbs.QueryOver<Receipts>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
                     .Select(NHibernate.Criterion.Projections.CountDistinct<Receipts>(r => r.id))
                     .SingleOrDefault<int>();
             }, typeof(AccountDetailReport), false, null, ex =>
@@ -398,13 +401,13 @@ namespace ReportDb.ReportsUI
             });
         }
 
-        private IList<Receipts> ListData(Eods eod, Clockins clockin, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        private IList<Receipts> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 // detached distinct DISTINCT(receipt)
                 var receiptQuery = DbScope.DetachedQueryOver<Receipts>();
-                PrepareCriteria(dbs.NhSession, receiptQuery, eod, clockin, fromDate, toDate);
+                PrepareCriteria(dbs.NhSession, receiptQuery, eod, clockin, cashup, fromDate, toDate);
                 // Paging is applied to distinct receipt ids in a subquery, so the fetch joins
                 // below cannot multiply rows and break Skip/Take. Ordering by idx keeps pages
                 // stable between calls.
