@@ -247,10 +247,15 @@ namespace Tests
         {
             var filter = new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.OnAccount,
                 new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.OnAccount, TwoOnAccountPayments.Value)) };
-            var orders = BaseReportUI.CreateReportUI(new Reports(Reports.ReportType.Orders_Detail, "Orders Detail"), filter);
-            orders.PageSize = 1;
-            Assert.True(orders.Generate());
-            Assert.Single(Rows<OrdersDetailReport.OrderItemSum>(orders.SetLocalReport(null), "ritemsDS"));
+            LocalReport Paged(Reports.ReportType type)
+            {
+                var report = BaseReportUI.CreateReportUI(new Reports(type, type.ToString()), filter);
+                report.PageSize = 1;
+                Assert.True(report.Generate());
+                return report.SetLocalReport(null);
+            }
+            Assert.Single(Rows<OrdersDetailReport.OrderItemSum>(Paged(Reports.ReportType.Orders_Detail), "ritemsDS"));
+            Assert.Single(Rows<ItemHistoryReport.RItemSum>(Paged(Reports.ReportType.Item_History), "ritemsDS"));
         }
 
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>

@@ -152,12 +152,11 @@ namespace ReportDb.ReportsUI
             var custs1 = GetOnAccounts();
             if (!custs1.IsNOE())
             {
-                RPayments rpayment = null;
-                // Inner join on active payments (status 0): a receipt with several matching
-                // payments yields duplicate item rows, which the list query removes with
-                // DistinctRootEntity.
-                cri.Inner.JoinAlias(i => receipt.rpayments, () => rpayment, p => p.status == 0);
-                cri.WhereRestrictionOn(i => rpayment.customer).IsIn(custs1);
+                // A subquery on active payments (status 0) to listed customers, so a receipt with
+                // several such payments still yields each of its item rows once, in the pages and
+                // the count.
+                cri.WithSubquery.WhereProperty(i => receipt.id).In(QueryOver.Of<RPayments>().Where(p => p.status == 0)
+                    .WhereRestrictionOn(p => p.customer).IsIn(custs1).Select(p => p.receipt.id));
             }
 
             var custs2 = GetCustomers();
