@@ -256,6 +256,7 @@ namespace Tests
             }
             Assert.Single(Rows<OrdersDetailReport.OrderItemSum>(Paged(Reports.ReportType.Orders_Detail), "ritemsDS"));
             Assert.Single(Rows<ItemHistoryReport.RItemSum>(Paged(Reports.ReportType.Item_History), "ritemsDS"));
+            Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(Paged(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
         }
 
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>

@@ -459,11 +459,10 @@ namespace ReportDb.ReportsUI
             List<Customers> excludeOnAccounts = GetOnAccounts();
             if (LinqHelper.IsNotNOE(excludeOnAccounts))
             {
-                RPayments As_rpayment = null;
-                // The inner join goes through active payments only, and keeps receipts that have
-                // at least one such payment to a listed customer.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
-                cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(excludeOnAccounts);
+                // A subquery on active payments keeps receipts that have at least one such
+                // payment to a listed customer, each item row once however many they have.
+                cri.WithSubquery.WhereProperty(i => As_receipt.id).In(QueryOver.Of<RPayments>().Where(p => p.status == (int)RPayments.RPaymentStatus.Active)
+                    .WhereRestrictionOn(p => p.customer).IsIn(excludeOnAccounts).Select(p => p.receipt.id));
             }
             List<Customers> customers = GetCustomers();
             if (LinqHelper.IsNotNOE(customers))
