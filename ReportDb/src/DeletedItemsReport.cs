@@ -234,12 +234,10 @@ namespace ReportDb.ReportsUI
             var onaccounts = GetOnAccounts();
             if (onaccounts.IsNotNOE())
             {
-                RPayments As_rpayment = null;
-                // Inner join on open payments only. A receipt with several matching open payments
-                // can return the same line more than once, which affects both RowCount and paging.
-                cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (int)RPayments.RPaymentStatus.Active);
-
-                cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(onaccounts);
+                // A subquery on open payments to listed customers, so a receipt with several of
+                // them still returns each line once, in RowCount and in the pages.
+                cri.WithSubquery.WhereProperty(i => As_receipt.id).In(QueryOver.Of<RPayments>().Where(p => p.status == (int)RPayments.RPaymentStatus.Active)
+                    .WhereRestrictionOn(p => p.customer).IsIn(onaccounts).Select(p => p.receipt.id));
             }
             
             var customers = GetCustomers();
