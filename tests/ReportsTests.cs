@@ -216,8 +216,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// A customer, and a finished sale of six days ago with one item of 10.00 and a voided item,
-        /// paid by two valid on-account payments of 5.00 to that customer.
+        /// A customer, and a finished sale of six days ago with one item of 10.00 (with a commission)
+        /// and a voided item, paid by two valid on-account payments of 5.00 to that customer.
         /// </summary>
         static readonly Lazy<Customers> TwoOnAccountPayments = new Lazy<Customers>(() =>
         {
@@ -229,7 +229,7 @@ namespace Tests
                 var customer = new Customers { name = "Ann" };
                 s.Save(customer);
                 var r = new Receipts { isbusy = false, type = (int)Receipts.ReceiptType.Purchase, status = (int)Receipts.ReceiptStatus.Finished, finalized = DateTime.UtcNow.AddDays(-6), session = first.session, createsession = first.session, clockin = first.clockin, customer = customer, total_brutto = 10m };
-                r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "On account", type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session });
+                r.ritems.Add(new RItems { isprint = true, receipt = r, article = first.ritems.First().article, articlename = "On account", type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Active, total_qty = 1, total_brutto = 10m, ringup_session = first.session, total_comm_brutto = 1m, commuser = first.session.user });
                 r.ritems.Add(new RItems { receipt = r, articlename = "Voided on account", type = (int)RItems.RItemType.Item, status = (int)RItems.RItemStatus.Voided, total_qty = 1 });
                 foreach (var half in new[] { 5m, 5m })
                     r.rpayments.Add(new RPayments { receipt = r, payment = s.Get<Payments>(Payments.OnAccountId), customer = customer, status = (int)RPayments.RPaymentStatus.Active, base_brutto = half, total_brutto = half });
@@ -259,6 +259,7 @@ namespace Tests
             Assert.Single(Rows<ItemHistoryReport.RItemSum>(Paged(Reports.ReportType.Item_History), "ritemsDS"));
             Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(Paged(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
             Assert.Single(Rows<DeletedItemsReport.ItemSum>(Paged(Reports.ReportType.Deleted_Items), "manualitemsDS"));
+            Assert.Single(Rows<CommissionReport.RItemCommissionSum>(Paged(Reports.ReportType.Commission), "ritemsDS"));
         }
 
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>

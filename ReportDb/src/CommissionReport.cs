@@ -219,13 +219,11 @@ namespace ReportDb.ReportsUI
       var onaccounts = GetOnAccounts();
       if (onaccounts.IsNotNOE())
       {
-        RPayments As_rpayment = null;
-        // This is an inner join restricted to active payments, so a receipt qualifies only through
-        // a non-cancelled payment to one of the selected customers. A receipt with several
-        // matching payments yields duplicate item rows here. In ListData those duplicates are
-        // absorbed by the id IN subquery, but GetDataTotalCount counts them.
-        cri.Inner.JoinAlias(i => As_receipt.rpayments, () => As_rpayment, p => p.status == (Int32)RPayments.RPaymentStatus.Active);
-        cri.WhereRestrictionOn(i => As_rpayment.customer).IsIn(onaccounts);
+        // This is a subquery on active payments, so a receipt qualifies only through a
+        // non-cancelled payment to one of the selected customers, and a receipt with several
+        // matching payments still yields each item row once, in the id pages and the count.
+        cri.WithSubquery.WhereProperty(i => As_receipt.id).In(QueryOver.Of<RPayments>().Where(p => p.status == (Int32)RPayments.RPaymentStatus.Active)
+          .WhereRestrictionOn(p => p.customer).IsIn(onaccounts).Select(p => p.receipt.id));
       }
 
       var custs = GetCustomers();
