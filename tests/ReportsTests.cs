@@ -241,10 +241,11 @@ namespace Tests
 
         /// <summary>
         /// A receipt paid by two payments to the on-account customer of the filter gives each of its
-        /// item rows once, also when the two joined rows fall on two pages (a page of one row).
+        /// rows (items, payments) once, also when the two joined rows fall on two pages (a page of
+        /// one row).
         /// </summary>
         [Fact]
-        public void An_on_account_filter_gives_each_item_once_across_pages()
+        public void An_on_account_filter_gives_each_row_once_across_pages()
         {
             var filter = new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.OnAccount,
                 new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.OnAccount, TwoOnAccountPayments.Value)) };
@@ -260,6 +261,7 @@ namespace Tests
             Assert.Equal(10m, Rows<ItemSalesReport.ArticleSum>(Paged(Reports.ReportType.Item_Sales), "purchaseDS").Single().total_brutto);
             Assert.Single(Rows<DeletedItemsReport.ItemSum>(Paged(Reports.ReportType.Deleted_Items), "manualitemsDS"));
             Assert.Single(Rows<CommissionReport.RItemCommissionSum>(Paged(Reports.ReportType.Commission), "ritemsDS"));
+            Assert.Equal(2, Rows<SalesDetailReport.RPaymentSum>(Paged(Reports.ReportType.Sales_Detail), "rpaymentsDS").Count);
         }
 
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>

@@ -352,17 +352,17 @@ namespace ReportDb.ReportsUI {
             var oncs = GetOnAccounts ();
             if (LinqHelper.IsNotNOE (payts) || LinqHelper.IsNotNOE (oncs)) {
                 // different filter uses same table RPayments
-                RPayments As_rpayment = null;
-                // A single alias serves both the payment and on-account filters, so both
-                // conditions must hold on the same active (status 0) payment row. The inner join
-                // also drops receipts that have no such payment.
-                cri.Inner.JoinAlias (r => r.rpayments, () => As_rpayment, p => p.status == 0);
+                // A single payment subquery serves both the payment and on-account filters, so both
+                // conditions must hold on the same active (status 0) payment row. It also drops
+                // receipts that have no such payment, and lists one with several of them once.
+                var rpaymentsQuery = QueryOver.Of<RPayments> ().Where (p => p.status == 0);
                 if (!LinqHelper.IsNOE (payts)) {
-                    cri.WhereRestrictionOn (r => As_rpayment.payment).IsIn (payts);
+                    rpaymentsQuery.WhereRestrictionOn (p => p.payment).IsIn (payts);
                 }
                 if (!LinqHelper.IsNOE (oncs)) {
-                    cri.WhereRestrictionOn (r => As_rpayment.customer).IsIn (oncs);
+                    rpaymentsQuery.WhereRestrictionOn (p => p.customer).IsIn (oncs);
                 }
+                cri.WithSubquery.WhereProperty (r => r.id).In (rpaymentsQuery.Select (p => p.receipt.id));
             }
             return cri;
         } // PrepareCriteria
