@@ -262,6 +262,7 @@ namespace Tests
             Assert.Single(Rows<DeletedItemsReport.ItemSum>(Paged(Reports.ReportType.Deleted_Items), "manualitemsDS"));
             Assert.Single(Rows<CommissionReport.RItemCommissionSum>(Paged(Reports.ReportType.Commission), "ritemsDS"));
             Assert.Equal(2, Rows<SalesDetailReport.RPaymentSum>(Paged(Reports.ReportType.Sales_Detail), "rpaymentsDS").Count);
+            Assert.Equal(2, Rows<AccountDetailReport.RPaymentSum>(Paged(Reports.ReportType.Account_Detail), "rpaymentsDS").Count);
         }
 
         /// <summary>Null once the seeded Admin is signed in on cash register 1 (as on the floor); else why not.</summary>

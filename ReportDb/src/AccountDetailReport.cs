@@ -305,12 +305,11 @@ namespace ReportDb.ReportsUI
         private NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria(NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
         {
             #region joins
-            // always 'inner join' active rpayments
-            RPayments As_rpayment = null;
-            // The inner join drops receipts without an active payment that has a customer. Its
+            // always restrict to active rpayments, through a subquery (see the end)
+            // The subquery drops receipts without an active payment that has a customer. Its
             // condition also limits which payments take part in the other restrictions.
-            cri.Inner.JoinAlias(r => r.rpayments, () => As_rpayment,
-                p => p.status == RPaymentStatusActive && p.customer != null);
+            var As_rpayment = NHibernate.Criterion.QueryOver.Of<RPayments>()
+                .Where(p => p.status == RPaymentStatusActive && p.customer != null);
 
             // outer join clockins!
             Clockins As_clockin = null;
@@ -375,12 +374,15 @@ namespace ReportDb.ReportsUI
             // listify on account customers
             var onAccounts = GetOnAccounts();
             if (!LinqHelper.IsNOE(onAccounts))
-                cri.WhereRestrictionOn(r => As_rpayment.customer).IsIn(onAccounts);
+                As_rpayment.WhereRestrictionOn(p => p.customer).IsIn(onAccounts);
 
             // on account companies?
             var onAccountCompanies = GetOnAccountCompanies();
             if (!LinqHelper.IsNOE(onAccountCompanies))
-                cri.WhereRestrictionOn(r => As_rpayment.company).IsIn(onAccountCompanies);
+                As_rpayment.WhereRestrictionOn(p => p.company).IsIn(onAccountCompanies);
+
+            // receipts with such a payment, each once however many it has
+            cri.WithSubquery.WhereProperty(r => r.id).In(As_rpayment.Select(p => p.receipt.id));
             #endregion search filters
 
             return cri;
