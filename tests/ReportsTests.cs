@@ -156,6 +156,7 @@ namespace Tests
         static readonly Lazy<Cashups[]> TwoCashups = new Lazy<Cashups[]>(() =>
         {
             Assert.True(Sales.Value);
+            CashupsMade = DateTime.Now;
             using (var s = DbVars.cfg.InitNHFactory().OpenSession())
             using (var tx = s.BeginTransaction())
             {
@@ -182,11 +183,14 @@ namespace Tests
             }
         });
 
-        /// <summary>The report of the given type generated with only the first of the two cash-ups as its filter.</summary>
-        static LocalReport ForFirstCashup(Reports.ReportType type)
+        /// <summary>The local time the two cash-ups were made at: the time of day of their sales and entries.</summary>
+        static DateTime CashupsMade;
+
+        /// <summary>The report of the given type generated with only the first of the two cash-ups (and the given filters) as its filters.</summary>
+        static LocalReport ForFirstCashup(Reports.ReportType type, params ReportFilters[] more)
         {
             var report = BaseReportUI.CreateReportUI(new Reports(type, type.ToString()), new List<ReportFilters> { new ReportFilters(ReportFilters.ReportFilterType.Cashup,
-                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashup, TwoCashups.Value[0])) });
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Cashup, TwoCashups.Value[0])) }.Concat(more).ToList());
             Assert.True(report.Generate());
             return report.SetLocalReport(null);
         }
@@ -213,6 +217,24 @@ namespace Tests
             Assert.Equal("Cashup 1", Rows<PaymentChangeReport.PaymentChangeSum>(ForFirstCashup(Reports.ReportType.Payment_Change), "auditDS").Single().seclog_comment);
             Assert.Equal("Cashup 1", Rows<RePrintReport.RePrintSum>(ForFirstCashup(Reports.ReportType.RePrint), "auditDS").Single().seclog_comment);
             Assert.Equal(11m, Rows<AccountDetailReport.RPaymentSum>(ForFirstCashup(Reports.ReportType.Account_Detail), "rpaymentsDS").Single().rpayment_paid_brutto);
+        }
+
+        /// <summary>
+        /// The reports that take a time range read only what happened in that time of day: the
+        /// cash-up's rows from an hour before to an hour after they were made, none from one to two
+        /// hours after.
+        /// </summary>
+        [Fact]
+        public void Reports_with_a_time_range_read_only_that_time_of_day()
+        {
+            Assert.NotNull(TwoCashups.Value);
+            ReportFilters Hours(int from, int to) => new ReportFilters(ReportFilters.ReportFilterType.Time_Range,
+                new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Time_Range, CashupsMade.AddHours(from), CashupsMade.AddHours(to)));
+            foreach (var (type, rows) in new[] { (Reports.ReportType.Gratuity, "usersclosedDS") })
+            {
+                Assert.NotEmpty(Rows<object>(ForFirstCashup(type, Hours(-1, 1)), rows));
+                Assert.Empty(Rows<object>(ForFirstCashup(type, Hours(1, 2)), rows));
+            }
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace ReportDb.ReportsUI
         /// failed and ListData returned null.
         /// </summary>
         protected override int GenerateDataPage( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize ) {
-            var receipts = ListData( eod, clockin, cashup, fromDate, toDate, pageindex, pagesize );
+            var receipts = ListData( eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize );
             if ( receipts.IsNOE() )
                 return ( receipts != null ) ? receipts.Count : -1;
 
@@ -176,7 +176,7 @@ namespace ReportDb.ReportsUI
 
         #region Data
 
-        NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria( NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay ) {
+        NHibernate.IQueryOver<Receipts, Receipts> PrepareCriteria( NHibernate.ISession isess, NHibernate.IQueryOver<Receipts, Receipts> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime ) {
             Clockins As_clockin = null;
             cri.JoinAlias( ( Receipts r ) => r.clockin, () => As_clockin );
 
@@ -204,6 +204,22 @@ namespace ReportDb.ReportsUI
             }
             if ( toDay.HasValue ) {
                 _ = cri.Where( r => r.finalized < toDay.Value.ToUniversalTime().ValidateSqlMax() );
+            }
+            // The time of day is compared in UTC as well. A window whose from is later than its
+            // to wraps past midnight, so a receipt matches after from OR before to.
+            var fromTimeUTC = fromTime.ToUniversalTime();
+            var toTimeUTC = toTime.ToUniversalTime();
+            if ( fromTimeUTC.HasValue && toTimeUTC.HasValue && fromTimeUTC.Value.TimeOfDay > toTimeUTC.Value.TimeOfDay ) {
+                _ = cri.Where( r => ( r.finalized.Value.Hour > fromTimeUTC.Value.Hour || r.finalized.Value.Hour == fromTimeUTC.Value.Hour && r.finalized.Value.Minute >= fromTimeUTC.Value.Minute )
+                    || ( r.finalized.Value.Hour < toTimeUTC.Value.Hour || r.finalized.Value.Hour == toTimeUTC.Value.Hour && r.finalized.Value.Minute < toTimeUTC.Value.Minute ) );
+            }
+            else {
+                if ( fromTimeUTC.HasValue ) {
+                    _ = cri.Where( r => r.finalized.Value.Hour > fromTimeUTC.Value.Hour || r.finalized.Value.Hour == fromTimeUTC.Value.Hour && r.finalized.Value.Minute >= fromTimeUTC.Value.Minute );
+                }
+                if ( toTimeUTC.HasValue ) {
+                    _ = cri.Where( r => r.finalized.Value.Hour < toTimeUTC.Value.Hour || r.finalized.Value.Hour == toTimeUTC.Value.Hour && r.finalized.Value.Minute < toTimeUTC.Value.Minute );
+                }
             }
 
             Sessions As_session = null;
@@ -247,15 +263,15 @@ namespace ReportDb.ReportsUI
         /// </summary>
         protected override int GetDataTotalCount( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime ) {
             return new DbScope().RunBodyTransaction(
-            dbs => PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate ).RowCount(),
+            dbs => PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate, fromTime, toTime ).RowCount(),
 
             typeof( GratuityReport ), false, null, ex => -1 );
         }
 
-        IList<Receipts> ListData( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize ) {
+        IList<Receipts> ListData( Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize ) {
             return new DbScope().RunBodyTransaction(
             dbs => {
-                var crit = PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate );
+                var crit = PrepareCriteria( dbs.NhSession, dbs.QueryOver<Receipts>( timeoutSeconds: QueryTimeoutSeconds ), eod, clockin, cashup, fromDate, toDate, fromTime, toTime );
 
                 // A stable order on idx is needed for Skip/Take paging. Without it, pages could
                 // overlap or miss receipts. For example, page 2 of size 100 skips 200 rows.
