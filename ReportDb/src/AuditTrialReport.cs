@@ -61,7 +61,7 @@ namespace ReportDb.ReportsUI {
     }
 
     protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
-      var seclogs = this.ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
+      var seclogs = this.ListData(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
       if (seclogs.IsNOE()) {
         // A null list signals a failed query and returns -1; an empty list returns 0, which ends
         // paging.
@@ -85,7 +85,7 @@ namespace ReportDb.ReportsUI {
 
 
 
-    private IQueryOver<SecLogs, SecLogs> PrepareCriteria(ISession isess, IQueryOver<SecLogs, SecLogs> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay) {
+    private IQueryOver<SecLogs, SecLogs> PrepareCriteria(ISession isess, IQueryOver<SecLogs, SecLogs> cri, Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime) {
 
       // Only entries whose function number is below this bound are ever listed or counted; the
       // same rule applies to both, because paging and the total count share this criteria.
@@ -116,6 +116,22 @@ namespace ReportDb.ReportsUI {
         // The upper bound is exclusive while the lower one is inclusive, so adjacent ranges do not
         // count an entry twice.
         cri.Where(l => l.created < toDay.Value.ToUniversalTime().ValidateSqlMax());
+      }
+
+      // The time of day is compared in UTC as well. A window whose from is later than its to wraps
+      // past midnight, so an entry matches after from OR before to.
+      var fromTimeUTC = fromTime.ToUniversalTime();
+      var toTimeUTC = toTime.ToUniversalTime();
+      if (fromTimeUTC.HasValue && toTimeUTC.HasValue && fromTimeUTC.Value.TimeOfDay > toTimeUTC.Value.TimeOfDay) {
+        cri.Where(l => (l.created.Hour > fromTimeUTC.Value.Hour || l.created.Hour == fromTimeUTC.Value.Hour && l.created.Minute >= fromTimeUTC.Value.Minute)
+          || (l.created.Hour < toTimeUTC.Value.Hour || l.created.Hour == toTimeUTC.Value.Hour && l.created.Minute < toTimeUTC.Value.Minute));
+      } else {
+        if (fromTimeUTC.HasValue) {
+          cri.Where(l => l.created.Hour > fromTimeUTC.Value.Hour || l.created.Hour == fromTimeUTC.Value.Hour && l.created.Minute >= fromTimeUTC.Value.Minute);
+        }
+        if (toTimeUTC.HasValue) {
+          cri.Where(l => l.created.Hour < toTimeUTC.Value.Hour || l.created.Hour == toTimeUTC.Value.Hour && l.created.Minute < toTimeUTC.Value.Minute);
+        }
       }
 
       // JoinAlias makes an inner join, so entries without a session never appear, whatever filters
@@ -171,7 +187,7 @@ namespace ReportDb.ReportsUI {
         return this.PrepareCriteria(
           dbs.NhSession,
           dbs.QueryOver<SecLogs>(QueryTimeoutSeconds),
-          eod, clockin, cashup, fromDate, toDate)
+          eod, clockin, cashup, fromDate, toDate, fromTime, toTime)
         .RowCount();
       }, this.GetType(), false, null, ex => -1);
 
@@ -179,10 +195,10 @@ namespace ReportDb.ReportsUI {
 
 
 
-    private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
+    private IList<SecLogs> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
 
       return new DbScope().RunBodyTransaction(dbs => {
-        var cri = this.PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
+        var cri = this.PrepareCriteria(dbs.NhSession, dbs.QueryOver<SecLogs>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 
         // A fixed order by idx keeps Skip and Take stable between calls, so pages neither overlap
         // nor skip rows. With page size 50, page 2 skips 100 rows.
