@@ -60,7 +60,7 @@ namespace ReportDb.ReportsUI
         {
             // A null result (query failure) becomes -1, an empty page becomes 0; rows are only
             // summed when the page has data.
-            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
+            var ritems = ListData(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
             if (LinqHelper.IsNOE(ritems)) return ritems?.Count ?? -1;
             Generate_Items(ritems);
             return ritems.Count;
@@ -92,7 +92,7 @@ namespace ReportDb.ReportsUI
         }
 
         IQueryOver<RItems, RItems> PrepareCriteria(ISession isess, IQueryOver<RItems, RItems> cri,
-            Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay)
+            Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime)
         {
             // Only item and modifier rows (type 0 or 1) with status 0 are counted, so the row
             // count and the paged list agree with the in-memory filter in Generate_Items.
@@ -119,6 +119,18 @@ namespace ReportDb.ReportsUI
             // before comparison.
             if (fromDay != null) cri.Where(i => receipt.finalized >= DateHelper.ValidateSqlMin(fromDay.Value.ToUniversalTime()));
             if (toDay != null) cri.Where(i => receipt.finalized < DateHelper.ValidateSqlMax(toDay.Value.ToUniversalTime()));
+            // The time of day is compared in UTC as well. A window whose from is later than its
+            // to wraps past midnight, so a receipt matches after from OR before to.
+            DateTime? fromTimeUTC = fromTime.ToUniversalTime();
+            DateTime? toTimeUTC = toTime.ToUniversalTime();
+            if (fromTimeUTC.HasValue && toTimeUTC.HasValue && fromTimeUTC.Value.TimeOfDay > toTimeUTC.Value.TimeOfDay)
+                cri.Where(i => (receipt.finalized.Value.Hour > fromTimeUTC.Value.Hour || receipt.finalized.Value.Hour == fromTimeUTC.Value.Hour && receipt.finalized.Value.Minute >= fromTimeUTC.Value.Minute)
+                    || (receipt.finalized.Value.Hour < toTimeUTC.Value.Hour || receipt.finalized.Value.Hour == toTimeUTC.Value.Hour && receipt.finalized.Value.Minute < toTimeUTC.Value.Minute));
+            else
+            {
+                if (fromTimeUTC.HasValue) cri.Where(i => receipt.finalized.Value.Hour > fromTimeUTC.Value.Hour || receipt.finalized.Value.Hour == fromTimeUTC.Value.Hour && receipt.finalized.Value.Minute >= fromTimeUTC.Value.Minute);
+                if (toTimeUTC.HasValue) cri.Where(i => receipt.finalized.Value.Hour < toTimeUTC.Value.Hour || receipt.finalized.Value.Hour == toTimeUTC.Value.Hour && receipt.finalized.Value.Minute < toTimeUTC.Value.Minute);
+            }
             
             var priceLevels = GetPriceLevels();
             if (!priceLevels.IsNOE()) cri.WhereRestrictionOn(p => receipt.pricelvl).IsIn(priceLevels);
@@ -187,12 +199,12 @@ namespace ReportDb.ReportsUI
             return new DbScope().RunBodyTransaction(dbs =>
             {
                 return PrepareCriteria(dbs.NhSession,
-                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
+                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime)
                     .RowCount();
             }, typeof(ItemHistoryReport), exceptionBody: ex => -1);
         }
 
-        IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize)
+        IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize)
         {
             return new DbScope().RunBodyTransaction(dbs =>
             {
@@ -200,7 +212,7 @@ namespace ReportDb.ReportsUI
                 // repeat or skip rows between pages. Example: page index 2 with page size 500
                 // skips 1000 rows.
                 return PrepareCriteria(dbs.NhSession,
-                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate)
+                    dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime)
                     .OrderBy(i => i.idx).Asc
                     .Fetch(SelectMode.Fetch, i => i.receipt)
                     .Fetch(SelectMode.Fetch, i => i.article)
