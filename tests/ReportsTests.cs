@@ -230,7 +230,8 @@ namespace Tests
             Assert.NotNull(TwoCashups.Value);
             ReportFilters Hours(int from, int to) => new ReportFilters(ReportFilters.ReportFilterType.Time_Range,
                 new ReportFilters.ReportFilterValues(ReportFilters.ReportFilterType.Time_Range, CashupsMade.AddHours(from), CashupsMade.AddHours(to)));
-            foreach (var (type, rows) in new[] { (Reports.ReportType.Gratuity, "usersclosedDS"), (Reports.ReportType.Audit_Trail, "auditDS"), (Reports.ReportType.Item_History, "ritemsDS") })
+            foreach (var (type, rows) in new[] { (Reports.ReportType.Gratuity, "usersclosedDS"), (Reports.ReportType.Audit_Trail, "auditDS"), (Reports.ReportType.Item_History, "ritemsDS"),
+                (Reports.ReportType.Orders_Detail, "ritemsDS") })
             {
                 Assert.NotEmpty(Rows<object>(ForFirstCashup(type, Hours(-1, 1)), rows));
                 Assert.Empty(Rows<object>(ForFirstCashup(type, Hours(1, 2)), rows));

@@ -54,7 +54,7 @@ namespace ReportDb.ReportsUI {
 
         protected override int GenerateDataPage(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
             //get collections
-            var collection_ritems = ListData(eod, clockin, cashup, fromDate, toDate, pageindex, pagesize);
+            var collection_ritems = ListData(eod, clockin, cashup, fromDate, toDate, fromTime, toTime, pageindex, pagesize);
 
             // An empty page returns 0 and ends paging; a null list, which ListData returns on
             // failure, returns -1.
@@ -90,7 +90,7 @@ namespace ReportDb.ReportsUI {
         /// means no restriction.
         /// </summary>
         private IQueryOver<RItems, RItems> PrepareCriteria(NHibernate.ISession isess, IQueryOver<RItems, RItems> cri, Eods eod, Clockins clockin, Cashups cashup,
-            DateTime? fromDay, DateTime? toDay) {
+            DateTime? fromDay, DateTime? toDay, DateTime? fromTime, DateTime? toTime) {
 
             cri.Where(i => (i.type == (int)RItems.RItemType.Item || i.type == (int)RItems.RItemType.Modifier) && i.status == (int)RItems.RItemStatus.Active);
 
@@ -120,6 +120,21 @@ namespace ReportDb.ReportsUI {
             }
             if (toDay.HasValue) {
                 cri.Where(i => As_receipt.finalized < DateHelper.ValidateSqlMax(toDay.Value.ToUniversalTime()));
+            }
+            // The time of day is compared in UTC as well. A window whose from is later than its to
+            // wraps past midnight, so a receipt matches after from OR before to.
+            var fromTimeUTC = fromTime.ToUniversalTime();
+            var toTimeUTC = toTime.ToUniversalTime();
+            if (fromTimeUTC.HasValue && toTimeUTC.HasValue && fromTimeUTC.Value.TimeOfDay > toTimeUTC.Value.TimeOfDay) {
+                cri.Where(i => (As_receipt.finalized.Value.Hour > fromTimeUTC.Value.Hour || As_receipt.finalized.Value.Hour == fromTimeUTC.Value.Hour && As_receipt.finalized.Value.Minute >= fromTimeUTC.Value.Minute)
+                    || (As_receipt.finalized.Value.Hour < toTimeUTC.Value.Hour || As_receipt.finalized.Value.Hour == toTimeUTC.Value.Hour && As_receipt.finalized.Value.Minute < toTimeUTC.Value.Minute));
+            } else {
+                if (fromTimeUTC.HasValue) {
+                    cri.Where(i => As_receipt.finalized.Value.Hour > fromTimeUTC.Value.Hour || As_receipt.finalized.Value.Hour == fromTimeUTC.Value.Hour && As_receipt.finalized.Value.Minute >= fromTimeUTC.Value.Minute);
+                }
+                if (toTimeUTC.HasValue) {
+                    cri.Where(i => As_receipt.finalized.Value.Hour < toTimeUTC.Value.Hour || As_receipt.finalized.Value.Hour == toTimeUTC.Value.Hour && As_receipt.finalized.Value.Minute < toTimeUTC.Value.Minute);
+                }
             }
 
             var wp_pr = GetPriceLevels();
@@ -195,7 +210,7 @@ namespace ReportDb.ReportsUI {
         protected override int GetDataTotalCount(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime) {
             return new DbScope().RunBodyTransaction(dbs => {
                 //chose on which field to filter
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
 
                 // Returns -1 on failure, like GenerateDataPage.
                 return cri.RowCount();
@@ -204,10 +219,10 @@ namespace ReportDb.ReportsUI {
             });
         }
 
-        private IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, int pageindex, int pagesize) {
+        private IList<RItems> ListData(Eods eod, Clockins clockin, Cashups cashup, DateTime? fromDate, DateTime? toDate, DateTime? fromTime, DateTime? toTime, int pageindex, int pagesize) {
             return new DbScope().RunBodyTransaction(dbs => {
                 //chose on which field to filter
-                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate);
+                var cri = PrepareCriteria(dbs.NhSession, dbs.QueryOver<RItems>(QueryTimeoutSeconds), eod, clockin, cashup, fromDate, toDate, fromTime, toTime);
                 // Paging needs a stable order, so rows are sorted by idx before Skip/Take.
                 // Example: pageindex 2 with pagesize 500 skips 1000 rows and takes the next 500.
                 cri.OrderBy(i => i.idx).Asc.Skip(pageindex * pagesize).Take(pagesize);
